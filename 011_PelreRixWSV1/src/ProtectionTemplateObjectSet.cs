@@ -1,0 +1,103 @@
+using System;
+using System.Collections.Generic;
+
+
+namespace PelreRix.WS.V1
+{
+    /// <summary>
+    /// Typed wrapper over "v1/protection_templates". Each call casts the injected IGroupMgmtClient
+    /// to GroupMgmtClient, so any other implementation throws InvalidCastException on first use.
+    /// </summary>
+    public class ProtectionTemplateObjectSet
+    {	
+		protected IGroupMgmtClient client;
+		public ProtectionTemplateObjectSet(IGroupMgmtClient client) {
+			this.client = client;
+		}
+		
+		
+		protected static readonly string PATH = "v1/protection_templates";
+		
+		
+		/// <summary>
+		/// Static response shapes shared by every instance and call of this class.
+		/// </summary>
+		protected static readonly DataWrapper<ProtectionTemplate> RESPONSE_TYPE = new DataWrapper<ProtectionTemplate>();
+		protected static readonly DataListWrapper<ProtectionTemplate> RESPONSE_LIST_TYPE = new DataListWrapper<ProtectionTemplate>();
+		
+		#region Get List
+		/// <summary>
+		/// List-returning overloads return only Data; startRow overloads return the wrapper so
+		/// paging information stays available.
+		/// </summary>
+		public List<ProtectionTemplate> GetObjectList(bool details = false) {
+			return ((GroupMgmtClient)client).List(PATH, RESPONSE_LIST_TYPE, details).Data;
+		}
+		
+		public List<ProtectionTemplate> GetObjectList(GetParams argGetParams) {
+			return ((GroupMgmtClient)client).List(PATH, RESPONSE_LIST_TYPE, argGetParams).Data;
+		}
+		
+		public List<ProtectionTemplate> GetObjectList(HashSet<string> fields) {
+			return ((GroupMgmtClient)client).List(PATH, RESPONSE_LIST_TYPE, fields).Data;
+		}
+		
+		public List<ProtectionTemplate> GetObjectList(Dictionary<string, System.Object> filter) {
+			return ((GroupMgmtClient)client).List(PATH, RESPONSE_LIST_TYPE, filter).Data;
+		}
+		
+		public List<ProtectionTemplate> GetObjectList(SearchFilter filter) {
+			return ((GroupMgmtClient)client).List(PATH, RESPONSE_LIST_TYPE, filter).Data;
+		}
+		
+		public List<ProtectionTemplate> GetObjectList(HashSet<string> fields, Dictionary<string, System.Object> filter) {
+			return ((GroupMgmtClient)client).List(PATH, RESPONSE_LIST_TYPE, fields, filter).Data;
+		}
+		
+		/// <summary>
+		/// Only the filter is forwarded; the fields set is not passed to the client.
+		/// </summary>
+		public List<ProtectionTemplate> GetObjectList(HashSet<string> fields, SearchFilter filter) {
+			return ((GroupMgmtClient)client).List(PATH, RESPONSE_LIST_TYPE, filter).Data;
+		}
+		
+		public DataListWrapper<ProtectionTemplate> GetObjectList(uint startRow, bool details = false) {
+			return ((GroupMgmtClient)client).List(PATH, RESPONSE_LIST_TYPE, startRow, details);
+		}
+		
+		public DataListWrapper<ProtectionTemplate> GetObjectList(uint startRow, uint endRow, bool details = false) {
+			return ((GroupMgmtClient)client).List(PATH, RESPONSE_LIST_TYPE, startRow, endRow, details);
+		}
+		
+		public DataListWrapper<ProtectionTemplate> GetObjectList(uint startRow, HashSet<string> fields) {
+			return ((GroupMgmtClient)client).List(PATH, RESPONSE_LIST_TYPE, startRow, fields);
+		}
+		
+		public DataListWrapper<ProtectionTemplate> GetObjectList(uint startRow, uint endRow, HashSet<string> fields) {
+			return ((GroupMgmtClient)client).List(PATH, RESPONSE_LIST_TYPE, startRow, endRow, fields);
+		}
+		
+		#endregion	
+		#region Get, Create, Delete and Update
+		public ProtectionTemplate GetObject(string objectId) {
+			// Returns the data member of the single-object envelope.
+			return ((GroupMgmtClient)client).Get(PATH, RESPONSE_TYPE, objectId).data;
+		}		
+		
+		
+		public ProtectionTemplate CreateObject(ProtectionTemplate thatobject) {
+			return ((GroupMgmtClient)client).Post(PATH, RESPONSE_TYPE, thatobject);
+		}
+		
+		public void DeleteObject(string objectId) {
+			((GroupMgmtClient)client).Delete(PATH, objectId);
+		}
+		
+		
+		public ProtectionTemplate UpdateObject(ProtectionTemplate thatobject, string objectId) {
+			return ((GroupMgmtClient)client).Put(PATH, RESPONSE_TYPE, thatobject, objectId);
+		}		
+		#endregion
+
+    }
+}

@@ -1,0 +1,16 @@
+using System.Runtime.ConstrainedExecution;
+using Alvivia.Common.Exceptions.WinStorageMgmt;
+using Alvivia.Common.Helpers;
+using MSVDSWrapper;
+using Alvivia.Common.Logging;
+
+namespace Alvivia.WinStorageMgmt
+{
+    /// <summary>
+    /// Has no members.
+    /// </summary>
+    class Win2k8Disk
+    {
+      
+    }
+}
