@@ -49,7 +49,7 @@ namespace Alvivia.HotfixChecker
                 string strVersion;
                 if (this._xmlFileMetaData.TryGetValue(_minOsVersionString, out strVersion))
                 {
-                    Version.TryParse(strVersion, out version);
+                    System.Version.TryParse(strVersion, out version);
                 }
                 return version;
             }

@@ -39,7 +39,7 @@ namespace Alvivia.HotfixChecker
                 // holds no metadata.
                 if (this._missingHotfixData.FileMetaData.TryGetValue("minosversion", out strVersion))
                 {
-                    Version.TryParse(strVersion, out version);
+                    System.Version.TryParse(strVersion, out version);
                 }
                 return version;
             }

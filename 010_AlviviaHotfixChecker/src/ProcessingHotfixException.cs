@@ -1,14 +1,17 @@
 using System;
-using System.Management;
 
 namespace Alvivia.HotfixChecker
 {
     public class ProcessingHotfixException : Exception
     {
         /// <summary>
-        /// The only constructor; the cause is kept as InnerException.
+        /// The cause is kept as InnerException.
         /// </summary>
         public ProcessingHotfixException(string msg, Exception exception) : base(msg, exception)
+        {
+        }
+
+        public ProcessingHotfixException(string msg) : base(msg)
         {
         }
     }
