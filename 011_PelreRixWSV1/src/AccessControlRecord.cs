@@ -1,5 +1,6 @@
 namespace PelreRix.WS.V1
 {
+    using System;
     using System.Collections.Generic;
     using System.Linq;
     using System.Runtime.CompilerServices;

@@ -3,7 +3,6 @@ using System.Text;
 using System.Xml;
 using System.Xml.Serialization;
 using System.ComponentModel;
-using Extensions;
 
 namespace PelreRix.WS.V1
 {
@@ -321,7 +320,7 @@ namespace PelreRix.WS.V1
 	/// supplied hash alike.
 	/// </summary>
 	public override int GetHashCode() {
-		return new Alvivia.HashBuilder<string, string, string, string, string, string, string, string, string, Nullable<bool>>(idField, descriptionField, nameField, netbiosField, server_listField, computer_nameField, organizational_unitField, userField, passwordField, enabledField).GetHashCode();
+		return new { idField, descriptionField, nameField, netbiosField, server_listField, computer_nameField, organizational_unitField, userField, passwordField, enabledField }.GetHashCode();
 	}
 
 	/// <summary>

@@ -3,7 +3,6 @@ using System.Text;
 using System.Xml;
 using System.Xml.Serialization;
 using System.ComponentModel;
-using Extensions;
 
 namespace PelreRix.WS.V1
 {
@@ -547,7 +546,7 @@ namespace PelreRix.WS.V1
 	/// partly populated alarms. Populated state does not affect the hash.
 	/// </summary>
 	public override int GetHashCode() {
-		return new Alvivia.HashBuilder<string, Nullable<long>, string, string, string, string, Nullable<NsObjectType>, Nullable<long>, Nullable<long>, Nullable<NsAlarmStatus>, string, string, string, Nullable<NsEventCategory>, Nullable<NsAlarmSeverityLevel>, Nullable<long>, Nullable<NsPeriodUnit>, string, Nullable<long>>(idField, typeField, arrayField, curr_onset_event_idField, object_idField, object_nameField, object_typeField, onset_timeField, ack_timeField, statusField, user_idField, user_nameField, user_full_nameField, categoryField, severityField, remind_everyField, remind_every_unitField, activityField, next_notification_timeField).GetHashCode();
+		return new { idField, typeField, arrayField, curr_onset_event_idField, object_idField, object_nameField, object_typeField, onset_timeField, ack_timeField, statusField, user_idField, user_nameField, user_full_nameField, categoryField, severityField, remind_everyField, remind_every_unitField, activityField, next_notification_timeField }.GetHashCode();
 	}
 
 	/// <summary>

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Text;
 using System.Xml;
 using PelreRix.WS.V1;
-using AlviviaOSSdk;
 
 namespace PelreRix.WS.V1
 {
@@ -537,10 +536,7 @@ namespace PelreRix.WS.V1
         /// </summary>
         public override int GetHashCode()
         {
-            // The tuple takes eighteen type arguments in the same order as the fields. Adding a
-            // field means extending the type list and the value list together and in matching
-            // positions.
-            return new HashTuple<string,string,string,string,string,List<NsCertData>,NsCertData,Nullable<long>,string,string,Nullable<bool>,Nullable<bool>,Nullable<bool>,Nullable<bool>,Nullable<bool>,Nullable<bool>,Nullable<bool>,Nullable<bool>>(idField ,nameField ,subjectField ,dnslistField ,iplistField ,cert_listField ,csrField ,valid_daysField ,inputField ,passwordField ,httpsField ,apisField ,forceField ,checkField ,pkcs12Field ,trustedField ,reload_httpsField ,reload_apisField).GetHashCode();
+            return new { idField ,nameField ,subjectField ,dnslistField ,iplistField ,cert_listField ,csrField ,valid_daysField ,inputField ,passwordField ,httpsField ,apisField ,forceField ,checkField ,pkcs12Field ,trustedField ,reload_httpsField ,reload_apisField }.GetHashCode();
         }
         
         /// <summary>

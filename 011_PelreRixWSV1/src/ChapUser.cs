@@ -6,7 +6,6 @@ using System.Linq;
 using System.Text;
 using System.Xml;
 using PelreRix.WS.V1;
-using AlviviaOSSdk;
 
 namespace PelreRix.WS.V1
 {
@@ -345,12 +344,11 @@ namespace PelreRix.WS.V1
         }
         
         /// <summary>
-        /// The hash reads raw fields and never throws for missing keys. The tuple's type and value
-        /// lists must stay in the same field order.
+        /// The hash reads raw fields and never throws for missing keys.
         /// </summary>
         public override int GetHashCode()
         {
-            return new HashTuple<string,string,string,string,string,string,List<NsISCSIIQN>,Nullable<long>,Nullable<long>,List<NsVolumeSummary>,Nullable<long>>(idField ,nameField ,full_nameField ,search_nameField ,descriptionField ,passwordField ,initiator_iqnsField ,creation_timeField ,last_modifiedField ,vol_listField ,vol_countField).GetHashCode();
+            return new { idField ,nameField ,full_nameField ,search_nameField ,descriptionField ,passwordField ,initiator_iqnsField ,creation_timeField ,last_modifiedField ,vol_listField ,vol_countField }.GetHashCode();
         }
         
         /// <summary>

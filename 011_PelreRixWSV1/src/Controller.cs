@@ -9,7 +9,7 @@ namespace PelreRix.WS.V1
 	 * Controller
 	 */
     [System.Serializable()]
-     public class Controller : PelreRix.WS.V1.GroupMgmtObject
+     public class Controller : PelreRix.WS.GroupMgmtObject
      {
 		/// <summary>
 		/// Backing fields have the same names as the constructor parameters. Every assignment

@@ -8,7 +8,7 @@ namespace PelreRix.WS.V1
 	 * DebugLog
 	 */
     [System.Serializable()]
-     public class DebugLog : PelreRix.WS.V1.GroupMgmtObject
+     public class DebugLog : PelreRix.WS.GroupMgmtObject
      {
 		protected System.Nullable<NsTraceLevel> levelField;
 		protected String tagField;

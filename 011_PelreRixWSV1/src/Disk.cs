@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.Xml.Serialization;
 using System.Collections.Generic;
-using PelreRix.WS.ModuleGenCommon;
 namespace   PelreRix.WS.V1
 {
 

@@ -5,7 +5,6 @@ using System.Xml.Serialization;
 using System.Net.Security;
 using System.Security.Authentication;
 using System.Security.Cryptography.X509Certificates;
-using Nimble.RestCore.Common.ClientCore.FilterExpression;
 
 namespace PelreRix.WS.V1 {
 	/// <summary>

@@ -443,14 +443,13 @@ namespace PelreRix.WS.V1
 
         /// <summary>
         /// Hashes the raw backing fields, not the properties, so it never throws for unpopulated
-        /// fields. Eleven values fit in one Tuple because the type's eighth slot nests the
-        /// remaining ones as a rest tuple.
+        /// fields.
         /// </summary>
         public override int GetHashCode()
         {
             // Any field added to Equals must also be added here, or equal objects may hash
             // differently.
-            return new Tuple<string, String, String, String, String, long?, long?, NsPlatOrientation?, NsFcLinkInfo, long?, long?>(idField, array_name_or_serialField, controller_nameField, fc_port_nameField, bus_locationField, portField, slotField, orientationField, link_infoField, rx_powerField, tx_powerField).GetHashCode();
+            return new { idField, array_name_or_serialField, controller_nameField, fc_port_nameField, bus_locationField, portField, slotField, orientationField, link_infoField, rx_powerField, tx_powerField }.GetHashCode();
         }
 
         /// <summary>

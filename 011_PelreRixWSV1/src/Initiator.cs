@@ -519,7 +519,7 @@ namespace PelreRix.WS.V1
 		{
 			// Unlike Equals, the hash reads the backing fields directly, so it never runs the
 			// populated check and does not throw for fields that were never filled.
-			return new Tuple14<string, NsAccessProtocol?, string, string, string, string, string, string, string, string, bool?, long?, long?, bool?>(idField, access_protocolField, initiator_group_idField, initiator_group_nameField, labelField, iqnField, ip_addressField, aliasField, chapuser_idField, wwpnField, vp_overrideField, creation_timeField, last_modifiedField, override_existing_aliasField).GetHashCode();
+			return new { idField, access_protocolField, initiator_group_idField, initiator_group_nameField, labelField, iqnField, ip_addressField, aliasField, chapuser_idField, wwpnField, vp_overrideField, creation_timeField, last_modifiedField, override_existing_aliasField }.GetHashCode();
 		}
 		
 		/**

@@ -603,14 +603,12 @@ namespace PelreRix.WS.V1
         }
         /// <summary>
         /// Reads the backing fields directly, not the getters, so hashing never throws on
-        /// unpopulated fields. The tuple lists the fields in the same order as Equals. Keep the two
+        /// unpopulated fields. The hash lists the fields in the same order as Equals. Keep the two
         /// in step when a field is added.
         /// </summary>
         public override int GetHashCode()
         {
-            // Tuple has no 16-argument constructor of its own. Sixteen type arguments here must
-            // match exactly the sixteen values passed, or this will not compile.
-            return new Tuple<string, Nullable<NsNetConfigName>, string, string, Nullable<NsNetConfigRole>, Nullable<bool>, Nullable<bool>, List<NsRoute>, List<NsSubnet>, List<NsArrayNet>, string, Nullable<long>, Nullable<long>, Nullable<long>, Nullable<long>, Nullable<long>>(this.idField, this.nameField, this.mgmt_ipField, this.secondary_mgmt_ipField, this.roleField, this.iscsi_automatic_connection_methodField, this.iscsi_connection_rebalancingField, this.route_listField, this.subnet_listField, this.array_listField, this.group_leader_arrayField, this.creation_timeField, this.last_modifiedField, this.active_sinceField, this.last_activeField, this.ignore_validation_maskField).GetHashCode();
+            return new { this.idField, this.nameField, this.mgmt_ipField, this.secondary_mgmt_ipField, this.roleField, this.iscsi_automatic_connection_methodField, this.iscsi_connection_rebalancingField, this.route_listField, this.subnet_listField, this.array_listField, this.group_leader_arrayField, this.creation_timeField, this.last_modifiedField, this.active_sinceField, this.last_activeField, this.ignore_validation_maskField }.GetHashCode();
         }
         /// <summary>
         /// Lists only the populated fields, as name=value pairs separated by commas, in declaration

@@ -3,7 +3,6 @@ using System.Text;
 using System.Xml.Serialization;
 using System.Runtime.CompilerServices;
 using RestSharp;
-using PelreRix.Management.V1.Client;
 
 namespace PelreRix.WS.V1
 {
@@ -158,7 +157,7 @@ namespace PelreRix.WS.V1
     public override string ToString ()
     {
       StringBuilder buffer = new StringBuilder ();
-      appendFields (buffer, PelreRix.Management.V1.Client.StringConstants.STR_COMMA);
+      appendFields (buffer, PelreRix.WS.StringConstants.STR_COMMA);
       return buffer.ToString ();
     }
 
@@ -175,38 +174,38 @@ namespace PelreRix.WS.V1
       if (IsPopulated (NsADReportStatusReturn.JOINED))
       {
         buffer.Append (NsADReportStatusReturn.JOINED);
-        buffer.Append (PelreRix.Management.V1.Client.StringConstants.STR_equal);
+        buffer.Append (PelreRix.WS.StringConstants.STR_equal);
         // A populated null prints STR_null, while a set flag prints bool.ToString, which gives
         // "True" or "False".
-        buffer.Append ((null != this.joinedField) ? this.joinedField.ToString (): PelreRix.Management.V1.Client.StringConstants.STR_null);
+        buffer.Append ((null != this.joinedField) ? this.joinedField.ToString (): PelreRix.WS.StringConstants.STR_null);
         buffer.Append (FieldSeparator);
       }
       if (IsPopulated (NsADReportStatusReturn.ENABLED))
       {
         buffer.Append (NsADReportStatusReturn.ENABLED);
-        buffer.Append (PelreRix.Management.V1.Client.StringConstants.STR_equal);
-        buffer.Append ((null != this.enabledField) ? this.enabledField.ToString (): PelreRix.Management.V1.Client.StringConstants.STR_null);
+        buffer.Append (PelreRix.WS.StringConstants.STR_equal);
+        buffer.Append ((null != this.enabledField) ? this.enabledField.ToString (): PelreRix.WS.StringConstants.STR_null);
         buffer.Append (FieldSeparator);
       }
       if (IsPopulated (NsADReportStatusReturn.LOCAL_SERVICE_STATUS))
       {
         buffer.Append (NsADReportStatusReturn.LOCAL_SERVICE_STATUS);
-        buffer.Append (PelreRix.Management.V1.Client.StringConstants.STR_equal);
-        buffer.Append ((null != this.local_service_statusField) ? this.local_service_statusField.ToString (): PelreRix.Management.V1.Client.StringConstants.STR_null);
+        buffer.Append (PelreRix.WS.StringConstants.STR_equal);
+        buffer.Append ((null != this.local_service_statusField) ? this.local_service_statusField.ToString (): PelreRix.WS.StringConstants.STR_null);
         buffer.Append (FieldSeparator);
       }
       if (IsPopulated (NsADReportStatusReturn.REMOTE_SERVICE_STATUS))
       {
         buffer.Append (NsADReportStatusReturn.REMOTE_SERVICE_STATUS);
-        buffer.Append (PelreRix.Management.V1.Client.StringConstants.STR_equal);
-        buffer.Append ((null != this.remote_service_statusField) ? this.remote_service_statusField.ToString (): PelreRix.Management.V1.Client.StringConstants.STR_null);
+        buffer.Append (PelreRix.WS.StringConstants.STR_equal);
+        buffer.Append ((null != this.remote_service_statusField) ? this.remote_service_statusField.ToString (): PelreRix.WS.StringConstants.STR_null);
         buffer.Append (FieldSeparator);
       }
       if (IsPopulated (NsADReportStatusReturn.TRUST_VALID))
       {
         buffer.Append (NsADReportStatusReturn.TRUST_VALID);
-        buffer.Append (PelreRix.Management.V1.Client.StringConstants.STR_equal);
-        buffer.Append ((null != this.trust_validField) ? this.trust_validField.ToString (): PelreRix.Management.V1.Client.StringConstants.STR_null);
+        buffer.Append (PelreRix.WS.StringConstants.STR_equal);
+        buffer.Append ((null != this.trust_validField) ? this.trust_validField.ToString (): PelreRix.WS.StringConstants.STR_null);
       }
       return buffer;
     }

@@ -4,7 +4,6 @@ using System.Xml.Serialization;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using RestSharp;
-using PelreRix.Management.V1.Client;
 
 namespace PelreRix.WS.V1
 {
@@ -424,7 +423,7 @@ namespace PelreRix.WS.V1
     public override string ToString ()
     {
       StringBuilder buffer = new StringBuilder ();
-      appendFields (buffer, PelreRix.Management.V1.Client.StringConstants.STR_COMMA);
+      appendFields (buffer, PelreRix.WS.StringConstants.STR_COMMA);
       return buffer.ToString ();
     }
 
@@ -442,126 +441,126 @@ namespace PelreRix.WS.V1
       if (IsPopulated (NsAccessControlRecord.ID))
       {
         buffer.Append (NsAccessControlRecord.ID);
-        buffer.Append (PelreRix.Management.V1.Client.StringConstants.STR_equal);
+        buffer.Append (PelreRix.WS.StringConstants.STR_equal);
         // A field that is populated but null prints the STR_null constant rather than an empty
         // value.
-        buffer.Append ((null != this.idField) ? this.idField.ToString (): PelreRix.Management.V1.Client.StringConstants.STR_null);
+        buffer.Append ((null != this.idField) ? this.idField.ToString (): PelreRix.WS.StringConstants.STR_null);
         buffer.Append (FieldSeparator);
       }
       if (IsPopulated (NsAccessControlRecord.ACL_ID))
       {
         buffer.Append (NsAccessControlRecord.ACL_ID);
-        buffer.Append (PelreRix.Management.V1.Client.StringConstants.STR_equal);
-        buffer.Append ((null != this.acl_idField) ? this.acl_idField.ToString (): PelreRix.Management.V1.Client.StringConstants.STR_null);
+        buffer.Append (PelreRix.WS.StringConstants.STR_equal);
+        buffer.Append ((null != this.acl_idField) ? this.acl_idField.ToString (): PelreRix.WS.StringConstants.STR_null);
         buffer.Append (FieldSeparator);
       }
       if (IsPopulated (NsAccessControlRecord.INITIATOR_GROUP_ID))
       {
         buffer.Append (NsAccessControlRecord.INITIATOR_GROUP_ID);
-        buffer.Append (PelreRix.Management.V1.Client.StringConstants.STR_equal);
-        buffer.Append ((null != this.initiator_group_idField) ? this.initiator_group_idField.ToString (): PelreRix.Management.V1.Client.StringConstants.STR_null);
+        buffer.Append (PelreRix.WS.StringConstants.STR_equal);
+        buffer.Append ((null != this.initiator_group_idField) ? this.initiator_group_idField.ToString (): PelreRix.WS.StringConstants.STR_null);
         buffer.Append (FieldSeparator);
       }
       if (IsPopulated (NsAccessControlRecord.INITIATOR_GROUP_NAME))
       {
         buffer.Append (NsAccessControlRecord.INITIATOR_GROUP_NAME);
-        buffer.Append (PelreRix.Management.V1.Client.StringConstants.STR_equal);
-        buffer.Append ((null != this.initiator_group_nameField) ? this.initiator_group_nameField.ToString (): PelreRix.Management.V1.Client.StringConstants.STR_null);
+        buffer.Append (PelreRix.WS.StringConstants.STR_equal);
+        buffer.Append ((null != this.initiator_group_nameField) ? this.initiator_group_nameField.ToString (): PelreRix.WS.StringConstants.STR_null);
         buffer.Append (FieldSeparator);
       }
       if (IsPopulated (NsAccessControlRecord.CHAP_USER_ID))
       {
         buffer.Append (NsAccessControlRecord.CHAP_USER_ID);
-        buffer.Append (PelreRix.Management.V1.Client.StringConstants.STR_equal);
-        buffer.Append ((null != this.chap_user_idField) ? this.chap_user_idField.ToString (): PelreRix.Management.V1.Client.StringConstants.STR_null);
+        buffer.Append (PelreRix.WS.StringConstants.STR_equal);
+        buffer.Append ((null != this.chap_user_idField) ? this.chap_user_idField.ToString (): PelreRix.WS.StringConstants.STR_null);
         buffer.Append (FieldSeparator);
       }
       if (IsPopulated (NsAccessControlRecord.CHAP_USER_NAME))
       {
         buffer.Append (NsAccessControlRecord.CHAP_USER_NAME);
-        buffer.Append (PelreRix.Management.V1.Client.StringConstants.STR_equal);
-        buffer.Append ((null != this.chap_user_nameField) ? this.chap_user_nameField.ToString (): PelreRix.Management.V1.Client.StringConstants.STR_null);
+        buffer.Append (PelreRix.WS.StringConstants.STR_equal);
+        buffer.Append ((null != this.chap_user_nameField) ? this.chap_user_nameField.ToString (): PelreRix.WS.StringConstants.STR_null);
         buffer.Append (FieldSeparator);
       }
       if (IsPopulated (NsAccessControlRecord.APPLY_TO))
       {
         buffer.Append (NsAccessControlRecord.APPLY_TO);
-        buffer.Append (PelreRix.Management.V1.Client.StringConstants.STR_equal);
-        buffer.Append ((null != this.apply_toField) ? this.apply_toField.ToString (): PelreRix.Management.V1.Client.StringConstants.STR_null);
+        buffer.Append (PelreRix.WS.StringConstants.STR_equal);
+        buffer.Append ((null != this.apply_toField) ? this.apply_toField.ToString (): PelreRix.WS.StringConstants.STR_null);
         buffer.Append (FieldSeparator);
       }
       if (IsPopulated (NsAccessControlRecord.LUN))
       {
         buffer.Append (NsAccessControlRecord.LUN);
-        buffer.Append (PelreRix.Management.V1.Client.StringConstants.STR_equal);
-        buffer.Append ((null != this.lunField) ? this.lunField.ToString (): PelreRix.Management.V1.Client.StringConstants.STR_null);
+        buffer.Append (PelreRix.WS.StringConstants.STR_equal);
+        buffer.Append ((null != this.lunField) ? this.lunField.ToString (): PelreRix.WS.StringConstants.STR_null);
         buffer.Append (FieldSeparator);
       }
       if (IsPopulated (NsAccessControlRecord.ACCESS_PROTOCOL))
       {
         buffer.Append (NsAccessControlRecord.ACCESS_PROTOCOL);
-        buffer.Append (PelreRix.Management.V1.Client.StringConstants.STR_equal);
-        buffer.Append ((null != this.access_protocolField) ? this.access_protocolField.ToString (): PelreRix.Management.V1.Client.StringConstants.STR_null);
+        buffer.Append (PelreRix.WS.StringConstants.STR_equal);
+        buffer.Append ((null != this.access_protocolField) ? this.access_protocolField.ToString (): PelreRix.WS.StringConstants.STR_null);
         buffer.Append (FieldSeparator);
       }
       if (IsPopulated (NsAccessControlRecord.SNAPLUNS))
       {
         buffer.Append (NsAccessControlRecord.SNAPLUNS);
-        buffer.Append (PelreRix.Management.V1.Client.StringConstants.STR_equal);
+        buffer.Append (PelreRix.WS.StringConstants.STR_equal);
         // List.ToString prints the type name, not the elements, so the snapshot entries are not
         // shown here.
-        buffer.Append ((null != this.snaplunsField) ? this.snaplunsField.ToString (): PelreRix.Management.V1.Client.StringConstants.STR_null);
+        buffer.Append ((null != this.snaplunsField) ? this.snaplunsField.ToString (): PelreRix.WS.StringConstants.STR_null);
         buffer.Append (FieldSeparator);
       }
       if (IsPopulated (NsAccessControlRecord.PE_ID))
       {
         buffer.Append (NsAccessControlRecord.PE_ID);
-        buffer.Append (PelreRix.Management.V1.Client.StringConstants.STR_equal);
-        buffer.Append ((null != this.pe_idField) ? this.pe_idField.ToString (): PelreRix.Management.V1.Client.StringConstants.STR_null);
+        buffer.Append (PelreRix.WS.StringConstants.STR_equal);
+        buffer.Append ((null != this.pe_idField) ? this.pe_idField.ToString (): PelreRix.WS.StringConstants.STR_null);
         buffer.Append (FieldSeparator);
       }
       if (IsPopulated (NsAccessControlRecord.PE_NAME))
       {
         buffer.Append (NsAccessControlRecord.PE_NAME);
-        buffer.Append (PelreRix.Management.V1.Client.StringConstants.STR_equal);
-        buffer.Append ((null != this.pe_nameField) ? this.pe_nameField.ToString (): PelreRix.Management.V1.Client.StringConstants.STR_null);
+        buffer.Append (PelreRix.WS.StringConstants.STR_equal);
+        buffer.Append ((null != this.pe_nameField) ? this.pe_nameField.ToString (): PelreRix.WS.StringConstants.STR_null);
         buffer.Append (FieldSeparator);
       }
       if (IsPopulated (NsAccessControlRecord.PE_LUN))
       {
         buffer.Append (NsAccessControlRecord.PE_LUN);
-        buffer.Append (PelreRix.Management.V1.Client.StringConstants.STR_equal);
-        buffer.Append ((null != this.pe_lunField) ? this.pe_lunField.ToString (): PelreRix.Management.V1.Client.StringConstants.STR_null);
+        buffer.Append (PelreRix.WS.StringConstants.STR_equal);
+        buffer.Append ((null != this.pe_lunField) ? this.pe_lunField.ToString (): PelreRix.WS.StringConstants.STR_null);
         buffer.Append (FieldSeparator);
       }
       if (IsPopulated (NsAccessControlRecord.VOL_ID))
       {
         buffer.Append (NsAccessControlRecord.VOL_ID);
-        buffer.Append (PelreRix.Management.V1.Client.StringConstants.STR_equal);
-        buffer.Append ((null != this.vol_idField) ? this.vol_idField.ToString (): PelreRix.Management.V1.Client.StringConstants.STR_null);
+        buffer.Append (PelreRix.WS.StringConstants.STR_equal);
+        buffer.Append ((null != this.vol_idField) ? this.vol_idField.ToString (): PelreRix.WS.StringConstants.STR_null);
         buffer.Append (FieldSeparator);
       }
       if (IsPopulated (NsAccessControlRecord.VOL_NAME))
       {
         buffer.Append (NsAccessControlRecord.VOL_NAME);
-        buffer.Append (PelreRix.Management.V1.Client.StringConstants.STR_equal);
-        buffer.Append ((null != this.vol_nameField) ? this.vol_nameField.ToString (): PelreRix.Management.V1.Client.StringConstants.STR_null);
+        buffer.Append (PelreRix.WS.StringConstants.STR_equal);
+        buffer.Append ((null != this.vol_nameField) ? this.vol_nameField.ToString (): PelreRix.WS.StringConstants.STR_null);
         buffer.Append (FieldSeparator);
       }
       if (IsPopulated (NsAccessControlRecord.SNAP_ID))
       {
         buffer.Append (NsAccessControlRecord.SNAP_ID);
-        buffer.Append (PelreRix.Management.V1.Client.StringConstants.STR_equal);
-        buffer.Append ((null != this.snap_idField) ? this.snap_idField.ToString (): PelreRix.Management.V1.Client.StringConstants.STR_null);
+        buffer.Append (PelreRix.WS.StringConstants.STR_equal);
+        buffer.Append ((null != this.snap_idField) ? this.snap_idField.ToString (): PelreRix.WS.StringConstants.STR_null);
         buffer.Append (FieldSeparator);
       }
       if (IsPopulated (NsAccessControlRecord.SNAP_NAME))
       {
         buffer.Append (NsAccessControlRecord.SNAP_NAME);
-        buffer.Append (PelreRix.Management.V1.Client.StringConstants.STR_equal);
+        buffer.Append (PelreRix.WS.StringConstants.STR_equal);
         // The last field has no separator appended after it. Anything added below it would run
         // straight into this value.
-        buffer.Append ((null != this.snap_nameField) ? this.snap_nameField.ToString (): PelreRix.Management.V1.Client.StringConstants.STR_null);
+        buffer.Append ((null != this.snap_nameField) ? this.snap_nameField.ToString (): PelreRix.WS.StringConstants.STR_null);
       }
       return buffer;
     }

@@ -30,9 +30,9 @@ namespace PelreRix.WS.V1
         /// <see cref="GroupMgmtObject.GetHashCode"/>
         public override int GetHashCode()
         {
-            // An empty Tuple gives the same hash for every instance, which agrees with Equals
+            // An empty anonymous object gives the same hash for every instance, which agrees with Equals
             // always returning true.
-            return new Tuple().GetHashCode();
+            return new { }.GetHashCode();
         }
 
         /// <see cref="GroupMgmtObject.ToString"/>

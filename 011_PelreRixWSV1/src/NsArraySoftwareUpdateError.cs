@@ -62,7 +62,7 @@ namespace PelreRix.WS.V1
         public override int GetHashCode()
         {
             // Hashes the raw field, so it works even when the field is unpopulated.
-            return new NsArraySoftwareUpdateErrorHashKey<string>(errorField).GetHashCode();
+            return new { errorField }.GetHashCode();
         }
 
         public override string ToString()

@@ -186,10 +186,7 @@ namespace PelreRix.WS.V1
 
         public override int GetHashCode()
         {
-            // The generic arguments must match the field types in the same order as the
-            // constructor, or the hash-key type will not accept these fields.
-            return new NsArraySoftwareUpdateStatusHashKey<string, string, long?, List<NsArraySoftwareUpdateError>, List<NsArraySoftwareUpdateError>>(
-                array_nameField, errorField, ctrlr_error_maskField, ctrlr_a_errsField, ctrlr_b_errsField).GetHashCode();
+            return new { array_nameField, errorField, ctrlr_error_maskField, ctrlr_a_errsField, ctrlr_b_errsField }.GetHashCode();
         }
 
         public override string ToString()

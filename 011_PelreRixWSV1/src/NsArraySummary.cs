@@ -152,8 +152,7 @@ namespace PelreRix.WS.V1
         {
             // Hashes the four raw fields in declaration order. Hashing does not check whether
             // fields are populated.
-            return new NsArraySummaryHashKey<string, string, string, string>(
-                idField, array_idField, nameField, array_nameField).GetHashCode();
+            return new { idField, array_idField, nameField, array_nameField }.GetHashCode();
         }
 
         public override string ToString()

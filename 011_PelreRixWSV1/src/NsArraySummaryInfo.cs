@@ -272,10 +272,9 @@ namespace PelreRix.WS.V1
 
         public override int GetHashCode()
         {
-            // The eight generic arguments must follow the field order. Changing field order here
+            // The eight fields follow the field order. Changing field order here
             // changes hash values but not equality.
-            return new NsArraySummaryInfoHashKey<string, string, string, string, List<NsZeroConfIPAddr>, NsArrayStatus?, long?, bool?>(
-                nameField, versionField, serialField, modelField, zconf_ipaddrsField, statusField, count_of_fc_portsField, all_flashField).GetHashCode();
+            return new { nameField, versionField, serialField, modelField, zconf_ipaddrsField, statusField, count_of_fc_portsField, all_flashField }.GetHashCode();
         }
 
         public override string ToString()

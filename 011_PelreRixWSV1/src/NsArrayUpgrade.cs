@@ -4,8 +4,6 @@ using System.Xml.Serialization;
 using System.Text;
 using RestSharp;
 using RestSharp.Deserializers;
-using com.pelrerix.sfm.json;
-using com.pelrerix.sfm.javaronly;
 
 
 namespace PelreRix.WS.V1 {

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Text;
 using System.Xml.Serialization;
 using System.Xml;
-using PelreRix.WS.Cs;
 
 namespace PelreRix.WS.V1
 {

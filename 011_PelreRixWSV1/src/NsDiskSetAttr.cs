@@ -499,7 +499,7 @@ namespace PelreRix.WS.V1 {
 		/// order, so objects that are equal by value produce the same hash.
 		/// </summary>
 		public override int GetHashCode() {
-			return new HashTuple13<System.Nullable<long>, System.Nullable<NsShelfSwState>, System.Nullable<bool>, System.Nullable<bool>, System.Nullable<long>, System.Nullable<long>, System.Nullable<long>, System.Nullable<long>, System.Nullable<long>, System.Nullable<long>, System.Nullable<long>, System.Nullable<long>, System.Nullable<long>>(drivesetField, sw_stateField, is_flash_shelfField, is_capacity_validField, usable_capacityField, raw_capacityField, usable_cache_capacityField, raw_cache_capacityField, ave_mb_psField, ave_segment_psField, ave_ttcField, pct_completionField, pause_stateField).GetHashCode();
+			return new { drivesetField, sw_stateField, is_flash_shelfField, is_capacity_validField, usable_capacityField, raw_capacityField, usable_cache_capacityField, raw_cache_capacityField, ave_mb_psField, ave_segment_psField, ave_ttcField, pct_completionField, pause_stateField }.GetHashCode();
 		}
 		
 		/// <summary>

@@ -321,7 +321,7 @@ namespace PelreRix.WS.V1 {
 		/// the populated check. It uses the same eight values that Equals compares.
 		/// </summary>
 		public override int GetHashCode() {
-			return new HashTuple8<string, System.Nullable<long>, System.Nullable<long>, System.Nullable<long>, System.Nullable<long>, System.Nullable<long>, System.Nullable<long>, System.Nullable<long>>(nameField, smart_idField, cur_valueField, worst_valueField, thresholdField, flagsField, raw_valueField, last_updated_epoch_secsField).GetHashCode();
+			return new { nameField, smart_idField, cur_valueField, worst_valueField, thresholdField, flagsField, raw_valueField, last_updated_epoch_secsField }.GetHashCode();
 		}
 		
 		/// <summary>

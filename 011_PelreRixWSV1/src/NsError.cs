@@ -1613,10 +1613,27 @@ namespace PelreRix.WS.V1
 		SM_MGMT_IP_INVALID,
 
 		/// <summary>
-		/// This is the last member, so it holds the highest value. Appending new codes after it
-		/// keeps existing values stable.
+		/// Appending new codes after it keeps existing values stable.
 		/// </summary>
 		[XmlEnum("SM_err_shelf_wrong_ctrlr_side")]
-		SM_ERR_SHELF_WRONG_CTRLR_SIDE
+		SM_ERR_SHELF_WRONG_CTRLR_SIDE,
+
+		/// <summary>
+		/// A generated name was taken meanwhile; the caller may retry with a new name.
+		/// </summary>
+		[XmlEnum("E_UNIQUE_NAME_RETRY_NEEDED")]
+		E_UNIQUE_NAME_RETRY_NEEDED,
+
+		/// <summary>
+		/// The initiator group of an access control record cannot be used for discovery.
+		/// </summary>
+		[XmlEnum("DiscoveryIgroupInvalidToken")]
+		DiscoveryIgroupInvalidToken,
+
+		/// <summary>
+		/// The access control record was refused as not safe for the volume's replica.
+		/// </summary>
+		[XmlEnum("AccessControlRecordNotReplicaSafe")]
+		AccessControlRecordNotReplicaSafe
 	}
 }

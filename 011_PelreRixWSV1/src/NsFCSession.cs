@@ -4,7 +4,6 @@ namespace PelreRix.WS.V1
     using System.Xml;
     using System.Xml.Serialization;
     using System.Text;
-    using PelreRix.WS.V1.Client;
 
     /// <summary>
     /// A single Fibre Channel session record. Every getter throws until its field is marked

@@ -1,5 +1,6 @@
 namespace PelreRix.WS.V1
 {
+    using System;
     using System.Text;
     /// <summary>
     /// Data object for one Fibre Channel session target, with the same populated-field and

@@ -1,5 +1,6 @@
 namespace PelreRix.WS.V1
 {
+    using System;
     using System.Text;
     /// <summary>
     /// Data object naming a zoning port by array name and Fibre Channel name.

@@ -1,5 +1,6 @@
 namespace PelreRix.WS.V1
 {
+    using System;
     using System.Text;
     /// <summary>
     /// Data object identifying an interface by array, controller and interface name.

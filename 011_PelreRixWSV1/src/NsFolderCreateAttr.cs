@@ -1,5 +1,6 @@
 namespace PelreRix.WS.V1
 {
+    using System;
     using System.Text;
     /// <summary>
     /// Attributes sent when creating a folder: a name and a pool id.

@@ -1,5 +1,6 @@
 namespace PelreRix.WS.V1
 {
+    using System;
     using System.Text;
     /// <summary>
     /// Summary of a folder: its id and fqn.

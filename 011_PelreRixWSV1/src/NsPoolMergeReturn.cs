@@ -1213,51 +1213,12 @@ namespace PelreRix.WS.V1
 
         /// <summary>
         /// Reads the backing fields, not the getters, so this never throws MissingFieldException,
-        /// unlike Equals. The type arguments and values must stay in the same order as the field
+        /// unlike Equals. The values stay in the same order as the field
         /// declarations.
         /// </summary>
         public override int GetHashCode() 
         {
-            // The generic argument list has one slot per field, 35 in total. Adding a field means
-            // adding both a type argument and a matching value.
-            return new dp<
-                    Nullable<long>,
-                    List<PelreRix.WS.V1.NsArrayDetail>,
-                    Nullable<long>,
-                    List<PelreRix.WS.V1.NsArraySummary>,
-                    Nullable<bool>,
-                    Nullable<long>,
-                    Nullable<long>,
-                    Nullable<long>,
-                    Nullable<long>,
-                    Nullable<double>,
-                    Nullable<long>,
-                    Nullable<double>,
-                    String,
-                    Nullable<long>,
-                    String,
-                    String,
-                    Nullable<bool>,
-                    Nullable<long>,
-                    String,
-                    Nullable<long>,
-                    Nullable<long>,
-                    List<PelreRix.WS.V1.NsVolumeSummary>,
-                    Nullable<long>,
-                    Nullable<long>,
-                    String,
-                    Nullable<double>,
-                    Nullable<long>,
-                    Nullable<long>,
-                    Nullable<long>,
-                    Nullable<long>,
-                    Nullable<long>,
-                    Nullable<bool>,
-                    Nullable<double>,
-                    Nullable<long>,
-                    List<PelreRix.WS.V1.NsVolumeSummary>>
-                    (
-                    this.snapcoll_countField,
+            return new { this.snapcoll_countField,
                     this.array_listField,
                     this.array_countField,
                     this.unassigned_array_listField,
@@ -1291,8 +1252,7 @@ namespace PelreRix.WS.V1
                     this.usage_validField,
                     this.vol_compression_ratioField,
                     this.vol_countField,
-                    this.vol_listField
-                    ).GetHashCode();     
+                    this.vol_listField }.GetHashCode();     
         }
 
         /// <summary>

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace PelreRix.WS.V1
 {[System.SerializableAttribute()]
-public class NsPoolRebalanceMigStatus : PelreRix.WS.V1.GroupMgmtObject {
+public class NsPoolRebalanceMigStatus : PelreRix.WS.GroupMgmtObject {
 	
 	#region Fields
 	
@@ -184,7 +184,7 @@ public class NsPoolRebalanceMigStatus : PelreRix.WS.V1.GroupMgmtObject {
 	/// </summary>
 	public override Int32 GetHashCode ()
 	{
-		return new HashCameleon<System.String, System.String, System.Nullable<System.Int64>, System.Collections.Generic.List<NsArrayMigStatus>>(this.idField, this.nameField, this.pool_avg_space_utilizationField, this.array_data_migration_statusField).GetHashCode();
+		return new { this.idField, this.nameField, this.pool_avg_space_utilizationField, this.array_data_migration_statusField }.GetHashCode();
 	}
 	
 	/// <summary>

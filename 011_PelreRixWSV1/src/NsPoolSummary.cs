@@ -3,7 +3,7 @@ using System.Text;
 
 namespace PelreRix.WS.V1
 {[System.SerializableAttribute()]
-public class NsPoolSummary : PelreRix.WS.V1.GroupMgmtObject {
+public class NsPoolSummary : PelreRix.WS.GroupMgmtObject {
 	
 	#region Fields
 	
@@ -111,7 +111,7 @@ public class NsPoolSummary : PelreRix.WS.V1.GroupMgmtObject {
 	public override Int32 GetHashCode ()
 	{
 		// The hash uses the raw fields, so the populated state does not affect it.
-		return new HashCameleon<System.String, System.String>(this.idField, this.nameField).GetHashCode();
+		return new { this.idField, this.nameField }.GetHashCode();
 	}
 	
 	/// <summary>

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace PelreRix.WS.V1
 {[System.SerializableAttribute()]
-public class NsPrivilege : PelreRix.WS.V1.GroupMgmtObject {
+public class NsPrivilege : PelreRix.WS.GroupMgmtObject {
 	
 	#region Fields
 	
@@ -113,7 +113,7 @@ public class NsPrivilege : PelreRix.WS.V1.GroupMgmtObject {
 	public override Int32 GetHashCode ()
 	{
 		// The hash is built from the raw fields without populated checks.
-		return new HashCameleon<System.String, System.Collections.Generic.List<System.String>>(this.object_typeField, this.operationsField).GetHashCode();
+		return new { this.object_typeField, this.operationsField }.GetHashCode();
 	}
 	
 	/// <summary>

@@ -3,7 +3,7 @@ using System.Text;
 
 namespace PelreRix.WS.V1
 {[System.SerializableAttribute()]
-public class NsReapJobsReturn : PelreRix.WS.V1.GroupMgmtObject {
+public class NsReapJobsReturn : PelreRix.WS.GroupMgmtObject {
 	
 	#region Fields
 	
@@ -109,7 +109,7 @@ public class NsReapJobsReturn : PelreRix.WS.V1.GroupMgmtObject {
 	public override Int32 GetHashCode ()
 	{
 		// The hash uses the raw nullable fields and ignores the populated state.
-		return new HashCameleon<System.Nullable<System.Int64>, System.Nullable<System.Int64>>(this.reapedField, this.remainingField).GetHashCode();
+		return new { this.reapedField, this.remainingField }.GetHashCode();
 	}
 	
 	/// <summary>

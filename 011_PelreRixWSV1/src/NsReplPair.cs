@@ -3,7 +3,7 @@ using System.Text;
 
 namespace PelreRix.WS.V1
 {[System.SerializableAttribute()]
-public class NsReplPair : PelreRix.WS.V1.GroupMgmtObject {
+public class NsReplPair : PelreRix.WS.GroupMgmtObject {
 	
 	#region Fields
 	
@@ -111,7 +111,7 @@ public class NsReplPair : PelreRix.WS.V1.GroupMgmtObject {
 	public override Int32 GetHashCode ()
 	{
 		// The hash uses the raw name fields.
-		return new HashCameleon<System.String, System.String>(this.src_nameField, this.dst_nameField).GetHashCode();
+		return new { this.src_nameField, this.dst_nameField }.GetHashCode();
 	}
 	
 	/// <summary>

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace PelreRix.WS.V1
 {[System.SerializableAttribute()]
-public class NsReplPairListWithObjectType : PelreRix.WS.V1.GroupMgmtObject {
+public class NsReplPairListWithObjectType : PelreRix.WS.GroupMgmtObject {
 	
 	#region Fields
 	
@@ -117,7 +117,7 @@ public class NsReplPairListWithObjectType : PelreRix.WS.V1.GroupMgmtObject {
 	public override Int32 GetHashCode ()
 	{
 		// The hash uses the raw fields. The list contributes through its own hash.
-		return new HashCameleon<System.Nullable<NsObjectType>, System.Collections.Generic.List<NsReplPair>>(this.obj_typeField, this.repl_listField).GetHashCode();
+		return new { this.obj_typeField, this.repl_listField }.GetHashCode();
 	}
 	
 	/// <summary>

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace PelreRix.WS.V1
 {[System.SerializableAttribute()]
-public class NsReplicatedSnapcollSummary : PelreRix.WS.V1.GroupMgmtObject {
+public class NsReplicatedSnapcollSummary : PelreRix.WS.GroupMgmtObject {
 	
 	#region Fields
 	
@@ -204,7 +204,7 @@ public class NsReplicatedSnapcollSummary : PelreRix.WS.V1.GroupMgmtObject {
 	public override Int32 GetHashCode ()
 	{
 		// Five raw fields feed the hash, regardless of populated state.
-		return new HashCameleon<System.String, System.String, System.Nullable<System.Int64>, System.String, System.Collections.Generic.List<System.String>>(this.snapcoll_idField, this.snapcoll_nameField, this.snapcoll_creation_timeField, this.downstream_partner_nameField, this.vol_idsField).GetHashCode();
+		return new { this.snapcoll_idField, this.snapcoll_nameField, this.snapcoll_creation_timeField, this.downstream_partner_nameField, this.vol_idsField }.GetHashCode();
 	}
 	
 	/// <summary>

@@ -390,9 +390,7 @@ public class NsShelfCtrlr : GroupMgmtObject {
     /// throws on the same objects.
     /// </summary>
     public override int GetHashCode() {
-        // The type arguments and the argument list must stay in the same order and count as the
-        // sixteen fields, with one type per field.
-        HashCode<string, Nullable<NsShelfCtrlrSide>, Nullable<long>, string, Nullable<long>, Nullable<bool>, Nullable<NsShelfSesMasterHwState>, Nullable<NsShelfSesMasterSwState>, List<NsShelfSensor>, Nullable<NsShelfSensorState>, Nullable<NsShelfSensorState>, Nullable<NsShelfCtrlrModel>, List<NsShelfPortInfo>, List<string>, List<NsShelfCtrlrAttrSet>, Nullable<bool>> hash = new HashCode<string, Nullable<NsShelfCtrlrSide>, Nullable<long>, string, Nullable<long>, Nullable<bool>, Nullable<NsShelfSesMasterHwState>, Nullable<NsShelfSesMasterSwState>, List<NsShelfSensor>, Nullable<NsShelfSensorState>, Nullable<NsShelfSensorState>, Nullable<NsShelfCtrlrModel>, List<NsShelfPortInfo>, List<string>, List<NsShelfCtrlrAttrSet>, Nullable<bool>>(exp_sas_addrField, ctrlr_sideField, enc_loc_idField, cached_serialField, ctrlr_sensor_last_runField, hw_mship_failureField, hw_master_stateField, sw_master_stateField, ctrlr_sensorsField, fan_overall_statusField, temp_overall_statusField, ctrlr_hw_modelField, port_infoField, extra_attributesField, ctrlr_attrset_listField, identify_statusField);
+        var hash = new { exp_sas_addrField, ctrlr_sideField, enc_loc_idField, cached_serialField, ctrlr_sensor_last_runField, hw_mship_failureField, hw_master_stateField, sw_master_stateField, ctrlr_sensorsField, fan_overall_statusField, temp_overall_statusField, ctrlr_hw_modelField, port_infoField, extra_attributesField, ctrlr_attrset_listField, identify_statusField };
         return hash.GetHashCode();
     }
 

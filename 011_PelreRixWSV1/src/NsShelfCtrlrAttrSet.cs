@@ -175,7 +175,7 @@ public class NsShelfCtrlrAttrSet : GroupMgmtObject {
     /// constructor parameters.
     /// </summary>
     public override int GetHashCode() {
-        HashCode<string, string, Nullable<NsShelfHwState>, Nullable<NsShelfSwType>, string, string> hash = new HashCode<string, string, Nullable<NsShelfHwState>, Nullable<NsShelfSwType>, string, string>(session_serialField, cached_serialField, hw_stateField, sw_typeField, disk_serialsField, disk_typesField);
+        var hash = new { session_serialField, cached_serialField, hw_stateField, sw_typeField, disk_serialsField, disk_typesField };
         return hash.GetHashCode();
     }
 

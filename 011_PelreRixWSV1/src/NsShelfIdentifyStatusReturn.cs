@@ -62,7 +62,7 @@ public class NsShelfIdentifyStatusReturn : GroupMgmtObject {
 
     public override int GetHashCode() {
         // The raw field is hashed, so this works whether or not the field is populated.
-        HashCode<Nullable<bool>> hash = new HashCode<Nullable<bool>>(enabledField);
+        var hash = new { enabledField };
         return hash.GetHashCode();
     }
 

@@ -364,7 +364,7 @@ namespace PelreRix.WS.V1
         /// the other.
         /// </summary>
         public override int GetHashCode() {
-            return new Pair<string, string, string, Nullable<NsNetZoneType>, Nullable<NsSubnetType>, Nullable<bool>, Nullable<bool>, string, Nullable<long>, Nullable<long>, Nullable<bool>, Nullable<long>>(this.labelField, this.networkField, this.netmaskField, this.netzone_typeField, this.typeField, this.allow_iscsiField, this.allow_groupField, this.discovery_ipField, this.mtuField, this.vlan_idField, this.failoverField, this.failover_enable_timeField).GetHashCode();
+            return new { this.labelField, this.networkField, this.netmaskField, this.netzone_typeField, this.typeField, this.allow_iscsiField, this.allow_groupField, this.discovery_ipField, this.mtuField, this.vlan_idField, this.failoverField, this.failover_enable_timeField }.GetHashCode();
         }
 #endregion
 

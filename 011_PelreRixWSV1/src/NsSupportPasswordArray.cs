@@ -184,7 +184,7 @@ namespace PelreRix.WS.V1
         public override int GetHashCode() {
             // Hashes the raw fields, so it never throws for unpopulated fields. The list enters as
             // its object reference.
-            return new Pair<string, string, string, Nullable<long>, List<NsSupportPasswordObject>>(this.array_nameField, this.array_snField, this.modelField, this.blob_countField, this.blob_listField).GetHashCode();
+            return new { this.array_nameField, this.array_snField, this.modelField, this.blob_countField, this.blob_listField }.GetHashCode();
         }
 #endregion
 

@@ -97,7 +97,7 @@ namespace PelreRix.WS.V1
 #region "hashCode override"
         public override int GetHashCode() {
             // Uses the raw fields, so hashing never throws for unpopulated fields.
-            return new Pair<string, string>(this.usernameField, this.blobField).GetHashCode();
+            return new { this.usernameField, this.blobField }.GetHashCode();
         }
 #endregion
 

@@ -131,7 +131,7 @@ namespace PelreRix.WS.V1
         public override int GetHashCode() {
             // Hashes the raw fields, so it never throws for unpopulated fields. It covers the same
             // three fields as Equals.
-            return new Pair<Nullable<bool>, Nullable<long>, Nullable<long>>(this.resync_activeField, this.resync_bytes_doneField, this.resync_bytes_totalField).GetHashCode();
+            return new { this.resync_activeField, this.resync_bytes_doneField, this.resync_bytes_totalField }.GetHashCode();
         }
 #endregion
 

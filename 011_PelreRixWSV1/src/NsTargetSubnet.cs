@@ -104,7 +104,7 @@ namespace PelreRix.WS.V1
 #region "hashCode override"
         public override int GetHashCode() {
             // Uses the raw fields, so hashing never throws for unpopulated fields.
-            return new Pair<string, string>(this.idField, this.labelField).GetHashCode();
+            return new { this.idField, this.labelField }.GetHashCode();
         }
 #endregion
 

@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using System.Xml.Serialization;
-using PelreRix.RestAdapter;
 namespace PelreRix.WS.V1
 {
     /// <summary>

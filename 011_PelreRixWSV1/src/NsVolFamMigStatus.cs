@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using PelreRix.RestAdapter;
 namespace PelreRix.WS.V1
 {
     /// <summary>

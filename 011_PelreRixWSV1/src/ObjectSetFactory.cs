@@ -30,9 +30,7 @@ namespace PelreRix.WS.V1
 		private UninitializedArrayObjectSet uninitializedArrayObjectSet;
 		private UserObjectSet userObjectSet;
 		private ArrayObjectSet arrayObjectSet;
-		private HealthCheckObjectSet healthCheckObjectSet;
 		private SpaceDomainObjectSet spaceDomainObjectSet;
-		private HcClusterConfigObjectSet hcClusterConfigObjectSet;
 		private StatObjectSet statObjectSet;
 		private FibreChannelInitiatorAliasObjectSet fibreChannelInitiatorAliasObjectSet;
 		private ApplicationServerObjectSet applicationServerObjectSet;
@@ -44,7 +42,6 @@ namespace PelreRix.WS.V1
 		private AlarmObjectSet alarmObjectSet;
 		private SoftwareVersionObjectSet softwareVersionObjectSet;
 		private ShelfObjectSet shelfObjectSet;
-		private GroupObjectSet groupObjectSet;
 		private InitiatorGroupObjectSet initiatorGroupObjectSet;
 		private TokenObjectSet tokenObjectSet;
 		private EventObjectSet eventObjectSet;
@@ -53,7 +50,6 @@ namespace PelreRix.WS.V1
 		private FolderSetObjectSet folderSetObjectSet;
 		private ProtectionScheduleObjectSet protectionScheduleObjectSet;
 		private ChapUserObjectSet chapUserObjectSet;
-		private WitnessObjectSet witnessObjectSet;
 		private VolumeObjectSet volumeObjectSet;
 		private ProtocolEndpointObjectSet protocolEndpointObjectSet;
 		private FibreChannelPortObjectSet fibreChannelPortObjectSet;
@@ -217,16 +213,6 @@ namespace PelreRix.WS.V1
 		}
 		
 		[MethodImpl(MethodImplOptions.Synchronized)]
-		public HealthCheckObjectSet GetHealthCheckObjectSet()
-		{
-			if (healthCheckObjectSet == null)
-			{
-				healthCheckObjectSet = new HealthCheckObjectSet(client);
-			}
-			return healthCheckObjectSet;
-		}
-		
-		[MethodImpl(MethodImplOptions.Synchronized)]
 		public SpaceDomainObjectSet GetSpaceDomainObjectSet()
 		{
 			if (spaceDomainObjectSet == null)
@@ -234,16 +220,6 @@ namespace PelreRix.WS.V1
 				spaceDomainObjectSet = new SpaceDomainObjectSet(client);
 			}
 			return spaceDomainObjectSet;
-		}
-		
-		[MethodImpl(MethodImplOptions.Synchronized)]
-		public HcClusterConfigObjectSet GetHcClusterConfigObjectSet()
-		{
-			if (hcClusterConfigObjectSet == null)
-			{
-				hcClusterConfigObjectSet = new HcClusterConfigObjectSet(client);
-			}
-			return hcClusterConfigObjectSet;
 		}
 		
 		[MethodImpl(MethodImplOptions.Synchronized)]
@@ -357,16 +333,6 @@ namespace PelreRix.WS.V1
 		}
 		
 		[MethodImpl(MethodImplOptions.Synchronized)]
-		public GroupObjectSet GetGroupObjectSet()
-		{
-			if (groupObjectSet == null)
-			{
-				groupObjectSet = new GroupObjectSet(client);
-			}
-			return groupObjectSet;
-		}
-		
-		[MethodImpl(MethodImplOptions.Synchronized)]
 		public InitiatorGroupObjectSet GetInitiatorGroupObjectSet()
 		{
 			if (initiatorGroupObjectSet == null)
@@ -444,16 +410,6 @@ namespace PelreRix.WS.V1
 				chapUserObjectSet = new ChapUserObjectSet(client);
 			}
 			return chapUserObjectSet;
-		}
-		
-		[MethodImpl(MethodImplOptions.Synchronized)]
-		public WitnessObjectSet GetWitnessObjectSet()
-		{
-			if (witnessObjectSet == null)
-			{
-				witnessObjectSet = new WitnessObjectSet(client);
-			}
-			return witnessObjectSet;
 		}
 		
 		[MethodImpl(MethodImplOptions.Synchronized)]

@@ -7,8 +7,6 @@ using System.Xml.Schema;
 using System.Security.Cryptography.X509Certificates;
 using System.Net.Security;
 
-using PelreRix.Providers;
-using PelreRix.Rest;
 
 namespace PelreRix.WS.V1
 {

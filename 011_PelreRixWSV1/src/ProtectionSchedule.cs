@@ -1032,11 +1032,10 @@ namespace PelreRix.WS.V1 {
         /// still hashes.
         /// </summary>
         public override int GetHashCode() {
-			// The tuple has 41 type arguments in the same order as the fields and the Order values
+			// The hash takes the 41 fields in the same order as the fields and the Order values
 			// 0 to 40. A field added to the class must be added here, in Equals, in appendFields
 			// and in the constructor, or equal records may stop agreeing with their hashes.
-			return new HashTuple<string, string, string, NsProtectionPolicyType?, string, long?, NsPeriodUnit?, long?, long?, string, long?, string, string, string, string, string, long?, long?, long?, bool?, bool?, bool?, NsScheduleType?, bool?, long?, long?, long?, string, string, long?, long?, long?, long?, long?, string, string, long?, string, List<NsReplVolStatus>, List<NsSyncReplVolStatus>, bool?>(
-				this.idField, this.nameField, this.descriptionField, this.volcoll_or_prottmpl_typeField, this.volcoll_or_prottmpl_idField,
+			return new { this.idField, this.nameField, this.descriptionField, this.volcoll_or_prottmpl_typeField, this.volcoll_or_prottmpl_idField,
 				this.periodField, this.period_unitField, this.at_timeField, this.until_timeField, this.daysField,
 				this.num_retainField, this.downstream_partnerField, this.downstream_partner_nameField, this.downstream_partner_idField, this.upstream_partner_nameField,
 				this.upstream_partner_idField, this.replicate_everyField, this.num_retain_replicaField, this.repl_alert_thresField, this.snap_verifyField,
@@ -1044,7 +1043,7 @@ namespace PelreRix.WS.V1 {
 				this.last_modifiedField, this.last_mod_sched_timeField, this.last_replicated_snapcoll_nameField, this.last_replicated_snapcoll_idField, this.last_replicated_at_timeField,
 				this.last_snap_timeField, this.next_snap_timeField, this.next_repl_snap_timeField, this.snap_counterField, this.sched_owner_idField,
 				this.sched_owner_nameField, this.last_config_change_timeField, this.currently_replicating_snapcoll_nameField, this.vol_status_listField, this.sync_repl_vol_status_listField,
-				this.use_downstream_for_DRField).GetHashCode();
+				this.use_downstream_for_DRField }.GetHashCode();
         }
 
         /// <summary>

@@ -5,7 +5,6 @@ using System.Text;
 using System.ComponentModel;
 using System.Xml.Serialization;
 
-using PelreRix.WS.Infra;
 
 namespace PelreRix.WS.V1
 {

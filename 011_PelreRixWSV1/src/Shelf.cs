@@ -5,7 +5,6 @@ namespace PelreRix.WS.V1
     using System.Text;
 	using System.Xml;
 	using System.Xml.Serialization;
-    using NsClient;
     
     /// <summary>
     /// The shelf object decribes a physical shelf, and the disks that are installed in the shelf.

@@ -116,8 +116,7 @@ namespace PelreRix.WS.V1
 		/// </param>
 		public List<Snapshot> GetObjectList(SearchFilter filter)
 		{
-			// SearchFilter form of the filter. CreateObjectWithNamePrefix uses this overload to
-			// collect the existing names.
+			// SearchFilter form of the filter.
 			DataListWrapper<Snapshot> wrapper = ((GroupMgmtClient)client).List<Snapshot>(
 							PATH,
                             RESPONSE_LIST_TYPE,
@@ -619,62 +618,5 @@ namespace PelreRix.WS.V1
 						,new DataWrapper<NsResponse>()
 			);
         }
-
-		/// <summary>
-		/// Create snapshot with Timestamped snapshot name.
-		/// </summary>
-		/// <remarks>
-		///		If array returns a Conflict error then the
-		///		method will try again with the snapshot name
-		///		appended with counter. If the names disappear
-		///		then even the new name will be created.
-		///		Note: This method is not failsafe.
-		/// </remarks>
-		/// <exception cref="PelreRix.WS.V1.GroupMgmtServerException" />
-		/// <param name="snapshot">
-		/// Snapshot specification. Name attribute is ignored.
-		/// </param>
-		/// <param name="namePrefix">
-		/// Name prefix to be attached to generated name.
-		/// </param>
-		/// <returns>
-		/// Instance of <see cref="PelreRix.WS.V1.Snapshot" /> reply from the server.
-		/// </returns>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-		public Snapshot CreateObjectWithNamePrefix(Snapshot snapshot, string namePrefix)
-		{
-			// The existing names are gathered only from snapshots of the same volume, so the
-			// generated name is unique only within that volume.
-			List<string> nameList = new List<string>();
-			// A filter on VolId fetches every snapshot of the volume in one list call.
-			List<Snapshot> response = GetObjectList(FilterBuilder.of(Snapshot.VOL_ID, snapshot.VolId));
-			foreach (Snapshot s in response)
-				nameList.Add(s.Name);
-
-			// The next free name is picked against the names just read. Another client can take it
-			// before the create call runs.
-			string name = ObjectSetExtUtils.GetNextName(namePrefix, nameList);
-
-			// This overwrites the caller's snapshot object, so any name it held is lost and the
-			// caller sees the generated name afterwards.
-			snapshot.Name = name;
-
-			// A name clash is handled by retrying, not by locking on the server side.
-			try {
-				// The Synchronized attribute only serializes calls on this instance within one
-				// process. Other clients can still cause a Conflict.
-				return CreateObject(snapshot);
-			} catch (GroupMgmtServerException e) {
-				// On Conflict the whole method runs again, re-reading the names and choosing a new
-				// one. There is no retry limit, so repeated conflicts keep recursing. Any other
-				// server error is rethrown unchanged.
-				if (e.HTTPStatusCode == System.Net.HttpStatusCode.Conflict)
-					return CreateObjectWithNamePrefix(snapshot, namePrefix);
-				else
-					throw;
-			}
-
-
-		}
 	}
 }

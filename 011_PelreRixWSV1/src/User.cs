@@ -629,10 +629,7 @@ public class User : GroupMgmtObject
     /// </summary>
     public override int GetHashCode()
     {
-        // The argument order must follow the generic type list one for one. A string and a
-        // Nullable that trade places would not compile, but two strings that trade places would
-        // compile and silently change the hash.
-        return (new gm<string, string, string, string, string, Nullable<NsUserRoles>, string, string, Nullable<Int64>, Nullable<Int64>, Nullable<Int64>, string, string, Nullable<Boolean>, Nullable<Boolean>, Nullable<Int64>, Nullable<Int64>, Nullable<Boolean>>(idField, nameField, search_nameField, descriptionField, role_idField, roleField, passwordField, auth_passwordField, inactivity_timeoutField, creation_timeField, last_modifiedField, full_nameField, email_addrField, disabledField, auth_lockField, last_loginField, last_logoutField, logged_inField)).GetHashCode();
+        return (new { idField, nameField, search_nameField, descriptionField, role_idField, roleField, passwordField, auth_passwordField, inactivity_timeoutField, creation_timeField, last_modifiedField, full_nameField, email_addrField, disabledField, auth_lockField, last_loginField, last_logoutField, logged_inField }).GetHashCode();
     }
 
     /// <summary>

@@ -422,12 +422,11 @@ public class UserGroup : GroupMgmtObject
     }
 
     /// <summary>
-    /// The hash reads backing fields directly, so unset fields do not throw. Keep the arguments in
-    /// step with the type list; several adjacent strings can be swapped without any compile error.
+    /// The hash reads backing fields directly, so unset fields do not throw.
     /// </summary>
     public override int GetHashCode()
     {
-        return (new gn<string, string, string, string, Nullable<NsUserRoles>, Nullable<Int64>, Nullable<Int64>, Nullable<Int64>, Nullable<Boolean>, string, string, string>(idField, nameField, descriptionField, role_idField, roleField, inactivity_timeoutField, creation_timeField, last_modifiedField, disabledField, external_idField, domain_idField, domain_nameField)).GetHashCode();
+        return (new { idField, nameField, descriptionField, role_idField, roleField, inactivity_timeoutField, creation_timeField, last_modifiedField, disabledField, external_idField, domain_idField, domain_nameField }).GetHashCode();
     }
 
     /// <summary>

@@ -8,7 +8,7 @@ namespace PelreRix.WS.V1
     /// unless the field is reported populated, and writes throw once the object is immutable.
     /// </summary>
     [Serializable]
-    public class UserPolicy : PelreRix.WS.V1.GroupMgmtObject
+    public class UserPolicy : PelreRix.WS.GroupMgmtObject
     {
               
         public UserPolicy()

@@ -8,7 +8,7 @@ namespace PelreRix.WS.V1
     /// other data objects.
     /// </summary>
     [Serializable]
-    public class Version : PelreRix.WS.V1.GroupMgmtObject
+    public class Version : PelreRix.WS.GroupMgmtObject
     {
               
         public Version()

@@ -521,7 +521,7 @@ public class Job : GroupMgmtObject {
     /// Equals.
     /// </summary>
     public override int GetHashCode() {
-       return new Fold<System.Nullable<long> , System.Nullable<long> , System.Nullable<long> , string , string , string , string , System.Nullable<long> , string , System.Nullable<NsOperationType> , System.Nullable<NsJobType> , string , System.Nullable<long> , NsRequest , NsResponse , System.Nullable<NsJobStatus> , System.Nullable<NsJobResult> , System.Nullable<long>>(completion_timeField, creation_timeField, current_phaseField, current_phase_descriptionField, descriptionField, idField, nameField, last_modifiedField, object_idField, op_typeField, typeField, parent_job_idField, percent_completeField, requestField, responseField, stateField, resultField, total_phasesField).GetHashCode();
+       return new { completion_timeField, creation_timeField, current_phaseField, current_phase_descriptionField, descriptionField, idField, nameField, last_modifiedField, object_idField, op_typeField, typeField, parent_job_idField, percent_completeField, requestField, responseField, stateField, resultField, total_phasesField }.GetHashCode();
     }
 
     /// <summary>

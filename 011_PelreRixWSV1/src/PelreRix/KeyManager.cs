@@ -340,7 +340,7 @@ public class KeyManager : GroupMgmtObject {
     /// field set must stay in step with Equals: all eleven fields, password included.
     /// </summary>
     public override int GetHashCode() {
-       return new Fold<string , string , string , string , System.Nullable<long> , System.Nullable<NsKmipProtocol> , string , string , System.Nullable<bool> , string , string>(idField, nameField, descriptionField, hostnameField, portField, protocolField, usernameField, passwordField, activeField, statusField, vendorField).GetHashCode();
+       return new { idField, nameField, descriptionField, hostnameField, portField, protocolField, usernameField, passwordField, activeField, statusField, vendorField }.GetHashCode();
     }
 
     /// <summary>

@@ -89,16 +89,15 @@ namespace PelreRix.WS
         /// </summary>
         public String AppName
         {
-            // Reads the public LoggedInToken property, not the loggedInToken field that Execute
-            // uses.
+            // Reads the loggedInToken field, the token of the current session.
             get
             {
                 // No session yet, so there is no application name to report.
-                if (LoggedInToken == null)
+                if (loggedInToken == null)
                 {
                     return String.Empty;
                 }
-                return LoggedInToken.AppName;
+                return loggedInToken.AppName;
             }
         }
 
@@ -163,6 +162,8 @@ namespace PelreRix.WS
             // Until Login runs, the address and port point at localhost:5392.
             this.GroupAddr = GroupMgmtClient.LOCALHOST;
             this.PortNumber = DEFAULT_PORTNUMBER;
+            // Bodies go out, and replies are read, under the API's wire names.
+            client.UseSerializer(() => new GroupMgmtJsonSerializer());
         }
 
         /// <summary>
@@ -976,6 +977,60 @@ namespace PelreRix.WS
         //-----------------------------------------------------------------
         // REST internal generic implementation
         //-----------------------------------------------------------------
+        /// <summary>
+        /// Sends the request with the session token and returns the deserialized reply. Like the
+        /// non-generic Execute, an expired session is logged in again once and the request repeated.
+        /// </summary>
+        private T Execute<T>(RestRequest request) where T : new()
+        {
+            bool reLogedIn = false;
+
+            while (true)
+            {
+                if (loggedInToken != null && !String.IsNullOrEmpty(loggedInToken.SessionToken))
+                {
+                    request.AddHeader(STR_XAUTHTOKEN, loggedInToken.SessionToken);
+                }
+
+                LogExecuteMethodEnter(request);
+
+                IRestResponse<T> response = null;
+                try
+                {
+                    response = client.Execute<T>(request);
+                }
+                catch (Exception e)
+                {
+                    throw CreateSendClientException<T>(request, response, e);
+                }
+
+                try
+                {
+                    HandleReturnResponse<T>(request, response);
+                }
+                catch (GroupMgmtServerException e)
+                {
+                    if (e.IsInvalidSessionException && !reLogedIn
+                        && request.Parameters.Any(r => r.Name == STR_XAUTHTOKEN))
+                    {
+                        if (Logger.IsLogSet(GroupMgmtClientLogType.Debug))
+                        {
+                            String msg = String.Format(Resources.SessionExpiredReLogin);
+                            Logger.Fire(GroupMgmtClientLogType.Debug, this.GetType(), msg, response.StatusCode);
+                        }
+
+                        request.RemoveHeader(STR_XAUTHTOKEN);
+                        ReLogin();
+                        reLogedIn = true;
+                        continue;
+                    }
+                    throw;
+                }
+
+                return response.Data;
+            }
+        }
+
         private void HandleReturnResponse<T>(RestRequest request, IRestResponse<T> response)
         {
             // Transport or deserialization errors with no usable body become a
@@ -1361,7 +1416,11 @@ namespace PelreRix.WS
         /// </summary>
         private void ReLogin()
         {
-            this.Login(GroupAddr, UserName, Password, AppName, PortNumber);
+            String appName = AppName;
+            // The refused token is dropped first, so the token request of the new login goes out
+            // without it and a refused login cannot start another one.
+            loggedInToken = null;
+            this.Login(GroupAddr, UserName, Password, appName, PortNumber);
         }
 		#endregion
     }// end of class GroupMgmtClient

@@ -99,7 +99,11 @@ namespace PelreRix.WS
 
         /// <summary>Regular expression</summary>
         [XmlEnum("regexp")]
-        REGEXP
+        REGEXP,
+
+        /// <summary>Starts with</summary>
+        [XmlEnum("startsWith")]
+        objectStartsWith
     }
 
     #endregion Search enums

@@ -34,5 +34,15 @@ namespace PelreRix.WS
         /// Constant string for double quote
         /// </summary>
         public static readonly string STR_DQuote = "\"";
+
+        /// <summary>
+        /// Wire names used in [XmlElement] attributes, so they must be const.
+        /// </summary>
+        public const string STR_syslog_server = "syslog_server";
+        public const string STR_syslog_port = "syslog_port";
+        public const string STR_generic_error = "generic_error";
+        public const string STR_generic_error_message = "generic_error_message";
+        public const string STR_conn_status_ok = "conn_status_ok";
+        public const string STR_conn_message = "conn_message";
     }
 }
