@@ -46,7 +46,14 @@ namespace MellaTia
         /// <summary>
         /// This is 1009. Add new members after it so the earlier IDs keep their numbers.
         /// </summary>
-        ISCSI_LoginTgtFailed2
+        ISCSI_LoginTgtFailed2,
+        LOGIN_LOGOUT_SUCCESS = ISCSI_LoginTgtSucceeded,
+        LOGIN_LOGOUT_FAILED = ISCSI_LoginTgtFailed,
+        LOGOUT_SUCCESS = ISCSI_RemovedPath,
+        LOGOUT_SUCCESS_RECONNECT = ISCSI_RemovedPathSessionId,
+        LOGOUT_FAILED = ISCSI_LogoutTgtFailed,
+        LOGOUT_FAILED_RECONNET = ISCSI_LogoutTgtFailedReconn,
+        E_ISCSI_MOF_COMPILE_OUTDATED_1008 = ISCSI_MofNotRegistered
     } // MsgID
 
     /// <summary>
@@ -381,7 +388,34 @@ namespace MellaTia
         PS_Invoke_NimDatabaseClone_Error,
         PS_Get_NimDatabaseSnapshot_Error,
         PS_Invoke_NimDatabaseSnapshot_Error,
-        PS_Get_NimDatabase_Error
+        PS_Get_NimDatabase_Error,
+        NewDiskSignatureAssigned,
+        DiskReadyOnlyAttributeCleared,
+        DriveLetterAssigned,
+        DriveHiddenAttributeCleared,
+        DriveLetterAutoAssigned,
+        MountpointAdded,
+        RemovedDriveLetter,
+        WMIInvokeError,
+        HostNotFoundAuth,
+        SS_WMI_DISCONSESION_DiskDeviceBusyError,
+        E_131,
+        E_132,
+        E_134,
+        E_169,
+        E_170,
+        E_172,
+        E_173,
+        E_174,
+        E_215,
+        E_241,
+        E_243,
+        ErrInitiatorGroupNotFound,
+        ErrVolumeNotFound,
+        ErrInitiatorVolumesAssociationFailed,
+        ErrInitiatorVolumesDisassociationFailed,
+        ErrInitiatorGroupCreationFailed,
+        ErrInitiatorGroupDelFailed
         
         // End of ApplicationMessages
     } // MsgID

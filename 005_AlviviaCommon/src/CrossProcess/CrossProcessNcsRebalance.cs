@@ -1,4 +1,3 @@
-using Alvivia.Common.ExceptionHandling;
 using Alvivia.Common.Logging;
 using System;
 using System.IO.MemoryMappedFiles;

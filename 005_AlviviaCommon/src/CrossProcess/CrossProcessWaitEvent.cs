@@ -4,7 +4,7 @@ using System.Security.AccessControl;
 using System.Security.Principal;
 using System.Runtime.Remoting.Lifetime;
 using Alvivia.Common.Logging;
-using System.ServiceProcess;
+using Alvivia.Common.Helpers;
 
 namespace Alvivia.Common.CrossProcess
 {
@@ -29,7 +29,8 @@ namespace Alvivia.Common.CrossProcess
       /// touch the event.
       /// </summary>
       public static bool _disableNcsCustomNotify = false;
-      private ServiceController _zalleTor;
+      private const string ConnectionServiceName = "Alvivia Connection Service";
+      private WMIWinServiceHelper _zalleTor;
 
       /// <summary>
       /// Signaled means no task is in progress: Reset marks a task start and Set marks its end.
@@ -103,7 +104,7 @@ namespace Alvivia.Common.CrossProcess
          {
             if (controller && !_disableNcsCustomNotify)
             {
-               _zalleTor = new ServiceController("Alvivia Connection Service");
+               _zalleTor = new WMIWinServiceHelper(new WMIHost((WMIWindowsNodeAddress)null));
             }
             else
             {
@@ -163,11 +164,11 @@ namespace Alvivia.Common.CrossProcess
          }
          try
          {
-            if (_zalleTor != null && _zalleTor.Status == ServiceControllerStatus.Running)
+            if (_zalleTor != null && _zalleTor.Get(ConnectionServiceName).State == "Running")
             {
                // The service is notified of the task end after the event is set; failures are only
                // logged so the caller keeps running.
-               _zalleTor.ExecuteCommand((int)NcmToNcsNotifications.NotifyIscsiTaskEnd);
+               _zalleTor.UserControl(ConnectionServiceName, (int)NcmToNcsNotifications.NotifyIscsiTaskEnd, false);
             }
          }
          catch (System.Exception e)
@@ -187,10 +188,10 @@ namespace Alvivia.Common.CrossProcess
          }
          try
          {
-            if (_zalleTor != null && _zalleTor.Status == ServiceControllerStatus.Running)
+            if (_zalleTor != null && _zalleTor.Get(ConnectionServiceName).State == "Running")
             {
                // Start is signalled by resetting the event and sending NotifyIscsiTaskStart.
-               _zalleTor.ExecuteCommand((int)NcmToNcsNotifications.NotifyIscsiTaskStart);
+               _zalleTor.UserControl(ConnectionServiceName, (int)NcmToNcsNotifications.NotifyIscsiTaskStart, false);
             }
          }
          catch (System.Exception e)

@@ -98,7 +98,7 @@ namespace Alvivia.Common.Helpers
             // This line reads InnerException.HResult unconditionally. Unlike the Status block
             // above, it assumes a non-null inner exception, which the constructor guarantees by
             // passing ex as inner.
-            myMessage.Append("HRESULT=(" + ProcessExecuteHelper.GetWin32ErrorMessage(InnerException.HResult) + ")");
+            myMessage.Append("HRESULT=(" + NimbleResourceManager.GetWin32ErrorMessage(InnerException.HResult) + ")");
             string StrParameters = string.Empty;
             if (Parameters != null && Parameters.Length > 0)
             {
@@ -146,6 +146,15 @@ namespace Alvivia.Common.Helpers
             var _ex = new NimbleWMIException(ex, WMIconn, NimbleMethodName, WMIClassName, WMIMethodName, args);
             Log.Error(_ex.ToString());//Write to predefined logfile
             throw _ex;
+        }
+
+        /// <summary>
+        /// For failures that are not tied to one WMI method.
+        /// </summary>
+        protected void ProcessManagementException(Exception ex, WMINameSpaceConnection WMIconn, List<ManagementStatus> IgnoreErrors,
+            string NimbleMethodName, string WMIClassName)
+        {
+            ProcessManagementException(ex, WMIconn, IgnoreErrors, NimbleMethodName, WMIClassName, null);
         }
 
         protected virtual void ProcessInvokeMethodReturnValueCode(ManagementBaseObject ReturnValueObj, 

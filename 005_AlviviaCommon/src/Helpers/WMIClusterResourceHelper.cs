@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Management;
 using System.Runtime.InteropServices;
-using Microsoft.Practices.EnterpriseLibrary.Logging;
-using Microsoft.Practices.EnterpriseLibrary.PolicyInjection.CallHandlers;
 using Alvivia.Common.Exceptions;
 using Alvivia.Common.Logging;
 using Alvivia.Common.DataType;

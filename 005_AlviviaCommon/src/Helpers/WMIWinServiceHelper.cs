@@ -197,5 +197,79 @@ namespace Alvivia.Common.Helpers
                     new object[] { ServiceName });
             }
         }
+
+        /// <summary>
+        /// Start windows service.
+        /// </summary>
+        /// <param name="ServiceName">valid service name. The service name is case insensitive.</param>
+        /// <param name="StrictCheck">Whether throw exception on start error or not (0 and 10, already running, are accepted)</param>
+        public void Start(string ServiceName, bool StrictCheck)
+        {
+            InvokeServiceMethod(ServiceName, "StartService", null, StrictCheck, new List<uint>() { 0, 10 }, "WMIWinServiceHelper.Start");
+        }
+
+        /// <summary>
+        /// Send a custom control code (128-255) to a windows service.
+        /// </summary>
+        /// <param name="ServiceName">valid service name. The service name is case insensitive.</param>
+        /// <param name="ControlCode">the service's own control code</param>
+        /// <param name="StrictCheck">Whether throw exception on error or not</param>
+        public void UserControl(string ServiceName, int ControlCode, bool StrictCheck)
+        {
+            InvokeServiceMethod(ServiceName, "UserControlService", (byte)ControlCode, StrictCheck, new List<uint>() { 0 }, "WMIWinServiceHelper.UserControl");
+        }
+
+        /// <summary>
+        /// Invokes a Win32_Service method on the named service, as Pause and Resume do; ControlCode
+        /// is passed when not null.
+        /// </summary>
+        private void InvokeServiceMethod(string ServiceName, string MethodName, object ControlCode, bool StrictCheck, List<uint> AcceptedReturnValues, string NimbleMethodName)
+        {
+            string WMIHostPath = WMIClassName + ".Name='" + ServiceName + "'";
+
+            try
+            {
+                using (System.Management.ManagementObject CurrentWMIClass =
+                    new System.Management.ManagementObject(WMIHostNode["ROOT\\cimv2"].Scope,
+                        new System.Management.ManagementPath(WMIHostPath),
+                        null)
+                      )
+                {
+                    using (System.Management.ManagementBaseObject InParams = CurrentWMIClass.GetMethodParameters(MethodName))
+                    {
+                        if (ControlCode != null)
+                        {
+                            InParams["ControlCode"] = ControlCode;
+                        }
+                        using (System.Management.ManagementBaseObject OutParams = CurrentWMIClass.InvokeMethod(MethodName, InParams, WMIHostNode["ROOT\\cimv2"].WMIInvokeMethodOptions))
+                        {
+                            Log.Information(MethodName + " For " + WMIHostPath + ", ReturnValue=" + OutParams["ReturnValue"]);
+
+                            if (StrictCheck)
+                            {
+                                ProcessInvokeMethodReturnValueCode(
+                                    OutParams,
+                                    WMIHostNode["ROOT\\cimv2"],
+                                    AcceptedReturnValues,
+                                    NimbleMethodName,
+                                    WMIClassName,
+                                    MethodName);
+                            }
+                        }
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                ProcessManagementException(
+                    e,
+                    WMIHostNode["ROOT\\cimv2"],
+                    null,
+                    NimbleMethodName,
+                    WMIHostPath,
+                    MethodName,
+                    new object[] { ServiceName });
+            }
+        }
     }
 }

@@ -3,7 +3,7 @@ using System.Management;
 using System.Collections.Generic;
 using Alvivia.Common.Logging;
 using System.Threading;
-using Alvivia.Common.iSCSI.WindowsBridge;
+using static Alvivia.Common.iSCSI.WindowsBridge;
 using MellaTia;
 
 namespace Alvivia.Common.Helpers
@@ -484,8 +484,8 @@ namespace Alvivia.Common.Helpers
                             // is equivalent to success in this instance
                             exceptionToIgnore = new List<ManagementStatus> { ManagementStatus.NotFound };
                             // Augment tag to indicate disk device busy error
-                            string ddbeErrorTag = AlviviaResourceManager.getFormattedString(
-                                ((int)MsgID.SS_WMI_DISCONSESION_DiskDeviceBusyError).ToString());
+                            string ddbeErrorTag = NimbleResourceManager.getFormattedString(
+                                MsgID.SS_WMI_DISCONSESION_DiskDeviceBusyError.ToString());
                             methodName = methodName + ":" + ddbeErrorTag;
                             DiskDeviceBusyError = true;
                         }

@@ -7,7 +7,6 @@ using System.ServiceProcess;
 using System.Threading;
 using Alvivia.Common.DataType;
 using Alvivia.Common.Logging;
-using Alvivia.Common.Management;
 
 
 namespace Alvivia.Common.Helpers
@@ -836,6 +835,14 @@ namespace Alvivia.Common.DataType
     {
         FeatureGST,
         FeatureSyncRepl,
-        FeatureVVols
+        FeatureVVols,
+        AccessProtocolSupport,
+        VolumePlacementMovement,
+        TargetScopedSnapshot,
+        SnapshotDetailsFromSnapcoll,
+        SnapshotGetWithPoolNameSupport,
+        iGroupTargetSetSupport,
+        VolumePinning,
+        CLUSTER_SCOPING
     }
 }

@@ -9,7 +9,6 @@ namespace Alvivia.Common.iSCSI
     using System.Diagnostics;
 
     using Alvivia.Common.Configuration;
-    using Alvivia.Common.iSns;
     using Alvivia.Common.Logging;
     using Alvivia.Common.CrossProcess;
     using Alvivia.Common.CHAP;

@@ -8,7 +8,7 @@ using System.Management;
 using System.DirectoryServices;
 using System.Runtime.InteropServices;
 using Alvivia.Common;
-using WindowsBridge;
+using static Alvivia.Common.iSCSI.WindowsBridge;
 using Microsoft.Win32;
 
 using System.Collections.Generic;
@@ -327,7 +327,7 @@ namespace Alvivia.Common.iSCSI
                             // flooding the event log.
                             if (timeSpan > _mofCompMsgInterval)
                             {
-                                string eventMsg = AlviviaResourceManager.getFormattedString(ISCSI_MsgID.E_ISCSI_MOF_COMPILE_OUTDATED_1008.ToString());
+                                string eventMsg = NimbleResourceManager.getFormattedString(ISCSI_MsgID.E_ISCSI_MOF_COMPILE_OUTDATED_1008.ToString());
                                 Log.Warning(e.Message);
                                 Log.EventLog(TraceEventType.Error, (int)ISCSI_MsgID.E_ISCSI_MOF_COMPILE_OUTDATED_1008, eventMsg);
                                 _mofCompMsgLastTime = DateTime.Now;

@@ -2,7 +2,7 @@ using Alvivia.Common.Configuration;
 using Alvivia.Common.Logging;
 using System;
 using System.Collections.Generic;
-using WindowsBridge;
+using static Alvivia.Common.iSCSI.WindowsBridge;
 
 namespace Alvivia.Common.iSCSI
 {

@@ -1,6 +1,6 @@
 using System;
 using System.Text;
-using WindowsBridge;
+using static Alvivia.Common.iSCSI.WindowsBridge;
 using System.Net;
 using System.Runtime.InteropServices;
 using Microsoft.Win32;
@@ -160,7 +160,7 @@ namespace Alvivia.Common.iSCSI
                                     // The last argument gets the key's last-write time as a
                                     // FILETIME, used here as the time of the last login; keys
                                     // whose query fails are left out and never considered.
-                                    int hr = WindowsBridge.RegQueryInfoKey(theRegKey.Handle, (IntPtr)0, (IntPtr)0, (IntPtr)0, (IntPtr)0, (IntPtr)0, (IntPtr)0, (IntPtr)0, (IntPtr)0, (IntPtr)0, (IntPtr)0, out timeKey);
+                                    int hr = WindowsBridge.RegQueryInfoKey(theRegKey, (IntPtr)0, (IntPtr)0, (IntPtr)0, (IntPtr)0, (IntPtr)0, (IntPtr)0, (IntPtr)0, (IntPtr)0, (IntPtr)0, (IntPtr)0, out timeKey);
                                     if (hr == 0)
                                     {
                                         PersistentKeyToLastLogingTimes[keyName] = timeKey;

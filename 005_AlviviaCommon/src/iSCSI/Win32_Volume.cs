@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Management;
-using WindowsBridge;
+using static Alvivia.Common.iSCSI.WindowsBridge;
 using Alvivia.Common.Logging;
 
 namespace Alvivia.Common.iSCSI
