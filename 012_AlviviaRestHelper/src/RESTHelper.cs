@@ -1,6 +1,4 @@
 using Alvivia.Common;
-using Alvivia.Common.Parser;
-using Nimble.RESTSDK;
 
 namespace Alvivia.RestHelper
 {

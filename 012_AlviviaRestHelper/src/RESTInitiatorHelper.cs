@@ -10,7 +10,6 @@ using System.Net;
 using System.Text.RegularExpressions;
 using Alvivia.Common.Helpers;
 using System.Text;
-using Alvivia.Common.DataType.ConfigObjects;
 
 namespace Alvivia.RestHelper
 {
@@ -61,7 +60,7 @@ namespace Alvivia.RestHelper
         /// <param name="volumes"></param>
         /// <param name="InitiatorGroupName"></param>
         /// <param name="AppliesTo"></param>
-        public void AddInitiatorGroupToVolumes(List<Volume> volumes, string InitiatorGroupName, Boolean replace = false, NsAccessApplyTo AppliesTo = NsAccessApplyTo.ALL_TARGETS)
+        public void AddInitiatorGroupToVolumes(List<Volume> volumes, string InitiatorGroupName, Boolean replace = false, NsAccessApplyTo AppliesTo = NsAccessApplyTo.BOTH)
         {
             InitiatorGroupObjectSet igSet = RESTClient.GetV1ObjectSetFactory().GetInitiatorGroupObjectSet();
             Dictionary<string, object> filterIGName = new Dictionary<string, object>
@@ -126,7 +125,7 @@ namespace Alvivia.RestHelper
                     catch (GroupMgmtServerException e)
                     {
                         if (e.ContainsError(HttpStatusCode.Conflict, NsError.DiscoveryIgroupInvalidToken) ||
-                            e.ContainsError(HttpStatusCode.Conflict, NsError.AccessControlRecordUniqueTupleConflict))
+                            e.ContainsError(HttpStatusCode.Conflict, NsError.SM_EEXIST))
                         {
                             // These records come from the volume read before the first create
                             // attempt. Records added after that read are not considered here.
@@ -403,7 +402,7 @@ namespace Alvivia.RestHelper
                 // later step fails or returns, the group already exists there.
                 resultInitiatorGroup = IGOS.CreateObject(IG);
 
-                if (prot == NsAccessProtocol.iscsi)
+                if (prot == NsAccessProtocol.ISCSI)
                 {
                     // An empty IQN list returns null, yet the group created above stays on the
                     // array. A null list throws before reaching this check.
@@ -429,7 +428,7 @@ namespace Alvivia.RestHelper
                         iteration++;
                     }
                 }
-                else if (prot == NsAccessProtocol.fc)
+                else if (prot == NsAccessProtocol.FC)
                 {
                     // For fc a null HBAInformations list throws and lands in the generic catch
                     // below.
@@ -561,7 +560,7 @@ namespace Alvivia.RestHelper
                         CloneVolumes = new List<Volume>();
                         CloneVolumes.Add(ToVolume);
                         // Does not work to add all initiators on HBAs in one shot -- Use AddInitiatorGroupToVolume()
-                        AddInitiatorGroupToVolumes(CloneVolumes, AccessControlRecordObject.InitiatorGroupName, false, NsAccessApplyTo.ALL_TARGETS);
+                        AddInitiatorGroupToVolumes(CloneVolumes, AccessControlRecordObject.InitiatorGroupName, false, NsAccessApplyTo.BOTH);
                     }
                 }
             }

@@ -1,4 +1,5 @@
 using Alvivia.Common.Logging;
+using MellaTia;
 using PelreRix.WS;
 using PelreRix.WS.V1;
 using System;
@@ -76,7 +77,7 @@ namespace Alvivia.RestHelper
             }
             else
             {
-                string errString = Resources.AlviviaResourceManager.getFormattedString(Resources.MsgID.E_243.ToString(), volName);
+                string errString = NimbleResourceManager.getFormattedString(MsgID.E_243.ToString(), volName);
                 FireInfoLog(errString);
                 throw new Exception(errString);
             }
@@ -229,7 +230,7 @@ namespace Alvivia.RestHelper
                 {
                     // With uniquification disabled the exact name was asked for, so a name clash
                     // is reported on the console and rethrown rather than retried.
-                    if (disableUniqification && ex.ContainsError(NsError.E_SNAP_EXISTS))
+                    if (disableUniqification && ex.ContainsError(NsError.SM_EEXIST))
                     {
                         errMsg =string.Format("Snapshot name="+snapName+" exists. Please Try with different name");
                         LogOnConsole(errMsg);
@@ -238,8 +239,9 @@ namespace Alvivia.RestHelper
 
                     // Any error other than a unique-name retry request is rethrown; a retry
                     // request loops back and generates a fresh name, with no cap on the number of
-                    // attempts.
-                    if (!ex.ContainsError(NsError.E_UNIQUE_NAME_RETRY_NEEDED))
+                    // attempts. With uniquification disabled the name would not change, so the
+                    // request is rethrown as well.
+                    if (disableUniqification || !ex.ContainsError(NsError.E_UNIQUE_NAME_RETRY_NEEDED))
                     {
                         Log.Verbose("A Snapshot with name=" + snapName + " exists. Exiting without retrying as absolute name was provided");
                         throw;
@@ -284,7 +286,7 @@ namespace Alvivia.RestHelper
                 return snapList[0];
             }
 
-            errMsg = Resources.AlviviaResourceManager.getFormattedString(Resources.MsgID.E_131.ToString(), snapName, volObject.Name, configuredWaitSeconds + InitialWaitSeconds);
+            errMsg = NimbleResourceManager.getFormattedString(MsgID.E_131.ToString(), snapName, volObject.Name, configuredWaitSeconds + InitialWaitSeconds);
             FireInfoLog(errMsg);
             throw new Exception(errMsg);
         }
@@ -354,7 +356,7 @@ namespace Alvivia.RestHelper
                 catch (OperationInProgressException ex)
                 {
                     jobId = ex.JobId;
-                    FireInfoLog(Resources.AlviviaResourceManager.getFormattedString(Resources.MsgID.E_169.ToString(), snapshotcollName, vcObject.Name));
+                    FireInfoLog(NimbleResourceManager.getFormattedString(MsgID.E_169.ToString(), snapshotcollName, vcObject.Name));
                     Log.Information("Job ID is: {0}", jobId);
                     break;
                 }
@@ -364,14 +366,15 @@ namespace Alvivia.RestHelper
                     // Only when the exact name was asked for (keepUniqueNmae false) is an existing
                     // name fatal; otherwise a unique-name retry request loops and generates a new
                     // name, with no cap on attempts.
-                    if (!keepUniqueNmae && ex.ContainsError(NsError.E_SNAP_EXISTS))
+                    if (!keepUniqueNmae && ex.ContainsError(NsError.SM_EEXIST))
                     {
                         errMsg = string.Format("snapshotcollName name=" + snapshotcollName + " exists. Please Try with different name");
                         LogOnConsole(errMsg);
                         throw;
                     }
 
-                    if (ex.ContainsError(NsError.E_UNIQUE_NAME_RETRY_NEEDED))
+                    // Retrying makes sense only when a new name is generated on the next pass.
+                    if (keepUniqueNmae && ex.ContainsError(NsError.E_UNIQUE_NAME_RETRY_NEEDED))
                     {
                         continue;
                     }
@@ -393,7 +396,7 @@ namespace Alvivia.RestHelper
             {
                 if(string.IsNullOrEmpty(jobId))
                 {
-                    string errString = Resources.AlviviaResourceManager.getFormattedString(Resources.MsgID.E_241.ToString(), snapshotcollName, vcObject.Name);
+                    string errString = NimbleResourceManager.getFormattedString(MsgID.E_241.ToString(), snapshotcollName, vcObject.Name);
                     FireInfoLog(errString);
                     throw new Exception(errString);
                 }
@@ -417,11 +420,11 @@ namespace Alvivia.RestHelper
             {
                 // The reported wait is MaxWaitSeconds plus the 2 second initial sleep, e.g. 3600 +
                 // 2 = 3602.
-                errMsg2 = Resources.AlviviaResourceManager.getFormattedString(Resources.MsgID.E_134.ToString(), snapshotcollName, vcObject.Name, MaxWaitSeconds + InitialWaitSeconds);
+                errMsg2 = NimbleResourceManager.getFormattedString(MsgID.E_134.ToString(), snapshotcollName, vcObject.Name, MaxWaitSeconds + InitialWaitSeconds);
             }
             else
             {
-                errMsg2 = Resources.AlviviaResourceManager.getFormattedString(Resources.MsgID.E_132.ToString(), snapshotcollName, vcObject.Name, MaxWaitSeconds + InitialWaitSeconds);
+                errMsg2 = NimbleResourceManager.getFormattedString(MsgID.E_132.ToString(), snapshotcollName, vcObject.Name, MaxWaitSeconds + InitialWaitSeconds);
             }
             FireInfoLog(errMsg2);
             throw new Exception(errMsg2);
@@ -458,7 +461,7 @@ namespace Alvivia.RestHelper
             // iSCSI; for any other protocol the value passed in is ignored.
             if (baseVol.AccessControlRecords != null && baseVol.AccessControlRecords.Count > 0)
             {
-                if (baseVol.AccessControlRecords[0].AccessProtocol == NsAccessProtocol.iscsi)
+                if (baseVol.AccessControlRecords[0].AccessProtocol == NsAccessProtocol.ISCSI)
                 {
                     vol.MultiInitiator = multiInitiator;
 
@@ -469,7 +472,7 @@ namespace Alvivia.RestHelper
             volObjectSet.AdjustSizeParams(vol, baseVol, (long)snapObject.Size / (long)(1024 * 1024));
             cloneVolume = volObjectSet.CreateObject(vol);
 
-            FireInfoLog(Resources.AlviviaResourceManager.getFormattedString(Resources.MsgID.E_215.ToString(), cloneVolumeBaseName, cloneVolume.SerialNumber));
+            FireInfoLog(NimbleResourceManager.getFormattedString(MsgID.E_215.ToString(), cloneVolumeBaseName, cloneVolume.SerialNumber));
             return cloneVolume;
         }
 
@@ -557,7 +560,7 @@ namespace Alvivia.RestHelper
             {
                 try
                 {
-                    FireInfoLog(Resources.AlviviaResourceManager.getFormattedString(Resources.MsgID.E_172.ToString(), volume.Name));
+                    FireInfoLog(NimbleResourceManager.getFormattedString(MsgID.E_172.ToString(), volume.Name));
                     int maxRetry = 10;
                     int delayMs;
 
@@ -594,14 +597,14 @@ namespace Alvivia.RestHelper
                 catch (GroupMgmtServerException ex)
                 {
                     Message message = RESTHelperBase.GetSpecificErrorRecord(ex);
-                    FireInfoLog(Resources.AlviviaResourceManager.getFormattedString(Resources.MsgID.E_173.ToString(), volume.Name, ex.HTTPStatusCode + ":" + (message != null ? message.Text : ex.Message)));
+                    FireInfoLog(NimbleResourceManager.getFormattedString(MsgID.E_173.ToString(), volume.Name, ex.HTTPStatusCode + ":" + (message != null ? message.Text : ex.Message)));
                     report.Add(volume, ex);
                     Log.Error(ex);
                 }
                 catch (System.Exception ex)
                 {
                     report.Add(volume, ex);
-                    FireInfoLog(Resources.AlviviaResourceManager.getFormattedString(Resources.MsgID.E_173.ToString(), volume.Name, ex.Message));
+                    FireInfoLog(NimbleResourceManager.getFormattedString(MsgID.E_173.ToString(), volume.Name, ex.Message));
                     Log.Error(ex);
                 }
             }
@@ -638,14 +641,14 @@ namespace Alvivia.RestHelper
                 List<SearchFilter> volKeyProperties = new List<SearchFilter>();
                 foreach (string vol in AlviviaVolumeKeys)
                 {
-                    volKeyProperties.Add(new SearchFilter(AlviviaVolumeKeyProperty, SingleOperator.objectEquals, vol));
+                    volKeyProperties.Add(new SearchFilter(AlviviaVolumeKeyProperty, SingleOperator.EQUALS, vol));
                 }
 
                 // Several keys are combined with OR; a single key is used directly because it
                 // needs no logical wrapper.
                 if (volKeyProperties.Count > 1)
                 {
-                    postscanAlviviaVolumeNamesFilter = new SearchFilter(LogicalOperator.or, volKeyProperties.ToArray());
+                    postscanAlviviaVolumeNamesFilter = new SearchFilter(LogicalOperator.OR, volKeyProperties.ToArray());
                 }
                 else
                 {
@@ -689,16 +692,16 @@ namespace Alvivia.RestHelper
             foreach (Tuple<string,string> volpool in AlviviaVolumePoolList)
             {
                 volVolPoolSet = new List<SearchFilter>();
-                volVolPoolSet.Add(new SearchFilter(Volume.NAME, SingleOperator.objectEquals, volpool.Item1));
+                volVolPoolSet.Add(new SearchFilter(Volume.NAME, SingleOperator.EQUALS, volpool.Item1));
                 // A pool name is optional per entry; without one the name alone matches, possibly
                 // in any pool.
                 if (!string.IsNullOrEmpty(volpool.Item2))
                 {
-                    volVolPoolSet.Add(new SearchFilter(Volume.POOL_NAME, SingleOperator.objectEquals, volpool.Item2));
+                    volVolPoolSet.Add(new SearchFilter(Volume.POOL_NAME, SingleOperator.EQUALS, volpool.Item2));
                 }
                 if(volVolPoolSet.Count>1)
                 {
-                    volVolPoolProperties.Add(new SearchFilter(LogicalOperator.and, volVolPoolSet.ToArray()));
+                    volVolPoolProperties.Add(new SearchFilter(LogicalOperator.AND, volVolPoolSet.ToArray()));
                 }
                 else
                 {
@@ -707,7 +710,7 @@ namespace Alvivia.RestHelper
             }
             if (volVolPoolProperties.Count > 1)
             {
-                query.Filter = new SearchFilter(LogicalOperator.or, volVolPoolProperties.ToArray());
+                query.Filter = new SearchFilter(LogicalOperator.OR, volVolPoolProperties.ToArray());
             }
             else
             {
@@ -746,7 +749,7 @@ namespace Alvivia.RestHelper
                 catch (GroupMgmtServerException ex)
                 {
                     Message message = RESTHelperBase.GetSpecificErrorRecord(ex);
-                    FireInfoLog(Resources.AlviviaResourceManager.getFormattedString(Resources.MsgID.E_174.ToString(), volume.Name, ex.HTTPStatusCode + ":" + (message != null ? message.Text : ex.Message)));
+                    FireInfoLog(NimbleResourceManager.getFormattedString(MsgID.E_174.ToString(), volume.Name, ex.HTTPStatusCode + ":" + (message != null ? message.Text : ex.Message)));
                     report.Add(volume, ex);
                     Log.Error(ex);
                     // With ThrowException the first failure is rethrown after being recorded, and
@@ -759,7 +762,7 @@ namespace Alvivia.RestHelper
                 catch (System.Exception ex)
                 {
                     report.Add(volume, ex);
-                    FireInfoLog(Resources.AlviviaResourceManager.getFormattedString(Resources.MsgID.E_174.ToString(), volume.Name, ex.Message));
+                    FireInfoLog(NimbleResourceManager.getFormattedString(MsgID.E_174.ToString(), volume.Name, ex.Message));
                     Log.Error(ex);
                     if (ThrowException)
                     {
@@ -781,7 +784,7 @@ namespace Alvivia.RestHelper
             // A null target scope counts as not group scoped.
             if (vol.IscsiTargetScope != null)
             {
-                return (vol.IscsiTargetScope == NsTargetScope.group);
+                return (vol.IscsiTargetScope == NsTargetScope.GROUP);
             }
             return false;
         }
@@ -807,7 +810,7 @@ namespace Alvivia.RestHelper
                     break;
                 }
                 System.Threading.Thread.Sleep(sleepTimeInSeconds * 1000);
-                FireInfoLog(Resources.AlviviaResourceManager.getFormattedString(Resources.MsgID.E_170.ToString(), snapshotCollectionName, volumeCollectionName));
+                FireInfoLog(NimbleResourceManager.getFormattedString(MsgID.E_170.ToString(), snapshotCollectionName, volumeCollectionName));
             }
 
             return snapCollection;
@@ -841,12 +844,12 @@ namespace Alvivia.RestHelper
                         if (job != null)
                         {
                             NsJobStatus jobstat = job.State.Value;
-                            if (jobstat == NsJobStatus.COMPLETED)
+                            if (jobstat == NsJobStatus.DONE)
                             {
                                 snapCollection = GetSnapCollection(snapshotCollectionName, volumeCollectionName, snapCollObjectSet);
                                 break;
                             }
-                            else if (jobstat == NsJobStatus.CANCELLED)
+                            else if (jobstat == NsJobStatus.CANCELED)
                             {
                                 Log.Information("Snapshot Job cancelled for the snapshot collection = {0} and volume collection name = {1} and Job Id = {2}", snapshotCollectionName, volumeCollectionName, jobId);
                                 break;
@@ -866,7 +869,7 @@ namespace Alvivia.RestHelper
                                 }
                                 else
                                 {
-                                    FireInfoLog(Resources.AlviviaResourceManager.getFormattedString(Resources.MsgID.E_170.ToString(), snapshotCollectionName, volumeCollectionName));
+                                    FireInfoLog(NimbleResourceManager.getFormattedString(MsgID.E_170.ToString(), snapshotCollectionName, volumeCollectionName));
                                     System.Threading.Thread.Sleep(lastSleepTime * 1000);
                                     MaxWaitSeconds -= lastSleepTime;
                                 }
