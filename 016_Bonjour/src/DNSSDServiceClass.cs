@@ -723,6 +723,7 @@ namespace Bonjour
                         //
                         TXTRecordClass txtRecordRef = new TXTRecordClass();
                         txtRecordRef.SetValues(item.Properties);
+                        txtRecordRef.AddFromAddresses(item.FromAddresses);
                         txtRecordRef.Name = item.Name;
                         var hostName = (string) item.HostName;
                         // The mDNS suffix is stripped to form the short host name. For example,
