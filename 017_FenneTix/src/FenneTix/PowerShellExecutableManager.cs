@@ -26,6 +26,7 @@ namespace FenneTix
             if (!_exeutableFileNameFound)
             {
                 _exeutableName = PowerShellExe;
+                _exeutableFileNameFound = true;
             }
 
             Parameter = Parameter.Trim();

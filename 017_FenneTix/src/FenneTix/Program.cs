@@ -154,7 +154,7 @@ Example 2:
                 else
                 {
                     // Start the regular data collection process. 
-                    if (string.IsNullOrEmpty(_userConfiguration.ZipFileName))
+                    if (string.IsNullOrEmpty(_userConfiguration.ZipFileName) || string.IsNullOrEmpty(_userConfiguration.DestinationDirInput))
                     {
                         _diagnosticConfiguration = new DiagnosticConfiguration("FenneTix");
                     }
@@ -338,7 +338,7 @@ Error: FenneTix was launched with a hidden console window.  This typically
                     if (!String.IsNullOrEmpty(_userConfiguration.CaseNo))
                     {
                         // User passed in the parameter
-                        if (!validateCaseNo(_diagnosticConfiguration.NimbleCaseNumber))
+                        if (!validateCaseNo(_userConfiguration.CaseNo))
                         {
                             Console.WriteLine("Invalid Nimble Case Number. Case number is 5 to 8 digits");
                             return 1;

@@ -780,7 +780,7 @@ namespace Alvivia.Analyzer
                 res = "Operation:" + operationStr +
                         "; Final NTSTATUS:" + NTStatusStrFinal +
                         "; NTIOErrorSTATUS:" + NTIOErrorStr +
-                        "; CDB:[" + srb.cdbInfo.ToString(" ") + "]" +
+                        "; CDB:[" + srb.cdbInfo?.ToString(" ") + "]" +
                         "; SCSI_REQUEST_BLOCK:[" + srb.ToString(" ") + "]" +
                         "; SenseData:[" + senseInfo.ToString(true, " ") + "]" +
                         "; BadSector:" + badSectorStr +
@@ -803,7 +803,7 @@ namespace Alvivia.Analyzer
                     case 11://Logentry for Emulex Firmware Event 5Ah, XYZ.
                             // The firmware event code and three supplemental bytes are fixed at
                             // bytes 16 through 19. A shorter dump throws and is logged.
-                            string EmulexEventCodeStr = String.Format("EmulexEventCode: {0:X2}h - Supplemental Data: {1:X2}h {2:X2}h {3:X2}h - {4}", bytes[16], bytes[17], bytes[18], bytes[19], EmulexEventCodeClass.find((int)bytes[16]));
+                            string EmulexEventCodeStr = String.Format("EmulexEventCode: {0:X2}h - Supplemental Data: {1:X2}h {2:X2}h {3:X2}h - {4}", bytes[16], bytes[17], bytes[18], bytes[19], EmulexEventCodeClass.find((uint)bytes[16]));
                             row.Add(EmulexEventCodeStr);
                             break;
                 }

@@ -5,8 +5,6 @@ using System.Globalization;
 using System.IO;
 
 using Alvivia.Common.Logging;
-using Alvivia.Common.AlviviaInterop;
-using Alvivia.Common.Utilities;
 using FenneTix;
 using FenneTix.Configuration;
 using Alvivia.Common.iSCSI;

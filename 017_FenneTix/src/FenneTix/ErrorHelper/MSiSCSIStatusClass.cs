@@ -1,5 +1,5 @@
 using System;
-using Alvivia.Common.iSCSI.WindowsBridge;
+using static Alvivia.Common.iSCSI.WindowsBridge;
 
 namespace FenneTix.ErrorHelper
 {

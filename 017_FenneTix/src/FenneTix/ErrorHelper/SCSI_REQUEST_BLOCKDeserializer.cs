@@ -45,14 +45,14 @@ namespace FenneTix.ErrorHelper
             public Int64 NextSrb;                //40-48
             public Int64 OriginalRequest;        //48-56
             public Int64 SrbExtension;           //56-64
-            public Int64 Internal;               //64-72
-            public Int64 Reserved;               //72-80
+            public UInt32 Internal;              //64-68
+            public UInt32 Reserved;              //68-72
             /// <summary>
             /// ByValArray with SizeConst 16 makes the CDB an inline, fixed 16-byte array in the
             /// marshalled layout, not a pointer.
             /// </summary>
             [MarshalAs(UnmanagedType.ByValArray, SizeConst = 16)]
-            public Byte[] Cdb;                   //80-96
+            public Byte[] Cdb;                   //72-88
         }
         /// <summary>
         /// This is false by default. Only convert sets it true, and only when the Length check
@@ -116,7 +116,7 @@ namespace FenneTix.ErrorHelper
             {
                 // This size check must run before Marshal.Copy, which would otherwise read past
                 // the end of the array.
-                if (bytes.Length <= offset || (bytes.Length - offset + 1) <
+                if (bytes.Length <= offset || (bytes.Length - offset) <
                     System.Runtime.InteropServices.Marshal.SizeOf(my_scsi_request_block))
                 {
                     return;
