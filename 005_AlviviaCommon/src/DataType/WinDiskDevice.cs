@@ -9,7 +9,7 @@ namespace Alvivia.Common.DataType
 		/// Device-id fragment that other code can match against PNPDeviceID to pick out this
 		/// vendor's disks.
 		/// </summary>
-		public const string NIMBLE_DISK_PREFIX = "DISK&VEN_NIMBLE&PROD_SERVER";
+		public const string NIMBLE_DISK_PREFIX = "DISK&VEN_ALVIVIA&PROD_SERVER";
 
 		public string DeviceId
 		{

@@ -70,7 +70,7 @@ namespace Alvivia.Common.Helpers
             PropertyList.Add(new KeyValuePair<string, Type>("Index", typeof(UInt32)));
             PropertyList.Add(new KeyValuePair<string, Type>("InterfaceType", typeof(string)));
             PropertyList.Add(new KeyValuePair<string, Type>("PNPDeviceID", typeof(string)));
-            PropertyList.Add(new KeyValuePair<string, Type>("SCSIBus", typeof(UInt16)));
+            PropertyList.Add(new KeyValuePair<string, Type>("SCSIBus", typeof(UInt32)));
             PropertyList.Add(new KeyValuePair<string, Type>("SCSILogicalUnit", typeof(UInt16)));
             PropertyList.Add(new KeyValuePair<string, Type>("SCSIPort", typeof(UInt16)));
             PropertyList.Add(new KeyValuePair<string, Type>("SCSITargetId", typeof(UInt16)));
@@ -87,13 +87,13 @@ namespace Alvivia.Common.Helpers
                 disk.Index = (UInt32)propList[1].Value;
                 disk.InterfaceType = (string)propList[2].Value;
                 disk.PNPDeviceID = (string)propList[3].Value;
-                disk.SCSIBus = (UInt16)propList[4].Value;
+                disk.SCSIBus = (UInt32)propList[4].Value;
                 disk.SCSILogicalUnit = (UInt16)propList[5].Value;
                 disk.SCSIPort = (UInt16)propList[6].Value;
                 disk.SCSITargetId = (UInt16)propList[7].Value;
                 disk.Size = (UInt64)propList[8].Value;
                 disk.SerialNumber = (string)propList[9].Value;
-                if (disk.Index >= 0 && !string.IsNullOrEmpty(disk.PNPDeviceID) && disk.PNPDeviceID.Contains("DISK&VEN_NIMBLE&PROD_SERVER"))
+                if (disk.Index >= 0 && !string.IsNullOrEmpty(disk.PNPDeviceID) && disk.PNPDeviceID.Contains("DISK&VEN_ALVIVIA&PROD_SERVER"))
                 {
                     UInt64 properSize;
                     if ((autoCorrectSize == true) && (WindowsBridge.GetDiskCapacity(disk.Index, out properSize) == 0))
@@ -121,8 +121,7 @@ namespace Alvivia.Common.Helpers
                 PropertyList.Add(new KeyValuePair<string, Type>("Index", typeof(UInt32)));
                 PropertyList.Add(new KeyValuePair<string, Type>("InterfaceType", typeof(string)));
                 PropertyList.Add(new KeyValuePair<string, Type>("PNPDeviceID", typeof(string)));
-                // SCSIBus is read here as UInt32 and in GetNimbleDiskDevices as UInt16, so each
-                // method's cast must agree with its own list entry.
+                // SCSIBus is a UInt32 property of Win32_DiskDrive; the cast must agree with the list entry.
                 PropertyList.Add(new KeyValuePair<string, Type>("SCSIBus", typeof(UInt32)));
                 PropertyList.Add(new KeyValuePair<string, Type>("SCSILogicalUnit", typeof(UInt16)));
                 PropertyList.Add(new KeyValuePair<string, Type>("SCSIPort", typeof(UInt16)));
@@ -149,7 +148,7 @@ namespace Alvivia.Common.Helpers
                     disk.SCSITargetId = (UInt16)propList[7].Value;
                     disk.Size = (UInt64)propList[8].Value;
                     disk.SerialNumber = (string)propList[9].Value;
-                    if (disk.Index >= 0 && !string.IsNullOrEmpty(disk.PNPDeviceID) && disk.PNPDeviceID.Contains("DISK&VEN_NIMBLE&PROD_SERVER"))
+                    if (disk.Index >= 0 && !string.IsNullOrEmpty(disk.PNPDeviceID) && disk.PNPDeviceID.Contains("DISK&VEN_ALVIVIA&PROD_SERVER"))
                     {
                         UInt64 properSize;
                         if ((autoCorrectSize == true) && (WindowsBridge.GetDiskCapacity(disk.Index, out properSize) == 0))

@@ -118,9 +118,6 @@ namespace Alvivia.Common.Helpers
             if ((WMIHostNode.IsWin2016OrAbove == true) == true)
             {
                 string className = "MSFT_Volume";
-                // Backslashes are doubled so the id survives as a WQL string literal. For example,
-                // a single backslash in the id becomes two.
-                VolumeObjectId = VolumeObjectId.Replace("\\", "\\\\");
                 List<KeyValuePair<string, string>> QueryListProperties = new List<KeyValuePair<string, string>>();
                 QueryListProperties.Add(new KeyValuePair<string, string>("UniqueId", VolumeObjectId));
                 List<KeyValuePair<string, Type>> QueryReturnProperties = new List<KeyValuePair<string, Type>>();
@@ -321,8 +318,6 @@ namespace Alvivia.Common.Helpers
             string className = "MSFT_Partition";
             if ((WMIHostNode.IsWin2016OrAbove == true) == true)
             {
-                // DiskId contains backslashes, so they are doubled for the WQL filter value.
-                DiskId = DiskId.Replace("\\", "\\\\");
                 List<KeyValuePair<string, string>> QueryListProperties = new List<KeyValuePair<string, string>>();
                 QueryListProperties.Add(new KeyValuePair<string, string>("DiskId", DiskId));
                 QueryListProperties.Add(new KeyValuePair<string, string>("Offset", Offset));
@@ -652,7 +647,6 @@ namespace Alvivia.Common.Helpers
             string fileSystemType = string.Empty;
 
             string className = "MSFT_Volume";
-            volumeId = volumeId.Replace("\\", "\\\\");
 
             List<KeyValuePair<string, string>> QueryListProperties = new List<KeyValuePair<string, string>>();
             // On hosts that report IsWin2016OrAbove, the id is matched against UniqueId, otherwise
@@ -779,8 +773,6 @@ namespace Alvivia.Common.Helpers
             string fileSystemType = string.Empty;
 
             string className = "Win32_Volume";
-            // Backslashes are doubled for the WQL filter on DeviceID.
-            volumeId = volumeId.Replace("\\", "\\\\");
 
             List<KeyValuePair<string, string>> QueryListProperties = new List<KeyValuePair<string, string>>();
             QueryListProperties.Add(new KeyValuePair<string, string>("DeviceID", volumeId));
