@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 
 using Alvivia.Common;
-using DiskCommon = Alvivia.Common.Storage.Disk.Common;
 
 namespace Alvivia.ConnectionManager
 {

@@ -67,7 +67,11 @@ namespace Alvivia.ConnectionManager
                     // Exercises logging, then ends without showing the main window.
                     Verification.Exercise();
                     Shutdown();
-                } 
+                    return;
+                }
+
+                // The main window's layout is built in code (there is no MainWindow.xaml).
+                new MainWindow().Show();
             }
             catch(Exception ex)
             {

@@ -4,7 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Alvivia.Common.Configuration;
 using Alvivia.Common.iSCSI;
-using Alvivia.Common.iSCSI.WindowsBridge;
+using static Alvivia.Common.iSCSI.WindowsBridge;
 using System.Windows.Media;
 using System.Configuration;
 using System.Collections.Specialized;

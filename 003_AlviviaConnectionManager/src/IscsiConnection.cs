@@ -1,7 +1,5 @@
-using Alvivia.Common.Helper;
 using Alvivia.Common.iSCSI;
-using Alvivia.Common.iSCSI.WindowsBridge;
-using Alvivia.Common.ZeroConfig.Wmi;
+using static Alvivia.Common.iSCSI.WindowsBridge;
 using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;

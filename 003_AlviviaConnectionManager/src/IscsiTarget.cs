@@ -1,7 +1,6 @@
 using Alvivia.Common.Configuration;
-using Alvivia.Common.Helper;
 using Alvivia.Common.iSCSI;
-using Alvivia.Common.iSCSI.WindowsBridge;
+using static Alvivia.Common.iSCSI.WindowsBridge;
 using Alvivia.Common.Logging;
 using Alvivia.WinStorageMgmt;
 using System;
@@ -301,8 +300,8 @@ namespace Alvivia.ConnectionManager
             }
         }
 
-        private Dictionary<string, TargetPortal> _targetPortals;
-        public Dictionary<string, TargetPortal> TargetPortals
+        private Dictionary<string, WindowsBridge.TargetPortal> _targetPortals;
+        public Dictionary<string, WindowsBridge.TargetPortal> TargetPortals
         {
             get => _targetPortals;
             set => _targetPortals = value;
@@ -802,10 +801,10 @@ namespace Alvivia.ConnectionManager
         /// The first portal in the initiator's subnet wins, in dictionary order. Returns null when
         /// none matches. TargetPortals must be set before calling.
         /// </summary>
-        public TargetPortal FindTargetPortal(InitiatorPort itorPort)
+        public WindowsBridge.TargetPortal FindTargetPortal(InitiatorPort itorPort)
         {
-            TargetPortal portal = null;
-            foreach (KeyValuePair<string, TargetPortal> tp in TargetPortals)
+            WindowsBridge.TargetPortal portal = null;
+            foreach (KeyValuePair<string, WindowsBridge.TargetPortal> tp in TargetPortals)
             {
                 if (tp.Value.IsPortalInSubnet(itorPort))
                 {

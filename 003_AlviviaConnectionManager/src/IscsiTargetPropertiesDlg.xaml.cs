@@ -8,7 +8,7 @@ using System.Windows.Documents;
 using Alvivia.Common.iSCSI;
 
 using Alvivia.Common.Logging;
-using Alvivia.Common.iSCSI.WindowsBridge;
+using static Alvivia.Common.iSCSI.WindowsBridge;
 
 namespace Alvivia.ConnectionManager
 {

@@ -24,14 +24,11 @@ using System.Resources;
 using Alvivia.Common.CrossProcess;
 using Alvivia.Common.CHAP;
 using System.Runtime.CompilerServices;
-using Alvivia.Common.Net;
-using Alvivia.ConnectionManager.GetSupport;
 using System.Dynamic;
 
 namespace Alvivia.ConnectionManager
 {
     using System.Linq;
-    using Alvivia.Common.Bsod;
 
     /// <summary>
     /// Interaction logic for MainWindow.xaml
@@ -625,7 +622,7 @@ namespace Alvivia.ConnectionManager
                     // list reaches the UI.
                     for (int i = targetNameList.Count - 1; i >= 0; i--)
                     {
-                        if (ConnectedTarget.IsAlviviaTarget(targetNameList[i]) == false ||
+                        if (ConnectedTarget.IsNimbleTarget(targetNameList[i]) == false ||
                             ConnectedTarget.IsControlTarget(targetNameList[i]) == true ||
                             ConnectedTarget.IsSnapshot(targetNameList[i]) == true)
                         {
@@ -722,7 +719,7 @@ namespace Alvivia.ConnectionManager
                 for (int i = connectedTgtList.Count - 1; i >= 0; i--)
                 {
                     var target = connectedTgtList.ElementAt(i);
-                    if (ConnectedTarget.IsAlviviaTarget(target.Key) == false ||
+                    if (ConnectedTarget.IsNimbleTarget(target.Key) == false ||
                         ConnectedTarget.IsControlTarget(target.Key) == true ||
                         ConnectedTarget.IsSnapshot(target.Key) == true)
                     {

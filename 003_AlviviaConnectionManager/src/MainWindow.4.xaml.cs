@@ -79,7 +79,7 @@ namespace Alvivia.ConnectionManager
                         // Rebuilt on every connect so path limits, digest settings and
                         // MaxWorkingIscsiConnections reflect the latest saved settings and not
                         // those read at startup.
-                        _applicationData = new ApplicationData(ApplicationData.DataIssues.None);
+                        _applicationData = new ApplicationData(ApplicationData.DataIssues.UseDefaultDataIfMissing);
                         Log.Information("Application data refreshed, execution time = {0} msec", WindowsBridge.GetTickCount64() - refreshStart);
 
                         if (iscsiTarget.ConnectedTgt == null)
@@ -234,7 +234,7 @@ namespace Alvivia.ConnectionManager
                                             break;
                                         }
 
-                                        Boolean diskRefreshed = connectedTarget.RefreshDiskDevice(true, ref deviceOnSessions, ref deviceMounted, ref diskMinusOneDetected);
+                                        Boolean diskRefreshed = connectedTarget.RefreshDiskDevice(true, out deviceOnSessions, out deviceMounted, out diskMinusOneDetected);
                                         double secondsElapsed = (WindowsBridge.GetTickCount64() - t0) / 1000.0;
 
                                         Log.Information("Waiting on disk mount, RefreshDiskDevice={0}, TargetTypeEx={1}, DevicesOnSessions={2}, DevicesMounted={3}, SecondsElapsed={4:0.#}", diskRefreshed, connectedTarget.TargetTypeEx, deviceOnSessions, deviceMounted, secondsElapsed);
@@ -403,7 +403,7 @@ namespace Alvivia.ConnectionManager
                     ulong t0 = WindowsBridge.GetTickCount64();
                     int deviceOnSessions = 0, deviceMounted = 0;
                     bool diskMinusOneDetected = false;
-                    connectedTarget.RefreshDiskDevice(true, ref deviceOnSessions, ref deviceMounted, ref diskMinusOneDetected);
+                    connectedTarget.RefreshDiskDevice(true, out deviceOnSessions, out deviceMounted, out diskMinusOneDetected);
                     Log.Information("Completed target connect, DevicesOnSessions={0}, DevicesMounted={1}, DiskMinusOneDetected={2}", deviceOnSessions, deviceMounted, diskMinusOneDetected);
                     string counterMessage = null;
                     // Final disk check. A GST-like target with nothing mounted means no volumes
@@ -423,7 +423,7 @@ namespace Alvivia.ConnectionManager
                         // On success the detail text is replaced and not appended to, so it reads
                         // "Succeeded, ..." without the connection counts. Failures keep their text
                         // and get the hint added.
-                        if (actionStatus.Status == ActionStatus.ActionStatusEnum.Succeeded || actionStatus.Status == ActionStatus.ActionStatusEnum.Unknown)
+                        if (actionStatus.Status == ActionStatus.ActionStatusEnum.Succeeded || actionStatus.Status == ActionStatus.ActionStatusEnum.Pending)
                         {
                             Msg = new StringBuilder(String.Format("Succeeded{0}", counterMessage));
                         }
@@ -473,7 +473,7 @@ namespace Alvivia.ConnectionManager
             bool preferredDataDigest = false;
             // A digest setting for this volume takes precedence. Otherwise defaults are computed
             // from the connected target.
-            bool digestSettingFound = _applicationData.GetDigestSettings(tgt.FullName, ref preferredHeaderDigest, ref preferredDataDigest);
+            bool digestSettingFound = _applicationData.GetDigestSettings(tgt.FullName, out preferredHeaderDigest, out preferredDataDigest);
             if (digestSettingFound == false)
             {
                 // NOTE: no digest setting specifically defined for this volume, use global setting.
@@ -483,7 +483,7 @@ namespace Alvivia.ConnectionManager
 
             for (int x = 0; x < itorPortsWithAccessToTargetPortals.Count; x++)
             {
-                result = tgt.ConnectedTgt.AddNewSession(itorPortsWithAccessToTargetPortals, ref tgtConnectionCount, _applicationData.MaxWorkingIscsiConnections, ref tgtSession, parm._isPersistent, parm._isChapRequired, li, preferredHeaderDigest, preferredDataDigest, PreferredPath);
+                result = tgt.ConnectedTgt.AddNewSession(itorPortsWithAccessToTargetPortals, ref tgtConnectionCount, _applicationData.MaxWorkingIscsiConnections, out tgtSession, parm._isPersistent, parm._isChapRequired, li, preferredHeaderDigest, preferredDataDigest, PreferredPath);
 
                 if (result == WindowsBridge.IscsiError.NO_ERROR)
                 {
@@ -540,8 +540,8 @@ namespace Alvivia.ConnectionManager
                 chapMgr.Write(targetName, String.Empty, String.Empty);
 
                 // MSGGRP: NCM_MsgID, Error code 'ChapCredentialRemoved'-'VST Chap Credential Removed'
-                String mesg = AlviviaResourceManager.getFormattedString(NCM_MsgID.ChapCredentialRemoved.ToString(), targetName);
-                Log.EventLog(TraceEventType.Information, (int)NCM_MsgID.ChapCredentialRemoved, mesg);
+                String mesg = NimbleResourceManager.getFormattedString(NCM_MsgID.NCM_ChapRemovedForTarget.ToString(), targetName);
+                Log.EventLog(TraceEventType.Information, (int)NCM_MsgID.NCM_ChapRemovedForTarget, mesg);
             }
         }
 
@@ -555,8 +555,8 @@ namespace Alvivia.ConnectionManager
             chapMgr.Write(targetName, parm._userName, parm._passwd);
 
             // MSGGRP: NCM_MsgID, Error code 'ChapCredentialSaved'-'VST Chap Credential Saved'
-            String mesg = AlviviaResourceManager.getFormattedString(NCM_MsgID.ChapCredentialSaved.ToString(), targetName);
-            Log.EventLog(TraceEventType.Information, (int)NCM_MsgID.ChapCredentialSaved, mesg);
+            String mesg = NimbleResourceManager.getFormattedString(NCM_MsgID.NCM_ChapSetForTarget.ToString(), targetName);
+            Log.EventLog(TraceEventType.Information, (int)NCM_MsgID.NCM_ChapSetForTarget, mesg);
         }
 
         /// <summary>
@@ -590,7 +590,7 @@ namespace Alvivia.ConnectionManager
                     {
                         foreach (PERSISTENT_ISCSI_LOGIN_INFO tgtPortal in tgtPortals)
                         {
-                            TargetPortal portal = new TargetPortal(tgtPortal.TgtPortal);
+                            WindowsBridge.TargetPortal portal = new WindowsBridge.TargetPortal(tgtPortal.TgtPortal);
 
                             Error = WindowsBridge.RemovePersistentTarget(tgtPortal.InitiatorInstance, tgtPortal.InitiatorPortNumber, iscsiTarget.FullName, portal);
 
@@ -668,7 +668,7 @@ namespace Alvivia.ConnectionManager
 
                     // Reloaded before UpdateHostInitiatorPorts, so the port list is built with the
                     // current exclusion settings.
-                    _applicationData = new ApplicationData(ApplicationData.DataIssues.None);
+                    _applicationData = new ApplicationData(ApplicationData.DataIssues.UseDefaultDataIfMissing);
 
                     UpdateHostInitiatorPorts();
 
@@ -759,7 +759,7 @@ namespace Alvivia.ConnectionManager
 
                 // Only Unknown and Succeeded go to the information log. Warning, Failed and
                 // Exception are logged as errors.
-                if (existingActionStatus.Status == ActionStatus.ActionStatusEnum.Unknown || existingActionStatus.Status == ActionStatus.ActionStatusEnum.Succeeded)
+                if (existingActionStatus.Status == ActionStatus.ActionStatusEnum.Pending || existingActionStatus.Status == ActionStatus.ActionStatusEnum.Succeeded)
                 {
                     Log.Information(existingActionStatus.ToString());
                 }

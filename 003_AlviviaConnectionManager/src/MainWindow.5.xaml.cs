@@ -17,7 +17,7 @@ using static Alvivia.Common.iSCSI.WindowsBridge;
 
 namespace Alvivia.ConnectionManager
 {
-    public partial class MainWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector
+    public partial class MainWindow : System.Windows.Window
     {
         #region Methods
 
@@ -777,7 +777,7 @@ namespace Alvivia.ConnectionManager
                 // after that.
                 if (null == _wmiHost)
                 {
-                    _wmiHost = new Common.Helpers.WMIHost();
+                    _wmiHost = new Common.Helpers.WMIHost(null);
                 }
                 if (null == _iSCSIStorgeConnection)
                 {
@@ -935,7 +935,7 @@ namespace Alvivia.ConnectionManager
 
             try
             {
-                ApplicationDataAdmin applicationAdmin = new ApplicationDataAdmin(ApplicationData.DataIssues.DISABLE_REMOTE_CONN_CHECKS);
+                ApplicationDataAdmin applicationAdmin = new ApplicationDataAdmin(ApplicationData.DataIssues.UseDefaultDataIfMissing);
                 // Only NWTException is caught and turned into a false return; other exceptions
                 // propagate to the caller.
                 applicationAdmin.SetExcludedIps(IncludeExcludeIp.GetIPAddressList(_excludedIpAddressList));
@@ -1088,12 +1088,12 @@ namespace Alvivia.ConnectionManager
         /// </summary>
         /// <param name="function">name of the caller function</param>
         /// <param name="iscsiErr">The status an enumerations of type IscsiError</param>
-        private void HandleIscsiError(string function, IscsiError iscsiErr)
+        private void HandleIscsiError(string function, IscsiErrorCode iscsiErr)
         {
             StringBuilder sb = new StringBuilder(string.Format("{0}() failed, Erro={1}", function, iscsiErr.ToString()));
             // Codes below ISDSC_BASE are Windows error codes, so the system message text is
             // appended for them.
-            if ((uint)iscsiErr < (uint)IscsiError.ISDSC_BASE)
+            if ((uint)iscsiErr < (uint)IscsiErrorCode.ISDSC_BASE)
             {
                 // WindowsBridge.GetLastErrorMessage() returns the last Windows error message using generated string 
                 // from GetLastError() Windows API as windows error messages have been more verbose [for diagnostic purposes 
@@ -1108,10 +1108,7 @@ namespace Alvivia.ConnectionManager
       #endregion
 
         #region Private Mmembers
-        private delegate void UpdateActionStatusDelegate(ActionStatusCore aStatus);
         private delegate void RefreshActionStatusDelegate();
-        private delegate void UpdateTargetUIDelegate(IscsiTarget target);
-        private delegate void ResetCursorDelegate();
 
         #endregion
     }

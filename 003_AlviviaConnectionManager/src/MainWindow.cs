@@ -841,9 +841,9 @@ namespace Alvivia.ConnectionManager
 
                 // The full excluded list is persisted, not just the difference. ApplicationData is
                 // then rebuilt so that it picks up the new exclusions.
-                ApplicationDataAdmin appDataAdmin = new ApplicationDataAdmin(ApplicationData.DataIssues.FileDoesNotExist);
+                ApplicationDataAdmin appDataAdmin = new ApplicationDataAdmin(ApplicationData.DataIssues.FixDataIfMissing);
                 appDataAdmin.SetExcludedIps(IncludeExcludeIp.GetIPAddressList(_excludedIpAddressList));
-                _applicationData = new ApplicationData(ApplicationData.DataIssues.None);
+                _applicationData = new ApplicationData(ApplicationData.DataIssues.UseDefaultDataIfMissing);
 
                 lock (_usableInitiatorPorts)
                 {
@@ -879,9 +879,9 @@ namespace Alvivia.ConnectionManager
 
                 // The same persist-and-reload sequence as in _Exclude_Click. Here the excluded
                 // list has just shrunk.
-                ApplicationDataAdmin appDataAdmin = new ApplicationDataAdmin(ApplicationData.DataIssues.FileDoesNotExist);
+                ApplicationDataAdmin appDataAdmin = new ApplicationDataAdmin(ApplicationData.DataIssues.FixDataIfMissing);
                 appDataAdmin.SetExcludedIps(IncludeExcludeIp.GetIPAddressList(_excludedIpAddressList));
-                _applicationData = new ApplicationData(ApplicationData.DataIssues.None);
+                _applicationData = new ApplicationData(ApplicationData.DataIssues.UseDefaultDataIfMissing);
 
                 lock (_usableInitiatorPorts)
                 {

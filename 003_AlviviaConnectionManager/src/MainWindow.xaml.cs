@@ -18,7 +18,6 @@ using System.ComponentModel;
 using System.Configuration;
 using System.Net;
 using Microsoft.Win32;
-using Nimble.ZeroConfig;
 using System.Windows.Threading;
 
 namespace Alvivia.ConnectionManager
@@ -779,7 +778,7 @@ namespace Alvivia.ConnectionManager
                         {
                             Socket = portal.Port,
                             Address = portal.IpAddress.ToString(),
-                            InitiatorPortNumber = portal.Port,
+                            InitiatorPortNumber = portal.InitiatorPort,
                         };
 
                         ret = WindowsBridge.RemoveSendTargetPortal(targetPortalInfo, portal.InitiatorName, portal.InitiatorPort);

@@ -2,7 +2,7 @@ using Bonjour;
 using Alvivia.Common.Configuration;
 using Alvivia.Common.Exceptions;
 using Alvivia.Common.iSCSI;
-using Alvivia.Common.iSCSI.WindowsBridge;
+using static Alvivia.Common.iSCSI.WindowsBridge;
 using Alvivia.Common.Logging;
 using System;
 using System.Collections.Generic;
@@ -273,9 +273,9 @@ namespace Alvivia.ConnectionManager
             Dispatcher.Invoke(new UpdateActionStatusDelegate(this.UpdateActionStatusListView), actionStatus);
             try
             {
-                // Replaces the settings object on each refresh; ReportAll has every data issue
+                // Replaces the settings object on each refresh; ThrowAnError has every data issue
                 // reported while loading.
-                _applicationData = new ApplicationData(ApplicationData.DataIssues.ReportAll);
+                _applicationData = new ApplicationData(ApplicationData.DataIssues.ThrowAnError);
                 Log.Information(_applicationData.ToString());
                 // Retrieve the current Usable Initiator (IP) Ports
                 UpdateHostInitiatorPorts();
@@ -385,13 +385,13 @@ namespace Alvivia.ConnectionManager
             string strFailureDetail = string.Format("PeltaNo.sys kernel driver is not running. Please make sure that proper version is installed and Windows is rebooted.");
             try
             {
-                // A missing service throws on Status; that is logged and treated as not running.
-                using (ServiceController ctlr = new ServiceController("PeltaNo"))
+                // Asked through WMI (Win32_Service). A missing service gives null and throws here;
+                // that is logged and treated as not running.
+                Alvivia.Common.DataType.Win32ServiceInfo ctlr = new Alvivia.Common.Helpers.WMIWinServiceHelper(
+                    new Alvivia.Common.Helpers.WMIHost((Alvivia.Common.Helpers.WMIWindowsNodeAddress)null)).Get("PeltaNo");
+                if (ctlr.IsRunning)
                 {
-                    if (ctlr.Status == ServiceControllerStatus.Running)
-                    {
-                        fRunning = true;
-                    }
+                    fRunning = true;
                 }
             }
             catch (Exception ex)
@@ -493,9 +493,9 @@ namespace Alvivia.ConnectionManager
             {
                 try
                 {
-                    // Ignore suppresses data-issue reports while writing. Only the excluded list
+                    // UseDefaultDataIfMissing suppresses data-issue reports while writing. Only the excluded list
                     // is saved; the included set follows from the usable ports.
-                    ApplicationDataAdmin appDataAdmin = new ApplicationDataAdmin(ApplicationData.DataIssues.Ignore);
+                    ApplicationDataAdmin appDataAdmin = new ApplicationDataAdmin(ApplicationData.DataIssues.UseDefaultDataIfMissing);
                     appDataAdmin.SetExcludedIps(IncludeExcludeIp.GetIPAddressList(_excludedIpAddressList));
                 }
                 catch (NWTException ex)

@@ -61,12 +61,12 @@ namespace Alvivia.ConnectionManager
         /// <summary>
         /// Given the service name, determine the array name. Currently the
         /// array name will always be the service name with the prefix 
-        /// "Nimble Server - " to be stripped out.
+        /// "Alvivia Server - " (or "Nimble Server - ") to be stripped out.
         /// </summary>
         public string Name
         {
-            // Only names starting with one of the two known prefixes are stripped, and any other
-            // service name yields an empty string. For example, "Nimble Array - grp1 " gives
+            // Only names starting with one of the known prefixes are stripped, and any other
+            // service name yields an empty string. For example, "Alvivia Array - grp1 " gives
             // "grp1". Replace removes every occurrence of the prefix text, not just the leading
             // one.
             get
@@ -82,6 +82,14 @@ namespace Alvivia.ConnectionManager
                     else if (_serviceName.StartsWith("Nimble Array"))
                     {
                         name = _serviceName.Replace("Nimble Array - ", String.Empty).Trim();
+                    }
+                    else if (_serviceName.StartsWith("Alvivia Server"))
+                    {
+                        name = _serviceName.Replace("Alvivia Server - ", String.Empty).Trim();
+                    }
+                    else if (_serviceName.StartsWith("Alvivia Array"))
+                    {
+                        name = _serviceName.Replace("Alvivia Array - ", String.Empty).Trim();
                     }
 				}
 
@@ -206,6 +214,52 @@ namespace Alvivia.ConnectionManager
                 }
                 return val;
             }
+        }
+
+        public string Array_UID
+        {
+            get
+            {
+                string val;
+                if (!_properties.TryGetValue("Array_UID", out val))
+                {
+                    val = String.Empty;
+                }
+                return val;
+            }
+        }
+
+        /// <summary>
+        /// Setup Manager protocol version the array publishes in its TXT record (key
+        /// "NSMProtocolVer"); empty when it publishes none.
+        /// </summary>
+        public string NSMProtocolVer
+        {
+            get
+            {
+                string val = String.Empty;
+                if (_resolvedData != null)
+                {
+                    foreach (ServiceProperty serviceProperty in _resolvedData.Properties)
+                    {
+                        if (String.Compare(serviceProperty.Key, "NSMProtocolVer", true) == 0)
+                        {
+                            val = _getValueStrHelper(serviceProperty).ToString();
+                        }
+                    }
+                }
+                return val;
+            }
+        }
+
+        /// <summary>
+        /// The Setup Manager speaks protocol version 1. An array that publishes no version
+        /// predates the key and speaks version 1 too.
+        /// </summary>
+        public bool IsNSMProtocolVerCompatible()
+        {
+            string ver = NSMProtocolVer;
+            return String.IsNullOrEmpty(ver) || ver.Trim() == "1";
         }
 
         public string Role

@@ -1,6 +1,6 @@
 using System;
 using System.ComponentModel;
-using Alvivia.Common.iSCSI.WindowsBridge;
+using static Alvivia.Common.iSCSI.WindowsBridge;
 using Alvivia.Common.Logging;
 
 namespace Alvivia.ConnectionManager

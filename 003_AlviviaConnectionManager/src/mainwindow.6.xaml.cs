@@ -25,24 +25,16 @@ using System.Management;
 // Nimble namespaces
 using Alvivia.Common.Configuration;
 using Alvivia.Common.iSCSI;
-using Alvivia.Common.iSCSI.WindowsBridge;
+using static Alvivia.Common.iSCSI.WindowsBridge;
 using Alvivia.Common.Logging;
-using Alvivia.Common.Utilities;
-using Alvivia.Common.WMICoreProvider;
 using Alvivia.WinStorageMgmt;
-using Alvivia.ConnectionManager.Controls;
-using Alvivia.ConnectionManager.Events;
-using Nimble.ZeroConfig;
-using Alvivia.Common.WinStorageMgmt;
 using CATask = global::System.Threading.Tasks.Task;
 using MellaTia;
-using Alvivia.Common.Events;
 using System.Threading.Tasks;
 
 namespace Alvivia.ConnectionManager
 {
     using Bonjour;
-    using Alvivia.Common.OSComponents;
 
     /// <summary>
     /// Interaction logic for MainWindow.xaml
@@ -174,7 +166,7 @@ namespace Alvivia.ConnectionManager
                     _applicationData.SerializeDigestPolicies();
                     UpdateDefaultDigestPolicyUI();
 
-                    strMessage = NimbleResourceManager.getFormattedString(NCM_MsgID.MI0001.ToString(), _applicationData.GlobalDigestPolicy.EnableHeaderDigests, _applicationData.GlobalDigestPolicy.EnableDataDigests);
+                    strMessage = NimbleResourceManager.getFormattedString(NCM_MsgID.NCM_GlobalDigestPolicyModified.ToString(), _applicationData.GlobalDigestPolicy.EnableHeaderDigests, _applicationData.GlobalDigestPolicy.EnableDataDigests);
                     // Event IDs used here are 3 for a global change, 4 for a target-specific
                     // policy and 5 for a target reverting to global.
                     Log.EventLog(TraceEventType.Information, 3, strMessage);
@@ -250,7 +242,7 @@ namespace Alvivia.ConnectionManager
                                target.TargetDigestPolicy.EnableHeaderDigests,
                                target.TargetDigestPolicy.EnableDataDigests);
 
-                            strMessage = NimbleResourceManager.getFormattedString(NCM_MsgID.MI0002.ToString(), target.FullName, target.TargetDigestPolicy.EnableHeaderDigests, target.TargetDigestPolicy.EnableDataDigests);
+                            strMessage = NimbleResourceManager.getFormattedString(NCM_MsgID.NCM_TargetDigestPolicySet.ToString(), target.FullName, target.TargetDigestPolicy.EnableHeaderDigests, target.TargetDigestPolicy.EnableDataDigests);
                             Log.EventLog(TraceEventType.Information, 4, strMessage);
                         }
                         else
@@ -266,7 +258,7 @@ namespace Alvivia.ConnectionManager
                                 _applicationData.UpdateTargetSpecificPolicyDictionary(editPolicy.TargetDigestPolicy, true);
                                 Log.Information("User modified digest policy to inherit global for Target:{0}", target.FullName);
                             }
-                            strMessage = NimbleResourceManager.getFormattedString(NCM_MsgID.MI0003.ToString(), target.FullName);
+                            strMessage = NimbleResourceManager.getFormattedString(NCM_MsgID.NCM_TargetInheritGlobalDigestPolicySet.ToString(), target.FullName);
                             Log.EventLog(TraceEventType.Information, 5, strMessage);
 
                             // A null policy on the target means it follows the global one.
@@ -369,6 +361,16 @@ namespace Alvivia.ConnectionManager
             helpMenu.Items.Add(aboutMenuItem);
             mainMenu.Items.Add(helpMenu);
             rootPanel.Children.Add(mainMenu);
+
+            // The bottom Help button (_HelpBtn_Click) opens the same two items as a context menu.
+            ContextMenu helpContextMenu = new ContextMenu();
+            MenuItem viewHelpContextItem = new MenuItem { Header = "View Help" };
+            viewHelpContextItem.Click += ViewHelpMenuItem_Click;
+            MenuItem aboutContextItem = new MenuItem { Header = "About" };
+            aboutContextItem.Click += AboutMenuItem_Click;
+            helpContextMenu.Items.Add(viewHelpContextItem);
+            helpContextMenu.Items.Add(aboutContextItem);
+            Resources["_HelpContextMenu"] = helpContextMenu;
 
             Grid contentGrid = new Grid();
             contentGrid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(1, GridUnitType.Star) });
@@ -691,11 +693,13 @@ namespace Alvivia.ConnectionManager
 
         /// <summary>
         /// This enum is backed by uint because most values are above int.MaxValue and would not
-        /// compile as int constants. Inside MainWindow it hides the library enum of the same name.
+        /// compile as int constants. Named apart from WindowsBridge.IscsiError, which the other
+        /// MainWindow pieces use.
         /// </summary>
-        private enum IscsiError : uint
+        private enum IscsiErrorCode : uint
         {
             SUCCESS = 0x00000000,
+            ISDSC_BASE = 0xEFFF0000,
             ISDSC_NON_SPECIFIC_ERROR = 0xEFFF0001,
             ISDSC_LOGIN_FAILED = 0xEFFF0002,
             ISDSC_CONNECTION_FAILED = 0xEFFF0003,

@@ -17,7 +17,7 @@ using Bonjour;
 using Alvivia.Common.Configuration;
 using Alvivia.Common.Logging;
 using Alvivia.SetupManager.Help;
-using Alvivia.SetupManager.Properties;
+using Alvivia.ConnectionManager;
 
 namespace Alvivia.SetupManager
 {
@@ -128,7 +128,7 @@ namespace Alvivia.SetupManager
             int i;
             // Only services whose names start with one of these two prefixes are listed. Every
             // other "_http._tcp" service on the network is ignored.
-            if (serviceName.StartsWith("Nimble Server") || serviceName.StartsWith("Nimble Array"))
+            if (serviceName.StartsWith("Alvivia Server") || serviceName.StartsWith("Alvivia Array"))
             {
                 //List array server here
                 svc = new PublishedService(ifIndex, serviceName, regType, domain);
@@ -188,7 +188,7 @@ namespace Alvivia.SetupManager
                 _lastResolveOperation = string.Format("_service.Resolve() for {0}", svc.ServiceName);
                 {
                     {
-                        resolverForArray = _arrayService.Resolve(DNSSDFlags.None, svc.InterfaceIndex, svc.ServiceName, svc.Type, svc.Domain, _arrayEventManager);
+                        resolverForArray = _arrayService.Resolve((DNSSDFlags)0, svc.InterfaceIndex, svc.ServiceName, svc.Type, svc.Domain, _arrayEventManager);
                     }
                     Log.Information("Start _service.Resolve() succeeded for {0}", svc.ServiceName);
                 }
@@ -330,9 +330,9 @@ namespace Alvivia.SetupManager
                         // AddressFound, which is why LaunchWebBrowserForArraySetup polls
                         // IpAddressList.
                         _arrayService.GetAddrInfo(
-                            DNSSDFlags.None,
+                            (DNSSDFlags)0,
                             _selectedArraySvc.InterfaceIndex,
-                            DNSSDAddressFamily.IPv4,
+                            DNSSDAddressFamily.kDNSSDAddressFamily_IPv4,
                             _selectedArraySvc.HostName,
                             _arrayEventManager);
                     }
@@ -448,7 +448,7 @@ namespace Alvivia.SetupManager
                         if (!_selectedArraySvc.IsResolved)
                         {
                             _lastResolveOperation = string.Format("_service.Resolve() for {0}", _selectedArraySvc.ServiceName);
-                            DNSSDService resolverForArray = _arrayService.Resolve(DNSSDFlags.None, _selectedArraySvc.InterfaceIndex, _selectedArraySvc.ServiceName, _selectedArraySvc.Type, _selectedArraySvc.Domain, _arrayEventManager);
+                            DNSSDService resolverForArray = _arrayService.Resolve((DNSSDFlags)0, _selectedArraySvc.InterfaceIndex, _selectedArraySvc.ServiceName, _selectedArraySvc.Type, _selectedArraySvc.Domain, _arrayEventManager);
                             Log.Information("Start _service.Resolve() succeeded for {0}", _selectedArraySvc.ServiceName);
 
                             ResolverControlObject resolveInfo1 = new ResolverControlObject(resolverForArray, _selectedArraySvc);
@@ -530,7 +530,7 @@ namespace Alvivia.SetupManager
 
             _lastBrowseOperation = "_arrayService.Browse()";
             // One browse covers every "_http._tcp" service. ArrayServiceFound keeps only names
-            // that start with "Nimble Server" or "Nimble Array".
+            // that start with "Alvivia Server" or "Alvivia Array".
             _arrayBrowser = _arrayService.Browse((DNSSDFlags)0x00000400, 0, "_http._tcp", null, _arrayEventManager);
         }
 

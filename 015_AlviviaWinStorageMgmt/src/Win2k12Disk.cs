@@ -1,6 +1,5 @@
 using System;
 using System.Threading;
-using Alvivia.Common.Exceptions.WinStorageMgmt;
 using Alvivia.Common.Helpers;
 using Alvivia.Common.Logging;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Alvivia.Common.DataType;
-using Alvivia.Common.Exceptions.WinStorageMgmt;
 using Alvivia.Common.Helpers;
 using System.Runtime.Remoting.Contexts;
 using MSVDSWrapper;

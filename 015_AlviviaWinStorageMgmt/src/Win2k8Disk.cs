@@ -1,5 +1,4 @@
 using System.Runtime.ConstrainedExecution;
-using Alvivia.Common.Exceptions.WinStorageMgmt;
 using Alvivia.Common.Helpers;
 using MSVDSWrapper;
 using Alvivia.Common.Logging;
