@@ -77,9 +77,9 @@ namespace Alvivia.Powershell
             public List<Volume> ClonedVolumeObjects = new List<Volume>();
             protected Dictionary<string, bool> ClonedVolumeAndBaseSnapTypeList = new Dictionary<string, bool>();
             public List<Volume> ConnectedCloneVolumeObjects = new List<Volume>();
-            private List<Alvivia.Powershell.DataObjects.AlviviaVolume> ClonedAlviviaVolumeObjects = new List<Alvivia.Powershell.DataObjects.AlviviaVolume>();
+            private List<Alvivia.Powershell.DataObjects.NimbleVolume> ClonedAlviviaVolumeObjects = new List<Alvivia.Powershell.DataObjects.NimbleVolume>();
             protected List<Tuple<string, string>> AlviviaVolumePoolList = new List<Tuple<string, string>>();
-            protected Dictionary<string, Alvivia.Powershell.DataObjects.AlviviaVolume> AllConnectedAlviviaVolumes = new Dictionary<string, Alvivia.Powershell.DataObjects.AlviviaVolume>();
+            protected Dictionary<string, Alvivia.Powershell.DataObjects.NimbleVolume> AllConnectedAlviviaVolumes = new Dictionary<string, Alvivia.Powershell.DataObjects.NimbleVolume>();
             public List<Volume> VolumesToClone = new List<Volume>();
             protected List<Snapshot> SnapshotsToClone = new List<Snapshot>();
             protected List<Snapshot> TempSnapshots = new List<Snapshot>();
@@ -126,7 +126,7 @@ namespace Alvivia.Powershell
                 // validate input for option
                 if (AccessPath != null && AccessPath.Length > 0 && AssignDriveLetter.IsPresent)
                 {
-                    string ErrMsg = MellaTia.AlviviaResourceManager.getFormattedString(MsgID.AssignDriveLetterAccessPathOptionCoExist.ToString());
+                    string ErrMsg = MellaTia.NimbleResourceManager.getFormattedString(MsgID.AssignDriveLetterAccessPathOptionCoExist.ToString());
                     PSVerboseLog(ErrMsg); 
                     throw new PSArgumentException(ErrMsg); 
 
@@ -136,7 +136,7 @@ namespace Alvivia.Powershell
                 // cluster.
                 if (this.AddToCSV.IsPresent == true && this.AddToCluster.IsPresent == true)
                 {
-                    string ErrMsg = MellaTia.AlviviaResourceManager.getFormattedString(MsgID.AddToClusterOrAddToCSVOptionCoExist.ToString());
+                    string ErrMsg = MellaTia.NimbleResourceManager.getFormattedString(MsgID.AddToClusterOrAddToCSVOptionCoExist.ToString());
                     PSVerboseLog(ErrMsg); 
                     throw new PSArgumentException(ErrMsg); 
                 }
@@ -146,7 +146,7 @@ namespace Alvivia.Powershell
                     // array given with -AddToCSV is rejected.
                     if ((this.AssignDriveLetter.IsPresent == true) || (this.AccessPath != null))
                     {
-                        string ErrMsg = MellaTia.AlviviaResourceManager.getFormattedString(MsgID.AssignDriveLetterAndAccessPathNotApplicableWhenUsingAddToCSV.ToString());
+                        string ErrMsg = MellaTia.NimbleResourceManager.getFormattedString(MsgID.AssignDriveLetterAndAccessPathNotApplicableWhenUsingAddToCSV.ToString());
                         PSVerboseLog(ErrMsg); 
                         throw new PSArgumentException(ErrMsg); 
                     }
@@ -161,18 +161,18 @@ namespace Alvivia.Powershell
             {
                 if (string.IsNullOrEmpty(InitiatorGroup) == false)
                 {
-                    PSVerboseLog(MellaTia.AlviviaResourceManager.getFormattedString(MsgID.DebugInfoInput.ToString(), StringHelper.GetVariableName(() => this.InitiatorGroup) + "=" + this.InitiatorGroup));
+                    PSVerboseLog(MellaTia.NimbleResourceManager.getFormattedString(MsgID.DebugInfoInput.ToString(), StringHelper.GetVariableName(() => this.InitiatorGroup) + "=" + this.InitiatorGroup));
                     InitiatorGroupObject = InitiatorHelper.GetInitiatorGroupByName(InitiatorGroup.Trim(), null);
                     if (InitiatorGroupObject == null)
                     {
-                        string ErrMsg = MellaTia.AlviviaResourceManager.getFormattedString(MsgID.InvalidInitiatorGroupName.ToString(), InitiatorGroup);
+                        string ErrMsg = MellaTia.NimbleResourceManager.getFormattedString(MsgID.InvalidInitiatorGroupName.ToString(), InitiatorGroup);
                         PSVerboseLog(ErrMsg);
                         throw new PSArgumentException(ErrMsg, StringHelper.GetVariableName(() => this.InitiatorGroup));
                     }
                     // Make sure the -IsPersistence option is valid
-                    if ((this.IsPersistent.IsPresent == true) && (InitiatorGroupObject.AccessProtocol.GetValueOrDefault(NsAccessProtocol.fc) != NsAccessProtocol.iscsi))
+                    if ((this.IsPersistent.IsPresent == true) && (InitiatorGroupObject.AccessProtocol.GetValueOrDefault(NsAccessProtocol.FC) != NsAccessProtocol.ISCSI))
                     {
-                        string ErrMsg = MellaTia.AlviviaResourceManager.getFormattedString(MsgID.InitiatorGroupAccessProtocolShouldBeiSCSI.ToString());
+                        string ErrMsg = MellaTia.NimbleResourceManager.getFormattedString(MsgID.InitiatorGroupAccessProtocolShouldBeiSCSI.ToString());
                         PSVerboseLog(ErrMsg);
                         throw new PSArgumentException(ErrMsg, StringHelper.GetVariableName(() => this.IsPersistent));
                     }
@@ -187,7 +187,7 @@ namespace Alvivia.Powershell
                 {
                     if (NumberOfInputVolumesToClone != AccessPath.Length)
                     {
-                        string ErrMsg = MellaTia.AlviviaResourceManager.getFormattedString(MsgID.AccessPathCountDoesNotMatchNumberOfVolumes.ToString(), NumberOfInputVolumesToClone, AccessPath.Length);
+                        string ErrMsg = MellaTia.NimbleResourceManager.getFormattedString(MsgID.AccessPathCountDoesNotMatchNumberOfVolumes.ToString(), NumberOfInputVolumesToClone, AccessPath.Length);
                         PSVerboseLog(ErrMsg);
                         throw new PSArgumentException(ErrMsg, StringHelper.GetVariableName(() => this.AccessPath));
                     }
@@ -199,7 +199,7 @@ namespace Alvivia.Powershell
                     int AvailableDriveLetterCount = GetCountOfAvailableDriveLetters();
                     if (AvailableDriveLetterCount < NumberOfInputVolumesToClone)
                     {
-                        string ErrMsg = MellaTia.AlviviaResourceManager.getFormattedString(MsgID.AssignDriveLetterHostHasInsufficientDriveLetters.ToString());
+                        string ErrMsg = MellaTia.NimbleResourceManager.getFormattedString(MsgID.AssignDriveLetterHostHasInsufficientDriveLetters.ToString());
                         PSVerboseLog(ErrMsg);
                         throw new PSArgumentException(ErrMsg, StringHelper.GetVariableName(() => this.AssignDriveLetter));
                     }
@@ -294,7 +294,7 @@ namespace Alvivia.Powershell
 
                     // 4. get list of Alvivia connected volumes. 
                     // This will help us determine if any new volume has been connected. If yes, then we need to add clustered resource.
-                    Dictionary<string, Alvivia.Powershell.DataObjects.AlviviaVolume> NewConnectedAlviviaVolume = this.GetConnectedAlviviaVolumes(false,false);
+                    Dictionary<string, Alvivia.Powershell.DataObjects.NimbleVolume> NewConnectedAlviviaVolume = this.GetConnectedAlviviaVolumes(false,false);
 
                     int VolumesConnectedToWindowsCount = 0;
           
@@ -302,15 +302,15 @@ namespace Alvivia.Powershell
 
                     foreach (Volume connectedVolObj in ConnectedCloneVolumeObjects)
                     {
-                        Alvivia.Powershell.DataObjects.AlviviaVolume AlviviaVolObj = null;
-                        foreach (KeyValuePair<string, Alvivia.Powershell.DataObjects.AlviviaVolume> ConnectedVolumePair in NewConnectedAlviviaVolume)
+                        Alvivia.Powershell.DataObjects.NimbleVolume AlviviaVolObj = null;
+                        foreach (KeyValuePair<string, Alvivia.Powershell.DataObjects.NimbleVolume> ConnectedVolumePair in NewConnectedAlviviaVolume)
                         {
                             // Disks are matched to array volumes by serial number. An entry whose
                             // array volume name is still the "unknown" placeholder has not been
                             // resolved yet, so it does not count as connected.
                             if (connectedVolObj.SerialNumber.Equals(ConnectedVolumePair.Value.SerialNumber))
                             {
-                                if (string.Compare(ConnectedVolumePair.Value.AlviviaVolumeName, VOLUME_NAME_NOT_FOUND, StringComparison.OrdinalIgnoreCase) != 0)
+                                if (string.Compare(ConnectedVolumePair.Value.NimbleVolumeName, VOLUME_NAME_NOT_FOUND, StringComparison.OrdinalIgnoreCase) != 0)
                                 {
                                     AlviviaVolObj = ConnectedVolumePair.Value;
                                     break;
@@ -324,7 +324,7 @@ namespace Alvivia.Powershell
                         // the next attempt.
                         if (AlviviaVolObj == null)
                         {
-                            MessageIfRequired = MellaTia.AlviviaResourceManager.getFormattedString(MsgID.NewVolumeNameNotFound.ToString(), connectedVolObj.Name, DEFAULT_CHECK_CONNECTED_VOLUME_SLEEP_MSEC / 1000); 
+                            MessageIfRequired = MellaTia.NimbleResourceManager.getFormattedString(MsgID.NewVolumeNameNotFound.ToString(), connectedVolObj.Name, DEFAULT_CHECK_CONNECTED_VOLUME_SLEEP_MSEC / 1000); 
 
                             this.PSVerboseLog(MessageIfRequired);
 
@@ -345,7 +345,7 @@ namespace Alvivia.Powershell
                     }
                     else if ((VolumesConnectedToWindowsCount != ConnectedCloneVolumeObjects.Count) && (AttemptCount == NumberOfAttempts))
                     {
-                        throw new AlviviaPSException(MessageIfRequired); 
+                        throw new NimblePSException(MessageIfRequired); 
                     }
                 }   
 
@@ -400,7 +400,7 @@ namespace Alvivia.Powershell
                         ConnectVolumesToRemoteNodes(); 
                     }
 
-                    PSVerboseLog(MellaTia.AlviviaResourceManager.getFormattedString(MsgID.AttachingClonedVolumesToClusterNodes.ToString()));
+                    PSVerboseLog(MellaTia.NimbleResourceManager.getFormattedString(MsgID.AttachingClonedVolumesToClusterNodes.ToString()));
 
                     CreateClusterResourceForConnectedVolumes(); 
 
@@ -409,21 +409,21 @@ namespace Alvivia.Powershell
                         BringResourceOnline();
                     }
 
-                    PSVerboseLog(MellaTia.AlviviaResourceManager.getFormattedString(MsgID.DoneAttachingClonedVolumesToClusterNodes.ToString()));
+                    PSVerboseLog(MellaTia.NimbleResourceManager.getFormattedString(MsgID.DoneAttachingClonedVolumesToClusterNodes.ToString()));
                 }
 
-                PSVerboseLog(MellaTia.AlviviaResourceManager.getFormattedString(MsgID.SuccessfullyConnectedTheGivenVolumesToHost.ToString())); 
+                PSVerboseLog(MellaTia.NimbleResourceManager.getFormattedString(MsgID.SuccessfullyConnectedTheGivenVolumesToHost.ToString())); 
 
                 // A fixed 3 second pause before the final listing, so the objects written below
                 // reflect the volumes after the connect.
                 int sleeptimeinmsec = 3000; 
                 Thread.Sleep(sleeptimeinmsec); 
-                Dictionary<string, Alvivia.Powershell.DataObjects.AlviviaVolume> ConnectedAlviviaVolumes = this.GetConnectedAlviviaVolumes(false, false);
+                Dictionary<string, Alvivia.Powershell.DataObjects.NimbleVolume> ConnectedAlviviaVolumes = this.GetConnectedAlviviaVolumes(false, false);
 
                 // convert from volume objects to AlviviaDataObjects
                 foreach (Volume vol in this.ListOfVolumesToConnect)
                 {
-                    foreach (KeyValuePair<string, Alvivia.Powershell.DataObjects.AlviviaVolume> ConnectedVolumePair in ConnectedAlviviaVolumes)
+                    foreach (KeyValuePair<string, Alvivia.Powershell.DataObjects.NimbleVolume> ConnectedVolumePair in ConnectedAlviviaVolumes)
                     {
                         if (vol.SerialNumber.Equals(ConnectedVolumePair.Value.SerialNumber))
                         {
@@ -470,7 +470,7 @@ namespace Alvivia.Powershell
 
                 if (AccessViaISCSI == true)
                 {
-                    PSVerboseLog(MellaTia.AlviviaResourceManager.getFormattedString(MsgID.InvokedPSExposeNVolumesSuccessfullyToHost.ToString(),
+                    PSVerboseLog(MellaTia.NimbleResourceManager.getFormattedString(MsgID.InvokedPSExposeNVolumesSuccessfullyToHost.ToString(),
                     ConnectedCloneVolumeObjects.Count));
                 }
             }
@@ -510,7 +510,7 @@ namespace Alvivia.Powershell
             /// </summary>
             protected override void Rollback()
             {
-                PSVerboseLog(MellaTia.AlviviaResourceManager.getFormattedString(MsgID.RollingBackTheOperations.ToString()));
+                PSVerboseLog(MellaTia.NimbleResourceManager.getFormattedString(MsgID.RollingBackTheOperations.ToString()));
 
                 // dump the list of disks that are connected at this point
                 this.PSDebug(MsgID.CrashDebugVolumesAttachedBeforeRollback);
@@ -540,16 +540,16 @@ namespace Alvivia.Powershell
                 this.FailedToRestoreInitiatorGroupsOfCloneVolumes = ReplaceInitiatorGroupForGivenVolume(this.DeletedInitiatorGroupsOfClonedVolumeIds);
                 if (FailedToRestoreInitiatorGroupsOfCloneVolumes.Count > 0)
                 {
-                    PSVerboseLog(MellaTia.AlviviaResourceManager.getFormattedString
+                    PSVerboseLog(MellaTia.NimbleResourceManager.getFormattedString
                         (MsgID.DisassociateInitiatorGroupfromVolumeFailed.ToString(), FailedToRestoreInitiatorGroupsOfCloneVolumes.Count));
                 }
 
 
                 if (ConnectedCloneVolumeObjects.Count != 0)
                 {
-                    ConnectedAlviviaDisksToDisconnectFromAllNodes = GetConnectedAlviviaDisksOnWindowsNodes(ConnectedCloneVolumeObjects);
+                    ConnectedAlviviaDisksToDisconnectFromAllNodes = GetConnectedNimbleDisksOnWindowsNodes(ConnectedCloneVolumeObjects);
                     // Iterate over volumes to identify which windows nodes each are connected to
-                    PSVerboseLog(MellaTia.AlviviaResourceManager.getFormattedString(MsgID.NumberOfClonedVolumeToDisconnect.ToString(), ConnectedCloneVolumeObjects.Count));
+                    PSVerboseLog(MellaTia.NimbleResourceManager.getFormattedString(MsgID.NumberOfClonedVolumeToDisconnect.ToString(), ConnectedCloneVolumeObjects.Count));
 
                     foreach (KeyValuePair<Alvivia.Common.Helpers.WMIHost, List<WinDiskDevice>> AlviviaDiskPerNode in ConnectedAlviviaDisksToDisconnectFromAllNodes)
                     {
@@ -591,7 +591,7 @@ namespace Alvivia.Powershell
 
                 if (FailedToDisConnectVolumes.Count > 0)
                 {
-                    PSVerboseLog(MellaTia.AlviviaResourceManager.getFormattedString(MsgID.FailedToDisconnectTheVolumes.ToString(), FailedToDisConnectVolumes.Count));	
+                    PSVerboseLog(MellaTia.NimbleResourceManager.getFormattedString(MsgID.FailedToDisconnectTheVolumes.ToString(), FailedToDisConnectVolumes.Count));	
                 }
 
                 // Rescan only when some disconnects succeeded. If every disconnect failed, there
@@ -674,7 +674,7 @@ namespace Alvivia.Powershell
 
                 if(FailedToDeleteTempSnapshots.Count > 0)
                 {
-                    PSVerboseLog(MellaTia.AlviviaResourceManager.getFormattedString(MsgID.FailedToDeleteTempSnapshots.ToString(), FailedToDeleteTempSnapshots.Count));
+                    PSVerboseLog(MellaTia.NimbleResourceManager.getFormattedString(MsgID.FailedToDeleteTempSnapshots.ToString(), FailedToDeleteTempSnapshots.Count));
                 }
 
                 return FailedToDeleteTempSnapshots; 
@@ -699,7 +699,7 @@ namespace Alvivia.Powershell
                 // setup, which is what determines ClusterEnabled.
                 if (this.ClusterConnect() && !WMIHostNodes.ClusterEnabled )
                 {
-                    string ErrMsg = MellaTia.AlviviaResourceManager.getFormattedString(MsgID.InputWindowsHostToCmdletNotClusterEnabled.ToString(),
+                    string ErrMsg = MellaTia.NimbleResourceManager.getFormattedString(MsgID.InputWindowsHostToCmdletNotClusterEnabled.ToString(),
                         WindowsHostHelper.CurrentHostName(), WindowsUserHelper.GetCurrentWindowsUserName());
                     
                     PSVerboseLog(ErrMsg); 
@@ -747,8 +747,8 @@ namespace Alvivia.Powershell
                 {
                     var ErrorMsgID = ( this.ClusterConnect() == true ) ? MsgID.SomeOperationsFailedDuringCleanUpForClusterConnect : MsgID.SomeOperationsFailedDuringCleanUpForAssignDriveLetter; 
                     
-                    WriteWarning(MellaTia.AlviviaResourceManager.getFormattedString(ErrorMsgID.ToString()));
-                    Log.Warning(MellaTia.AlviviaResourceManager.getFormattedString(ErrorMsgID.ToString()));
+                    WriteWarning(MellaTia.NimbleResourceManager.getFormattedString(ErrorMsgID.ToString()));
+                    Log.Warning(MellaTia.NimbleResourceManager.getFormattedString(ErrorMsgID.ToString()));
                 }
 
                 foreach (ErrorRecord errRecord in AllErrorsToReport)
@@ -777,7 +777,7 @@ namespace Alvivia.Powershell
                     // reset instance because we need a new connection each time always
                     Alvivia.Common.Helpers.WMIDiskHelper ConnectionToWMI = new Alvivia.Common.Helpers.WMIDiskHelper(diskParams.WMIHostNode);
 
-                    WinDiskDevice foundDisk = ConnectionToWMI.LookupAlviviaDiskBySerialNumber(diskParams.SerialNumber, true);
+                    WinDiskDevice foundDisk = ConnectionToWMI.LookupNimbleDiskBySerialNumber(diskParams.SerialNumber, true);
                     if (foundDisk == null)
                     {
                         DiskDisappeared = true;
@@ -826,10 +826,10 @@ namespace Alvivia.Powershell
                 else
                 {
                     Log.Error("Device enable following device disable operation failed for the serial number = {0} in EditDiskSignatureErrorHandlingRoutine.", diskParams.SerialNumber);
-                    string ErrorMsg = MellaTia.AlviviaResourceManager.getFormattedString(MsgID.PowerShellInvokeCloneFailedDuringDiskSignatureEditAndDeviceEnableDisable.ToString(), 
+                    string ErrorMsg = MellaTia.NimbleResourceManager.getFormattedString(MsgID.PowerShellInvokeCloneFailedDuringDiskSignatureEditAndDeviceEnableDisable.ToString(), 
                         diskParams.SerialNumber);
                     PSVerboseLog(ErrorMsg);
-                    throw new AlviviaPSException(ErrorMsg);
+                    throw new NimblePSException(ErrorMsg);
                 }
             }
             /// <summary>
@@ -852,7 +852,7 @@ namespace Alvivia.Powershell
                     try
                     {
                         bool RebootRequiredStatus = false;
-                        disk.DisableDiskDeviceUsingWMI(diskParams, ref RebootRequiredStatus);
+                        disk.DisableDiskDeviceUsingWMI(diskParams, out RebootRequiredStatus);
 
                         if (RebootRequiredStatus)
                         {
@@ -860,7 +860,7 @@ namespace Alvivia.Powershell
                         }
 
                         RebootRequiredStatus = false;
-                        disk.EnableDiskDeviceUsingWMI(diskParams, ref RebootRequiredStatus);
+                        disk.EnableDiskDeviceUsingWMI(diskParams, out RebootRequiredStatus);
 
                         if (RebootRequiredStatus)
                         {
@@ -875,7 +875,7 @@ namespace Alvivia.Powershell
                         try
                         {
                             bool RebootRequiredStatus = false;
-                            disk.EnableDiskDeviceUsingWMI(diskParams, ref RebootRequiredStatus);
+                            disk.EnableDiskDeviceUsingWMI(diskParams, out RebootRequiredStatus);
 
                             if (RebootRequiredStatus)
                             {
@@ -949,10 +949,10 @@ namespace Alvivia.Powershell
                 else
                 {
                     // we were not able to edit the signature and give up
-                    string ErrorMsg = MellaTia.AlviviaResourceManager.getFormattedString(MsgID.PowerShellInvokeCloneFailedDuringDiskSignatureEditAndDeviceEnableDisable.ToString(),
+                    string ErrorMsg = MellaTia.NimbleResourceManager.getFormattedString(MsgID.PowerShellInvokeCloneFailedDuringDiskSignatureEditAndDeviceEnableDisable.ToString(),
                         diskParams.SerialNumber);
                     PSVerboseLog(ErrorMsg);
-                    throw new AlviviaPSException(ErrorMsg);
+                    throw new NimblePSException(ErrorMsg);
 
                 }
                 return status;
@@ -973,12 +973,12 @@ namespace Alvivia.Powershell
                 {
                     if (numberOfpartitionsOnDisk == 1)
                     {
-                        PSVerboseLog(MellaTia.AlviviaResourceManager.getFormattedString(MsgID.DiskHasSupportedPartitonConfigStyleMBR.ToString(),
+                        PSVerboseLog(MellaTia.NimbleResourceManager.getFormattedString(MsgID.DiskHasSupportedPartitonConfigStyleMBR.ToString(),
                             diskparamObj.VolumeName));
                     }
                     else
                     {
-                        PSVerboseLog(MellaTia.AlviviaResourceManager.getFormattedString(MsgID.DiskHasUnSupportedPartitonConfigStyleMBR.ToString(),numberOfpartitionsOnDisk, 
+                        PSVerboseLog(MellaTia.NimbleResourceManager.getFormattedString(MsgID.DiskHasUnSupportedPartitonConfigStyleMBR.ToString(),numberOfpartitionsOnDisk, 
                             diskparamObj.VolumeName));
                         SupportedConfiguration = false;
                     }
@@ -992,12 +992,12 @@ namespace Alvivia.Powershell
                     List<WindowsVolumeDevice> foundVolume = ConnectionToWMI.ReturnFilledVolumeObject(diskparamObj.DiskId, partitionStyle);
                     if (foundVolume.Count == 1)
                     {
-                        PSVerboseLog(MellaTia.AlviviaResourceManager.getFormattedString(MsgID.DiskHasSupportedPartitonConfigStyleGPT.ToString(),
+                        PSVerboseLog(MellaTia.NimbleResourceManager.getFormattedString(MsgID.DiskHasSupportedPartitonConfigStyleGPT.ToString(),
                             diskparamObj.VolumeName)); 
                     }
                     else
                     {
-                        PSVerboseLog(MellaTia.AlviviaResourceManager.getFormattedString(MsgID.DiskHasUnSupportedPartitonConfigStyleGPT.ToString(), numberOfpartitionsOnDisk, diskparamObj.VolumeName));
+                        PSVerboseLog(MellaTia.NimbleResourceManager.getFormattedString(MsgID.DiskHasUnSupportedPartitonConfigStyleGPT.ToString(), numberOfpartitionsOnDisk, diskparamObj.VolumeName));
                         SupportedConfiguration = false;
                     }
 
@@ -1082,9 +1082,9 @@ namespace Alvivia.Powershell
                 else
                 {
                     Log.Information("Disk has multiple partitons on it. Not a supported config. We support only 1 Windows Disk to 1 windows volume configuration.");
-                    string ErrorMsg = MellaTia.AlviviaResourceManager.getFormattedString(MsgID.DiskUnSupportedErrorString.ToString(), diskObjParams.VolumeName);
+                    string ErrorMsg = MellaTia.NimbleResourceManager.getFormattedString(MsgID.DiskUnSupportedErrorString.ToString(), diskObjParams.VolumeName);
                     this.PSVerboseLog(ErrorMsg);
-                    throw new AlviviaPSException(ErrorMsg);
+                    throw new NimblePSException(ErrorMsg);
                 }
 
                 return volParams;
@@ -1139,8 +1139,8 @@ namespace Alvivia.Powershell
 
                     if (this.FailedToAddClusterResourceVolumes.Count > 0)
                     {
-                        this.PSVerboseLog(MellaTia.AlviviaResourceManager.getFormattedString(MsgID.FailedAddingClusterResources.ToString()));
-                        throw new AlviviaPSException(MellaTia.AlviviaResourceManager.getFormattedString(MsgID.FailedAddingClusterResources.ToString())); 
+                        this.PSVerboseLog(MellaTia.NimbleResourceManager.getFormattedString(MsgID.FailedAddingClusterResources.ToString()));
+                        throw new NimblePSException(MellaTia.NimbleResourceManager.getFormattedString(MsgID.FailedAddingClusterResources.ToString())); 
                     }
 
                     string operation = (AddToCluster == true) ? "adding to cluster" : "adding to CSV"; 
@@ -1151,7 +1151,7 @@ namespace Alvivia.Powershell
             private bool IsVolumePresentOnHost(Alvivia.Common.Helpers.WMIHost curHost, Volume curVol)
             {
                 WMIDiskHelper connectionToThenode = new WMIDiskHelper(curHost);
-                WinDiskDevice foundDevice = connectionToThenode.LookupAlviviaDiskBySerialNumber(curVol.SerialNumber, true);
+                WinDiskDevice foundDevice = connectionToThenode.LookupNimbleDiskBySerialNumber(curVol.SerialNumber, true);
 
                 return foundDevice != null;
             }
@@ -1274,9 +1274,9 @@ namespace Alvivia.Powershell
 
                     if (this.FailedToAddClusterResourceVolumes.Count > 0)
                     {
-                        this.PSVerboseLog(MellaTia.AlviviaResourceManager.getFormattedString(MsgID.FailedAddingClusterResources.ToString()));
+                        this.PSVerboseLog(MellaTia.NimbleResourceManager.getFormattedString(MsgID.FailedAddingClusterResources.ToString()));
 
-                        throw new AlviviaPSException(MellaTia.AlviviaResourceManager.getFormattedString(MsgID.FailedAddingClusterResources.ToString())); 
+                        throw new NimblePSException(MellaTia.NimbleResourceManager.getFormattedString(MsgID.FailedAddingClusterResources.ToString())); 
                     }
 
                     string operation = "Bring Resource Online"; 
@@ -1308,13 +1308,13 @@ namespace Alvivia.Powershell
                         {
                             // first we need to check if this informs us that the input path is not valid
                             string ErrMsg =
-                                MellaTia.AlviviaResourceManager.getFormattedString(MsgID.InvalidPathSpecifiedForAccessPath.ToString() + failed.InnerException.Message, AccessPath[i]);
+                                MellaTia.NimbleResourceManager.getFormattedString(MsgID.InvalidPathSpecifiedForAccessPath.ToString() + failed.InnerException.Message, AccessPath[i]);
                             PSVerboseLog(ErrMsg);
                             throw new PSArgumentException(ErrMsg, "AccessPath");
                         }
                         if (!IsAccessPathGivenValid)
                         {
-                            string ErrMsg = MellaTia.AlviviaResourceManager.getFormattedString(MsgID.InvalidPathSpecifiedForAccessPath.ToString(), AccessPath[i]);
+                            string ErrMsg = MellaTia.NimbleResourceManager.getFormattedString(MsgID.InvalidPathSpecifiedForAccessPath.ToString(), AccessPath[i]);
                             PSVerboseLog(ErrMsg);
                             throw new PSArgumentException(ErrMsg, "AccessPath");
                         }
@@ -1335,9 +1335,9 @@ namespace Alvivia.Powershell
                 catch (Exception e)
                 {
                     Log.Error(e);
-                    string ErrMsg = MellaTia.AlviviaResourceManager.getFormattedString(MsgID.AccessPathFailedToCreateNewDirectory.ToString(), path);
+                    string ErrMsg = MellaTia.NimbleResourceManager.getFormattedString(MsgID.AccessPathFailedToCreateNewDirectory.ToString(), path);
                     this.PSVerboseLog(ErrMsg);
-                    throw new AlviviaPSException(ErrMsg);
+                    throw new NimblePSException(ErrMsg);
                 }
             }
 
@@ -1394,7 +1394,7 @@ namespace Alvivia.Powershell
                         else
                         {
                             VDSOperationStatus operationStatus = new VDSOperationStatus();
-                            diskObj.DoVSSSpecificOperations(diskObjParams, ref operationStatus);
+                            diskObj.DoVSSSpecificOperations(diskObjParams, out operationStatus);
                             PrintOperationStatus(diskObjParams.SerialNumber, operationStatus);
                         }
                     }
@@ -1402,9 +1402,9 @@ namespace Alvivia.Powershell
                 catch (Exception failed)
                 {
                     Log.Error(failed);
-                    string ErrMsg = MellaTia.AlviviaResourceManager.getFormattedString(MsgID.FailedToResetSnapshotInfoOnClonedDisk.ToString());
+                    string ErrMsg = MellaTia.NimbleResourceManager.getFormattedString(MsgID.FailedToResetSnapshotInfoOnClonedDisk.ToString());
                     PSVerboseLog(ErrMsg);
-                    throw new AlviviaPSException(ErrMsg);
+                    throw new NimblePSException(ErrMsg);
                 }
             }
 
@@ -1439,47 +1439,47 @@ namespace Alvivia.Powershell
 
                 if ((operationStatus.SuccessfulOperations & 1) > 0)
                 {
-                    PSVerboseLog(MellaTia.AlviviaResourceManager.getFormattedString(MsgID.VdsFlagClearedBit1.ToString()) + DiskInfo);
+                    PSVerboseLog(MellaTia.NimbleResourceManager.getFormattedString(MsgID.VdsFlagClearedBit1.ToString()) + DiskInfo);
                 }
                 if ((operationStatus.SuccessfulOperations & 2) > 0)
                 {
-                    PSVerboseLog(MellaTia.AlviviaResourceManager.getFormattedString(MsgID.VdsFlagClearedBit2.ToString()) + DiskInfo);
+                    PSVerboseLog(MellaTia.NimbleResourceManager.getFormattedString(MsgID.VdsFlagClearedBit2.ToString()) + DiskInfo);
                 }
                 if ((operationStatus.SuccessfulOperations & 1024) > 0)
                 {
-                    PSVerboseLog(MellaTia.AlviviaResourceManager.getFormattedString(MsgID.VdsFlagClearedBit1024.ToString()) + DiskInfo);
+                    PSVerboseLog(MellaTia.NimbleResourceManager.getFormattedString(MsgID.VdsFlagClearedBit1024.ToString()) + DiskInfo);
                 }
                 if ((operationStatus.SuccessfulOperations & 4) > 0)
                 {
-                    PSVerboseLog(MellaTia.AlviviaResourceManager.getFormattedString(MsgID.VdsFlagClearedBit4.ToString()) + DiskInfo);
+                    PSVerboseLog(MellaTia.NimbleResourceManager.getFormattedString(MsgID.VdsFlagClearedBit4.ToString()) + DiskInfo);
                 }
                 if ((operationStatus.SuccessfulOperations & 64) > 0)
                 {
-                    PSVerboseLog(MellaTia.AlviviaResourceManager.getFormattedString(MsgID.VdsFlagClearedBit64.ToString()) + DiskInfo);
+                    PSVerboseLog(MellaTia.NimbleResourceManager.getFormattedString(MsgID.VdsFlagClearedBit64.ToString()) + DiskInfo);
                 }
                 if ((operationStatus.SuccessfulOperations & 16) > 0)
                 {
-                    PSVerboseLog(MellaTia.AlviviaResourceManager.getFormattedString(MsgID.VdsFlagClearedBit16.ToString()) + DiskInfo);
+                    PSVerboseLog(MellaTia.NimbleResourceManager.getFormattedString(MsgID.VdsFlagClearedBit16.ToString()) + DiskInfo);
                 }
                 if ((operationStatus.SuccessfulOperations & 256) > 0)
                 {
-                    PSVerboseLog(MellaTia.AlviviaResourceManager.getFormattedString(MsgID.VdsFlagClearedBit256.ToString()) + DiskInfo);
+                    PSVerboseLog(MellaTia.NimbleResourceManager.getFormattedString(MsgID.VdsFlagClearedBit256.ToString()) + DiskInfo);
                 }
                 if ((operationStatus.SuccessfulOperations & 8) > 0)
                 {
-                    PSVerboseLog(MellaTia.AlviviaResourceManager.getFormattedString(MsgID.VdsFlagClearedBit8.ToString()) + DiskInfo);
+                    PSVerboseLog(MellaTia.NimbleResourceManager.getFormattedString(MsgID.VdsFlagClearedBit8.ToString()) + DiskInfo);
                 }
                 if ((operationStatus.SuccessfulOperations & 128) > 0)
                 {
-                    PSVerboseLog(MellaTia.AlviviaResourceManager.getFormattedString(MsgID.VdsFlagClearedBit128.ToString()) + DiskInfo);
+                    PSVerboseLog(MellaTia.NimbleResourceManager.getFormattedString(MsgID.VdsFlagClearedBit128.ToString()) + DiskInfo);
                 }
                 if ((operationStatus.SuccessfulOperations & 32) > 0)
                 {
-                    PSVerboseLog(MellaTia.AlviviaResourceManager.getFormattedString(MsgID.VdsFlagClearedBit32.ToString()) + DiskInfo);
+                    PSVerboseLog(MellaTia.NimbleResourceManager.getFormattedString(MsgID.VdsFlagClearedBit32.ToString()) + DiskInfo);
                 }
                 if ((operationStatus.SuccessfulOperations & 512) > 0)
                 {
-                    PSVerboseLog(MellaTia.AlviviaResourceManager.getFormattedString(MsgID.VdsFlagClearedBit512.ToString()) + DiskInfo);
+                    PSVerboseLog(MellaTia.NimbleResourceManager.getFormattedString(MsgID.VdsFlagClearedBit512.ToString()) + DiskInfo);
                 }
             }
 
@@ -1498,24 +1498,24 @@ namespace Alvivia.Powershell
                         {
                             if (string.IsNullOrEmpty(InitiatorGroup))
                             {
-                                string ErrMsg = MellaTia.AlviviaResourceManager.getFormattedString(MsgID.VolumeHasNoAccessControlRecordsAndNoInitiatorGroup.ToString(), VolumeObject.Name);
+                                string ErrMsg = MellaTia.NimbleResourceManager.getFormattedString(MsgID.VolumeHasNoAccessControlRecordsAndNoInitiatorGroup.ToString(), VolumeObject.Name);
                                 PSVerboseLog(ErrMsg);
-                                throw new AlviviaPSException(ErrMsg);
+                                throw new NimblePSException(ErrMsg);
                             }
                         }
                         else
                         {
                             if (IsPersistent.IsPresent && IsFCProcotolACL(VolumeObject))
                             {
-                                string ErrMsg = MellaTia.AlviviaResourceManager.getFormattedString(MsgID.InitiatorGroupAccessProtocolShouldBeiSCSI.ToString());
+                                string ErrMsg = MellaTia.NimbleResourceManager.getFormattedString(MsgID.InitiatorGroupAccessProtocolShouldBeiSCSI.ToString());
                                 PSVerboseLog(ErrMsg);
-                                throw new AlviviaPSException(ErrMsg);
+                                throw new NimblePSException(ErrMsg);
                             }
                             // Only the first access record is checked for CHAP. A record with no
                             // CHAP user name is also rejected.
                             if (!string.IsNullOrEmpty(VolumeObject.AccessControlRecords[0].ChapUserId) || string.IsNullOrEmpty(VolumeObject.AccessControlRecords[0].ChapUserName))
                             {
-                                string ErrMsg = MellaTia.AlviviaResourceManager.getFormattedString(MsgID.VolumeWithChapNotSupported.ToString(), VolumeObject.Name);
+                                string ErrMsg = MellaTia.NimbleResourceManager.getFormattedString(MsgID.VolumeWithChapNotSupported.ToString(), VolumeObject.Name);
                                 PSVerboseLog(ErrMsg);
                                 throw new PSArgumentException(ErrMsg, StringHelper.GetVariableName(() => VolumeObject));
                             }
@@ -1547,7 +1547,7 @@ namespace Alvivia.Powershell
 
             protected bool NeedToMaskVolumeCloneBeforeResignature(Volume vol, NsAccessProtocol prot)
             {
-                if (prot == NsAccessProtocol.fc)
+                if (prot == NsAccessProtocol.FC)
                 {
                     if (InitiatorGroupObject != null)
                     {
@@ -1555,15 +1555,15 @@ namespace Alvivia.Powershell
                         // before it is resignatured. That requires connect, a cluster option and a
                         // resignature or flag reset. An explicit initiator group decides the
                         // protocol ahead of the volume's own records.
-                        return InitiatorGroupObject.AccessProtocol == NsAccessProtocol.fc && NeedToConnect() && ClusterConnect() && ResignatureOrResetDiskFlagsRequested();
+                        return InitiatorGroupObject.AccessProtocol == NsAccessProtocol.FC && NeedToConnect() && ClusterConnect() && ResignatureOrResetDiskFlagsRequested();
                     }
                     return IsFCProcotolACL(vol) && NeedToConnect() && ClusterConnect() && ResignatureOrResetDiskFlagsRequested();
                 }
-                if (prot == NsAccessProtocol.iscsi)
+                if (prot == NsAccessProtocol.ISCSI)
                 {
                     if (InitiatorGroupObject != null)
                     {
-                        return InitiatorGroupObject.AccessProtocol == NsAccessProtocol.iscsi && NeedToConnect() && ClusterConnect() && ResignatureOrResetDiskFlagsRequested();
+                        return InitiatorGroupObject.AccessProtocol == NsAccessProtocol.ISCSI && NeedToConnect() && ClusterConnect() && ResignatureOrResetDiskFlagsRequested();
                     }
                     return IsISCSIProcotolACL(vol) && NeedToConnect() && ClusterConnect() && ResignatureOrResetDiskFlagsRequested();
                 }
@@ -1585,14 +1585,14 @@ namespace Alvivia.Powershell
 
                     if (hbaInfoList.Count == 0)
                     {
-                        throw new AlviviaPSException(MellaTia.AlviviaResourceManager.getFormattedString(MsgID.NoFCHBAPortsFoundOnHost.ToString(), WindowsHostHelper.CurrentHostName()));
+                        throw new NimblePSException(MellaTia.NimbleResourceManager.getFormattedString(MsgID.NoFCHBAPortsFoundOnHost.ToString(), WindowsHostHelper.CurrentHostName()));
                     }
 
                     string igName = CreateUniqueLocalHostIGName();
                     Log.Information("Creating Initiator Group={0} for active FC HBA ports", igName);
                     // The temporary group holds only this host's active ports. The clone is
                     // therefore visible to this node alone while it is resignatured.
-                    LocalHostInitiatorGroupObject = InitiatorHelper.CreateInitiatorGroup(igName, NsAccessProtocol.fc, null, hbaInfoList, true);
+                    LocalHostInitiatorGroupObject = InitiatorHelper.CreateInitiatorGroup(igName, NsAccessProtocol.FC, null, hbaInfoList, true);
                     Log.Information("Created Initiator Group {0}", LocalHostInitiatorGroupObject.Name);
                 }
             }
@@ -1608,7 +1608,7 @@ namespace Alvivia.Powershell
 
                     if (iqnList.Count == 0)
                     {
-                        throw new AlviviaPSException(MellaTia.AlviviaResourceManager.getFormattedString(MsgID.NoiSCSIInitiatorFoundOnHost.ToString(), WindowsHostHelper.CurrentHostName()));
+                        throw new NimblePSException(MellaTia.NimbleResourceManager.getFormattedString(MsgID.NoiSCSIInitiatorFoundOnHost.ToString(), WindowsHostHelper.CurrentHostName()));
                     }
 
                     foreach (string iqn in iqnList)
@@ -1618,7 +1618,7 @@ namespace Alvivia.Powershell
 
                     string igName = CreateUniqueLocalHostIGName();
                     Log.Information("Creating Initiator Group={0} for iSCSI ports", igName);
-                    LocalHostInitiatorGroupObject = InitiatorHelper.CreateInitiatorGroup(igName, NsAccessProtocol.iscsi, iqnList, null, true);
+                    LocalHostInitiatorGroupObject = InitiatorHelper.CreateInitiatorGroup(igName, NsAccessProtocol.ISCSI, iqnList, null, true);
                     if (LocalHostInitiatorGroupObject != null)
                     {
                         Log.Information("Created Initiator Group {0}", LocalHostInitiatorGroupObject.Name);
@@ -1626,7 +1626,7 @@ namespace Alvivia.Powershell
                     }
 
                     Log.Error("Failed to create Initiator Group");
-                    throw new AlviviaPSException(MellaTia.AlviviaResourceManager.getFormattedString(MsgID.NoiSCSIInitiatorFoundOnHost.ToString(), WindowsHostHelper.CurrentHostName()));
+                    throw new NimblePSException(MellaTia.NimbleResourceManager.getFormattedString(MsgID.NoiSCSIInitiatorFoundOnHost.ToString(), WindowsHostHelper.CurrentHostName()));
                 }
             }
 
@@ -1664,11 +1664,11 @@ namespace Alvivia.Powershell
                     {
                         List<Volume> volumeList = new List<Volume>(1);
                         volumeList.Add(vol);
-                        PSVerboseLog(MellaTia.AlviviaResourceManager.getFormattedString(MsgID.AssigningInitiatorGroupToVolume.ToString(), InitiatorGroup, vol.Name));
+                        PSVerboseLog(MellaTia.NimbleResourceManager.getFormattedString(MsgID.AssigningInitiatorGroupToVolume.ToString(), InitiatorGroup, vol.Name));
                         // Each cloned volume's groups, including the temporary one, are removed
                         // before the requested group is added.
                         InitiatorHelper.DeleteInitiatorGroups(vol);
-                        InitiatorHelper.AddInitiatorGroupToVolumes(volumeList, InitiatorGroupObject.Name, true, NsAccessApplyTo.both);
+                        InitiatorHelper.AddInitiatorGroupToVolumes(volumeList, InitiatorGroupObject.Name, true, NsAccessApplyTo.BOTH);
                         InitiatorGroupChanged = true;
                     }
                 }
@@ -1691,9 +1691,9 @@ namespace Alvivia.Powershell
                                     PelreRix.WS.V1.InitiatorGroup igObject = InitiatorHelper.GetInitiatorGroupByName(igName, null);
                                     if (igObject != null)
                                     {
-                                        PSVerboseLog(MellaTia.AlviviaResourceManager.getFormattedString(MsgID.AssigningInitiatorGroupToVolume.ToString(), igObject.Name, clonedVol.Name));
+                                        PSVerboseLog(MellaTia.NimbleResourceManager.getFormattedString(MsgID.AssigningInitiatorGroupToVolume.ToString(), igObject.Name, clonedVol.Name));
                                         List<Volume> volumeList = new List<Volume>() { clonedVol };
-                                        InitiatorHelper.AddInitiatorGroupToVolumes(volumeList, igObject.Name, removeExisting, NsAccessApplyTo.both);
+                                        InitiatorHelper.AddInitiatorGroupToVolumes(volumeList, igObject.Name, removeExisting, NsAccessApplyTo.BOTH);
                                         removeExisting = false;
                                         InitiatorGroupChanged = true;
                                     }
@@ -1728,11 +1728,11 @@ namespace Alvivia.Powershell
 
             protected virtual Dictionary<Volume, Exception> DeleteClonedVolumes()
             {
-                PSVerboseLog(MellaTia.AlviviaResourceManager.getFormattedString(MsgID.DeletingClonedVolumes.ToString(), ClonedVolumeObjects.Count));
+                PSVerboseLog(MellaTia.NimbleResourceManager.getFormattedString(MsgID.DeletingClonedVolumes.ToString(), ClonedVolumeObjects.Count));
                 Dictionary<Volume, Exception> FailedToDeleteVolumes = VolumeHelper.DeleteVolumes(ClonedVolumeObjects, true);
                 if (FailedToDeleteVolumes.Count > 0)
                 {
-                    PSVerboseLog(MellaTia.AlviviaResourceManager.getFormattedString(MsgID.FailedToDeleteClonedVolumes.ToString(), FailedToDeleteVolumes.Count));
+                    PSVerboseLog(MellaTia.NimbleResourceManager.getFormattedString(MsgID.FailedToDeleteClonedVolumes.ToString(), FailedToDeleteVolumes.Count));
                 }
                 return FailedToDeleteVolumes;
             }
@@ -1755,14 +1755,14 @@ namespace Alvivia.Powershell
                     }
                     catch (GroupMgmtServerException failed)
                     {
-                        if (failed.HTTPStatusCode == System.Net.HttpStatusCode.NotFound && failed.ContainsError(NsError.SM_enoent))
+                        if (failed.HTTPStatusCode == System.Net.HttpStatusCode.NotFound && failed.ContainsError(NsError.SM_ENOENT))
                         {
-                            string ErrMsg = MellaTia.AlviviaResourceManager.getFormattedString(MsgID.VolumeToCloneNotFound.ToString(), vol.Name);
-                            throw new AlviviaPSException(ErrMsg, failed, ErrorCategory.NotSpecified);
+                            string ErrMsg = MellaTia.NimbleResourceManager.getFormattedString(MsgID.VolumeToCloneNotFound.ToString(), vol.Name);
+                            throw new NimblePSException(ErrMsg, failed, ErrorCategory.NotSpecified);
                         }
                         throw;
                     }
-                    PSVerboseLog(MellaTia.AlviviaResourceManager.getFormattedString(MsgID.CreatedTempSnapshotForVolume.ToString(), tempSnapshot.Name, vol.Name));
+                    PSVerboseLog(MellaTia.NimbleResourceManager.getFormattedString(MsgID.CreatedTempSnapshotForVolume.ToString(), tempSnapshot.Name, vol.Name));
                     SnapshotsToClone.Add(tempSnapshot);
                     TempSnapshots.Add(tempSnapshot);
                 }
@@ -1798,7 +1798,7 @@ namespace Alvivia.Powershell
                         }
                         catch (GroupMgmtServerException failed)
                         {
-                            if (!failed.ContainsError(NsError.SM_eexist) || nameSuffixCounter >= MaxCloneNameAttempts)
+                            if (!failed.ContainsError(NsError.SM_EEXIST) || nameSuffixCounter >= MaxCloneNameAttempts)
                             {
                                 throw;
                             }
@@ -1817,13 +1817,13 @@ namespace Alvivia.Powershell
             protected void SetupConnectionToInitiatorGroup(Volume volObject)
             {
                 Log.Information("Volume={0} is exposed to multiple Cluster nodes before resignaturing. We need to mask it from other noded. Removing initiator groups");
-                if (NeedToMaskVolumeCloneBeforeResignature(volObject, NsAccessProtocol.fc))
+                if (NeedToMaskVolumeCloneBeforeResignature(volObject, NsAccessProtocol.FC))
                 {
                     SetupLocalHostFCInitiatorGroupObject();
                     AssignTempIGtoVolume(volObject);
                     return;
                 }
-                if (NeedToMaskVolumeCloneBeforeResignature(volObject, NsAccessProtocol.iscsi))
+                if (NeedToMaskVolumeCloneBeforeResignature(volObject, NsAccessProtocol.ISCSI))
                 {
                     SetupLocalHostiSCSIInitiatorGroupObject();
                     AssignTempIGtoVolume(volObject);
@@ -1847,8 +1847,8 @@ namespace Alvivia.Powershell
                         DeletedInitiatorGroupsOfClonedVolumeIds.Add(volObject.Id, originalIGNames);
 
                         List<Volume> volumeList = new List<Volume>() { volObject };
-                        PSVerboseLog(MellaTia.AlviviaResourceManager.getFormattedString(MsgID.AssigningInitiatorGroupToVolume.ToString(), InitiatorGroup, volObject.Name));
-                        InitiatorHelper.AddInitiatorGroupToVolumes(volumeList, InitiatorGroupObject.Name, true, NsAccessApplyTo.both);
+                        PSVerboseLog(MellaTia.NimbleResourceManager.getFormattedString(MsgID.AssigningInitiatorGroupToVolume.ToString(), InitiatorGroup, volObject.Name));
+                        InitiatorHelper.AddInitiatorGroupToVolumes(volumeList, InitiatorGroupObject.Name, true, NsAccessApplyTo.BOTH);
                     }
                     else if (!string.IsNullOrEmpty(volObject.ParentVolId))
                     {
@@ -1873,7 +1873,7 @@ namespace Alvivia.Powershell
 
                 List<Volume> volumeList = new List<Volume>() { volObject };
                 // The temporary group is applied to the volume only, not to its snapshots.
-                InitiatorHelper.AddInitiatorGroupToVolumes(volumeList, LocalHostInitiatorGroupObject.Name, true, NsAccessApplyTo.volume);
+                InitiatorHelper.AddInitiatorGroupToVolumes(volumeList, LocalHostInitiatorGroupObject.Name, true, NsAccessApplyTo.VOLUME);
                 Log.Information("Volume={0} added local initiator group={1}", volObject.Name, LocalHostInitiatorGroupObject.Name);
             }
 
@@ -1892,7 +1892,7 @@ namespace Alvivia.Powershell
                         {
                             Log.Information("Will assign initiator group {0} to volume {1}", InitiatorGroupObject.Name, vol.Name);
                             List<Volume> volumeList = new List<Volume>() { vol };
-                            InitiatorHelper.AddInitiatorGroupToVolumes(volumeList, InitiatorGroupObject.Name, false, NsAccessApplyTo.both);
+                            InitiatorHelper.AddInitiatorGroupToVolumes(volumeList, InitiatorGroupObject.Name, false, NsAccessApplyTo.BOTH);
                         }
                     }
                     SetupConnectionToInitiatorGroup(vol);
@@ -1933,7 +1933,7 @@ namespace Alvivia.Powershell
                         }
                         else
                         {
-                            PSVerboseLog(MellaTia.AlviviaResourceManager.getFormattedString(MsgID.AssignDriveLetterWarnHostHasInsufficientDriveLettersLeft.ToString()));
+                            PSVerboseLog(MellaTia.NimbleResourceManager.getFormattedString(MsgID.AssignDriveLetterWarnHostHasInsufficientDriveLettersLeft.ToString()));
                             accessPathToUse.Add(string.Empty); // assign empty access path, this will be considered as a nop in the operation that follows 
                         }
                     }
@@ -2074,7 +2074,7 @@ namespace Alvivia.Powershell
 
                                 VolumeParamsObj = ReturnVolumeParamBaseObj(DiscoveredAlviviaWindowsVolumeObj, DiskParamsObj, DiscoveredAlviviaWindowsDiskObj);
 
-                                VolumeParamsObj.AlviviaVolumename = ClonedVolList[i].Name;
+                                VolumeParamsObj.NimbleVolumename = ClonedVolList[i].Name;
 
                                 if (IsCmdletExecutedInvokeClone)
                                 {
@@ -2084,20 +2084,20 @@ namespace Alvivia.Powershell
                                     }
                                     else
                                     {
-                                        string ErrMsg = MellaTia.AlviviaResourceManager.getFormattedString(MsgID.CouldNotFindMappedVolumeForDiskNumber.ToString(), DiskParamsObj.DiskId);
+                                        string ErrMsg = MellaTia.NimbleResourceManager.getFormattedString(MsgID.CouldNotFindMappedVolumeForDiskNumber.ToString(), DiskParamsObj.DiskId);
                                         this.PSVerboseLog(ErrMsg);
-                                        throw new AlviviaPSException(ErrMsg);
+                                        throw new NimblePSException(ErrMsg);
                                     }
                                 }
                             }
                             else
                             {
                                 Log.Information("Disk has multiple partitons on it. Not a supported config. We support only 1 Windows Disk to 1 windows volume configuration.");
-                                string ErrorMsg = MellaTia.AlviviaResourceManager.getFormattedString(MsgID.DiskUnSupportedErrorString.ToString(), ClonedVolList[i].Name);
+                                string ErrorMsg = MellaTia.NimbleResourceManager.getFormattedString(MsgID.DiskUnSupportedErrorString.ToString(), ClonedVolList[i].Name);
                                 if (this.CheckDoWeNeedToProceedWithVolumeOperations())
                                 {
                                     this.PSVerboseLog(ErrorMsg);
-                                    throw new AlviviaPSException(ErrorMsg);
+                                    throw new NimblePSException(ErrorMsg);
                                 }
                                 else
                                 {
@@ -2108,13 +2108,13 @@ namespace Alvivia.Powershell
                         }
                         else
                         {
-                            string ErrMsg = MellaTia.AlviviaResourceManager.getFormattedString(MsgID.AttachAccessPathVolSupportOnlyDiskWithNeverAssignedAnyPartition.ToString(), ClonedVolList[i].Name);
+                            string ErrMsg = MellaTia.NimbleResourceManager.getFormattedString(MsgID.AttachAccessPathVolSupportOnlyDiskWithNeverAssignedAnyPartition.ToString(), ClonedVolList[i].Name);
 
                             if (this.CheckDoWeNeedToProceedWithVolumeOperations() || this.AddToCSV.IsPresent)
                             {
                                 // then we should throw a message
                                 this.PSVerboseLog(ErrMsg);
-                                throw new AlviviaPSException(ErrMsg); 
+                                throw new NimblePSException(ErrMsg); 
                             }
                             else
                             {
@@ -2127,11 +2127,11 @@ namespace Alvivia.Powershell
                     {
                         // Not supported volume configuration found in the input list 
                         // this disk has never been partitioned after creation inof the volume
-                        string ErrMsg = MellaTia.AlviviaResourceManager.getFormattedString(MsgID.DiskHasNoPartitionStyle.ToString(), ClonedVolList[i].Name); 
+                        string ErrMsg = MellaTia.NimbleResourceManager.getFormattedString(MsgID.DiskHasNoPartitionStyle.ToString(), ClonedVolList[i].Name); 
                         if (this.CheckDoWeNeedToProceedWithVolumeOperations() || this.AddToCluster.IsPresent || this.AddToCSV.IsPresent)
                         {
                             this.PSVerboseLog(ErrMsg); 
-                            throw new AlviviaPSException(ErrMsg); 
+                            throw new NimblePSException(ErrMsg); 
                         }
                         else
                         {
@@ -2161,7 +2161,7 @@ namespace Alvivia.Powershell
                     SerialNumberList.Add(volume.SerialNumber);
                 }   // end for 
 
-                PSVerboseLog(MellaTia.AlviviaResourceManager.getFormattedString(MsgID.CrashDebugDone_EditDiskSignature.ToString())); 
+                PSVerboseLog(MellaTia.NimbleResourceManager.getFormattedString(MsgID.CrashDebugDone_EditDiskSignature.ToString())); 
 
                 // A fixed 15 second pause after the signature edits and after the bulk disk
                 // operations, which lets the device changes settle.
@@ -2171,7 +2171,7 @@ namespace Alvivia.Powershell
                 Windows2k8DiskAndVolumeOperations win2k8Ops = new Windows2k8DiskAndVolumeOperations();
                 win2k8Ops.DoDiskOperationsInBulk(SerialNumberList);
 
-                PSVerboseLog(MellaTia.AlviviaResourceManager.getFormattedString(MsgID.CrashDebugDoneBulkOperation_DoDiskOperationsInBulk.ToString()));
+                PSVerboseLog(MellaTia.NimbleResourceManager.getFormattedString(MsgID.CrashDebugDoneBulkOperation_DoDiskOperationsInBulk.ToString()));
                 Thread.Sleep(sleeptimeinms);
                 if (CheckDoWeNeedToProceedWithVolumeOperations())
                 {
@@ -2186,8 +2186,8 @@ namespace Alvivia.Powershell
                     {
                          VolParams = new VolumeParamBase()
                         {
-                            AlviviaVolumeSerialNumber = ConnectedCloneVol.SerialNumber, 
-                            AlviviaVolumename = ConnectedCloneVol.Name, 
+                            NimbleVolumeSerialNumber = ConnectedCloneVol.SerialNumber, 
+                            NimbleVolumename = ConnectedCloneVol.Name, 
                             WMIHostNode = WMIHostNodes.GetLocal()
                         };
 
@@ -2195,13 +2195,13 @@ namespace Alvivia.Powershell
                     }
                 }
 
-                PSVerboseLog(MellaTia.AlviviaResourceManager.getFormattedString(MsgID.CrashDebugDoneBulkOperation_SetFileSystemLabel.ToString()));
+                PSVerboseLog(MellaTia.NimbleResourceManager.getFormattedString(MsgID.CrashDebugDoneBulkOperation_SetFileSystemLabel.ToString()));
             }
 
             private void PerformDiskAndVolumeOperationsFor2k12(List<Volume> CloneVolList)
             {
                 this.DoDiskOperationsFor2k12AndAbove(CloneVolList);
-                PSVerboseLog(MellaTia.AlviviaResourceManager.getFormattedString(MsgID.CrashDebugDone_EditDiskSignature.ToString()));
+                PSVerboseLog(MellaTia.NimbleResourceManager.getFormattedString(MsgID.CrashDebugDone_EditDiskSignature.ToString()));
 
                 int sleeptimeinms = 15000;
                 Thread.Sleep(sleeptimeinms); 
@@ -2229,7 +2229,7 @@ namespace Alvivia.Powershell
                 Log.Information("Entered PerformDiskAndVolumeOperationsFor2k16"); 
 
                 this.DoDiskOperationsFor2k12AndAbove(CloneVolList);
-                PSVerboseLog(MellaTia.AlviviaResourceManager.getFormattedString(MsgID.CrashDebugDone_EditDiskSignature.ToString()));
+                PSVerboseLog(MellaTia.NimbleResourceManager.getFormattedString(MsgID.CrashDebugDone_EditDiskSignature.ToString()));
 
                 int sleeptimeinms = 5000;
                 Thread.Sleep(sleeptimeinms);
@@ -2274,7 +2274,7 @@ namespace Alvivia.Powershell
                 return FailedToRestoreInitiatorGroupsOfClonedVolumes; 
             }
 
-            protected void WarnIfAccessPathIsEmptyForCluster(Alvivia.Powershell.DataObjects.AlviviaVolume AlviviaVolumeObj)
+            protected void WarnIfAccessPathIsEmptyForCluster(Alvivia.Powershell.DataObjects.NimbleVolume AlviviaVolumeObj)
             {
                 if ((this.AssignDriveLetter.IsPresent == true) || 
                     (this.AccessPath != null && this.AccessPath.Length > 0))
@@ -2284,8 +2284,8 @@ namespace Alvivia.Powershell
                     {
                         if (AlviviaVolumeObj.WindowsVolumes == null || AlviviaVolumeObj.WindowsVolumes.Count == 0)
                         {
-                            string WarnMsg = MellaTia.AlviviaResourceManager.getFormattedString(
-                                MsgID.EmptyListOfDriveLettersOrAccessPath.ToString(), AlviviaVolumeObj.AlviviaVolumeName);
+                            string WarnMsg = MellaTia.NimbleResourceManager.getFormattedString(
+                                MsgID.EmptyListOfDriveLettersOrAccessPath.ToString(), AlviviaVolumeObj.NimbleVolumeName);
                             PSWriteWarning(WarnMsg); 
                         }
                     }

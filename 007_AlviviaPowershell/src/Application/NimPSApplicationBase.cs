@@ -10,13 +10,10 @@ using System.Text.RegularExpressions;
 using Alvivia.Common.Logging;
 using Alvivia.Common;
 using Alvivia.Powershell.Cmdlets;
-using Nimble.Exceptions;
 using Alvivia.Powershell.DataObjects;
 using MellaTia;
-using Alvivia.Powershell.Helpers;
 using PelreRix.WS.V1;
 using Alvivia.RestHelper;
-using NimbleVssProvider;
 using Alvivia.Powershell.VssHelper;
 
 namespace Alvivia.Powershell.Application
@@ -79,11 +76,11 @@ namespace Alvivia.Powershell.Application
                 // earlier pass left behind.
                 VssHelper.VssClient.VssClientObj.Writers.Clear(); //Need to refresh writers
                 VssHelper.VssClient.VssClientObj.Dispose();
-                AllConnectedNimbleVolumesOnHost = GetConnectedNimbleVolumes(true, true);
+                AllConnectedNimbleVolumesOnHost = GetConnectedAlviviaVolumes(true, true);
                 // Only a warning is logged here; the loop still runs and every lookup returns
                 // null, so nothing is added and the method returns normally.
                 if (AllConnectedNimbleVolumesOnHost.Count == 0)
-                    Log.Warning("GetConnectedNimbleVolumes() returned No Local Volumes. This should not happen. Please make sure volumes are connected to host." +
+                    Log.Warning("GetConnectedAlviviaVolumes() returned No Local Volumes. This should not happen. Please make sure volumes are connected to host." +
                                  "Clone will fail now");
             }
 
@@ -91,7 +88,7 @@ namespace Alvivia.Powershell.Application
             // totalVolumesToClone unchanged for them.
             foreach (string volume in volumeNames)
             {
-                volumeToClone = SearchNimbleVolumeByWindowsVolumeName(volume, AllConnectedNimbleVolumesOnHost);
+                volumeToClone = SearchAlviviaVolumeByWindowsVolumeName(volume, AllConnectedNimbleVolumesOnHost);
                 // Duplicates are judged by array volume name, not by the Windows name, so two
                 // mount points of one array volume add it only once and keep the first match.
                 if (volumeToClone != null && !alreadyAddedToClone.Contains(volumeToClone.NimbleVolumeName))
@@ -229,7 +226,7 @@ namespace Alvivia.Powershell.Application
         /// <returns></returns>
         public static bool HasSpecialCharacter(string toCheck)
         {
-            Regex validateOnlyAlphaNumericAnd_ = new Regex(@"^[a-zA-Z0-9-/ ]*$_!#$%^&()|");
+            Regex validateOnlyAlphaNumericAnd_ = new Regex(@"^[a-zA-Z0-9-/ _!#$%^&()]*$");
             bool result = validateOnlyAlphaNumericAnd_.IsMatch(toCheck);
             return (result != true);
         }
@@ -267,7 +264,7 @@ namespace Alvivia.Powershell.Application
         public void WrapperForSetupSession(IPAddress mgmtIP)
         {
             // close previous session (if opened)
-            if (NimbleSession != null)
+            if (AlviviaSession != null)
             {
                 // Any open session is closed first so that only one array session is held when the
                 // new one is set up.

@@ -2,20 +2,17 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Management;
+using System.Management.Automation;
 using System.Text;
-using Alvivia.Common.FileSystem;
 using Alvivia.Common.Logging;
 using Alvivia.Common.DataType;
 using Alvivia.Powershell.Cmdlets;
 using Alvivia.Powershell.DataObjects;
-using Alvivia.Powershell.Exceptions;
 using Alvivia.Powershell.VssHelper;
-using Alvivia.Powershell.Utility;
 using Alvivia.RestHelper;
 using Alvivia.Win32.Filesystem;
 using MellaTia;
 using Alphaleonis.Win32.Vss;
-using Alvivia.Common.ErrorManagement;
 using PelreRix.WS.V1;
 
 namespace Alvivia.Powershell.Application
@@ -24,8 +21,8 @@ namespace Alvivia.Powershell.Application
     {
         private IList<string> m_sqlInstanceList = new List<string>();
         private IDictionary<string, List<string>> m_perInstanceDetail = new Dictionary<string, List<string>>();
-        private IDictionary<string, IDictionary<string, Tuple<string, IList<AlviviaVolume>, NimDatabase>>> m_allInstanceDetails =
-                                            new Dictionary<string, IDictionary<string, Tuple<string, IList<AlviviaVolume>, NimDatabase>>>();
+        private IDictionary<string, IDictionary<string, Tuple<string, IList<NimbleVolume>, NimDatabase>>> m_allInstanceDetails =
+                                            new Dictionary<string, IDictionary<string, Tuple<string, IList<NimbleVolume>, NimDatabase>>>();
         private Alvivia.Powershell.Cmdlets.GetNimDataBaseCmdlet m_getDatabaseobj;
         private Dictionary<string, IList<string>> m_dbNdisplayNameCache = new Dictionary<string, IList<string>>();
         private Dictionary<string, string> m_dbNsqlVersionCache = new Dictionary<string, string>();
@@ -77,7 +74,7 @@ namespace Alvivia.Powershell.Application
 
         public string HostName { get; set; }
 
-        public IDictionary<string, IDictionary<string, Tuple<string, IList<AlviviaVolume>, NimDatabase>>> AllInstanceDetails
+        public IDictionary<string, IDictionary<string, Tuple<string, IList<NimbleVolume>, NimDatabase>>> AllInstanceDetails
         {
             get
             {
@@ -205,7 +202,7 @@ namespace Alvivia.Powershell.Application
             dbAndInstanceNames = GetAllDBAndDriveNameForGivenInstance(dbType, instanceName, dbAndInstanceWithVolumeName);
             // Connected volumes are fetched again for each instance, so changes between calls are
             // picked up.
-            Dictionary<string, AlviviaVolume> connectedAlviviaVolumes = GetNimDatabaseObj.GetConnectedAlviviaVolumes(false, false);
+            Dictionary<string, NimbleVolume> connectedAlviviaVolumes = GetNimDatabaseObj.GetConnectedAlviviaVolumes(false, false);
 
             // Validate the Volume on which Database resides , list of Host Volumes 
             IsDbVolumesReachableOnArray(ref dbAndInstanceWithVolumeName, instanceName, connectedAlviviaVolumes);
@@ -226,8 +223,8 @@ namespace Alvivia.Powershell.Application
         public void PopulateDBInstanceObject(string instanceName, List<string> dbAndInstanceNames)
         {
             // The initial value is overwritten by TryGetValue; only matched entries are added.
-            Tuple<string, IList<AlviviaVolume>, NimDatabase> volumeCollAndDBObj = new Tuple<string, IList<AlviviaVolume>, NimDatabase>("", null, null);
-            IDictionary<string, Tuple<string, IList<AlviviaVolume>, NimDatabase>> dbDetails = new Dictionary<string, Tuple<string, IList<AlviviaVolume>, NimDatabase>>();
+            Tuple<string, IList<NimbleVolume>, NimDatabase> volumeCollAndDBObj = new Tuple<string, IList<NimbleVolume>, NimDatabase>("", null, null);
+            IDictionary<string, Tuple<string, IList<NimbleVolume>, NimDatabase>> dbDetails = new Dictionary<string, Tuple<string, IList<NimbleVolume>, NimDatabase>>();
             foreach (string db in dbAndInstanceNames)
             {
                 if (GetNimDatabaseObj.LocalAlviviaDBDetails.TryGetValue(db, out volumeCollAndDBObj))
@@ -242,7 +239,7 @@ namespace Alvivia.Powershell.Application
         /// A first call for an instance stores the given dictionary itself; later calls merge into
         /// the stored one, and new values replace old ones under the same key.
         /// </summary>
-        private void UpdateAllInstanceDictionary(string instanceName, IDictionary<string, Tuple<string, IList<AlviviaVolume>, NimDatabase>> perInstanceDetails)
+        private void UpdateAllInstanceDictionary(string instanceName, IDictionary<string, Tuple<string, IList<NimbleVolume>, NimDatabase>> perInstanceDetails)
         {
             if (!AllInstanceDetails.ContainsKey(instanceName))
             {
@@ -254,7 +251,7 @@ namespace Alvivia.Powershell.Application
         }
 
         private void IsDbVolumesReachableOnArray(ref Dictionary<string, List<string>> dbAndInstanceWithVolumeName, string instanceName,
-                                               Dictionary<string, AlviviaVolume> allConnectedAlviviaVolumes)
+                                               Dictionary<string, NimbleVolume> allConnectedAlviviaVolumes)
         {
             // With nothing to check, the caller's dictionary is left unchanged, so an empty volume
             // list means no database is filtered out here.
@@ -262,7 +259,7 @@ namespace Alvivia.Powershell.Application
             {
                 return;
             }
-            AlviviaVolume hostAlviviaVolume = null;
+            NimbleVolume hostAlviviaVolume = null;
             
             bool dbVolumeAffected = false;
             Dictionary<string, List<string>> validDbAndInstanceWithVolumeName = new Dictionary<string, List<string>>();
@@ -392,7 +389,7 @@ namespace Alvivia.Powershell.Application
             Dictionary<string, List<string>> dbAndInstanceWithValidVolumeName = new Dictionary<string, List<string>>();
             GetAllDBAndDriveNameForGivenInstance(Application, sqlInstance, dbAndInstanceWithVolumeName);
             
-            Dictionary<string, AlviviaVolume> connectedAlviviaVolumes = GetNimDatabaseObj.GetConnectedAlviviaVolumes(false, false);
+            Dictionary<string, NimbleVolume> connectedAlviviaVolumes = GetNimDatabaseObj.GetConnectedAlviviaVolumes(false, false);
             string inputDB;
             foreach (KeyValuePair<string, List<string>> kvp in dbAndInstanceWithVolumeName)
             {
@@ -498,7 +495,7 @@ namespace Alvivia.Powershell.Application
                     PelreRix.WS.V1.VolumeCollection.VOLUME_LIST
                 };
             
-            IDictionary<string, Tuple<string, IList<AlviviaVolume>, NimDatabase>> perInstanceDetails;
+            IDictionary<string, Tuple<string, IList<NimbleVolume>, NimDatabase>> perInstanceDetails;
             // Each database's first host volume gives the array management IP, so Item2 must be
             // non-empty. A session is opened again for each database before its volume collection
             // is read.
@@ -506,12 +503,12 @@ namespace Alvivia.Powershell.Application
             {
                 if (AllInstanceDetails.TryGetValue(instanceName, out perInstanceDetails))
                 {
-                    foreach (KeyValuePair<string, Tuple<string, IList<AlviviaVolume>, NimDatabase>> dbDetails in perInstanceDetails)
+                    foreach (KeyValuePair<string, Tuple<string, IList<NimbleVolume>, NimDatabase>> dbDetails in perInstanceDetails)
                     {
                         string dbName = dbDetails.Key.Split(new char[] { '@' }).First();
                         message = string.Format("Fetching DB details of '{0}' for Instance '{1}' from array '{2}'",
                                                 dbName, GetInstanceName(dbDetails.Key.Split(new char[] { '@' }).Last()),
-                                                dbDetails.Value.Item2.First<AlviviaVolume>().GroupManagementIP);
+                                                dbDetails.Value.Item2.First<NimbleVolume>().GroupManagementIP);
                         Log.Information(message);
                         NimPSVolSnapCmdletBase.LogOnConsole(message, ConsoleColor.Cyan);
                         GetNimDatabaseObj.ReCreateNimSession(dbDetails);
@@ -521,19 +518,19 @@ namespace Alvivia.Powershell.Application
                         // the databases after it are not filled in.
                         if (volumeCollObj == null)
                         {
-                            message = AlviviaResourceManager.getFormattedString(MsgID.VolumeCollNotfound.ToString(),
+                            message = NimbleResourceManager.getFormattedString(MsgID.VolumeCollNotfound.ToString(),
                                            StringHelper.GetVariableName(() => dbDetails.Value.Item1), dbDetails.Value.Item1);
                             throw new PSArgumentException(message, StringHelper.GetVariableName(() => dbDetails.Value.Item1));
                         }
 
                         //populate Database Info
-                        dbDetails.Value.Item3.AppConsistency =  volumeCollObj.AppSync == PelreRix.WS.V1.NsAppSyncType.APPINTEGRATED;
+                        dbDetails.Value.Item3.AppConsistency =  volumeCollObj.AppSync == PelreRix.WS.V1.NsAppSyncType.VSS;
                         dbDetails.Value.Item3.SnapCollCount = (long)volumeCollObj.SnapcollCount;
                         dbDetails.Value.Item3.VolumeCountInVolcoll = (long)volumeCollObj.VolumeCount;
                         dbDetails.Value.Item3.DbHostVolumeCount = dbDetails.Value.Item2.Count;
                         dbDetails.Value.Item3.VolCollName = volumeCollObj.Name;
                         dbDetails.Value.Item3.DbHostVolumes = dbDetails.Value.Item2;
-                        dbDetails.Value.Item3.DbArrayName = dbDetails.Value.Item2.First<AlviviaVolume>().GroupManagementIP;
+                        dbDetails.Value.Item3.DbArrayName = dbDetails.Value.Item2.First<NimbleVolume>().GroupManagementIP;
                         GetNimDatabaseObj.PopulateDBArrayVolumes(dbDetails, volumeCollObj.VolumeList);
                     }
                 }
@@ -651,10 +648,10 @@ namespace Alvivia.Powershell.Application
                 int QueryCount = 0;                
                 message = string.Format("------------------ Database Details for Instance '{0}' -----------------", GetInstanceName(instance));
                 NimPSVolSnapCmdletBase.LogOnConsole(message, ConsoleColor.Green);
-                IDictionary<string, Tuple<string, IList<AlviviaVolume>, NimDatabase>> alviviaDBdetails;
+                IDictionary<string, Tuple<string, IList<NimbleVolume>, NimDatabase>> alviviaDBdetails;
                 if (AllInstanceDetails.TryGetValue(instance, out alviviaDBdetails))
                 {
-                    foreach (KeyValuePair<string, Tuple<string, IList<AlviviaVolume>, NimDatabase>> dbs in alviviaDBdetails)
+                    foreach (KeyValuePair<string, Tuple<string, IList<NimbleVolume>, NimDatabase>> dbs in alviviaDBdetails)
                     {
                         message = string.Format("------------------ Details of DB '{0}' -----------------\n", dbs.Key);
                         NimPSVolSnapCmdletBase.LogOnConsole(message, ConsoleColor.Green);

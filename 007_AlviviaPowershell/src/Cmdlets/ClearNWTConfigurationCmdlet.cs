@@ -48,7 +48,7 @@ namespace Alvivia.Powershell.Cmdlets
         {
             // The logger is set up once per pipeline here and released in ProcessRecord and
             // StopProcessing.
-            AlviviaPSLogger.Init("AlviviaPowerShell.log");
+            NimblePSLogger.Init("AlviviaPowerShell.log");
 
             Log.Information("------------------------------------------------------");
             Log.Information("Executing Cmdlet Clear-NWTConfiguration");
@@ -72,8 +72,8 @@ namespace Alvivia.Powershell.Cmdlets
 
                     // Clearing every address asks once with the general prompt; Force skips
                     // asking. A declined prompt logs and returns without deleting anything.
-                    if (!Force.IsPresent && !ShouldContinue(AlviviaResourceManager.getFormattedString(MellaTia.MsgID.NWT_CLEAR_PROFILE_PROMPT) + Environment.NewLine +
-                                    AlviviaResourceManager.getFormattedString(MellaTia.MsgID.CONTINUE_OP), AlviviaResourceManager.getFormattedString(MellaTia.MsgID.CONTINUE)))
+                    if (!Force.IsPresent && !ShouldContinue(NimbleResourceManager.getFormattedString(MellaTia.MsgID.NWT_CLEAR_PROFILE_PROMPT.ToString()) + Environment.NewLine +
+                                    NimbleResourceManager.getFormattedString(MellaTia.MsgID.CONTINUE_OP.ToString()), NimbleResourceManager.getFormattedString(MellaTia.MsgID.CONTINUE.ToString())))
                     {
                         Log.Information("user chose not to run Clear-NWTConfig");
                         return;
@@ -85,8 +85,8 @@ namespace Alvivia.Powershell.Cmdlets
                     {
                         // Clearing one address puts that address into the prompt text. The
                         // confirmation is asked before any profile is read or deleted.
-                        if (!ShouldContinue(AlviviaResourceManager.getFormattedString(MellaTia.MsgID.NWT_CLEAR_IP_PROMPT, GroupMgmtIP.ToString()) + Environment.NewLine +
-                                                        AlviviaResourceManager.getFormattedString(MellaTia.MsgID.CONTINUE_OP), AlviviaResourceManager.getFormattedString(MellaTia.MsgID.CONTINUE)))
+                        if (!ShouldContinue(NimbleResourceManager.getFormattedString(MellaTia.MsgID.NWT_CLEAR_IP_PROMPT.ToString(), GroupMgmtIP.ToString()) + Environment.NewLine +
+                                                        NimbleResourceManager.getFormattedString(MellaTia.MsgID.CONTINUE_OP.ToString()), NimbleResourceManager.getFormattedString(MellaTia.MsgID.CONTINUE.ToString())))
                         {
                             Log.Information("user chose not to run Clear-NWTConfig");
                             return;
@@ -105,7 +105,7 @@ namespace Alvivia.Powershell.Cmdlets
                     DeleteNWTMgmtProfile();
                 }
             }
-            catch (AlviviaPSException exAlviviaPS)
+            catch (NimblePSException exAlviviaPS)
             {
                 Log.Error("clear NWT-Configuration failed with exception : {0}.", exAlviviaPS.Message);
                 // Errors from the cmdlet's own exception type keep their errorID as the PowerShell
@@ -117,13 +117,13 @@ namespace Alvivia.Powershell.Cmdlets
                 Log.Error("Clear-NWTConfiguration Failed with the exception {0}", e);
                 // Any other failure is wrapped with CLEAR_NWT_FAILED, so callers see one error ID
                 // whatever the inner cause.
-                this.ThrowTerminatingError(new ErrorRecord(new AlviviaPSException(MsgID.CLEAR_NWT_FAILED, e), MsgID.CLEAR_NWT_FAILED.ToString() /*errID*/, ErrorCategory.InvalidOperation, this));
+                this.ThrowTerminatingError(new ErrorRecord(new NimblePSException(MsgID.CLEAR_NWT_FAILED, e), MsgID.CLEAR_NWT_FAILED.ToString() /*errID*/, ErrorCategory.InvalidOperation, this));
             }
             finally
             {
                 // Releases the logger on every path, including a user cancel and a terminating
                 // error, which means the exit message below is logged after the release.
-                AlviviaPSLogger.Release();
+                NimblePSLogger.Release();
             }
             Log.Information("Exiting the process record for Clear-NWTConfiguration cmdlet");
         }
@@ -192,7 +192,7 @@ namespace Alvivia.Powershell.Cmdlets
             Log.Information("User pressed Ctrl+c to cancel execution.");
             // Ctrl+C can stop the run before ProcessRecord's finally runs, so the logger is
             // released here as well.
-            AlviviaPSLogger.Release();
+            NimblePSLogger.Release();
         }
     }
 }

@@ -1,4 +1,3 @@
-using Alvivia.Common.Utils.NetworkUtils;
 using MellaTia;
 using PelreRix.WS.V1;
 using System;
@@ -7,17 +6,8 @@ using System.Linq;
 using System.Management.Automation;
 using Alvivia.Common.Logging;
 using EntLibLogger = Microsoft.Practices.EnterpriseLibrary.Logging.Logger;
-using PelreRix.WinStor.VDS;
-using Alvivia.WinStor.VDS.Wrapper;
-using AlphaVSS.Common;
-using Alvivia.Common.Common.OSUtils;
 using System.Diagnostics;
-using static Alvivia.Powershell.Common.ConstantValues;
-using static Alvivia.Powershell.Common.Utility;
-using static Alvivia.Powershell.Common.ConstantValues.ErrorRecordResourceIDs;
 using Alvivia.Powershell.DataObjects;
-using static Alvivia.Powershell.Common.VdsWrapper;
-using static Alvivia.Powershell.Cmdlets.NimVSSHelper;
 
 namespace Alvivia.Powershell.Cmdlets
 {
@@ -83,11 +73,11 @@ namespace Alvivia.Powershell.Cmdlets
             {
                 // When names are given, they are resolved against PoolName into the volume and
                 // pool list that the lookup below uses.
-                this.AlviviaVolumePoolList = ProcessAlviviaVolumeNameInput(this.AlviviaVolumeName, this.PoolName, doLookup: true);
+                this.AlviviaVolumePoolList = ProcessNimbleVolumeNameInput(this.AlviviaVolumeName, this.PoolName);
             }
 
             // Get list of volumes which needs to be connected by Name.
-            List<PelreRix.WS.V1.Volume> AlviviaVolumes = ProcessAlviviaVolumeNameInputValues(this.AlviviaVolumePoolList, doLookup: true);
+            List<PelreRix.WS.V1.Volume> AlviviaVolumes = ProcessNimbleVolumeNameInputValues(this.AlviviaVolumePoolList, ValidateVolumesOnline: true);
 
             // Get all connected volumes.
             AllConnectedAlviviaVolumes = GetConnectedAlviviaVolumes(false, /*includeMountPoint*/ false);
@@ -96,12 +86,12 @@ namespace Alvivia.Powershell.Cmdlets
             foreach (PelreRix.WS.V1.Volume volume in AlviviaVolumes)
             {
                 // Find given alvivia volume among connected volumes is If yes, then throw already connected ISCSI volume exception
-                Alvivia.Powershell.DataObjects.AlviviaVolume connectedVolume = SearchAlviviaVolumeBySerialNum(volume.SerialNumber, AllConnectedAlviviaVolumes);
+                Alvivia.Powershell.DataObjects.NimbleVolume connectedVolume = SearchAlviviaVolumeBySerialNum(volume.SerialNumber, AllConnectedAlviviaVolumes);
                 // Any input volume whose serial number matches a connected disk aborts the whole
                 // command. No volume is connected when one of them is already attached.
                 if (connectedVolume != null)
                 {
-                    string error = AlviviaResourceManager.getFormattedString(((int)MsgID.VOLUME_ALREADY_CONNECTED).ToString(), volume.Name);
+                    string error = NimbleResourceManager.getFormattedString(MsgID.VOLUME_ALREADY_CONNECTED.ToString(), volume.Name);
                     this.PSVerboseLog(error);
                     throw new PSArgumentException(error);
                 }
@@ -134,7 +124,7 @@ namespace Alvivia.Powershell.Cmdlets
             //if ResetVSSFlags and AssignNewSignature are provided together, throw error.
             if (ResetVSSFlags.IsPresent && AssignNewSignature.IsPresent)
             {
-                string error = AlviviaResourceManager.getFormattedString(((int)MsgID.CANT_PROVIDE_RESET_RESIGNATURE_TOGETHER).ToString(), new object[] { });
+                string error = NimbleResourceManager.getFormattedString(MsgID.CANT_PROVIDE_RESET_RESIGNATURE_TOGETHER.ToString(), new object[] { });
                 this.PSVerboseLog(error);
                 throw new PSArgumentException(error);
             }
@@ -182,7 +172,7 @@ namespace Alvivia.Powershell.Cmdlets
                             };
 
                             // add scope info
-                            if (VolumeHelper.IsFeatureSupported(DataType.ArrayFeature.CLUSTER_SCOPING))
+                            if (VolumeHelper.IsFeatureSupported(Alvivia.Common.DataType.ArrayFeature.CLUSTER_SCOPING))
                             {
                                 // The scope attribute is requested only when the array reports
                                 // cluster scoping, because not every array supports it.
@@ -198,7 +188,7 @@ namespace Alvivia.Powershell.Cmdlets
                             {
                                 // Set multi-initator attribute to ON
                                 List<PelreRix.WS.V1.Volume> volList = new List<PelreRix.WS.V1.Volume> { volume };
-                                VolumeHelper.UpdateiSCSIMultiInitiator(volList, status: true, doApply: true);
+                                VolumeHelper.UpdateiSCSIMultiInitiator(volList, value: true, ThrowException: true);
                                 // The value saved is the original state, always false here.
                                 // RestoreVolumesOriginalMultiInitiator writes it back.
                                 DictVolumeIdToOriginalMultiinitiator.Add(volume.Id, false);
@@ -220,9 +210,9 @@ namespace Alvivia.Powershell.Cmdlets
                 // volume.
                 PelreRix.WS.V1.Volume volume = new PelreRix.WS.V1.Volume() { Id = kvp.Key };
                 List<PelreRix.WS.V1.Volume> volList = new List<PelreRix.WS.V1.Volume> { volume };
-                // Writes the saved original state back with doApply false, while the switch-on
-                // used doApply true.
-                VolumeHelper.UpdateiSCSIMultiInitiator(volList, status: kvp.Value, doApply: false);
+                // Writes the saved original state back without throwing, while the switch-on
+                // throws on the first failure.
+                VolumeHelper.UpdateiSCSIMultiInitiator(volList, value: kvp.Value, ThrowException: false);
             }
 
             // Cleared so a later restore does not repeat the reverts.
@@ -326,7 +316,7 @@ namespace Alvivia.Powershell.Cmdlets
                                     // error.
                                     if (initiatorGroup != null)
                                     {
-                                        PSVerboseLog(AlviviaResourceManager.getFormattedString(((int)MsgID.ADD_IG_TO_CLONED_AND_CONNECT_VOL).ToString(), initiatorGroup.Name, clonedVolToRollBack.Name));
+                                        PSVerboseLog(NimbleResourceManager.getFormattedString(MsgID.ADD_IG_TO_CLONED_AND_CONNECT_VOL.ToString(), initiatorGroup.Name, clonedVolToRollBack.Name));
                                         List<PelreRix.WS.V1.Volume> listOfvolumes = new List<PelreRix.WS.V1.Volume>
                                         {
                                             clonedVolToRollBack
@@ -383,7 +373,7 @@ namespace Alvivia.Powershell.Cmdlets
             };
 
             // add scope info
-            if (VolumeHelper.IsFeatureSupported(DataType.ArrayFeature.CLUSTER_SCOPING))
+            if (VolumeHelper.IsFeatureSupported(Alvivia.Common.DataType.ArrayFeature.CLUSTER_SCOPING))
             {
                 // Same reason as above: scope is requested only when the array supports cluster
                 // scoping.
@@ -392,7 +382,7 @@ namespace Alvivia.Powershell.Cmdlets
 
             // Fetches session data for all input volumes in a single query by id, not one call per
             // volume.
-            tgtVolumeList = VolumeHelper.GetVolumesByProperty(idsToDisconnectInitiator, PelreRix.WS.V1.Volume.ID, attributes, orderBy: null);
+            tgtVolumeList = VolumeHelper.GetVolumesByProperty(idsToDisconnectInitiator, PelreRix.WS.V1.Volume.ID, attributes, SortFieldName: null);
 
             // now loop through the list
             foreach (PelreRix.WS.V1.Volume volumeToDisconnect in tgtVolumeList)
@@ -404,7 +394,7 @@ namespace Alvivia.Powershell.Cmdlets
                     // or the user's answer lets it through, its FC sessions are never looked at.
                     // Declining any prompt returns false at once, so volumes later in the list are
                     // neither logged nor prompted for.
-                    if (this.Force || ShouldContinue(GetShouldContinueWarningMsg(volumeToDisconnect.Name) + Environment.NewLine + AlviviaResourceManager.getFormattedString(((int)MsgID.OPERATION_CANNOT_BE_UNDONE).ToString()), AlviviaResourceManager.getFormattedString(((int)MsgID.CONNECT_NIMVOLUME).ToString())))
+                    if (this.Force || ShouldContinue(GetShouldContinueWarningMsg(volumeToDisconnect.Name) + Environment.NewLine + NimbleResourceManager.getFormattedString(MsgID.OPERATION_CANNOT_BE_UNDONE.ToString()), NimbleResourceManager.getFormattedString(MsgID.CONNECT_NIMVOLUME.ToString())))
                     {
                         continue;
                     }
@@ -414,7 +404,7 @@ namespace Alvivia.Powershell.Cmdlets
                 if (volumeToDisconnect.FcSessions != null && volumeToDisconnect.FcSessions.Count > 0)
                 {
                     Log.Information(" Volume={0} has {1} FC sessions. InitiatorWWPN={2}", volumeToDisconnect.Name, volumeToDisconnect.FcSessions.Count, string.Join(", ", volumeToDisconnect.FcSessions.Select(initiator => initiator.InitiatorWwpn).Distinct()));
-                    if (this.Force || ShouldContinue(GetShouldContinueWarningMsg(volumeToDisconnect.Name) + Environment.NewLine + AlviviaResourceManager.getFormattedString(((int)MsgID.OPERATION_CANNOT_BE_UNDONE).ToString()), AlviviaResourceManager.getFormattedString(((int)MsgID.CONNECT_NIMVOLUME).ToString())))
+                    if (this.Force || ShouldContinue(GetShouldContinueWarningMsg(volumeToDisconnect.Name) + Environment.NewLine + NimbleResourceManager.getFormattedString(MsgID.OPERATION_CANNOT_BE_UNDONE.ToString()), NimbleResourceManager.getFormattedString(MsgID.CONNECT_NIMVOLUME.ToString())))
                     {
                         continue;
                     }
@@ -430,7 +420,7 @@ namespace Alvivia.Powershell.Cmdlets
         /// </summary>
         protected string GetShouldContinueWarningMsg(string Name)
         {
-            string warning = AlviviaResourceManager.getFormattedString(((int)MsgID.VOLUME_ALREADY_CONNECTED_TO_HOST).ToString(), Name);
+            string warning = NimbleResourceManager.getFormattedString(MsgID.VOLUME_ALREADY_CONNECTED_TO_HOST.ToString(), Name);
 
             return warning;
         }

@@ -9,7 +9,6 @@ using Alvivia.Powershell.PSException;
 using Alvivia.Powershell.PSLogger;
 using Alvivia.Common.Logging;
 using MellaTia;
-using static Alvivia.Common.ErrorUtils;
 
 namespace Alvivia.Powershell.Cmdlets
 {

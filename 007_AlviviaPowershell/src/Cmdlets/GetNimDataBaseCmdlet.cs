@@ -46,15 +46,15 @@ namespace Alvivia.Powershell.Cmdlets
         /// Used to Decide which volume and snapshot to work on for cloning
         /// Tuple is (volumeCollection Name, volumes list, database associated with vol col)
         /// </summary>
-        private IDictionary<string, Tuple<string, IList<AlviviaVolume>, NimDatabase>> m_localAlviviaDBDetails
-            = new Dictionary<string, Tuple<string, IList<AlviviaVolume>, NimDatabase>>();
+        private IDictionary<string, Tuple<string, IList<NimbleVolume>, NimDatabase>> m_localAlviviaDBDetails
+            = new Dictionary<string, Tuple<string, IList<NimbleVolume>, NimDatabase>>();
 
         /// <summary>
         /// Used to Decide which volume and snapshot to clone 
         /// Tuple is (volumeCollection Name, volumes list)
         /// </summary>
-        private IDictionary<string, Tuple<string, IList<AlviviaVolume>>> m_dbvolColl
-            = new Dictionary<string, Tuple<string, IList<AlviviaVolume>>>();
+        private IDictionary<string, Tuple<string, IList<NimbleVolume>>> m_dbvolColl
+            = new Dictionary<string, Tuple<string, IList<NimbleVolume>>>();
 
         /// <summary>
         /// filled by user input through command line
@@ -100,13 +100,13 @@ namespace Alvivia.Powershell.Cmdlets
         #endregion
           
         #region Properties
-        public IDictionary<string, Tuple<string, IList<AlviviaVolume>>> DBVolColltoWorkon
+        public IDictionary<string, Tuple<string, IList<NimbleVolume>>> DBVolColltoWorkon
         {
             get { return m_dbvolColl; }
             set { m_dbvolColl = value; }
         }
 
-        public IDictionary<string, Tuple<string, IList<AlviviaVolume>, NimDatabase>> LocalAlviviaDBDetails
+        public IDictionary<string, Tuple<string, IList<NimbleVolume>, NimDatabase>> LocalAlviviaDBDetails
         {
             get { return m_localAlviviaDBDetails; }
             set { m_localAlviviaDBDetails = value; }
@@ -243,7 +243,7 @@ namespace Alvivia.Powershell.Cmdlets
             }
 
             LocalAlviviaDBDetails.Clear();
-            AllConnectedAlviviaVolumesOnHost.Clear();
+            AllConnectedNimbleVolumesOnHost.Clear();
             DBVolColltoWorkon.Clear();
         }
 
@@ -446,11 +446,11 @@ namespace Alvivia.Powershell.Cmdlets
         /// resides on  a different alvivia array
         /// </summary>
         /// <param name="dbDetails"></param>
-        public void ReCreateNimSession(KeyValuePair<string, Tuple<string, IList<AlviviaVolume>, NimDatabase>> dbDetails)
+        public void ReCreateNimSession(KeyValuePair<string, Tuple<string, IList<NimbleVolume>, NimDatabase>> dbDetails)
         {
-            IList<AlviviaVolume>  nimVolList = dbDetails.Value.Item2;
+            IList<NimbleVolume>  nimVolList = dbDetails.Value.Item2;
             
-            foreach ( AlviviaVolume nimVol in nimVolList)
+            foreach ( NimbleVolume nimVol in nimVolList)
             {
                 // The session is rebuilt only when the IP changes. PreviousGroupMgmtIp is static,
                 // so it carries across instances in the same process, and ValidateInput resets it
@@ -469,16 +469,16 @@ namespace Alvivia.Powershell.Cmdlets
         /// Populate db array volumes in db database object
         /// </summary>
         /// <param name="dbDetails"></param>
-        public void PopulateDBArrayVolumes(KeyValuePair<string, Tuple<string, IList<AlviviaVolume>, NimDatabase>> dbDetails,
+        public void PopulateDBArrayVolumes(KeyValuePair<string, Tuple<string, IList<NimbleVolume>, NimDatabase>> dbDetails,
             List<NsVolumeSummary> volSummaryList)
         {
-            foreach (AlviviaVolume eachVolInDb in dbDetails.Value.Item2)
+            foreach (NimbleVolume eachVolInDb in dbDetails.Value.Item2)
             {
                 foreach (NsVolumeSummary vol in volSummaryList)
                 {
                     // Volume names are matched ignoring case. Only the first summary that matches
                     // is added for each volume.
-                    if (String.Equals(vol.VolName, eachVolInDb.AlviviaVolumeName, StringComparison.CurrentCultureIgnoreCase))
+                    if (String.Equals(vol.VolName, eachVolInDb.NimbleVolumeName, StringComparison.CurrentCultureIgnoreCase))
                     {
                         dbDetails.Value.Item3.DbArrayVolumes.Add(vol);
                         break;
@@ -587,7 +587,7 @@ namespace Alvivia.Powershell.Cmdlets
         /// <param name="dbInstanceName"></param>
         private void FindVolCollectionForDB(IList<string> volumeNamesFromWriter, string db, string dbInstanceName)
         {
-            IList<AlviviaVolume> totalVolumesToClone = new List<AlviviaVolume>();
+            IList<NimbleVolume> totalVolumesToClone = new List<NimbleVolume>();
 
             // Populate volumes for Alvivia volume  .
             string volumecollName = String.Empty;
@@ -599,7 +599,7 @@ namespace Alvivia.Powershell.Cmdlets
             }
 
             // get the volume names for the provided list to clone
-            GetAlviviaVolumesToClone(volumeNamesFromWriter, totalVolumesToClone);
+            GetNimbleVolumesToClone(volumeNamesFromWriter, totalVolumesToClone);
 
             // Each writer volume must map to exactly one array volume. For example, 3 writer
             // volumes but only 2 array volumes means one file sits on non-array storage, and the
@@ -659,7 +659,7 @@ namespace Alvivia.Powershell.Cmdlets
             // Once we have got the volume collecion name 
             if (!AnyOtherDBWithSameVolColl(instanceAndDbname, totalVolumesToClone, volumecollName, dbInstanceName))
             {
-                Tuple<string, IList<AlviviaVolume>> DBWithDetails = new Tuple<string, IList<AlviviaVolume>>(volumecollName, totalVolumesToClone);
+                Tuple<string, IList<NimbleVolume>> DBWithDetails = new Tuple<string, IList<NimbleVolume>>(volumecollName, totalVolumesToClone);
             
                 if (!DBVolColltoWorkon.ContainsKey(instanceAndDbname))
                 {
@@ -693,7 +693,7 @@ namespace Alvivia.Powershell.Cmdlets
         /// <param name="volCollName"></param>
         /// <param name="dbName"></param>
         /// <returns></returns>
-        private bool IsVolumesInSameVolcoll(IList<AlviviaVolume> totalVolumesToClone , string dbName , ref string volCollName)
+        private bool IsVolumesInSameVolcoll(IList<NimbleVolume> totalVolumesToClone , string dbName , ref string volCollName)
         {
             string Message = String.Empty;
             
@@ -703,12 +703,12 @@ namespace Alvivia.Powershell.Cmdlets
             }
 
             // foreach volume
-            foreach (AlviviaVolume volume in totalVolumesToClone)
+            foreach (NimbleVolume volume in totalVolumesToClone)
             {
                 // volume collection name should not be empty
                 if (string.IsNullOrEmpty(volume.VolCollName))
                 {
-                    Message = string.Format("volume collection is not present for given volume name '{0}'", volume.AlviviaVolumeName);
+                    Message = string.Format("volume collection is not present for given volume name '{0}'", volume.NimbleVolumeName);
 
                     Log.Error(Message);
                     LogOnConsole(Message, ConsoleColor.Red);
@@ -743,7 +743,7 @@ namespace Alvivia.Powershell.Cmdlets
             /// <param name="totalVolumesToClone"></param>
             /// <param name="volCollName"></param>
             /// <param name="instanceAndDbname"></param>
-        private void PopulateAllVolumesForGivenDB(IList<AlviviaVolume> totalVolumesToClone, string volCollName, string instanceAndDbname )
+        private void PopulateAllVolumesForGivenDB(IList<NimbleVolume> totalVolumesToClone, string volCollName, string instanceAndDbname )
         {            
             // The first capture of a key wins. A repeat of the same "db@instance" is only logged,
             // and its volumes are never merged.
@@ -752,8 +752,8 @@ namespace Alvivia.Powershell.Cmdlets
                 // The volume list is copied so that later merges in AnyOtherDBWithSameVolColl,
                 // which grow the DBVolColltoWorkon lists, do not change this database's own volume
                 // set.
-                IList<AlviviaVolume> temp = new List<AlviviaVolume>(totalVolumesToClone);
-                Tuple<string, IList<AlviviaVolume>, NimDatabase> tupleDbDetails = new Tuple<string, IList<AlviviaVolume>, NimDatabase>(volCollName, temp, new NimDatabase());
+                IList<NimbleVolume> temp = new List<NimbleVolume>(totalVolumesToClone);
+                Tuple<string, IList<NimbleVolume>, NimDatabase> tupleDbDetails = new Tuple<string, IList<NimbleVolume>, NimDatabase>(volCollName, temp, new NimDatabase());
             
                 LocalAlviviaDBDetails.Add(instanceAndDbname, tupleDbDetails);
                 Log.Verbose("Adding Volume Hosting Database '{0}' for volume collection '{1}'", instanceAndDbname, volCollName);
@@ -773,16 +773,16 @@ namespace Alvivia.Powershell.Cmdlets
         /// <param name="alviviaVolumeList"></param>
         /// <param name="volToInsertinVolColl"></param>
         /// <returns></returns>
-        private bool IsVolumeAlreadyInVolColl(IList<AlviviaVolume> alviviaVolumeList, AlviviaVolume volToInsertinVolColl)
+        private bool IsVolumeAlreadyInVolColl(IList<NimbleVolume> alviviaVolumeList, NimbleVolume volToInsertinVolColl)
         {
             if ((0 == alviviaVolumeList.Count) || (null == volToInsertinVolColl))
             {
                 return false;
             }
 
-            foreach ( AlviviaVolume volume in alviviaVolumeList)
+            foreach ( NimbleVolume volume in alviviaVolumeList)
             {
-                if (String.Equals(volume.AlviviaVolumeName, volToInsertinVolColl.AlviviaVolumeName, StringComparison.CurrentCultureIgnoreCase))
+                if (String.Equals(volume.NimbleVolumeName, volToInsertinVolColl.NimbleVolumeName, StringComparison.CurrentCultureIgnoreCase))
                 {
                     return true;
                 }
@@ -800,7 +800,7 @@ namespace Alvivia.Powershell.Cmdlets
         /// <param name="volCollName"></param>
         /// <param name="dbInstanceName"></param>
         /// <returns></returns>
-        private bool AnyOtherDBWithSameVolColl(string instanceAndDbname, IList<AlviviaVolume> totalVolumesToClone, 
+        private bool AnyOtherDBWithSameVolColl(string instanceAndDbname, IList<NimbleVolume> totalVolumesToClone, 
             string volCollName, string dbInstanceName)
         {
             bool foundVolcoll = false;
@@ -836,7 +836,7 @@ namespace Alvivia.Powershell.Cmdlets
                             dbDetail.Value.Item2.Add(nimVol);
 
                             Log.Information("Added Volume '{0}' to existing Volume Collection \"'{1}'\" for Given Database '{2}' \n",
-                                nimVol.AlviviaVolumeName, volCollName,instanceAndDbname.Split('@').FirstOrDefault());
+                                nimVol.NimbleVolumeName, volCollName,instanceAndDbname.Split('@').FirstOrDefault());
                         }
                     }
 
@@ -844,7 +844,7 @@ namespace Alvivia.Powershell.Cmdlets
                     // still cloned even though it has no key of its own in DBVolColltoWorkon.
                     if (!InvokeNimDatabaseCloneObj.SuccessfullAlviviaDB.ContainsKey(instanceAndDbname))
                     {
-                        Tuple<string, IList<AlviviaVolume>> successDbDetails = new Tuple<string, IList<AlviviaVolume>>(volCollName, totalVolumesToClone);
+                        Tuple<string, IList<NimbleVolume>> successDbDetails = new Tuple<string, IList<NimbleVolume>>(volCollName, totalVolumesToClone);
                         InvokeNimDatabaseCloneObj.SuccessfullAlviviaDB.Add(instanceAndDbname, successDbDetails);
                     }
                     else
@@ -868,7 +868,7 @@ namespace Alvivia.Powershell.Cmdlets
         /// </summary>
         /// <param name="totalVolumesToClone"></param>
         /// <returns></returns>
-        private bool AreVolumesInSameArray(IList<AlviviaVolume> totalVolumesToClone)
+        private bool AreVolumesInSameArray(IList<NimbleVolume> totalVolumesToClone)
         {
             if (0 == totalVolumesToClone.Count)
             {
@@ -903,7 +903,7 @@ namespace Alvivia.Powershell.Cmdlets
             // The initial Tuple is overwritten by TryGetValue. When the key is missing, nothing is
             // updated, which happens when FindVolCollectionForDB threw or returned before
             // recording the database.
-            Tuple<string, IList<AlviviaVolume>, NimDatabase> DbVolDetails = new Tuple<string, IList<AlviviaVolume>, NimDatabase>("", null, null);
+            Tuple<string, IList<NimbleVolume>, NimDatabase> DbVolDetails = new Tuple<string, IList<NimbleVolume>, NimDatabase>("", null, null);
            
             if (LocalAlviviaDBDetails.TryGetValue(dbAndInstanceName, out DbVolDetails))
             {

@@ -1,4 +1,3 @@
-using Microsoft.Practices.EnterpriseLibrary.Common.Utility;
 using Alvivia.Common.Logging;
 using Alvivia.Powershell.Application;
 using Alvivia.Powershell.DataObjects;
@@ -6,7 +5,6 @@ using Alvivia.Powershell.Helper;
 using MellaTia;
 using Alvivia.RestHelper;
 using Alvivia.WinStorageMgmt;
-using Alvivia.WinStorageMgmt.WindowsHelper;
 using PelreRix.WS;
 using PelreRix.WS.V1;
 using System;
@@ -261,7 +259,7 @@ namespace Alvivia.Powershell.Cmdlets
             return null;
         }
         protected override void SetupNimSession(IPAddress GroupMgmtIP) { }
-        protected override void CheckNimbleOSRequirement(string version) { }
+        protected override void CheckAlviviaOSRequirement(string version) { }
 
         /// <summary>
         /// Execute the specific cmdlet's functionality
@@ -1533,7 +1531,7 @@ namespace Alvivia.Powershell.Cmdlets
                 SnapshotCount = givenSnapcollObj.SnapshotsList != null? givenSnapcollObj.SnapshotsList.Count: 0 ,
                 VerifiyBackup = false,
                 VolumeCollectionName = givenSnapcollObj.VolcollName,
-                VSS = volCollObj.AppSync == NsAppSyncType.vss ? true : false,
+                VSS = volCollObj.AppSync == NsAppSyncType.VSS ? true : false,
                 CreationTime = RESTHelperBase.UnixDateTimeToCShapLocalDateTime(givenSnapcollObj.CreationTime.Value),
                 ArrayMgmtIP = mgmtIP,
                 Application = applicationType

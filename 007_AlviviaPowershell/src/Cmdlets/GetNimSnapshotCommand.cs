@@ -1,12 +1,7 @@
 using Microsoft.Practices.EnterpriseLibrary.Logging;
-using Alvivia.Common.Collections;
 using Alvivia.Common.DataType;
-using Alvivia.Common.ExceptionHandling;
 using Alvivia.Common.Logging;
-using Alvivia.Common.RESTClient;
 using Alvivia.Powershell.DataObjects;
-using Alvivia.Powershell.FormattedOutput;
-using Alvivia.Powershell.Resources;
 using MellaTia;
 using PelreRix.WS.V1;
 using System;
@@ -32,7 +27,7 @@ namespace Alvivia.Powershell.Cmdlets
         /// Name of the NimbleVolume (private name) for which snapshots are to be queried
         /// </summary>
         [Parameter(ParameterSetName = NimPSParameterSets.BYNIMBLEVOLUMENAME_PARAMETER_SET, Mandatory = true, ValueFromPipelineByPropertyName = true)]
-        [ValidateLength(MinLength = 1, MaxLength = 215)]
+        [ValidateLength(1, 215)]
         [ValidateNotNullOrEmpty]
         public string NimbleVolumeName;
 
@@ -49,7 +44,7 @@ namespace Alvivia.Powershell.Cmdlets
         /// </summary>
         [Parameter(ParameterSetName = NimPSParameterSets.BYNIMBLEVOLUMESNAPSHOTCOLLECTION_PARAMETER_SET, Mandatory = true,
             ValueFromPipelineByPropertyName = true)]
-        [ValidateLength(MinLength = 1, MaxLength = 215)]
+        [ValidateLength(1, 215)]
         [ValidateNotNullOrEmpty]
         public string SnapshotCollectionName;
 
@@ -59,7 +54,7 @@ namespace Alvivia.Powershell.Cmdlets
         /// "vol1" the folder name.
         /// </summary>
         [Parameter(ParameterSetName = NimPSParameterSets.BYNIMBLEVOLUMEACCESSPATH_PARAMETER_SET, Mandatory = true, ValueFromPipelineByPropertyName = true)]
-        [ValidateLength(MinLength = NimPSConstants.NIMBLEACCESSPATH_MIN_LENGTH, MaxLength = NimPSConstants.NIMBLEACCESSPATH_MAX_LENGTH)]
+        [ValidateLength(NimPSConstants.NIMBLEACCESSPATH_MIN_LENGTH, NimPSConstants.NIMBLEACCESSPATH_MAX_LENGTH)]
         [ValidateNotNullOrEmpty]
         [Alias(NimPSParameterSets.DEPRICATEDALIAS_NIMBLEVOLUMEACCESSPATH)]
         public string NimbleVolumeAccessPath;
@@ -111,7 +106,7 @@ namespace Alvivia.Powershell.Cmdlets
         [Parameter(ParameterSetName = NimPSParameterSets.BYNIMBLEVOLUMENAME_PARAMETER_SET)]
         [Parameter(ParameterSetName = NimPSParameterSets.BYNIMBLEVOLUMEACCESSPATH_PARAMETER_SET)]
         [Parameter(ParameterSetName = NimPSParameterSets.BYNIMBLEVOLUME_PARAMETER_SET)]
-        [ValidateLength(MinLength = NimPSConstants.SNAPSHOT_AGT_OBJECT_NAME_MIN_LENGTH, MaxLength = NimPSConstants.SNAPSHOT_AGT_OBJECT_NAME_MAX_LENGTH)]
+        [ValidateLength(NimPSConstants.SNAPSHOT_AGT_OBJECT_NAME_MIN_LENGTH, NimPSConstants.SNAPSHOT_AGT_OBJECT_NAME_MAX_LENGTH)]
         public string AppObject;
 
         /// <summary>
@@ -149,7 +144,7 @@ namespace Alvivia.Powershell.Cmdlets
         /// Name of the pool in which the volume exists
         /// </summary>
         [Parameter(ParameterSetName = NimPSParameterSets.BYNIMBLEVOLUMENAME_PARAMETER_SET, Mandatory = false, ValueFromPipelineByPropertyName = true)]
-        [ValidateLength(MinLength = NimPSConstants.NIMBLEPOOLNAME_MIN_LENGTH, MaxLength = NimPSConstants.NIMBLEPOOLNAME_MAX_LENGTH)]
+        [ValidateLength(NimPSConstants.NIMBLEPOOLNAME_MIN_LENGTH, NimPSConstants.NIMBLEPOOLNAME_MAX_LENGTH)]
         [ValidateNotNullOrEmpty]
         public string PoolName;
 
@@ -195,10 +190,10 @@ namespace Alvivia.Powershell.Cmdlets
                     // validate StringParameter for NimbleVolumeAccessPath
                     ValidatePathParameterFormat(NimbleVolumeAccessPath);
                     // Get all the volume efficiently and search the one to fetch the snapshots from.
-                    Dictionary<string, NimbleVolume> ConnectedVolumes = GetConnectedNimbleVolumes(false);
+                    Dictionary<string, NimbleVolume> ConnectedVolumes = GetConnectedAlviviaVolumes(false);
                     // The access path is turned into a volume object, so the rest of validation
                     // follows the same path as a volume passed on the pipeline.
-                    NimbleVolume = SearchNimbleVolumeByAccessPath(NimbleVolumeAccessPath, ConnectedVolumes);
+                    NimbleVolume = SearchAlviviaVolumeByAccessPath(NimbleVolumeAccessPath, ConnectedVolumes);
                     if (NimbleVolume == null)
                     {
                         // The message lists the mount points of all connected volumes so the user
@@ -437,7 +432,7 @@ namespace Alvivia.Powershell.Cmdlets
         {
             // One output object is made per snapshot, and the pool is taken from
             // snapshotIdToPoolName when the array did not return it.
-            List<NimbleSnapshot> Outputs = new List<NimbleSnapshot>();
+            List<AlviviaSnapshot> Outputs = new List<AlviviaSnapshot>();
             foreach (Snapshot snapshot in snapshots)
             {
                 Outputs.Add(PSNimSnapshotFormat(snapshot, snapshotIdToPoolName));

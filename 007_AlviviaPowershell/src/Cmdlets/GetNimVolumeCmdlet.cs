@@ -107,7 +107,7 @@ namespace Alvivia.Powershell.Cmdlets
                         throw new System.ArgumentNullException();
                     }
 
-                    if (response.ErrorCode == MsgID.OK)
+                    if (response.ErrorCode == MsgID.Success)
                     {
                         PrintNimbleVolumes(response);
                     }

@@ -5,9 +5,7 @@ namespace Alvivia.Powershell.Cmdlets
     using Alvivia.Common.Logging;
     using Alvivia.Powershell.Application;
     using Alvivia.Powershell.DataObjects;
-    using Alvivia.Powershell.FilterProvider;
     using Alvivia.Powershell.PSException;
-    using Alvivia.Powershell.Utility;
     using Alvivia.RestHelper;
     using MellaTia;
     using PelreRix.WS;
@@ -18,7 +16,6 @@ namespace Alvivia.Powershell.Cmdlets
     using System.Management.Automation;
     using System.Net;
     using System.Text;
-    using WindowsVds;
 
     /// <summary>
     /// Clones every volume of a volume collection, either from an existing snapshot collection or
@@ -184,7 +181,7 @@ namespace Alvivia.Powershell.Cmdlets
             // runs before any array work, so nothing is created first.
             if (ClusterConnect() && ApplicationData.IsWindows2008R2)
             {
-                string msg = AlviviaResourceManager.getFormattedString(MsgID.INVOKE_SPECIFIED_2008r2.ToString());
+                string msg = NimbleResourceManager.getFormattedString(MsgID.INVOKE_SPECIFIED_2008r2.ToString());
 
                 PSVerboseLog(msg);
 
@@ -201,7 +198,7 @@ namespace Alvivia.Powershell.Cmdlets
                     AddToCSV.IsPresent ||
                     IsPersistent.IsPresent)
                 {
-                    string msg = AlviviaResourceManager.getFormattedString(MsgID.INVALID_COMBINATION_CONNECT_SWITCH.ToString());
+                    string msg = NimbleResourceManager.getFormattedString(MsgID.INVALID_COMBINATION_CONNECT_SWITCH.ToString());
 
                     PSVerboseLog(msg);
 
@@ -232,11 +229,11 @@ namespace Alvivia.Powershell.Cmdlets
             // validation touches the collection.
             if (CreateAppConsistentSnapshot.IsPresent && !VolumeHelper.IsAlviviaOSVersionGreaterOrEqual("4.3", NimOSVersion))
             {
-                string msg = AlviviaResourceManager.getFormattedString(MsgID.APP_CONSISTENT_SNAP_NOT_SUPPORTED.ToString(), "4.3", NimOSVersion);
+                string msg = NimbleResourceManager.getFormattedString(MsgID.APP_CONSISTENT_SNAP_NOT_SUPPORTED.ToString(), "4.3", NimOSVersion);
 
                 PSVerboseLog(msg);
 
-                throw new AlviviaPSException(msg, ErrorCategory.NotSpecified);
+                throw new NimblePSException(msg, ErrorCategory.NotSpecified);
             }
 
             // The snapshot collection inputs take priority. VolumeCollectionName is also set in

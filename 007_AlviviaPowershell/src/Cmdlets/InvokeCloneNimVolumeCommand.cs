@@ -32,7 +32,7 @@ namespace Alvivia.Powershell.Cmdlets
 
         [ValidateNotNullOrEmpty]
         [ParameterAttribute(ValueFromPipeline = true, ValueFromPipelineByPropertyName = false, Mandatory = true, ParameterSetName = "ByAlviviaVolume")]
-        public AlviviaVolume[] AlviviaVolume;
+        public NimbleVolume[] AlviviaVolume;
 
         [ValidateNotNullOrEmpty]
         [ValidateLength(2, 128)]
@@ -80,7 +80,7 @@ namespace Alvivia.Powershell.Cmdlets
         {
             if (ClusterConnect() && ApplicationData.IsWindows2008R2)
             {
-                string msg = AlviviaResourceManager.getFormattedString(MsgID.INVOKE_SPECIFIED_2008r2.ToString());
+                string msg = NimbleResourceManager.getFormattedString(MsgID.INVOKE_SPECIFIED_2008r2.ToString());
 
                 PSVerboseLog(msg);
 
@@ -93,7 +93,7 @@ namespace Alvivia.Powershell.Cmdlets
             {
                 if (SnapshotName.Length != AlviviaVolumeName.Length)
                 {
-                    string msg = AlviviaResourceManager.getFormattedString(MsgID.SNAPSHOTNAME_NIMBLEVOLUMENAME.ToString());
+                    string msg = NimbleResourceManager.getFormattedString(MsgID.SNAPSHOTNAME_NIMBLEVOLUMENAME.ToString());
 
                     PSVerboseLog(msg);
 
@@ -111,7 +111,7 @@ namespace Alvivia.Powershell.Cmdlets
                     AddToCSV.IsPresent ||
                     IsPersistent.IsPresent)
                 {
-                    string msg = AlviviaResourceManager.getFormattedString(MsgID.INVALID_COMBINATION_CONNECT_SWITCH.ToString());
+                    string msg = NimbleResourceManager.getFormattedString(MsgID.INVALID_COMBINATION_CONNECT_SWITCH.ToString());
 
                     PSVerboseLog(msg);
 
@@ -141,14 +141,14 @@ namespace Alvivia.Powershell.Cmdlets
 
             if (AlviviaVolumeAccessPath != null && AlviviaVolumeAccessPath.Length > 0)
             {
-                AlviviaVolumePoolList = ProcessAlviviaVolumeAccessPathInput(this.GroupMgmtIP, AlviviaVolumeAccessPath, this.AllConnectedAlviviaVolumes, null, regardSplitAsError: true);
+                AlviviaVolumePoolList = ProcessNimbleVolumeAccessPathInput(this.GroupMgmtIP, AlviviaVolumeAccessPath, this.AllConnectedAlviviaVolumes, null);
                 // If no volume object supplied an address, it comes from the first resolved
                 // volume. This assumes the search finds that volume, otherwise the lookup fails on
                 // null.
                 if (GroupMgmtIP == null)
                 {
                     // Calculate GroupMgmtIP from AlviviaVolume
-                    AlviviaVolume alviviaVolume = SearchAlviviaVolumeByName(AlviviaVolumePoolList[0].Item1, AlviviaVolumePoolList[0].Item2, this.AllConnectedAlviviaVolumes);
+                    NimbleVolume alviviaVolume = SearchAlviviaVolumeByName(AlviviaVolumePoolList[0].Item1, AlviviaVolumePoolList[0].Item2, this.AllConnectedAlviviaVolumes);
                     GroupMgmtIP = System.Net.IPAddress.Parse(alviviaVolume.GroupManagementIP);
                 }
             }
@@ -159,19 +159,19 @@ namespace Alvivia.Powershell.Cmdlets
         {
             if (AlviviaVolumeName != null && AlviviaVolumeName.Length > 0)
             {
-                this.AlviviaVolumePoolList = ProcessAlviviaVolumeNameInput(this.AlviviaVolumeName, this.PoolName, regardSplitAsError: true);
+                this.AlviviaVolumePoolList = ProcessNimbleVolumeNameInput(this.AlviviaVolumeName, this.PoolName);
             }
 
             if (AlviviaVolume != null && AlviviaVolume.Length > 0)
             {
-                this.AlviviaVolumePoolList = ProcessAlviviaVolumeInput(this.GroupMgmtIP, AlviviaVolume, regardSplitAsError: true);
+                this.AlviviaVolumePoolList = ProcessNimbleVolumeInput(this.GroupMgmtIP, AlviviaVolume);
                 if (GroupMgmtIP == null)
                 {
                     GroupMgmtIP = System.Net.IPAddress.Parse(AlviviaVolume[0].GroupManagementIP);
                 }
             }
 
-            var AlviviaVolumes = ProcessAlviviaVolumeNameInputValues(this.AlviviaVolumePoolList, false);
+            var AlviviaVolumes = ProcessNimbleVolumeNameInputValues(this.AlviviaVolumePoolList, false);
 
             CommonVolumeValueValidation(AlviviaVolumes);
 
@@ -191,7 +191,7 @@ namespace Alvivia.Powershell.Cmdlets
                     for (var i = 0; i < this.SnapshotName.Length; i++)
                     {
                         string snapshotName = this.SnapshotName[i];
-                        PSVerboseLog(AlviviaResourceManager.getFormattedString(
+                        PSVerboseLog(NimbleResourceManager.getFormattedString(
                                         MsgID.NULL_PARAMETER.ToString(),
                                         string.Concat(StringHelper.GetVariableName(() => snapshotName), "=", snapshotName)));
 
@@ -200,7 +200,7 @@ namespace Alvivia.Powershell.Cmdlets
                         var volume = this.VolumeHelper.GetVolumeObjectbyName(AlviviaVolumeName[i], this.PoolName);
                         if (volume == null)
                         {
-                            string msg = AlviviaResourceManager.getFormattedString(MsgID.WRONG_VARIABLE_VALUE.ToString(), StringHelper.GetVariableName(() => this.AlviviaVolumeName), AlviviaVolumeName[i]);
+                            string msg = NimbleResourceManager.getFormattedString(MsgID.WRONG_VARIABLE_VALUE.ToString(), StringHelper.GetVariableName(() => this.AlviviaVolumeName), AlviviaVolumeName[i]);
                             PSVerboseLog(msg);
                             throw new PSArgumentException(msg, StringHelper.GetVariableName(() => this.AlviviaVolumeName));
                         }
@@ -208,7 +208,7 @@ namespace Alvivia.Powershell.Cmdlets
                         var snapshotList = this.SnapshotHelper.GetSnapshotByName(snapshotName, volume.Id);
                         if (snapshotList.Count == 0)
                         {
-                            string msg = AlviviaResourceManager.getFormattedString(MsgID.WRONG_VARIABLE_VALUE.ToString(), StringHelper.GetVariableName(() => snapshotName), snapshotName);
+                            string msg = NimbleResourceManager.getFormattedString(MsgID.WRONG_VARIABLE_VALUE.ToString(), StringHelper.GetVariableName(() => snapshotName), snapshotName);
                             PSVerboseLog(msg);
                             throw new PSArgumentException(msg, StringHelper.GetVariableName(() => snapshotName));
                         }
@@ -220,7 +220,7 @@ namespace Alvivia.Powershell.Cmdlets
                 }
                 else
                 {
-                    string msg = AlviviaResourceManager.getFormattedString(MsgID.MISSING_SNAP_PARENTVOL.ToString());
+                    string msg = NimbleResourceManager.getFormattedString(MsgID.MISSING_SNAP_PARENTVOL.ToString());
                     PSVerboseLog(msg);
                     throw new PSArgumentException(msg, "SnapshotName/NimblevolumeName");
                 }
@@ -229,7 +229,7 @@ namespace Alvivia.Powershell.Cmdlets
             {
                 for (var i = 0; i < this.Snapshot.Length; i++)
                 {
-                    PSVerboseLog(AlviviaResourceManager.getFormattedString(
+                    PSVerboseLog(NimbleResourceManager.getFormattedString(
                                   MsgID.NULL_PARAMETER.ToString(),
                                    string.Concat(StringHelper.GetVariableName(() => this.Snapshot[i].Name), "=", this.Snapshot[i].Name)));
 
@@ -237,7 +237,7 @@ namespace Alvivia.Powershell.Cmdlets
                    
                     if (volume == null)
                     {
-                        string msg = AlviviaResourceManager.getFormattedString(MsgID.WRONG_VARIABLE_VALUE.ToString(), "Volume", this.Snapshot[i].AlviviaVolumeName);
+                        string msg = NimbleResourceManager.getFormattedString(MsgID.WRONG_VARIABLE_VALUE.ToString(), "Volume", this.Snapshot[i].AlviviaVolumeName);
                         PSVerboseLog(msg);
                         throw new PSArgumentException(msg);
                     }
@@ -245,7 +245,7 @@ namespace Alvivia.Powershell.Cmdlets
                     var snapshotList = this.SnapshotHelper.GetSnapshotByName(this.Snapshot[i].Name, volume.Id);
                     if (snapshotList.Count == 0)
                     {
-                        string msg = AlviviaResourceManager.getFormattedString(MsgID.WRONG_VARIABLE_VALUE.ToString(), StringHelper.GetVariableName(() => this.Snapshot[i].Name), this.Snapshot[i].Name);
+                        string msg = NimbleResourceManager.getFormattedString(MsgID.WRONG_VARIABLE_VALUE.ToString(), StringHelper.GetVariableName(() => this.Snapshot[i].Name), this.Snapshot[i].Name);
                         PSVerboseLog(msg);
                         throw new PSArgumentException(msg, StringHelper.GetVariableName(() => this.Snapshot[i].Name));
                     }

@@ -35,7 +35,7 @@ namespace Alvivia.Powershell.Cmdlets
         /// Keyed by work-item key; the value holds the volume collection name and its volumes,
         /// whose first entry gives the array address.
         /// </summary>
-        private IDictionary<string, Tuple<string, IList<AlviviaVolume>>> m_successfullAlviviaDB = new Dictionary<string, Tuple<string, IList<AlviviaVolume>>>();
+        private IDictionary<string, Tuple<string, IList<NimbleVolume>>> m_successfullAlviviaDB = new Dictionary<string, Tuple<string, IList<NimbleVolume>>>();
         private IDictionary<string, string> m_failedCloneDB = new Dictionary<string, string>();
         private string m_CurrentDBBeingCloned = string.Empty;
         private NimDatabaseSnapshot m_nimDbSnapshotobj;
@@ -299,7 +299,7 @@ namespace Alvivia.Powershell.Cmdlets
             }
         }
 
-        public IDictionary<string, Tuple<string, IList<AlviviaVolume>>> SuccessfullAlviviaDB
+        public IDictionary<string, Tuple<string, IList<NimbleVolume>>> SuccessfullAlviviaDB
         {
             get
             {
@@ -392,7 +392,7 @@ namespace Alvivia.Powershell.Cmdlets
         /// Every database sharing the failed database's volume collection on the same array is
         /// moved to the failed list, because they were all in the same snapshot and clone.
         /// </summary>
-        private void TransferDbFromSuccessfulListToFailedList(KeyValuePair<string, Tuple<string, IList<AlviviaVolume>>> dbVolCollDetails)
+        private void TransferDbFromSuccessfulListToFailedList(KeyValuePair<string, Tuple<string, IList<NimbleVolume>>> dbVolCollDetails)
         {
             string message = string.Empty;
             try
@@ -401,11 +401,11 @@ namespace Alvivia.Powershell.Cmdlets
                 // Item2 must hold at least one volume; First() throws on an empty list, and that
                 // exception is only logged by the catch below.
                 var mgmtIP = dbVolCollDetails.Value.Item2.First().GroupManagementIP;
-                IDictionary<string, Tuple<string, IList<AlviviaVolume>>> mergedSuccessfulDBCopy;
+                IDictionary<string, Tuple<string, IList<NimbleVolume>>> mergedSuccessfulDBCopy;
                 // Removals go to a copy because the dictionary cannot be changed while it is being
                 // enumerated; the original is then refilled from the copy.
-                mergedSuccessfulDBCopy = new Dictionary<string, Tuple<string, IList<AlviviaVolume>>>(SuccessfullAlviviaDB);
-                foreach (KeyValuePair<string, Tuple<string, IList<AlviviaVolume>>> dbDetail in SuccessfullAlviviaDB)
+                mergedSuccessfulDBCopy = new Dictionary<string, Tuple<string, IList<NimbleVolume>>>(SuccessfullAlviviaDB);
+                foreach (KeyValuePair<string, Tuple<string, IList<NimbleVolume>>> dbDetail in SuccessfullAlviviaDB)
                 {
                     var mgmtIPFromList = dbDetail.Value.Item2.First().GroupManagementIP;
                     if (string.Equals(dbDetail.Value.Item1, volCollName, StringComparison.CurrentCultureIgnoreCase)
@@ -419,7 +419,7 @@ namespace Alvivia.Powershell.Cmdlets
                 }
 
                 SuccessfullAlviviaDB.Clear();
-                foreach (KeyValuePair<string, Tuple<string, IList<AlviviaVolume>>> item in mergedSuccessfulDBCopy)
+                foreach (KeyValuePair<string, Tuple<string, IList<NimbleVolume>>> item in mergedSuccessfulDBCopy)
                 {
                     SuccessfullAlviviaDB.Add(item);
                 }
@@ -451,7 +451,7 @@ namespace Alvivia.Powershell.Cmdlets
         {
             List<string> listOfDbNames = new List<string>();
 
-            Tuple<string, IList<AlviviaVolume>, NimDatabase> tupleOfDetails = new Tuple<string, IList<AlviviaVolume>, NimDatabase>(string.Empty, null, null);
+            Tuple<string, IList<NimbleVolume>, NimDatabase> tupleOfDetails = new Tuple<string, IList<NimbleVolume>, NimDatabase>(string.Empty, null, null);
 
             InsertCustomMetadata = true;
             foreach (string dbName in GetNimDBObj.LocalAlviviaDBDetails.Keys)
@@ -492,7 +492,7 @@ namespace Alvivia.Powershell.Cmdlets
                 Log.Information("NONE");
             }
 
-            foreach (KeyValuePair<string, Tuple<string, IList<AlviviaVolume>>> successfulDB in SuccessfullAlviviaDB)
+            foreach (KeyValuePair<string, Tuple<string, IList<NimbleVolume>>> successfulDB in SuccessfullAlviviaDB)
             {
                 message = string.Format("\t'{0}'\t", successfulDB.Key);
                 LogOnConsole(message, ConsoleColor.Green);
@@ -534,7 +534,7 @@ namespace Alvivia.Powershell.Cmdlets
         /// Both additions skip duplicates, so calling this twice for one database has no further
         /// effect.
         /// </summary>
-        private void AddDBToSuccessList(KeyValuePair<string, Tuple<string, IList<AlviviaVolume>>> pair, List<string> dbNames)
+        private void AddDBToSuccessList(KeyValuePair<string, Tuple<string, IList<NimbleVolume>>> pair, List<string> dbNames)
         {
             if (!SuccessfullAlviviaDB.ContainsKey(pair.Key))
             {
@@ -551,7 +551,7 @@ namespace Alvivia.Powershell.Cmdlets
         /// Only the volume collection name is kept for a failed database; the first failure
         /// recorded for a key is the one kept.
         /// </summary>
-        private void AddDBToFailedList(KeyValuePair<string, Tuple<string, IList<AlviviaVolume>>> pair)
+        private void AddDBToFailedList(KeyValuePair<string, Tuple<string, IList<NimbleVolume>>> pair)
         {
             if (!FailedCloneDB.ContainsKey(pair.Key))
             {
@@ -749,7 +749,7 @@ namespace Alvivia.Powershell.Cmdlets
                 if (result.Count > 0)
                 {
                     Log.Error("Failed to Remove Unwanted snapshots for Database '{0}'", CurrentDBBeingCloned);
-                    PSVerboseLog(AlviviaResourceManager.getFormattedString(MsgID.DBDeleteFail.ToString(), result.Count));
+                    PSVerboseLog(NimbleResourceManager.getFormattedString(MsgID.DBDeleteFail.ToString(), result.Count));
                     retrycount++;
                     Log.Information("Sleeping for 10 seconds before retyring. Retry Count = {0}",retrycount);
                     Thread.Sleep(10000);
@@ -794,8 +794,8 @@ namespace Alvivia.Powershell.Cmdlets
                         // is set.
                         if (SQLInstance == null && DBName == null)
                         {
-                            if (Force == false && !ShouldContinue(GetShouldCloneAllDatabaseWarningMsg() + Environment.NewLine + AlviviaResourceManager.getFormattedString(MsgID.UseForceParameter.ToString())
-                                , AlviviaResourceManager.getFormattedString(MsgID.AllDBCloneWarning.ToString())))
+                            if (Force == false && !ShouldContinue(GetShouldCloneAllDatabaseWarningMsg() + Environment.NewLine + NimbleResourceManager.getFormattedString(MsgID.UseForceParameter.ToString())
+                                , NimbleResourceManager.getFormattedString(MsgID.AllDBCloneWarning.ToString())))
                             {
                                 message = string.Format("Stopping the Operation");
                                 LogOnConsole(message, ConsoleColor.Green);
@@ -906,7 +906,7 @@ namespace Alvivia.Powershell.Cmdlets
 
         protected string GetShouldCloneAllDatabaseWarningMsg()
         {
-            string warningMessage = AlviviaResourceManager.getFormattedString(MsgID.CloneAllDatabase.ToString());
+            string warningMessage = NimbleResourceManager.getFormattedString(MsgID.CloneAllDatabase.ToString());
             return warningMessage;
         }
 
@@ -975,11 +975,11 @@ namespace Alvivia.Powershell.Cmdlets
             return false;
         }
 
-        private bool ISSnapVolumePresentinVolColl(Snapshot snapobject, IList<AlviviaVolume> alviviaVolume)
+        private bool ISSnapVolumePresentinVolColl(Snapshot snapobject, IList<NimbleVolume> alviviaVolume)
         {
-            foreach (AlviviaVolume nimVol in alviviaVolume)
+            foreach (NimbleVolume nimVol in alviviaVolume)
             {
-                if ((string.Compare(snapobject.VolName, nimVol.AlviviaVolumeName, true) == 0))
+                if ((string.Compare(snapobject.VolName, nimVol.NimbleVolumeName, true) == 0))
                     return true;
             }
             return false;
@@ -989,7 +989,7 @@ namespace Alvivia.Powershell.Cmdlets
         /// Logs the failure, marks the database and all databases in the same volume collection as
         /// failed, drops the custom metadata tag, and empties dbNames for the next iteration.
         /// </summary>
-        private void ProcessDoVolCollSnapSnapshotAndCloneException(List<string> dbNames, KeyValuePair<string, Tuple<string, IList<AlviviaVolume>>> dbVolCollDetails, Exception ex)
+        private void ProcessDoVolCollSnapSnapshotAndCloneException(List<string> dbNames, KeyValuePair<string, Tuple<string, IList<NimbleVolume>>> dbVolCollDetails, Exception ex)
         {
             string message = string.Empty;
             if (ex is GroupMgmtServerException)
@@ -1075,7 +1075,7 @@ namespace Alvivia.Powershell.Cmdlets
 
             try
             {
-                foreach (KeyValuePair<string, Tuple<string, IList<AlviviaVolume>>> dbVolCollDetails in GetNimDBObj.DBVolColltoWorkon)
+                foreach (KeyValuePair<string, Tuple<string, IList<NimbleVolume>>> dbVolCollDetails in GetNimDBObj.DBVolColltoWorkon)
                 {
                     try
                     {
@@ -1242,7 +1242,7 @@ namespace Alvivia.Powershell.Cmdlets
             Dictionary<string, Snapshot> snapShotToRetain = new Dictionary<string, Snapshot>();
             Dictionary<string, Snapshot> snapShotToDelete = new Dictionary<string, Snapshot>();
             string message = string.Empty;
-            Tuple<string, IList<AlviviaVolume>> dbVolCollTuple = new Tuple<string, IList<AlviviaVolume>>("", null);
+            Tuple<string, IList<NimbleVolume>> dbVolCollTuple = new Tuple<string, IList<NimbleVolume>>("", null);
 
             if (totalSnapshotsToClone.Count == 0)
                 return totalSnapshotsToClone;

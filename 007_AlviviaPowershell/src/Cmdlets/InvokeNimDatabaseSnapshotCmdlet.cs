@@ -104,7 +104,7 @@ namespace Alvivia.Powershell.Cmdlets
             InvokeNimDatabaseCloneObj.VolumeHelper = this.VolumeHelper;
             InvokeNimDatabaseCloneObj.SnapshotHelper = this.SnapshotHelper;
             InvokeNimDatabaseCloneObj.InitiatorHelper = this.InitiatorHelper;
-            InvokeNimDatabaseCloneObj.NimbleSession = this.NimbleSession;
+            InvokeNimDatabaseCloneObj.AlviviaSession = this.AlviviaSession;
             InvokeNimDatabaseCloneObj.CmdletName = CMDLET_NAME;
             InvokeNimDatabaseCloneObj.NimOSVersion = this.NimOSVersion;
         }

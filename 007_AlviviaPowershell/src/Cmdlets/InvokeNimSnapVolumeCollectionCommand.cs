@@ -139,7 +139,7 @@ namespace Alvivia.Powershell.Cmdlets
         {
             // Application-consistent snapshots need array OS 4.3 or later, compared against the
             // version the base class reports.
-            if ((CreateAppConsistentSnapshot.IsPresent) && !VolumeHelper.IsNimbleOSVersionGreaterOrEqual("4.3", NimOSVersion))
+            if ((CreateAppConsistentSnapshot.IsPresent) && !VolumeHelper.IsAlviviaOSVersionGreaterOrEqual("4.3", NimOSVersion))
             {
                 string errmsg = NimbleResourceManager.getFormattedString(MsgID.PS_COMMAND_NOT_SUPPORTED_UNDER_NOS_VERSION.ToString(),
                     "4.3", NimOSVersion);
@@ -325,7 +325,7 @@ namespace Alvivia.Powershell.Cmdlets
                 }
 
                 //add the snapshots of the collection.
-                List<NimbleSnapshot> nimbleSnapshotlist = GetNimSnapshots(snapColl);
+                List<AlviviaSnapshot> nimbleSnapshotlist = GetNimSnapshots(snapColl);
                 returnpipe.Snapshots = nimbleSnapshotlist.ToArray();
 
                 // This reflects the requested switch, not a confirmation read back from the array.

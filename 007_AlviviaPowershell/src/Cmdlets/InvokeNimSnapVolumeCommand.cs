@@ -241,7 +241,7 @@ namespace Alvivia.Powershell.Cmdlets
             // matched volume.
             if (NimbleVolumeAccessPath != null && NimbleVolumeAccessPath.Length > 0)
             {
-                AllConnectedNimbleVolumes = GetConnectedNimbleVolumes(false, false);
+                AllConnectedNimbleVolumes = GetConnectedAlviviaVolumes(false, false);
 
                 //Process the volume and set the pool name accordingly
                 NimbleVolumePoolList = ProcessNimbleVolumeAccessPathInput(GroupMgmtIP, NimbleVolumeAccessPath, AllConnectedNimbleVolumes, null, true);
@@ -249,7 +249,7 @@ namespace Alvivia.Powershell.Cmdlets
                 // its group becomes the target for every path.
                 if (GroupMgmtIP == null)
                 {
-                    NimbleVolume sourceNimvol = SearchNimbleVolumeByName(NimbleVolumePoolList[0].Item1, NimbleVolumePoolList[0].Item2, AllConnectedNimbleVolumes);
+                    NimbleVolume sourceNimvol = SearchAlviviaVolumeByName(NimbleVolumePoolList[0].Item1, NimbleVolumePoolList[0].Item2, AllConnectedNimbleVolumes);
                     GroupMgmtIP = System.Net.IPAddress.Parse(sourceNimvol.GroupManagementIP);
                 }
             }
@@ -339,7 +339,7 @@ namespace Alvivia.Powershell.Cmdlets
                             // the snapshot it outputs.
                             mapSnapId_PoolName.Add(newSnapshot.Id, vol.PoolName);
 
-                            NimbleSnapshot cliSnap = PSNimSnapshotFormat(newSnapshot, mapSnapId_PoolName);
+                            AlviviaSnapshot cliSnap = PSNimSnapshotFormat(newSnapshot, mapSnapId_PoolName);
                             cliSnap.OnlineSnapshot = this.OnlineSnapshot;
                             cliSnap.WritableSnapshot = isWritable;
                             WriteObject(cliSnap, true);

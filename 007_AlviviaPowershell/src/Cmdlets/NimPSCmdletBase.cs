@@ -168,7 +168,7 @@ namespace Alvivia.Powershell.Cmdlets
 
                 SetupStorageConnection();
 
-                CheckNimbleOSRequirement("4.0");
+                CheckAlviviaOSRequirement("4.0");
 
                 ValidateValues();
                 // Marks the point from which an argument error may have left changes behind that
@@ -263,7 +263,7 @@ namespace Alvivia.Powershell.Cmdlets
 
         public virtual void SetupStorageConnection() { }
 
-        protected virtual void CheckNimbleOSRequirement(string version) { }
+        protected virtual void CheckAlviviaOSRequirement(string version) { }
 
         protected virtual void ValidateValues() { }
 
@@ -662,9 +662,8 @@ namespace Alvivia.Powershell.Cmdlets
             bool enableInfoLog = false;
             var applicationName = CmdletName + "-" + System.Reflection.Assembly.GetExecutingAssembly().GetName().Version;
 
-            // The values above are defaults. The configuration call may overwrite any of them by
-            // reference.
-            ApplicationData.GetCSharpRestSDKConfiguration(ref webServicePort, ref enableDefaultCertificateValidation, ref timeout, ref readWriteTimeout, ref enablePerfLog, ref enableInfoLog);
+            // The configuration call sets every value: the registry's, or the same defaults as above.
+            ApplicationData.GetCSharpRestSDKConfiguration(out webServicePort, out enableDefaultCertificateValidation, out timeout, out readWriteTimeout, out enablePerfLog, out enableInfoLog);
 
             if (!enableDefaultCertificateValidation)
             {
@@ -681,11 +680,11 @@ namespace Alvivia.Powershell.Cmdlets
 
             if (enablePerfLog)
             {
-                client.SetLogDelegate(GroupMgmtClientLogType.Request, null, ConsumeDebugTraceLog);
+                client.SetLogDelegate(GroupMgmtClientLogType.Debug, null, ConsumeDebugTraceLog);
             }
             if (enableInfoLog)
             {
-                client.SetLogDelegate(GroupMgmtClientLogType.Response, null, ConsumeDebugTraceLog);
+                client.SetLogDelegate(GroupMgmtClientLogType.Trace, null, ConsumeDebugTraceLog);
             }
             // Zero means the client's own default timeouts stay in place. Values above
             // int.MaxValue overflow when cast.

@@ -5,13 +5,9 @@ using System.Management.Automation;
 using System.Net;
 
 using Alvivia.Common.DataType;
-using Alvivia.Common.DataType.PowerShellHelp;
 using Alvivia.Common.Helpers;
 
 using Alvivia.RestHelper;
-using Nimble.WSHelper;
-using Nimble.WSHelper.HTTP;
-using Nimble.RESTSDKHelper;
 
 using Alvivia.WinStorageMgmt;
 using Microsoft.Practices.EnterpriseLibrary;
@@ -106,7 +102,7 @@ namespace Alvivia.Powershell.Cmdlets
 
             // Locally connected volumes are read before access paths are resolved, because that
             // lookup maps a Windows path to its volume and is reused when deleting mount points.
-            LocallyConnectedNimbleVolumes = GetConnectedNimbleVolumes(false, false);
+            LocallyConnectedNimbleVolumes = GetConnectedAlviviaVolumes(false, false);
             if (NimbleVolumeAccessPath != null
                 && NimbleVolumeAccessPath.Length > 0)
             {
@@ -116,7 +112,7 @@ namespace Alvivia.Powershell.Cmdlets
                 // access path, found among the locally connected volumes.
                 if (GroupMgmtIP == null)
                 {
-                    NimbleVolume vol = SearchNimbleVolumeByName(NimbleVolumePoolList[0].Item1, NimbleVolumePoolList[0].Item2, LocallyConnectedNimbleVolumes);
+                    NimbleVolume vol = SearchAlviviaVolumeByName(NimbleVolumePoolList[0].Item1, NimbleVolumePoolList[0].Item2, LocallyConnectedNimbleVolumes);
                     GroupMgmtIP = IPAddress.Parse(vol.GroupManagementIP);
                 }
 
@@ -138,7 +134,7 @@ namespace Alvivia.Powershell.Cmdlets
 
             ConnectedNimbleDisksToDisconnectFromAllNodes = GetConnectedNimbleDisksOnWindowsNodes(VolumesToDisconnectOrRemove);
 
-            PSVerboseLog(NimbleResourceManager.getFormattedString(MsgID.COMMON_VERBOSE_VALIDATEINPUT_SUCCESSFUL
+            PSVerboseLog(NimbleResourceManager.getFormattedString(MsgID.COMMON_VERBOSE_VALIDATEINPUT_SUCCESSFUL.ToString()
                                                                   , VolumesToDisconnectOrRemove.Count));
 
             string txt;
@@ -148,7 +144,7 @@ namespace Alvivia.Powershell.Cmdlets
             {
                 if (pair.Value.Count == 0)
                 {
-                    txt = NimbleResourceManager.getFormattedString(MsgID.COMMON_VERBOSE_NO_VOLUME_TO_DISCONNECT_LOCALLY,
+                    txt = NimbleResourceManager.getFormattedString(MsgID.COMMON_VERBOSE_NO_VOLUME_TO_DISCONNECT_LOCALLY.ToString(),
                                                                     pair.Key.Address.DisplayHostName);
                     PSVerboseLog(txt);
                 }
@@ -162,7 +158,7 @@ namespace Alvivia.Powershell.Cmdlets
             if (Force != true)
             {
             
-                if (! ShouldContinue(GetShouldContinueWarningMsg() + Environment.NewLine  + NimbleResourceManager.getFormattedString(MsgID.CONTINUE_MSG), NimbleResourceManager.getFormattedString(MsgID.SHOULD_PROCESS)))
+                if (! ShouldContinue(GetShouldContinueWarningMsg() + Environment.NewLine  + NimbleResourceManager.getFormattedString(MsgID.CONTINUE_MSG.ToString()), NimbleResourceManager.getFormattedString(MsgID.SHOULD_PROCESS.ToString())))
                 {                    
                     return;
                 }
@@ -172,7 +168,7 @@ namespace Alvivia.Powershell.Cmdlets
             // online while they are being disconnected.
             if (ClusterEnabled)
             {
-                PSVerboseLog(NimbleResourceManager.getFormattedString(MsgID.COMMON_VERBOSE_DELETE_VOLUME_CLUSTER_RESOURCE, VolumesToDisconnectOrRemove.Count));
+                PSVerboseLog(NimbleResourceManager.getFormattedString(MsgID.COMMON_VERBOSE_DELETE_VOLUME_CLUSTER_RESOURCE.ToString(), VolumesToDisconnectOrRemove.Count));
                 FailedToDeleteClusterResourceVolumes = DeleteClusterResources(VolumesToDisconnectOrRemove);
             }
 
@@ -190,7 +186,7 @@ namespace Alvivia.Powershell.Cmdlets
                     foreach (Volume vol in VolumesToDisconnectOrRemove)
                     {
                          //do not disconnect GST from this node. It is not connected on this node.
-                        if (VolumeHelper.IsFeatureSupported(ArrayFeature.GROUP_SCOPED_TARGET)
+                        if (VolumeHelper.IsFeatureSupported(ArrayFeature.FeatureGST)
                             && VolumeHelper.IsVolumeGST(vol))
                         {
                             //skip it, continue to next volume
@@ -260,7 +256,7 @@ namespace Alvivia.Powershell.Cmdlets
 
             if (FailedToDisConnectVolumes.Count > 0)
             {
-                PSVerboseLog(NimbleResourceManager.getFormattedString(MsgID.COMMON_VERBOSE_VOLUME_DISCONNECT_FAILED
+                PSVerboseLog(NimbleResourceManager.getFormattedString(MsgID.COMMON_VERBOSE_VOLUME_DISCONNECT_FAILED.ToString()
                                                                       , FailedToDisConnectVolumes.Count));
             }
         
@@ -344,17 +340,17 @@ namespace Alvivia.Powershell.Cmdlets
         {
             List<ErrorRecord> errs = new List<ErrorRecord>();
 
-            errs.AddRange(FormatDeleteClusterResourceNimbleVolumePSErrorRecord(FailedToDeleteClusterResourceVolumes));
-            errs.AddRange(FormatDisconnectNimbleVolumePSErrorRecord(FailedToDisConnectVolumes));                        
+            errs.AddRange(FormatDeleteClusterResourceAlviviaVolumePSErrorRecord(FailedToDeleteClusterResourceVolumes));
+            errs.AddRange(FormatDisconnectAlviviaVolumePSErrorRecord(FailedToDisConnectVolumes));                        
             errs.AddRange(FormatMaskNimbleVolumePSErrorRecord(FailedToMaskVolumes));            
-            errs.AddRange(FormatDeleteNimbleSnapshotPSErrorRecord(FailedToDeleteBaseSnapshots));
+            errs.AddRange(FormatDeleteAlviviaSnapshotPSErrorRecord(FailedToDeleteBaseSnapshots));
             errs.AddRange(FormatDeleteMountPointPSErrorRecord(FailedToDeleteLocalMountPoints));
                                     
             if (errs.Count > 0)
             {
                 MsgID msg = ClusterEnabled ? MsgID.COMMON_VERBOSE_VOLUME_DELETE_PROCESS_FAILED_ON_CLUSTER : MsgID.COMMON_VERBOSE_VOLUME_DELETE_PROCESS_FAILED;
-                WriteWarning(NimbleResourceManager.getFormattedString(msg));
-                Log.Warning(NimbleResourceManager.getFormattedString(msg));
+                WriteWarning(NimbleResourceManager.getFormattedString(msg.ToString()));
+                Log.Warning(NimbleResourceManager.getFormattedString(msg.ToString()));
             }
 
             foreach (ErrorRecord e in errs)
@@ -511,7 +507,7 @@ namespace Alvivia.Powershell.Cmdlets
             NimbleVolume vol;
             foreach (Volume nimbleVol in VolumesToDisconnectOrRemove)
             {
-                vol = SearchNimbleVolumeBySerialNum(nimbleVol.SerialNumber, LocallyConnectedNimbleVolumes);
+                vol = SearchAlviviaVolumeBySerialNum(nimbleVol.SerialNumber, LocallyConnectedNimbleVolumes);
 
                 if(vol!=null)
                 {
@@ -527,7 +523,7 @@ namespace Alvivia.Powershell.Cmdlets
                                     && WindowsPathHelper.IsMountDir(mountPoint)
                                     && System.IO.Directory.Exists(mountPoint))
                                 {
-                                    PSVerboseLog(NimbleResourceManager.getFormattedString(MsgID.COMMON_VERBOSE_DELETE_MOUNT_POINT, mountPoint, nimbleVol.Name));
+                                    PSVerboseLog(NimbleResourceManager.getFormattedString(MsgID.COMMON_VERBOSE_DELETE_MOUNT_POINT.ToString(), mountPoint, nimbleVol.Name));
                                     if(! IsPSWhatIf)
                                     { 
                                         DirectoryOperations.DeleteMountPointDirectory(mountPoint);
@@ -552,10 +548,14 @@ namespace Alvivia.Powershell.Cmdlets
       
     }
 
-    [Cmdlet(VerbsCommon.Disconnect, "NimVolume", SupportsShouldProcess = true, DefaultParameterSetName = "ByNimbleVolumeName")]
+    [Cmdlet(VerbsCommunications.Disconnect, "NimVolume", SupportsShouldProcess = true, DefaultParameterSetName = "ByNimbleVolumeName")]
     public class DisconnectNimVolumeCommand : NimPSRemoveDisconnectNimVolumeBase
     {                
-        private string InitiatorGroup;
+        [Parameter(ParameterSetName = "ByNimbleVolumeName")]
+        [Parameter(ParameterSetName = "ByNimbleVolumeAccessPath")]
+        [Parameter(ParameterSetName = "ByNimbleVolume")]
+        [ValidateNotNullOrEmpty]
+        public string InitiatorGroup;
         private PelreRix.WS.V1.InitiatorGroup InitiatorGroupObject;
 
         public DisconnectNimVolumeCommand()
@@ -565,7 +565,7 @@ namespace Alvivia.Powershell.Cmdlets
 
         protected override string GetShouldContinueWarningMsg()
         {
-            string txt = NimbleResourceManager.getFormattedString(ClusterEnabled ? MsgID.DISCONNECT_NIMVOLUME : MsgID.DISCONNECT_NIMVOLUME);
+            string txt = NimbleResourceManager.getFormattedString((ClusterEnabled ? MsgID.DISCONNECT_NIMVOLUME : MsgID.DISCONNECT_NIMVOLUME).ToString());
             return txt;
         }
 
@@ -583,7 +583,7 @@ namespace Alvivia.Powershell.Cmdlets
                    InitiatorGroupObject = InitiatorHelper.GetInitiatorGroupByName(InitiatorGroup.Trim(), null);
                    if (InitiatorGroupObject == null)
                    {
-                        txt = NimbleResourceManager.getFormattedString(MsgID.COMMON_VERBOSE_INVALID_VALUE, StringHelper.GetVariableName(() => InitiatorGroup), InitiatorGroup);
+                        txt = NimbleResourceManager.getFormattedString(MsgID.COMMON_VERBOSE_INVALID_VALUE.ToString(), StringHelper.GetVariableName(() => InitiatorGroup), InitiatorGroup);
                         PSVerboseLog(txt);
 
                         throw new PSArgumentException(txt, StringHelper.GetVariableName(() => InitiatorGroup));
@@ -596,7 +596,7 @@ namespace Alvivia.Powershell.Cmdlets
                 if (vol.AccessControlRecords == null
                     || vol.AccessControlRecords.Count == 0)
                 {
-                    txt = NimbleResourceManager.getFormattedString(MsgID.COMMON_VERBOSE_DISCONNECT_VOLUME_INVALID_ACCESSCONTROLRECORD
+                    txt = NimbleResourceManager.getFormattedString(MsgID.COMMON_VERBOSE_DISCONNECT_VOLUME_INVALID_ACCESSCONTROLRECORD.ToString()
                                                                         , vol.Name);
                     PSVerboseLog(txt);
                     throw new PSArgumentException(txt, StringHelper.GetVariableName(() => InitiatorGroup));   
@@ -616,7 +616,7 @@ namespace Alvivia.Powershell.Cmdlets
                     if(string.IsNullOrEmpty(r.InitiatorGroupId)
                        && string.Equals(r.InitiatorGroupName, "*"))
                     {
-                        txt = NimbleResourceManager.getFormattedString(MsgID.COMMON_VERBOSE_DISCONNECT_VOLUME_ANY_ACCESSCONTROLRECORD_FOUND
+                        txt = NimbleResourceManager.getFormattedString(MsgID.COMMON_VERBOSE_DISCONNECT_VOLUME_ANY_ACCESSCONTROLRECORD_FOUND.ToString()
                                                         , vol.Name);
                         PSWriteWarning(txt);
                         isAnyAccessControlRecord = true;
@@ -638,7 +638,7 @@ namespace Alvivia.Powershell.Cmdlets
                 
                 if(InitiatorGroupObject != null && ! isGroupIdMatched)
                 {
-                    txt = NimbleResourceManager.getFormattedString(MsgID.COMMON_VERBOSE_DISCONNECT_VOLUME_NO_MATCHING_ACCESSCONTROLRECORD
+                    txt = NimbleResourceManager.getFormattedString(MsgID.COMMON_VERBOSE_DISCONNECT_VOLUME_NO_MATCHING_ACCESSCONTROLRECORD.ToString()
                                                                        , InitiatorGroupObject.Name
                                                                        , vol.Name);
                     PSVerboseLog(txt);
@@ -650,7 +650,7 @@ namespace Alvivia.Powershell.Cmdlets
                 if(InitiatorGroupObject == null
                    && initiatorGroupCount > 1)
                 {
-                    txt = NimbleResourceManager.getFormattedString(MsgID.COMMON_VERBOSE_DISCONNECT_VOLUME_MORETHAN_ONE_ACCESSCONTROLRECORD
+                    txt = NimbleResourceManager.getFormattedString(MsgID.COMMON_VERBOSE_DISCONNECT_VOLUME_MORETHAN_ONE_ACCESSCONTROLRECORD.ToString()
                                                                        , vol.Name);
                     PSVerboseLog(txt);
                     throw new PSArgumentException(txt, StringHelper.GetVariableName(() => InitiatorGroup));                   
@@ -663,7 +663,7 @@ namespace Alvivia.Powershell.Cmdlets
                             // be removed from it.
                             if (isAnyAccessControlRecord)
                             {
-                                txt = NimbleResourceManager.getFormattedString(MsgID.COMMON_VERBOSE_INVALID_VOLUME_MASK
+                                txt = NimbleResourceManager.getFormattedString(MsgID.COMMON_VERBOSE_INVALID_VOLUME_MASK.ToString()
                                                        , vol.Name);
                                 PSVerboseLog(txt);
                                 throw new PSArgumentException(txt, StringHelper.GetVariableName(() => InitiatorGroup));
@@ -671,7 +671,7 @@ namespace Alvivia.Powershell.Cmdlets
                             }
                             else if (anyMatchedInitiatorGroupName == null)
                             {
-                                txt = NimbleResourceManager.getFormattedString(MsgID.COMMON_VERBOSE_DISCONNECT_VOLUME_INVALID_ACCESSCONTROLRECORD
+                                txt = NimbleResourceManager.getFormattedString(MsgID.COMMON_VERBOSE_DISCONNECT_VOLUME_INVALID_ACCESSCONTROLRECORD.ToString()
                                                                         , vol.Name);
                                 PSVerboseLog(txt);
                                 throw new PSArgumentException(txt, StringHelper.GetVariableName(() => InitiatorGroup));
@@ -683,7 +683,7 @@ namespace Alvivia.Powershell.Cmdlets
 
                         if(InitiatorGroupObject == null)
                         {
-                            txt = NimbleResourceManager.getFormattedString(MsgID.COMMON_VERBOSE_INVALID_VALUE
+                            txt = NimbleResourceManager.getFormattedString(MsgID.COMMON_VERBOSE_INVALID_VALUE.ToString()
                                                                         , StringHelper.GetVariableName( () => InitiatorGroup)
                                                                         , anyMatchedInitiatorGroupName);
                             PSVerboseLog(txt);
@@ -699,7 +699,7 @@ namespace Alvivia.Powershell.Cmdlets
 
         protected override Dictionary<Volume, Exception> MaskNimbleVolumesOnNimbleArrayGroup()
         {
-            PSVerboseLog(NimbleResourceManager.getFormattedString(MsgID.COMMON_VERBOSE_DISASSOCIATE_INITIATORGROUP_ON_ARRAY_OBJECTS
+            PSVerboseLog(NimbleResourceManager.getFormattedString(MsgID.COMMON_VERBOSE_DISASSOCIATE_INITIATORGROUP_ON_ARRAY_OBJECTS.ToString()
                                                                   , VolumesToDisconnectOrRemove.Count));
             Dictionary<Volume, Exception> ret = new Dictionary<Volume, Exception>();
             // Under -WhatIf nothing is sent to the array and an empty result is returned.
@@ -712,7 +712,7 @@ namespace Alvivia.Powershell.Cmdlets
 
             if (ret.Count > 0)
             {
-                PSVerboseLog(NimbleResourceManager.getFormattedString(MsgID.COMMON_VERBOSE_VOLUME_DISASSOCIATE_INITIATOR_GROUP_FAILED
+                PSVerboseLog(NimbleResourceManager.getFormattedString(MsgID.COMMON_VERBOSE_VOLUME_DISASSOCIATE_INITIATOR_GROUP_FAILED.ToString()
                                                                       , ret.Count));
             }
             return ret;
@@ -720,7 +720,7 @@ namespace Alvivia.Powershell.Cmdlets
 
         protected override List<ErrorRecord> FormatMaskNimbleVolumePSErrorRecord(Dictionary<Volume, Exception> FailedToMaskVolumes)
         {
-            return FormatNimbleVolumeDisassociateInitiatorGroupPSErrorRecord(FailedToMaskVolumes);
+            return FormatAlviviaVolumeDisassociateInitiatorGroupPSErrorRecord(FailedToMaskVolumes);
         }
 
         protected override void CleanUp()

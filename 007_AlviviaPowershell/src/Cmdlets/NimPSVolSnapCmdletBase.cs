@@ -12,11 +12,7 @@ using Alvivia.Common.Configuration;
 using Alvivia.Common.DataType;
 using Alvivia.Common.Helpers;
 using Alvivia.Common.Logging;
-using Alvivia.Common.Performance;
-using Alvivia.PowerShell.PSHelpers;
 using Alvivia.Powershell.DataObjects;
-using Alvivia.Powershell.DataObjects.Commands;
-using Alvivia.Powershell.DataObjects.Performance;
 using Alvivia.Powershell.Helper;
 using Alvivia.Powershell.PSException;
 using Alvivia.Powershell.PSOperations;
@@ -91,7 +87,7 @@ namespace Alvivia.Powershell.Cmdlets
             {
                 if (_AlviviaApplicationDataObj == null)
                 {
-                    _AlviviaApplicationDataObj = new ApplicationData(ApplicationData.DataIssues.None);
+                    _AlviviaApplicationDataObj = new ApplicationData(ApplicationData.DataIssues.UseDefaultDataIfMissing);
                 }
                 return _AlviviaApplicationDataObj;
             }
@@ -129,10 +125,10 @@ namespace Alvivia.Powershell.Cmdlets
             Log.Information("Alvivia OS version is: {0}", NimOSVersion);
             if (!VolumeHelper.IsAlviviaOSVersionGreaterOrEqual(checkMajorMinorVersion, NimOSVersion))
             {
-                string errmsg = AlviviaResourceManager.getFormattedString(MsgID.ErrNOSVer4CmdletNotSupported.ToString(),
+                string errmsg = NimbleResourceManager.getFormattedString(MsgID.ErrNOSVer4CmdletNotSupported.ToString(),
                                                             CmdletName, checkMajorMinorVersion, NimOSVersion);
                 PSVerboseLog(errmsg);
-                throw new AlviviaPSException(errmsg, ErrorCategory.InvalidOperation);
+                throw new NimblePSException(errmsg, ErrorCategory.InvalidOperation);
             }
 
             //
@@ -157,11 +153,11 @@ namespace Alvivia.Powershell.Cmdlets
         /// <param name="record"></param>
         /// <param name="nimVolume"></param>
         /// <returns></returns>
-        public AlviviaVolume PSNimVolumeFormat(Volume record, AlviviaVolume nimVolume = null)
+        public NimbleVolume PSNimVolumeFormat(Volume record, NimbleVolume nimVolume = null)
         {
             // When nimVolume is given, this fresh object is discarded and the caller's instance is
             // updated and returned; serial, name and size then stay as they were.
-            AlviviaVolume res = new AlviviaVolume();
+            NimbleVolume res = new NimbleVolume();
             if (nimVolume != null)
             {
                 // To update the properties of alvivia volume
@@ -170,7 +166,7 @@ namespace Alvivia.Powershell.Cmdlets
             else
             {
                 res.SerialNumber = record.SerialNumber;
-                res.AlviviaVolumeName = record.Name;
+                res.NimbleVolumeName = record.Name;
                 res.DiskSize = (long)record.Size;
             }
 
@@ -182,7 +178,7 @@ namespace Alvivia.Powershell.Cmdlets
             // On a new object GroupManagementIP still holds the INITIAL_STRING_VALUE placeholder;
             // a passed-in nimVolume keeps whatever address it already had, and is changed in place
             // rather than copied.
-            if (res.GroupManagementIP.Equals(AlviviaVolume.INITIAL_STRING_VALUE, StringComparison.OrdinalIgnoreCase)
+            if (res.GroupManagementIP.Equals(NimbleVolume.INITIAL_STRING_VALUE, StringComparison.OrdinalIgnoreCase)
                     && AlviviaSession != null && AlviviaSession.RESTClient != null)
             {
                 // group mgmt ip not retrieved from the registry so explicitly set it to AlviviaVolume object
@@ -197,7 +193,7 @@ namespace Alvivia.Powershell.Cmdlets
             }
             else
             {
-                res.ISCSITargetScope = (NsTargetScope.Volume).ToString();
+                res.ISCSITargetScope = (NsTargetScope.VOLUME).ToString();
             }
 
             return res;
@@ -275,13 +271,13 @@ namespace Alvivia.Powershell.Cmdlets
         /// Returns set of volumes connected to windows  which are currently online, offline volume will not be returned
         /// </summary>
         /// <returns>Key is volume serial number</returns>
-        public Dictionary<string, AlviviaVolume> GetConnectedAlviviaVolumes(
+        public Dictionary<string, NimbleVolume> GetConnectedAlviviaVolumes(
                                                         bool getVolcollDetails = false,
                                                         bool getDetailsForSpecificMgmtIp = false)
         {
             // The result from the operation replaces this map, so the case-insensitive comparer
             // here applies only if the operation returns nothing else.
-            Dictionary<string, AlviviaVolume> ConnectedAlviviaVolumes = new Dictionary<string, AlviviaVolume>(System.StringComparer.OrdinalIgnoreCase);
+            Dictionary<string, NimbleVolume> ConnectedAlviviaVolumes = new Dictionary<string, NimbleVolume>(System.StringComparer.OrdinalIgnoreCase);
             PSOperation GetNimVolOprn;
 
             System.Management.Automation.PSCmdlet ThreadedExecuterParent = null;
@@ -318,24 +314,24 @@ namespace Alvivia.Powershell.Cmdlets
                 if (GetNimVolResponseResponse == null)
                 {
                     string VariableName = StringHelper.GetVariableName(() => GetNimVolResponseResponse);
-                    string ErrMsg = AlviviaResourceManager.getFormattedString(MsgID.errValCannotNulType.ToString(), VariableName);
+                    string ErrMsg = NimbleResourceManager.getFormattedString(MsgID.errValCannotNulType.ToString(), VariableName);
                     PSVerboseLog(ErrMsg);
                     throw new ArgumentNullException(ErrMsg);
                 }
 
                 // Any code other than OperationSuccess ends the call; the response's internal
                 // message is kept on the exception for the caller.
-                if (GetNimVolResponseResponse.ErrorCode != MsgID.OperationSuccess)
+                if (GetNimVolResponseResponse.ErrorCode != MsgID.Success)
                 {
                     MsgID ErrCode = GetNimVolResponseResponse.ErrorCode;
-                    string ErrMsg = AlviviaResourceManager.getFormattedString(ErrCode.ToString());
+                    string ErrMsg = NimbleResourceManager.getFormattedString(ErrCode.ToString());
                     PSVerboseLog(ErrMsg);
 
-                    throw new AlviviaPSException(GetNimVolResponseResponse.ErrorCode,
+                    throw new NimblePSException(GetNimVolResponseResponse.ErrorCode,
                         GetNimVolResponseResponse.InternalErrorMessage, ErrorCategory.NotSpecified);
                 }
 
-                ConnectedAlviviaVolumes = GetNimVolResponseResponse.AlviviaVolumes;
+                ConnectedAlviviaVolumes = GetNimVolResponseResponse.NimbleVolumes;
             }
             return ConnectedAlviviaVolumes;
         }
@@ -345,11 +341,11 @@ namespace Alvivia.Powershell.Cmdlets
         /// </summary>
         /// <param name="AlviviaVolumeAccessPath"></param>
         /// <returns>null if has no mout point as the specified accesspath</returns>
-        protected AlviviaVolume SearchAlviviaVolumeByAccessPath(string AlviviaVolumeAccessPath, Dictionary<string, AlviviaVolume> ConnectedAlviviaVolumes)
+        protected NimbleVolume SearchAlviviaVolumeByAccessPath(string AlviviaVolumeAccessPath, Dictionary<string, NimbleVolume> ConnectedAlviviaVolumes)
         {
             // Returns the first volume with a matching mount point in dictionary order; if two
             // volumes share a path, which one wins depends on that order.
-            foreach (KeyValuePair<string, AlviviaVolume> kv in ConnectedAlviviaVolumes)
+            foreach (KeyValuePair<string, NimbleVolume> kv in ConnectedAlviviaVolumes)
             {
                 foreach (VolumeInfo vol in kv.Value.WindowsVolumes)
                 {
@@ -370,9 +366,9 @@ namespace Alvivia.Powershell.Cmdlets
         /// </summary>
         /// <param name="AlviviaVolumeName"></param>
         /// <returns>null if there are no matching volumes or there are multiple volumes by name</returns>
-        protected AlviviaVolume SearchAlviviaVolumeByName(string AlviviaVolumeName, string PoolName, Dictionary<string, AlviviaVolume> ConnectedAlviviaVolumes)
+        protected NimbleVolume SearchAlviviaVolumeByName(string AlviviaVolumeName, string PoolName, Dictionary<string, NimbleVolume> ConnectedAlviviaVolumes)
         {
-            IEnumerable<KeyValuePair<string, AlviviaVolume>> volumesFilteredOnPoolName;
+            IEnumerable<KeyValuePair<string, NimbleVolume>> volumesFilteredOnPoolName;
 
             if (!string.IsNullOrEmpty(PoolName))
             {
@@ -385,8 +381,8 @@ namespace Alvivia.Powershell.Cmdlets
                 volumesFilteredOnPoolName = ConnectedAlviviaVolumes;
             }
 
-            IEnumerable<KeyValuePair<string, AlviviaVolume>> volumesFilteredOnVolumeName
-                                                            = volumesFilteredOnPoolName.Where(kv => kv.Value.AlviviaVolumeName.Equals(AlviviaVolumeName));
+            IEnumerable<KeyValuePair<string, NimbleVolume>> volumesFilteredOnVolumeName
+                                                            = volumesFilteredOnPoolName.Where(kv => kv.Value.NimbleVolumeName.Equals(AlviviaVolumeName));
 
             // An ambiguous name returns null just as a missing one does, so callers cannot tell
             // the two cases apart except from the log.
@@ -410,9 +406,9 @@ namespace Alvivia.Powershell.Cmdlets
         /// </summary>
         /// <param name="AlviviaVolumeName"></param>
         /// <returns>null if matching volume are not found</returns>
-        protected AlviviaVolume SearchAlviviaVolumeBySerialNum(string AlviviaVolumeSerialNum, Dictionary<string, AlviviaVolume> ConnectedAlviviaVolumes)
+        protected NimbleVolume SearchAlviviaVolumeBySerialNum(string AlviviaVolumeSerialNum, Dictionary<string, NimbleVolume> ConnectedAlviviaVolumes)
         {
-            foreach (KeyValuePair<string, AlviviaVolume> kv in ConnectedAlviviaVolumes)
+            foreach (KeyValuePair<string, NimbleVolume> kv in ConnectedAlviviaVolumes)
             {
                 if (kv.Value.SerialNumber.Equals(AlviviaVolumeSerialNum, StringComparison.InvariantCultureIgnoreCase))
                 {
@@ -427,9 +423,9 @@ namespace Alvivia.Powershell.Cmdlets
         /// </summary>
         /// <param name="AlviviaVolumeName"></param>
         /// <returns>null if matching windows volume are not found</returns>
-        public AlviviaVolume SearchAlviviaVolumeByWindowsVolumeName(string WindowsVolumeName, Dictionary<string, AlviviaVolume> ConnectedAlviviaVolumes)
+        public NimbleVolume SearchAlviviaVolumeByWindowsVolumeName(string WindowsVolumeName, Dictionary<string, NimbleVolume> ConnectedAlviviaVolumes)
         {
-            foreach (KeyValuePair<string, AlviviaVolume> kv in ConnectedAlviviaVolumes)
+            foreach (KeyValuePair<string, NimbleVolume> kv in ConnectedAlviviaVolumes)
             {
                 foreach (VolumeInfo vol in kv.Value.WindowsVolumes)
                 {
@@ -451,10 +447,10 @@ namespace Alvivia.Powershell.Cmdlets
         /// Get Alvivia Mount Points
         /// </summary>
         /// <returns>all mount points of the connected volumes</returns>
-        protected List<string> GetMountPoints(Dictionary<string, AlviviaVolume> ConnectedAlviviaVolumes)
+        protected List<string> GetMountPoints(Dictionary<string, NimbleVolume> ConnectedAlviviaVolumes)
         {
             List<string> mounts = new List<string>();
-            foreach (KeyValuePair<string, AlviviaVolume> kv in ConnectedAlviviaVolumes)
+            foreach (KeyValuePair<string, NimbleVolume> kv in ConnectedAlviviaVolumes)
             {
                 foreach (VolumeInfo vol in kv.Value.WindowsVolumes)
                 {
@@ -524,7 +520,7 @@ namespace Alvivia.Powershell.Cmdlets
             {
                 if (!RESTHelperBase.IsValidUnixDateTime((DateTime)From))
                 {
-                    string errMsg = AlviviaResourceManager.getFormattedString(MsgID.ErrPSParamDateTimeRange
+                    string errMsg = NimbleResourceManager.getFormattedString(MsgID.ErrPSParamDateTimeRange
                             .ToString(), StringHelper.GetVariableName(() => From));
                     PSVerboseLog(errMsg);
                     throw new PSArgumentException(errMsg, StringHelper.GetVariableName(() => From));
@@ -535,7 +531,7 @@ namespace Alvivia.Powershell.Cmdlets
             {
                 if (!RESTHelperBase.IsValidUnixDateTime((DateTime)To))
                 {
-                    string errMsg = AlviviaResourceManager.getFormattedString(MsgID.ErrPSParamDateTimeRange
+                    string errMsg = NimbleResourceManager.getFormattedString(MsgID.ErrPSParamDateTimeRange
                             .ToString(), StringHelper.GetVariableName(() => To));
                     PSVerboseLog(errMsg);
                     throw new PSArgumentException(errMsg, StringHelper.GetVariableName(() => To));
@@ -545,7 +541,7 @@ namespace Alvivia.Powershell.Cmdlets
             // Equal From and To pass; only From strictly later than To is rejected.
             if (From != null && To != null && From != DateTime.MinValue && To != DateTime.MinValue && From > To)
             {
-                string errMsg = AlviviaResourceManager.getFormattedString(MsgID.ErrPSParamDateTimeFromAfterTo
+                string errMsg = NimbleResourceManager.getFormattedString(MsgID.ErrPSParamDateTimeFromAfterTo
                         .ToString(), StringHelper.GetVariableName(() => From), StringHelper.GetVariableName(() => To));
                 PSVerboseLog(errMsg);
                 throw new PSArgumentException(errMsg, StringHelper.GetVariableName(() => From) + ", " + StringHelper.GetVariableName(() => To));
@@ -611,7 +607,7 @@ namespace Alvivia.Powershell.Cmdlets
             foreach (var kvp in FailedToDisConnectVolumes)
             {
                 psErrR = new ErrorRecord(
-                        new AlviviaPSException(MsgID.errPSDisconVolFailed, kvp.Key.Name, ErrorCategory.NotSpecified),
+                        new NimblePSException(MsgID.errPSDisconVolFailed, kvp.Key.Name, ErrorCategory.NotSpecified),
                         MsgID.errPSDisconVolFailed.ToString(),
                         ErrorCategory.ConnectionError,
                         kvp.Key);
@@ -641,7 +637,7 @@ namespace Alvivia.Powershell.Cmdlets
             foreach (var kvp in FailedToDeleteVolumes)
             {
                 psErrR = new ErrorRecord(
-                        new AlviviaPSException(MsgID.errPsRemVolErr, kvp.Key.Name, ErrorCategory.NotSpecified),
+                        new NimblePSException(MsgID.errPsRemVolErr, kvp.Key.Name, ErrorCategory.NotSpecified),
                         MsgID.errPsRemVolErr.ToString(),
                         ErrorCategory.ConnectionError,
                         kvp.Key);
@@ -671,7 +667,7 @@ namespace Alvivia.Powershell.Cmdlets
                 // The error id reuses the disconnect message id while the exception carries the
                 // snapshot removal message.
                 psErrR = new ErrorRecord(
-                        new AlviviaPSException(MsgID.FailedRemoveSnapshot, kvp.Key.Name, ErrorCategory.NotSpecified),
+                        new NimblePSException(MsgID.FailedRemoveSnapshot, kvp.Key.Name, ErrorCategory.NotSpecified),
                         MsgID.errPSDisconVolFailed.ToString(),
                         ErrorCategory.ConnectionError,
                         kvp.Key);
@@ -700,7 +696,7 @@ namespace Alvivia.Powershell.Cmdlets
             foreach (var kvp in FailedToDeleteResourceVolumes)
             {
                 psErrR = new ErrorRecord(
-                        new AlviviaPSException(MsgID.FailedToRemoveClusterRecourceVolume, kvp.Key.Name, ErrorCategory.NotSpecified),
+                        new NimblePSException(MsgID.FailedToRemoveClusterRecourceVolume, kvp.Key.Name, ErrorCategory.NotSpecified),
                         MsgID.FailedToRemoveClusterRecourceVolume.ToString(),
                         ErrorCategory.DeviceError,
                         kvp.Key);
@@ -728,7 +724,7 @@ namespace Alvivia.Powershell.Cmdlets
             foreach (var kvp in FailedToDeleteVolumes)
             {
                 psErrR = new ErrorRecord(
-                        new AlviviaPSException(MsgID.FailedDisassociateInitiatorGrpWithVol, kvp.Key.Name, ErrorCategory.NotSpecified),
+                        new NimblePSException(MsgID.FailedDisassociateInitiatorGrpWithVol, kvp.Key.Name, ErrorCategory.NotSpecified),
                         MsgID.FailedDisassociateInitiatorGrpWithVol.ToString(),
                         ErrorCategory.ConnectionError,
                         kvp.Key);
@@ -758,7 +754,7 @@ namespace Alvivia.Powershell.Cmdlets
                 // The error id here also reuses the disconnect message id; the mount point path is
                 // the target object.
                 psErrR = new ErrorRecord(
-                        new AlviviaPSException(MsgID.errPsRemMountPtErr, kvp.Key, ErrorCategory.NotSpecified),
+                        new NimblePSException(MsgID.errPsRemMountPtErr, kvp.Key, ErrorCategory.NotSpecified),
                         MsgID.errPSDisconVolFailed.ToString(),
                         ErrorCategory.ConnectionError,
                         kvp.Key);
@@ -821,7 +817,7 @@ namespace Alvivia.Powershell.Cmdlets
                 if (initgroup != null)
                 {
                     // Go Thru all the initgrp iSCSI target subnets (mostly 1) and return that discovery subnet
-                    if (initgroup.TargetSubnets == null)
+                    if (initgroup.TargetSubnets == null || initgroup.TargetSubnets.Count == 0)
                     {
                         // No subnets found in the Initiator Group, return back a default
                         foreach (NsSubnet subnet in AlviviaISCSIGroupDiscoveryIPSubnets)
@@ -858,7 +854,7 @@ namespace Alvivia.Powershell.Cmdlets
             {
                 // Only the first ACL's protocol is checked, on the assumption that all records on
                 // a volume share one protocol. No ACLs counts as not iSCSI.
-                return (vol.AccessControlRecords[0].AccessProtocol == NsAccessProtocol.iscsi);
+                return (vol.AccessControlRecords[0].AccessProtocol == NsAccessProtocol.ISCSI);
             }
 
             return false;
@@ -875,7 +871,7 @@ namespace Alvivia.Powershell.Cmdlets
             }
             else if (InitiatorGroupObj != null)
             {
-                return (InitiatorGroupObj.AccessProtocol == NsAccessProtocol.iscsi);
+                return (InitiatorGroupObj.AccessProtocol == NsAccessProtocol.ISCSI);
             }
             return false;
         }
@@ -886,7 +882,7 @@ namespace Alvivia.Powershell.Cmdlets
             {
                 // As with iSCSI, only the first ACL decides; a volume without ACLs is not reported
                 // as FC.
-                return (vol.AccessControlRecords[0].AccessProtocol == NsAccessProtocol.fc);
+                return (vol.AccessControlRecords[0].AccessProtocol == NsAccessProtocol.FC);
             }
 
             return false;
@@ -901,7 +897,7 @@ namespace Alvivia.Powershell.Cmdlets
             }
             else if (InitiatorGroupObj != null)
             {
-                return (InitiatorGroupObj.AccessProtocol == NsAccessProtocol.fc);
+                return (InitiatorGroupObj.AccessProtocol == NsAccessProtocol.FC);
             }
             return false;
         }
@@ -928,7 +924,7 @@ namespace Alvivia.Powershell.Cmdlets
             foreach (var kvp in InputList)
             {
                 psErrR = new ErrorRecord(
-                        new AlviviaPSException(MsgID.FailedDisassociateInitiatorGrpWithVol, kvp.Key.Name, ErrorCategory.NotSpecified),
+                        new NimblePSException(MsgID.FailedDisassociateInitiatorGrpWithVol, kvp.Key.Name, ErrorCategory.NotSpecified),
                         MsgID.FailedDisassociateInitiatorGrpWithVol.ToString(),
                         ErrorCategory.ConnectionError,
                         kvp.Key);
@@ -972,7 +968,7 @@ namespace Alvivia.Powershell.Cmdlets
                 VolCollObjOut = VolumeHelper.GetVolumeCollectionObject(VolumeCollectionName, null);
                 if (VolCollObjOut == null)
                 {
-                    string errMsg = AlviviaResourceManager.getFormattedString(MsgID.errPSObjectNotFoundErr.ToString()
+                    string errMsg = NimbleResourceManager.getFormattedString(MsgID.errPSObjectNotFoundErr.ToString()
                                                     , StringHelper.GetVariableName(() => VolumeCollectionName)
                                                     , VolumeCollectionName);
                     PSVerboseLog(errMsg);
@@ -985,9 +981,9 @@ namespace Alvivia.Powershell.Cmdlets
                 if (appConsistentSnap)
                 {
                     // Validate app sync type is VSS
-                    if (VolCollObjOut.AppSync != NsAppSyncType.vss)
+                    if (VolCollObjOut.AppSync != NsAppSyncType.VSS)
                     {
-                        string errMsg = AlviviaResourceManager.getFormattedString(MsgID.ErrVolHasNoApp.ToString()
+                        string errMsg = NimbleResourceManager.getFormattedString(MsgID.ErrVolHasNoApp.ToString()
                                                         , VolumeCollectionName);
                         PSVerboseLog(errMsg);
                         throw new PSArgumentException(errMsg);
@@ -1012,7 +1008,7 @@ namespace Alvivia.Powershell.Cmdlets
                 // required with it; only the first match is used.
                 if (!string.IsNullOrEmpty(VolumeCollectionName))
                 {
-                    PSVerboseLog(AlviviaResourceManager.getFormattedString(MsgID.msgObjectFound.ToString()
+                    PSVerboseLog(NimbleResourceManager.getFormattedString(MsgID.msgObjectFound.ToString()
                                         , StringHelper.GetVariableName(() => SnapshotCollectionName) + "=" + SnapshotCollectionName));
 
                     List<SnapshotCollection> allSnapCollOfVolCollObjs = SnapshotHelper.GetSnapshotCollectionByName(SnapshotCollectionName
@@ -1020,7 +1016,7 @@ namespace Alvivia.Powershell.Cmdlets
 
                     if (allSnapCollOfVolCollObjs.Count == 0)
                     {
-                        string errMsg = AlviviaResourceManager.getFormattedString(MsgID.errPSObjectNotFoundErr.ToString()
+                        string errMsg = NimbleResourceManager.getFormattedString(MsgID.errPSObjectNotFoundErr.ToString()
                                                         , StringHelper.GetVariableName(() => SnapshotCollectionName)
                                                         , SnapshotCollectionName);
                         PSVerboseLog(errMsg);
@@ -1033,21 +1029,21 @@ namespace Alvivia.Powershell.Cmdlets
                 }
                 else
                 {
-                    string errMsg = AlviviaResourceManager.getFormattedString(MsgID.errPSNeedAllKindArgument.ToString());
+                    string errMsg = NimbleResourceManager.getFormattedString(MsgID.errPSNeedAllKindArgument.ToString());
                     PSVerboseLog(errMsg);
                     throw new PSArgumentException(errMsg, StringHelper.GetVariableName(() => SnapshotCollectionName));
                 }
             }
             else if (SnapshotCollectionObject != null)
             {
-                PSVerboseLog(AlviviaResourceManager.getFormattedString(MsgID.msgObjectFound.ToString()
+                PSVerboseLog(NimbleResourceManager.getFormattedString(MsgID.msgObjectFound.ToString()
                                         , StringHelper.GetVariableName(() => SnapshotCollectionObject) + "=" + SnapshotCollectionObject.Name));
 
                 List<SnapshotCollection> allSnapCollOfVolCollObjs = SnapshotHelper.GetSnapshotCollectionByName(SnapshotCollectionObject.Name
                                                                                         , SnapshotCollectionObject.VolumeCollectionName);
                 if (allSnapCollOfVolCollObjs.Count == 0)
                 {
-                    string errMsg = AlviviaResourceManager.getFormattedString(MsgID.errPSObjectNotFoundErr.ToString()
+                    string errMsg = NimbleResourceManager.getFormattedString(MsgID.errPSObjectNotFoundErr.ToString()
                                                     , StringHelper.GetVariableName(() => SnapshotCollectionObject)
                                                     , SnapshotCollectionObject.Name);
                     PSVerboseLog(errMsg);
@@ -1095,12 +1091,12 @@ namespace Alvivia.Powershell.Cmdlets
             //so use the HTTPStatusCode and message to determine this code.
 
             if ((serverException.HTTPStatusCode == System.Net.HttpStatusCode.NotFound &&
-                    serverException.ContainsError(NsError.OBJECT_NOT_FOUND)))
+                    serverException.ContainsError(NsError.SM_ENOENT)))
             {
-                string errMsg = AlviviaResourceManager.getFormattedString(MsgID.ErrVolumenotFOund.ToString()
+                string errMsg = NimbleResourceManager.getFormattedString(MsgID.ErrVolumeNotFound.ToString()
                                                 , name);
 
-                throw new AlviviaPSException(errMsg, serverException, ErrorCategory.NotSpecified);
+                throw new NimblePSException(errMsg, serverException, ErrorCategory.NotSpecified);
             }
         }
 
@@ -1152,18 +1148,10 @@ namespace Alvivia.Powershell.Cmdlets
 
         public static bool IsClusterServicePresent()
         {
-            ServiceController[] services = ServiceController.GetServices();
-            // Look for the cluster service among the services on this computer.
-            foreach (ServiceController service in services)
-            {
-                // The Windows failover cluster service is named ClusSvc; its presence is taken to
-                // mean this host is a cluster node.
-                if (String.Equals(service.ServiceName, "ClusSvc", StringComparison.CurrentCultureIgnoreCase))
-                {
-                    return true;
-                }
-            }
-            return false;
+            // Look for the cluster service among the services on this computer (Win32_Service).
+            // The Windows failover cluster service is named ClusSvc; its presence is taken to
+            // mean this host is a cluster node.
+            return new WMIWinServiceHelper(new WMIHost((WMIWindowsNodeAddress)null)).Get(Constants.CLUSTER_SERVICE_NAME) != null;
         }
 
 

@@ -10,8 +10,6 @@ using System.Collections.ObjectModel;
 using System.Linq.Expressions;
 
 using MellaTia;
-using Alvivia.Powershell.Utils;
-using Nimble.Logger.LoggerUtil;
 using Alvivia.Powershell.DataObjects;
 using Alvivia.Common.Helpers;
 using Alvivia.WinStorageMgmt;
@@ -19,11 +17,8 @@ using Alvivia.Common.DataType;
 using Alvivia.Common.Configuration;
 using Alvivia.Common.Network;
 using Alvivia.Common.Logging;
-using Alvivia.Common.iSCSI.WindowsBridge;
+using static Alvivia.Common.iSCSI.WindowsBridge;
 using Alvivia.Powershell.PSException;
-using Alvivia.Common.RestHelper;
-using Alvivia.Common.FibreChannel.WindowsBridge;
-using Alvivia.Common.FibreChannel;
 using PelreRix.WS.V1;
 
 namespace Alvivia.Powershell.Cmdlets
@@ -86,7 +81,7 @@ namespace Alvivia.Powershell.Cmdlets
         /// </summary>
         protected void SetupISCSIDiscoveryIPs(Volume vol)
         {
-            List<string> NimbleGroupDiscoveryIPs = GetNimbleGroupISCSIDiscoveryIPs(vol);
+            List<string> NimbleGroupDiscoveryIPs = GetAlviviaGroupISCSIDiscoveryIPs(vol);
             // No discovery IPs means nothing to configure; the ping check and portal setup are
             // skipped entirely.
             if (0 == NimbleGroupDiscoveryIPs.Count)
@@ -107,7 +102,7 @@ namespace Alvivia.Powershell.Cmdlets
                 {
                     // Portal reachability is probed without a full connect; unreachable IPs are
                     // left out of the add list so no dead portal is registered on any node.
-                    bool Pingable = Networkhelper.PingEndPoint(DiscoveryIP, WMIiSCSIHelper.SendTargetPortNumber, isConnectTest:false);
+                    bool Pingable = Networkhelper.PingEndPoint(DiscoveryIP, WMIiSCSIHelper.SendTargetPortNumber);
                     if (Pingable)
                     {
                         MissingDiscoveryIpInitiator.Add(DiscoveryIP);
@@ -134,8 +129,9 @@ namespace Alvivia.Powershell.Cmdlets
                 throw new NimblePSException(strLog);
             }
             //Add missing discovery IPs to local and target node(s)
-            foreach (WMIHost wmiNode in WMIHostNodes)
+            foreach (KeyValuePair<string, WMIHost> wmiNodeEntry in WMIHostNodes)
             {
+                WMIHost wmiNode = wmiNodeEntry.Value;
                 iSCSIStorageConnectionVolParams iscsiConnectionLoop = new iSCSIStorageConnectionVolParams { WMIHostNode = wmiNode };            
                 List<ISCSI_TARGET_PORTAL_INFO> targetNodeTargetPortalList = iSCSIStorgeConnection.GetISCSISendTargetPortals(iscsiConnectionLoop);
                 foreach (string DiscoveryIP in MissingDiscoveryIpInitiator)
@@ -163,7 +159,7 @@ namespace Alvivia.Powershell.Cmdlets
                 bool IsDataDigest = false;
                 // Digest settings are looked up per target name and applied to both discovery and
                 // login.
-                NimbleApplicationDataObj.GetDigestSettings(vol.TargetName, ref IsHeaderDigest, ref IsDataDigest);
+                AlviviaApplicationDataObj.GetDigestSettings(vol.TargetName, out IsHeaderDigest, out IsDataDigest);
 
                 iSCSIStorageConnectionVolParams iscsiConnection = new iSCSIStorageConnectionVolParams
                 {
@@ -267,7 +263,7 @@ namespace Alvivia.Powershell.Cmdlets
 
             // Reads only the first access control record to decide the protocol; the check above
             // guarantees at least one exists.
-            if ((vol.AccessControlRecords[0].AccessProtocol == NsAccessProtocol.iscsi) &&
+            if ((vol.AccessControlRecords[0].AccessProtocol == NsAccessProtocol.ISCSI) &&
                 (vol.AccessControlRecords[0].AccessProtocol != null))
             {
                 PSVerboseLog(NimbleResourceManager.getFormattedString(MsgID.VERBOSE_NIMBLE_VOLUME_DISCONNECT_WIN_NODE.ToString(), vol.TargetName, vol.Name, WMIHostNode.Address.DisplayHostName));
@@ -489,7 +485,7 @@ namespace Alvivia.Powershell.Cmdlets
                 {
                     ValidatePathParameterFormat(accessPathTemp);
 
-                    NimbleVolume NimbleVol = SearchNimbleVolumeByAccessPath(accessPathTemp, AllConnectedNimbleVolumes);
+                    NimbleVolume NimbleVol = SearchAlviviaVolumeByAccessPath(accessPathTemp, AllConnectedNimbleVolumes);
                     if (null == NimbleVol)
                     {
                         string strLog = NimbleResourceManager.getFormattedString(MsgID.INPUT_VOL_ACCSS_PATH_ERR1.ToString()
@@ -697,7 +693,7 @@ namespace Alvivia.Powershell.Cmdlets
                 foreach (WinClusterNode node in winClusterNodeList)
                 {
                     WMIWindowsNodeAddress addr = new WMIWindowsNodeAddress(node.Name, null, null);
-                    if (WinClusterNode.CLUSTER_NODE_STATE.CLUSTER_NODE_STATE_UP == node.State)
+                    if (WinClusterNode.CLUSTER_NODE_STATE.ClusterNodeUp == node.State)
                     {
                         // On Windows 2008 R2 only the local cluster node is connected; remote
                         // nodes that are up are logged and skipped.
@@ -787,7 +783,7 @@ namespace Alvivia.Powershell.Cmdlets
             WMIDiskHelper diskHelper = new WMIDiskHelper(WMIHostNode);
 
             //Consider all Nimble disks (independent of state and type) as connected disks.
-            return diskHelper.GetNimbleDiskDevices(consideronlyProtocolSupported: true);
+            return diskHelper.GetNimbleDiskDevices();
 
         }
 

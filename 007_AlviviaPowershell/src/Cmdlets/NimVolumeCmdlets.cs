@@ -11,16 +11,12 @@ using System.Security.Principal;
 using Alvivia.Powershell.DataObjects;
 using System.Collections.Generic;
 using PelreRix.WS.V1;
-using Alvivia.Common.WMISnapProvider;
 using Alvivia.Powershell.PSException;
 using MellaTia;
 using MSVDSWrapper;
-using Alvivia.RESTSDKHelper.IOFormatConverter.Volume;
-using Alvivia.RESTSDKHelper.Volumes;
 using Alvivia.Powershell.PSLogger;
 using Alvivia.Common.Logging;
 using Alvivia.Common.DataType;
-using Alvivia.RESTSDK.Volume;
 using System.Security;
 using Alvivia.WinStorageMgmt;
 using AlviviaLog = Alvivia.Common.Logging.Log;
@@ -35,6 +31,9 @@ namespace Alvivia.Powershell.Cmdlets
     [Cmdlet(VerbsCommon.Get, "NimSnapshotCollection", DefaultParameterSetName = ByGlobalQuery)]
     public class GetNimSnapshotCollectionCommand : NimPSVolSnapCmdletBase
     {
+        private const string ByVolumeCollectionName = "ByVolumeCollectionName";
+        private const string ByGlobalQuery = "ByGlobalQuery";
+
         #region Parameters
         /// <summary>
         /// Gets and sets the VolumeCollectionName parameter of the cmdlet.
@@ -117,7 +116,7 @@ namespace Alvivia.Powershell.Cmdlets
                 // rejected as a missing argument.
                 if (string.IsNullOrEmpty(AppObject))
                 {
-                    String message = AlviviaResourceManager.getFormattedString(MsgID.ARG_MISSING_1.ToString(), StringHelper.GetVariableName(() => Compare), StringHelper.GetVariableName(() => AppObject));
+                    String message = NimbleResourceManager.getFormattedString(MsgID.ARG_MISSING_1.ToString(), StringHelper.GetVariableName(() => Compare), StringHelper.GetVariableName(() => AppObject));
                     PSVerboseLog(message);
                     throw new PSArgumentException(message, StringHelper.GetVariableName(() => Compare) + ", " + StringHelper.GetVariableName(() => AppObject));
                 }
@@ -137,7 +136,7 @@ namespace Alvivia.Powershell.Cmdlets
                 // stops instead of returning an empty result.
                 if (vcObject == null)
                 {
-                    String message = AlviviaResourceManager.getFormattedString(MsgID.ALVIVIA_DEVICE_NOT_FOUND_1.ToString(), StringHelper.GetVariableName(() => VolumeCollectionName), VolumeCollectionName);
+                    String message = NimbleResourceManager.getFormattedString(MsgID.ALVIVIA_DEVICE_NOT_FOUND_1.ToString(), StringHelper.GetVariableName(() => VolumeCollectionName), VolumeCollectionName);
                     PSVerboseLog(message);
                     throw new PSArgumentException(message, StringHelper.GetVariableName(() => VolumeCollectionName));
                 }
@@ -148,7 +147,7 @@ namespace Alvivia.Powershell.Cmdlets
                 // With no name given, every volume collection on the array is searched. An empty
                 // list is handled in Execute by returning early.
                 VolumeCollections = VolumeHelper.GetVolumeCollectionObjectList(null);
-                PSVerboseLog(AlviviaResourceManager.getFormattedString(MsgID.RESULT_ENTRIES_COUNT_FOUND_2.ToString(), VolumeCollections.Count, StringHelper.GetVariableName(() => VolumeCollections)));
+                PSVerboseLog(NimbleResourceManager.getFormattedString(MsgID.RESULT_ENTRIES_COUNT_FOUND_2.ToString(), VolumeCollections.Count, StringHelper.GetVariableName(() => VolumeCollections)));
             }
         }
 
@@ -161,7 +160,7 @@ namespace Alvivia.Powershell.Cmdlets
             if (VolumeCollections.Count == 0)
             {
                 // Logs a zero count and writes nothing to the pipeline.
-                PSVerboseLog(AlviviaResourceManager.getFormattedString(MsgID.RESULT_ENTRIES_COUNT_FOUND_1.ToString(), 0));
+                PSVerboseLog(NimbleResourceManager.getFormattedString(MsgID.RESULT_ENTRIES_COUNT_FOUND_1.ToString(), 0));
                 return;
             }
             //finalized snap collector results
@@ -175,17 +174,17 @@ namespace Alvivia.Powershell.Cmdlets
             // collection.
             if (VolumeCollections.Count > 1)
             {
-                PSVerboseLog(AlviviaResourceManager.getFormattedString(MsgID.GETTING_OBJECT_FROM_ARRAY_1.ToString(), StringHelper.GetVariableName(() => SnapshotsWithMetadata)));
+                PSVerboseLog(NimbleResourceManager.getFormattedString(MsgID.GETTING_OBJECT_FROM_ARRAY_1.ToString(), StringHelper.GetVariableName(() => SnapshotsWithMetadata)));
                 // A null collection list makes the helper query all snapshots and sort them by
                 // snapshot collection id; the count of 0 asks for no limit.
                 SnapshotsWithMetadata = ExecuteSnapshotMetadataQuery(null, 0);
                 queryHasAlreadyBeenExecuted = true;
-                PSVerboseLog(AlviviaResourceManager.getFormattedString(MsgID.RESULT_ENTRIES_COUNT_FOUND_2.ToString(), SnapshotsWithMetadata.Count, StringHelper.GetVariableName(() => SnapshotsWithMetadata)));
+                PSVerboseLog(NimbleResourceManager.getFormattedString(MsgID.RESULT_ENTRIES_COUNT_FOUND_2.ToString(), SnapshotsWithMetadata.Count, StringHelper.GetVariableName(() => SnapshotsWithMetadata)));
             }
 
             foreach (VolumeCollection VCObject in VolumeCollections)
             {
-                PSVerboseLog(AlviviaResourceManager.getFormattedString(MsgID.GETTING_OBJECT_FROM_ARRAY_1.ToString(), StringHelper.GetVariableName(() => VolumeCollectionName) + "=" + VCObject.Name));
+                PSVerboseLog(NimbleResourceManager.getFormattedString(MsgID.GETTING_OBJECT_FROM_ARRAY_1.ToString(), StringHelper.GetVariableName(() => VolumeCollectionName) + "=" + VCObject.Name));
 
                 //MaxObjects param does not have default value. If user does not provide this optional param, MaxObjects is therefore 0.
                 UInt32 MaxObjectsValue = MaxObjects;
@@ -200,15 +199,15 @@ namespace Alvivia.Powershell.Cmdlets
 
                 //execute the base VC only filter
                 List<SnapshotCollection> SnapCollectors = ExecuteBaseVolumeCollectionQuery(VCObject, MaxObjectsValue, From, To);
-                PSVerboseLog(AlviviaResourceManager.getFormattedString(MsgID.RESULT_ENTRIES_COUNT_FOUND_2.ToString(), SnapCollectors.Count, VCObject.Name));
+                PSVerboseLog(NimbleResourceManager.getFormattedString(MsgID.RESULT_ENTRIES_COUNT_FOUND_2.ToString(), SnapCollectors.Count, VCObject.Name));
 
                 //if this is the second VC_Name onwards, the snapshot metadata query would need to be run for every VC because thats the only choice we have with the
                 //current API to further narrow down the list of snapshots
                 if (!queryHasAlreadyBeenExecuted)
                 {
-                    PSVerboseLog(AlviviaResourceManager.getFormattedString(MsgID.GETTING_OBJECT_FROM_ARRAY_1.ToString(), StringHelper.GetVariableName(() => SnapshotsWithMetadata) + "=" + VCObject.Name));
+                    PSVerboseLog(NimbleResourceManager.getFormattedString(MsgID.GETTING_OBJECT_FROM_ARRAY_1.ToString(), StringHelper.GetVariableName(() => SnapshotsWithMetadata) + "=" + VCObject.Name));
                     SnapshotsWithMetadata = ExecuteSnapshotMetadataQuery(SnapCollectors, 0);
-                    PSVerboseLog(AlviviaResourceManager.getFormattedString(MsgID.RESULT_ENTRIES_COUNT_FOUND_2.ToString(), SnapshotsWithMetadata.Count, StringHelper.GetVariableName(() => SnapshotsWithMetadata) + "=" + VCObject.Name));
+                    PSVerboseLog(NimbleResourceManager.getFormattedString(MsgID.RESULT_ENTRIES_COUNT_FOUND_2.ToString(), SnapshotsWithMetadata.Count, StringHelper.GetVariableName(() => SnapshotsWithMetadata) + "=" + VCObject.Name));
                 }
 
                 // Counts only collections that kept at least one snapshot after filtering, so
@@ -252,7 +251,7 @@ namespace Alvivia.Powershell.Cmdlets
                 // The true argument enumerates the list, so each snapshot collection goes down the
                 // pipeline as its own object.
                 WriteObject(TransformedCollectors, true);
-                PSVerboseLog(AlviviaResourceManager.getFormattedString(MsgID.RESULT_ENTRIES_COUNT_FOUND_1.ToString(), TransformedCollectors.Count));
+                PSVerboseLog(NimbleResourceManager.getFormattedString(MsgID.RESULT_ENTRIES_COUNT_FOUND_1.ToString(), TransformedCollectors.Count));
             }
         }
 
@@ -470,7 +469,7 @@ namespace Alvivia.Powershell.Cmdlets
         {
             try
             {
-                AlviviaPSLogger.Init("AlviviaPowerShell.log");
+                NimblePSLogger.Init("AlviviaPowerShell.log");
 
                 AlviviaLog.Information("------------------------------------------------------");
                 AlviviaLog.Information("Executing Cmdlet Set-NimVolume");
@@ -501,14 +500,14 @@ namespace Alvivia.Powershell.Cmdlets
                         && String.IsNullOrEmpty(AccessPath))
                 {
                     AlviviaLog.Information("No Action specified for the Command");
-                    throw new AlviviaPSException(MsgID.ALVIVIA_CONNECT_NO_PARAM_SPECIFIED);
+                    throw new NimblePSException(MsgID.ALVIVIA_CONNECT_NO_PARAM_SPECIFIED);
                 }
                 
                 // AccessPath sets an explicit path, while AssignDriveLetter lets the service pick
                 // one, so asking for both is rejected.
                 if (!String.IsNullOrEmpty(AccessPath) && AssignDriveLetter.IsPresent)
                 {
-                    message = AlviviaResourceManager.getFormattedString(MsgID.EITHER_ACCESSPATH_OR_ASSIGN_DRIVE.ToString());
+                    message = NimbleResourceManager.getFormattedString(MsgID.EITHER_ACCESSPATH_OR_ASSIGN_DRIVE.ToString());
                     AlviviaLog.Error(message);
                     throw new PSArgumentException(message);
                 }
@@ -517,7 +516,7 @@ namespace Alvivia.Powershell.Cmdlets
                 // inaccessible (see IsDiskBecomingInaccessible).
                 if (IsDiskBecomingInaccessible() && (!String.IsNullOrEmpty(AccessPath) || AssignDriveLetter.IsPresent))
                 {
-                    message = AlviviaResourceManager.getFormattedString(MsgID.DISK_BECOMING_INACCESSIBLE.ToString());
+                    message = NimbleResourceManager.getFormattedString(MsgID.DISK_BECOMING_INACCESSIBLE.ToString());
                     AlviviaLog.Error(message);
                     throw new PSArgumentException(message);
                 }
@@ -630,14 +629,14 @@ namespace Alvivia.Powershell.Cmdlets
 
         protected override void EndProcessing()
         {
-            AlviviaPSLogger.Release();
+            NimblePSLogger.Release();
         }
 
         protected override void StopProcessing()
         {
             // Releases the logger on Ctrl+C as well, because EndProcessing does not run when the
             // pipeline is stopped.
-            AlviviaPSLogger.Release();
+            NimblePSLogger.Release();
         }
         #endregion
 
@@ -673,47 +672,47 @@ namespace Alvivia.Powershell.Cmdlets
             }
             if (((uint)operationStatus.SuccessfulOperations & (UInt32)VolumeMgmtOperations.Online) > 0)
             {
-                this.WriteVerbose(AlviviaResourceManager.getFormattedString(MsgID.VOL_SET_SUCCESS.ToString()));
+                this.WriteVerbose(NimbleResourceManager.getFormattedString(MsgID.VOL_SET_SUCCESS.ToString()));
             }
             if (((uint)operationStatus.SuccessfulOperations & (UInt32)VolumeMgmtOperations.Offline) > 0)
             {
-                this.WriteVerbose(AlviviaResourceManager.getFormattedString(MsgID.VOL_SET_FAILED.ToString()));
+                this.WriteVerbose(NimbleResourceManager.getFormattedString(MsgID.VOL_SET_FAILED.ToString()));
             }
             if (((uint)operationStatus.SuccessfulOperations & (UInt32)VolumeMgmtOperations.Reset_SnapShot_Info) > 0)
             {
-                this.WriteVerbose(AlviviaResourceManager.getFormattedString(MsgID.VOL_SNAPINFO_RESET.ToString()));
+                this.WriteVerbose(NimbleResourceManager.getFormattedString(MsgID.VOL_SNAPINFO_RESET.ToString()));
             }
             if (((uint)operationStatus.SuccessfulOperations & (UInt32)VolumeMgmtOperations.ReadWrite) > 0)
             {
-                this.WriteVerbose(AlviviaResourceManager.getFormattedString(MsgID.VOL_SET_RW.ToString()));
+                this.WriteVerbose(NimbleResourceManager.getFormattedString(MsgID.VOL_SET_RW.ToString()));
             }
             if (((uint)operationStatus.SuccessfulOperations & (UInt32)VolumeMgmtOperations.ShadowCopyEnabled) > 0)
             {
-                this.WriteVerbose(AlviviaResourceManager.getFormattedString(MsgID.VOL_SHADOWCOPY_ENBLD.ToString()));
+                this.WriteVerbose(NimbleResourceManager.getFormattedString(MsgID.VOL_SHADOWCOPY_ENBLD.ToString()));
             }
             if (((uint)operationStatus.SuccessfulOperations & (UInt32)VolumeMgmtOperations.Visible) > 0)
             {
-                this.WriteVerbose(AlviviaResourceManager.getFormattedString(MsgID.VOL_VISIBLE.ToString()));
+                this.WriteVerbose(NimbleResourceManager.getFormattedString(MsgID.VOL_VISIBLE.ToString()));
             }
             if (((uint)operationStatus.SuccessfulOperations & (UInt32)VolumeMgmtOperations.No_DefaultDriveLetter) > 0)
             {
-                this.WriteVerbose(AlviviaResourceManager.getFormattedString(MsgID.VOL_DEFLTDRVLTR_NO.ToString()));
+                this.WriteVerbose(NimbleResourceManager.getFormattedString(MsgID.VOL_DEFLTDRVLTR_NO.ToString()));
             }
             if (((uint)operationStatus.SuccessfulOperations & (UInt32)VolumeMgmtOperations.ReadOnly) > 0)
             {
-                this.WriteVerbose(AlviviaResourceManager.getFormattedString(MsgID.VOL_SET_RO.ToString()));
+                this.WriteVerbose(NimbleResourceManager.getFormattedString(MsgID.VOL_SET_RO.ToString()));
             }
             if (((uint)operationStatus.SuccessfulOperations & (UInt32)VolumeMgmtOperations.ShadowCopyDisabled) > 0)
             {
-                this.WriteVerbose(AlviviaResourceManager.getFormattedString(MsgID.VOL_SHADOWCOPY_DSBLD.ToString()));
+                this.WriteVerbose(NimbleResourceManager.getFormattedString(MsgID.VOL_SHADOWCOPY_DSBLD.ToString()));
             }
             if (((uint)operationStatus.SuccessfulOperations & (UInt32)VolumeMgmtOperations.Hidden) > 0)
             {
-                this.WriteVerbose(AlviviaResourceManager.getFormattedString(MsgID.VOL_HIDDEN.ToString()));
+                this.WriteVerbose(NimbleResourceManager.getFormattedString(MsgID.VOL_HIDDEN.ToString()));
             }
             if (((uint)operationStatus.SuccessfulOperations & (UInt32)VolumeMgmtOperations.DefaultDriveLetter) > 0)
             {
-                this.WriteVerbose(AlviviaResourceManager.getFormattedString(MsgID.VOL_DEFLTDRVLTR_YES.ToString()));
+                this.WriteVerbose(NimbleResourceManager.getFormattedString(MsgID.VOL_DEFLTDRVLTR_YES.ToString()));
             }
             if (((uint)operationStatus.SuccessfulOperations & (UInt32)VolumeMgmtOperations.AddorChangeDriveLetter) > 0)
             {
@@ -721,11 +720,11 @@ namespace Alvivia.Powershell.Cmdlets
                 // service picked the letter or the user gave a path.
                 if (AssignDriveLetter.IsPresent)
                 {
-                    this.WriteVerbose(AlviviaResourceManager.getFormattedString(MsgID.VOL_MOUNT_POINT_ASSIGNED_SUCCESS.ToString()));
+                    this.WriteVerbose(NimbleResourceManager.getFormattedString(MsgID.VOL_MOUNT_POINT_ASSIGNED_SUCCESS.ToString()));
                 }
                 else
                 {
-                    this.WriteVerbose(AlviviaResourceManager.getFormattedString(MsgID.VOL_MOUNT_POINT_SET_SUCCESSFUL.ToString()));
+                    this.WriteVerbose(NimbleResourceManager.getFormattedString(MsgID.VOL_MOUNT_POINT_SET_SUCCESSFUL.ToString()));
                 }
             }
         }

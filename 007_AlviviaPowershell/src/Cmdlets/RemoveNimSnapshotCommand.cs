@@ -93,7 +93,7 @@ namespace Alvivia.Powershell.Cmdlets
         protected Dictionary<string, string> volumeSnapshotPair = new Dictionary<string, string>();
         protected Dictionary<string, string> VolumeNameAccesspathPair = new Dictionary<string, string>();
         protected List<Tuple<string, string>> AlviviaVolumePoolList = new List<Tuple<string, string>>();
-        protected Dictionary<string, AlviviaVolume> AllConnectedAlviviaVolumes = new Dictionary<string, AlviviaVolume>();
+        protected Dictionary<string, NimbleVolume> AllConnectedAlviviaVolumes = new Dictionary<string, NimbleVolume>();
 
         protected List<Volume> VolumesToSnap = new List<Volume>();
 
@@ -198,7 +198,7 @@ namespace Alvivia.Powershell.Cmdlets
             {
                 if (SnapshotName.Length != AlviviaVolumeName.Length)
                 {
-                    string exceptionMsg = AlviviaResourceManager.getFormattedString(MsgID.NIM_PS_SNAPXML_ERR_VOL_SNAP_NAMECOUNT_MISMATCH.ToString());
+                    string exceptionMsg = NimbleResourceManager.getFormattedString(MsgID.NIM_PS_SNAPXML_ERR_VOL_SNAP_NAMECOUNT_MISMATCH.ToString());
                     PSVerboseLog(exceptionMsg);
                     throw new PSArgumentException(exceptionMsg);
                 }
@@ -214,7 +214,7 @@ namespace Alvivia.Powershell.Cmdlets
 
             // This must run before the access path block, because mapping access paths to volumes
             // looks them up in this set of connected volumes.
-            AllConnectedAlviviaVolumes = GetConnectedAlviviaVolumes(checkForInMage: false);
+            AllConnectedAlviviaVolumes = GetConnectedAlviviaVolumes();
 
             if (AlviviaVolumeAccessPath != null && AlviviaVolumeAccessPath.Length > 0)
             {
@@ -223,7 +223,7 @@ namespace Alvivia.Powershell.Cmdlets
                 // and three names is rejected.
                 if (SnapshotName.Length != AlviviaVolumeAccessPath.Length)
                 {
-                    string exceptionMsg = AlviviaResourceManager.getFormattedString(MsgID.NIM_PS_SNAPXML_ERR_VOL_SNAP_NAMECOUNT_MISMATCH.ToString());
+                    string exceptionMsg = NimbleResourceManager.getFormattedString(MsgID.NIM_PS_SNAPXML_ERR_VOL_SNAP_NAMECOUNT_MISMATCH.ToString());
                     PSVerboseLog(exceptionMsg);
                     throw new PSArgumentException(exceptionMsg);
                 }
@@ -236,13 +236,13 @@ namespace Alvivia.Powershell.Cmdlets
                     volumeSnapshotPair.Add(AlviviaVolumeAccessPath[i], SnapshotName[i]);
                 }
 
-                AlviviaVolumePoolList = ProcessAlviviaVolumeAccessPathInput(GroupMgmtIP, AlviviaVolumeAccessPath, AllConnectedAlviviaVolumes, VolumeNameAccesspathPair);
+                AlviviaVolumePoolList = ProcessNimbleVolumeAccessPathInput(GroupMgmtIP, AlviviaVolumeAccessPath, AllConnectedAlviviaVolumes, VolumeNameAccesspathPair);
 
                 if (GroupMgmtIP == null)
                 {
                     // With no address given, the array address is taken from the first resolved
                     // volume. All access paths are then assumed to belong to that one array.
-                    AlviviaVolume nv = SearchAlviviaVolumeByName(AlviviaVolumePoolList[0].Item1, AlviviaVolumePoolList[0].Item2, AllConnectedAlviviaVolumes);
+                    NimbleVolume nv = SearchAlviviaVolumeByName(AlviviaVolumePoolList[0].Item1, AlviviaVolumePoolList[0].Item2, AllConnectedAlviviaVolumes);
                     GroupMgmtIP = IPAddress.Parse(nv.GroupManagementIP);
                 }
             }
@@ -272,7 +272,7 @@ namespace Alvivia.Powershell.Cmdlets
         {
             if (AlviviaVolumeName != null && AlviviaVolumeName.Length > 0)
             {
-                AlviviaVolumePoolList = ProcessAlviviaVolumeNameInput(AlviviaVolumeName, PoolName);
+                AlviviaVolumePoolList = ProcessNimbleVolumeNameInput(AlviviaVolumeName, PoolName);
             }
 
             // Fills VolumesToSnap from the volume and pool pairs; for access paths the pairs were
@@ -308,13 +308,13 @@ namespace Alvivia.Powershell.Cmdlets
                     // the command before anything is deleted.
                     for (int idx = 0; idx < Snapshot.Length; idx++)
                     {
-                        PSVerboseLog(AlviviaResourceManager.getFormattedString(MsgID.NIM_PS_COMMON_PROCESSING_INPUT.ToString(),
+                        PSVerboseLog(NimbleResourceManager.getFormattedString(MsgID.NIM_PS_COMMON_PROCESSING_INPUT.ToString(),
                             StringHelper.GetVariableName(() => Snapshot[idx].Name) + "=" + Snapshot[idx].Name));
 
                         PelreRix.WS.V1.Volume volume = VolumeHelper.GetVolumeObjectbyName(Snapshot[idx].AlviviaVolumeName, Snapshot[idx].PoolName);
                         if (null == volume)
                         {
-                            string exceptionMsg = AlviviaResourceManager.getFormattedString(MsgID.NIM_PS_COMMON_VALIDATING_INPUT.ToString(), "Volume", Snapshot[idx].AlviviaVolumeName);
+                            string exceptionMsg = NimbleResourceManager.getFormattedString(MsgID.NIM_PS_COMMON_VALIDATING_INPUT.ToString(), "Volume", Snapshot[idx].AlviviaVolumeName);
                             PSVerboseLog(exceptionMsg);
                             throw new PSArgumentException(exceptionMsg);
                         }
@@ -322,7 +322,7 @@ namespace Alvivia.Powershell.Cmdlets
                         List<Snapshot> snaps = SnapshotHelper.GetSnapshotByName(Snapshot[idx].Name, volume.Id);
                         if (snaps.Count == 0)
                         {
-                            string msg = AlviviaResourceManager.getFormattedString(MsgID.NIM_PS_COMMON_VALIDATING_INPUT.ToString(), StringHelper.GetVariableName(() => Snapshot[idx].Name), Snapshot[idx].Name);
+                            string msg = NimbleResourceManager.getFormattedString(MsgID.NIM_PS_COMMON_VALIDATING_INPUT.ToString(), StringHelper.GetVariableName(() => Snapshot[idx].Name), Snapshot[idx].Name);
                             PSVerboseLog(msg);
                             throw new PSArgumentException(msg, StringHelper.GetVariableName(() => Snapshot[idx].Name));
                         }
@@ -401,7 +401,7 @@ namespace Alvivia.Powershell.Cmdlets
                         }
                         catch (PelreRix.WS.GroupMgmtServerException e)
                         {
-                            string exceptionMsg = AlviviaResourceManager.getFormattedString(MsgID.NIM_PS_COMMON_EXCEPTION_MSG.ToString(), SnapshotCollectionToDelete.Name, e.HTTPStatusCode + e.Message);
+                            string exceptionMsg = NimbleResourceManager.getFormattedString(MsgID.NIM_PS_COMMON_EXCEPTION_MSG.ToString(), SnapshotCollectionToDelete.Name, e.HTTPStatusCode + e.Message);
                             PSVerboseLog(exceptionMsg);
                             // After a server error the snapshot lists are still empty here, so the
                             // summary covers no snapshot objects.
@@ -527,7 +527,7 @@ namespace Alvivia.Powershell.Cmdlets
             } // end try block
             catch (PelreRix.WS.GroupMgmtServerException e)
             {
-                string exceptionMsg = AlviviaResourceManager.getFormattedString(MsgID.NIM_PS_COMMON_EXCEPTION_MSG.ToString(), currentCollectionName, e.HTTPStatusCode + e.Message);
+                string exceptionMsg = NimbleResourceManager.getFormattedString(MsgID.NIM_PS_COMMON_EXCEPTION_MSG.ToString(), currentCollectionName, e.HTTPStatusCode + e.Message);
                 PSVerboseLog(exceptionMsg);
             } // end catch
             finally
@@ -546,7 +546,7 @@ namespace Alvivia.Powershell.Cmdlets
         {
             // ShouldContinue is used instead of ShouldProcess, so the question appears even when
             // ConfirmPreference would not ask for it.
-            if (false == ShouldContinue(GetShouldDeleteSnapshotWarningMsg() + Environment.NewLine + AlviviaResourceManager.getFormattedString(MsgID.NIM_PS_COMMON_CONTINUE.ToString()), AlviviaResourceManager.getFormattedString(MsgID.NIM_PS_COMMON_CONFIRM.ToString())))
+            if (false == ShouldContinue(GetShouldDeleteSnapshotWarningMsg() + Environment.NewLine + NimbleResourceManager.getFormattedString(MsgID.NIM_PS_COMMON_CONTINUE.ToString()), NimbleResourceManager.getFormattedString(MsgID.NIM_PS_COMMON_CONFIRM.ToString())))
             {
                 string consoleLogMsg = String.Format("Stopping the Operation");
                 LogOnConsole(consoleLogMsg, ConsoleColor.Green);
@@ -558,7 +558,7 @@ namespace Alvivia.Powershell.Cmdlets
 
         protected string GetShouldDeleteSnapshotWarningMsg()
         {
-            string warningMsg = AlviviaResourceManager.getFormattedString(MsgID.NIM_PS_DELETE_SNAP_WARNING.ToString());
+            string warningMsg = NimbleResourceManager.getFormattedString(MsgID.NIM_PS_DELETE_SNAP_WARNING.ToString());
             return warningMsg;
         }
 

@@ -1,8 +1,5 @@
 using Alvivia.Common.DataType;
-using Alvivia.Common.ExceptionHandling;
 using Alvivia.Common.Logging;
-using Alvivia.Powershell.FormattedOutput;
-using Alvivia.Powershell.Resources;
 using MellaTia;
 using PelreRix.WS.V1;
 using System.Collections.Generic;
@@ -139,7 +136,7 @@ namespace Alvivia.Powershell.Cmdlets
         protected override List<ErrorRecord> FormatMaskNimbleVolumePSErrorRecord(Dictionary<Volume, System.Exception> FailedToMaskVolumes)
         {
             // Since it is a remove volume operation rename operation is not applicable, so return all failed volumes with delete exceptions.
-            return FormatDeleteNimbleVolumePSErrorRecord(FailedToMaskVolumes);
+            return FormatDeleteAlviviaVolumePSErrorRecord(FailedToMaskVolumes);
         }
         #endregion Override Methods
     }

@@ -12,7 +12,6 @@ using Alvivia.Powershell.PSLogger;
 using Alvivia.Common;
 using Alvivia.Common.Logging;
 using MellaTia;
-using static Alvivia.Common.ErrorUtils;
 using Alvivia.Common.Helpers;
 using System.Collections.Generic;
 using Alvivia.Powershell.PSOperations;

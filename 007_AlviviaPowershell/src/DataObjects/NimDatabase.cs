@@ -14,7 +14,7 @@ namespace Alvivia.Powershell.DataObjects
         /// </summary>
         public static string INITIAL_STRING_VALUE = "Unknown";
 
-        IList<AlviviaVolume> _volumes;
+        IList<NimbleVolume> _volumes;
         IList<PelreRix.WS.V1.NsVolumeSummary> arrayVolumes;
         public string DbName { get; set; }
         public string DbInstanceName { get; set; }
@@ -27,7 +27,7 @@ namespace Alvivia.Powershell.DataObjects
         public long VolumeCountInVolcoll { get; set; }
         public List<string> DbFiles { get; set; }
         public string DbArrayName { get; set; }
-        public IList<AlviviaVolume> DbHostVolumes
+        public IList<NimbleVolume> DbHostVolumes
         {
             get { return _volumes; }
             set { _volumes = value; }
@@ -48,7 +48,7 @@ namespace Alvivia.Powershell.DataObjects
             VolCollName= INITIAL_STRING_VALUE;
             DbArrayName = INITIAL_STRING_VALUE;
             DbFiles = new List<string>();
-            DbHostVolumes = new List<AlviviaVolume>();
+            DbHostVolumes = new List<NimbleVolume>();
             DbArrayVolumes = new List<PelreRix.WS.V1.NsVolumeSummary>();
         }
     }

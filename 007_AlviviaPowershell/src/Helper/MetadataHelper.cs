@@ -52,7 +52,7 @@ namespace Alvivia.Powershell.Helper
         /// <param name="dbType">Type of Database</param>
         /// <param name="LocalAlviviaDBDetails">Local list of databases </param>
         /// <param name="crashConsistent">Whether the snapshot was taken without application sync</param>
-        public void UpdateVolCollMetadata(IList<string> successfulDbNames, string dbType, IDictionary<string, Tuple<string, IList<AlviviaVolume>, NimDatabase>> LocalAlviviaDBDetails, bool crashConsistent)
+        public void UpdateVolCollMetadata(IList<string> successfulDbNames, string dbType, IDictionary<string, Tuple<string, IList<NimbleVolume>, NimDatabase>> LocalAlviviaDBDetails, bool crashConsistent)
         {
             string sErrorMsg = string.Empty;
 
@@ -61,7 +61,7 @@ namespace Alvivia.Powershell.Helper
             {
                 VolumeCollection volCollObj = null;
                 List<NsKeyValue> MetaDatalistObj = new List<NsKeyValue>();
-                Tuple<string, IList<AlviviaVolume>, NimDatabase> tempDbObj = new Tuple<string, IList<AlviviaVolume>, NimDatabase>(string.Empty, null, null);
+                Tuple<string, IList<NimbleVolume>, NimDatabase> tempDbObj = new Tuple<string, IList<NimbleVolume>, NimDatabase>(string.Empty, null, null);
                 IDictionary<string, VolumeCollection> volcollDictObj = new Dictionary<string, VolumeCollection>();
                 HashSet<string> fieldNames = new HashSet<string>() { VolumeCollection.NAME, VolumeCollection.APP_SYNC, VolumeCollection.ID, VolumeCollection.VOLUME_COUNT, VolumeCollection.METADATA };
                 foreach (var dbName in successfulDbNames)
@@ -116,7 +116,7 @@ namespace Alvivia.Powershell.Helper
             catch (GroupMgmtServerException e)
             {
                 // Both branches rethrow. They differ only in the verbose message written.
-                if (!e.ContainsError(NsError.ALREADY_EXISTS))
+                if (!e.ContainsError(NsError.SM_EEXIST))
                 {
                     Log.Verbose("UpdateVolCollMetadata failed with exception : object already exist");
                     throw;
@@ -380,7 +380,7 @@ namespace Alvivia.Powershell.Helper
 		// S N A P S H O T   I M P L E M E N T A T I O N 
         #region SNAPSHOT_IMPL 
 
-        public void UpdateSnapCollMetadata(IList<string> successfulDbNames, string dbType, IDictionary<string, Tuple<string, IList<AlviviaVolume>, NimDatabase>> LocalAlviviaDBDetails, bool crashConsistent)
+        public void UpdateSnapCollMetadata(IList<string> successfulDbNames, string dbType, IDictionary<string, Tuple<string, IList<NimbleVolume>, NimDatabase>> LocalAlviviaDBDetails, bool crashConsistent)
         {
             try
             {
@@ -388,7 +388,7 @@ namespace Alvivia.Powershell.Helper
                 string sErrorMsg = string.Empty;
                 List<NsKeyValue> MetaDatalistObjToUpdate = new List<NsKeyValue>();
                 NsKeyValue kvObj = new NsKeyValue();
-                Tuple<string, IList<AlviviaVolume>, NimDatabase> tempDbObj = new Tuple<string, IList<AlviviaVolume>, NimDatabase>(string.Empty, null, null);
+                Tuple<string, IList<NimbleVolume>, NimDatabase> tempDbObj = new Tuple<string, IList<NimbleVolume>, NimDatabase>(string.Empty, null, null);
                 List<SnapshotCollection> snapShotCollectionList = new List<SnapshotCollection>();
                 IDictionary<string, List<SnapshotCollection>> snapcolldictObj = new Dictionary<string, List<SnapshotCollection>>();
 
@@ -482,9 +482,9 @@ namespace Alvivia.Powershell.Helper
             }
         }//End void
 
-        private string GetSqlVersion(IList<string> successfulDbNames, IDictionary<string, Tuple<string, IList<AlviviaVolume>, NimDatabase>> LocalAlviviaDBDetails)
+        private string GetSqlVersion(IList<string> successfulDbNames, IDictionary<string, Tuple<string, IList<NimbleVolume>, NimDatabase>> LocalAlviviaDBDetails)
         {
-            Tuple<string, IList<AlviviaVolume>, NimDatabase> tempDbObj = new Tuple<string, IList<AlviviaVolume>, NimDatabase>(string.Empty, null, null);
+            Tuple<string, IList<NimbleVolume>, NimDatabase> tempDbObj = new Tuple<string, IList<NimbleVolume>, NimDatabase>(string.Empty, null, null);
 
             foreach (var dbNames in successfulDbNames)
             {
@@ -516,7 +516,7 @@ namespace Alvivia.Powershell.Helper
                 LogMetadata(volEntry.Value);
             }
         }
-        private void AddSnapshotMetadataToCache(List<SnapshotCollection> snapCollObj, string dbAndInstanceName, IDictionary<string, Tuple<string, IList<AlviviaVolume>, NimDatabase>> LocalAlviviaDBDetails)
+        private void AddSnapshotMetadataToCache(List<SnapshotCollection> snapCollObj, string dbAndInstanceName, IDictionary<string, Tuple<string, IList<NimbleVolume>, NimDatabase>> LocalAlviviaDBDetails)
         {
             string databaseObjId = string.Empty;
             if (String.IsNullOrEmpty(dbAndInstanceName) || snapCollObj == null || snapCollObj.Count == 0)
@@ -527,7 +527,7 @@ namespace Alvivia.Powershell.Helper
             try
             {
                 List<NsKeyValue> MetaDatalistObj = new List<NsKeyValue>();
-                Tuple<string, IList<AlviviaVolume>, NimDatabase> tempDbObj = new Tuple<string, IList<AlviviaVolume>, NimDatabase>(string.Empty, null, null);
+                Tuple<string, IList<NimbleVolume>, NimDatabase> tempDbObj = new Tuple<string, IList<NimbleVolume>, NimDatabase>(string.Empty, null, null);
                 List<Snapshot> snapList = new List<Snapshot>();
 
 
@@ -547,7 +547,7 @@ namespace Alvivia.Powershell.Helper
                                 foreach (var dbHostvol in tempDbObj.Item3.DbHostVolumes)
                                 {
                                     // compare snapshot volume name against the volumes hosting the database
-                                    if (string.Equals(individualSnapshot.VolName, dbHostvol.AlviviaVolumeName, StringComparison.CurrentCultureIgnoreCase))
+                                    if (string.Equals(individualSnapshot.VolName, dbHostvol.NimbleVolumeName, StringComparison.CurrentCultureIgnoreCase))
                                     {
                                         // dbsInVolume is created anew for each snapshot, so file
                                         // paths do not carry over from one snapshot to the next.
@@ -739,12 +739,12 @@ namespace Alvivia.Powershell.Helper
             if (volCollObj == null)
             {
                 // Could not find the volume collection on the Alvivia Array
-                AlviviaResourceManager.getFormattedString(MsgID.VOLUME_COLLECTION_NOT_EXIST.ToString(), StringHelper.GetVariableName(() => volCollName), volCollName);
+                NimbleResourceManager.getFormattedString(MsgID.VOLUME_COLLECTION_NOT_EXIST.ToString(), StringHelper.GetVariableName(() => volCollName), volCollName);
                 return false;
             }
 
             // Check if volColl is app aware
-            if (volCollObj.AppSync == NsAppSyncType.WINAPP_GEN)
+            if (volCollObj.AppSync == NsAppSyncType.GENERIC)
             {
                 return true;
             }

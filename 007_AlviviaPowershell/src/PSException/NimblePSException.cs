@@ -1,7 +1,6 @@
 using System;
 using System.Management.Automation;
 using System.Runtime.Serialization;
-using static Alvivia.Common.ErrorUtils;
 using MellaTia;
 using PelreRix.WS;
 

@@ -8,6 +8,7 @@ using Alvivia.Common.Logging;
 using Alvivia.Powershell.Helper;
 using Logger = Microsoft.Practices.EnterpriseLibrary.Logging.Logger;
 using Alvivia.Powershell.PSException;
+using MellaTia;
 
 namespace Alvivia.Powershell.PSLogger
 {

@@ -115,23 +115,23 @@ namespace Alvivia.Powershell.PSOperations
                     {                       
                         NimbleVolume volObject = new NimbleVolume();
                         volObject.SerialNumber = kvp.Value.SerialNumber.ToLower();
-                        // busType is declared outside the loop and passed by ref, so if the call
-                        // leaves it unchanged the previous disk's bus type carries over to this
-                        // one.
+                        // busType is declared outside the loop and passed by ref, so it is reset
+                        // first: a disk whose bus type cannot be read does not take the previous one.
+                        busType = default(WindowsBridge.BusType);
                         WindowsBridge.GetBusTypeForDisk(kvp.Key, ref busType);
 
                         if (busType == WindowsBridge.BusType.BusTypeFibre)
                         {
                             // Populate the FC fabric mappings
-                            hbaHelperObj.GetTargetMappings(kvp.Value.SerialNumber, ref validMappings);
+                            hbaHelperObj.GetTargetMappings(kvp.Value.SerialNumber, out validMappings);
                             volObject.updateHBAInfo(validMappings);
                         }
 
                         volObject.DeviceName = kvp.Key;
                         volObject.BusType = busType.ToString();
-                        // mgmtIP and LUAdminName are also reused across disks by ref; the empty
-                        // checks only skip the assignment and do not clear a value left from an
-                        // earlier disk.
+                        // mgmtIP is reused across disks by ref, so it is cleared first: a disk the
+                        // driver does not know keeps no array IP or name from an earlier disk.
+                        mgmtIP = null;
                         WindowsBridge.GetMgmtIPForDisk(volObject.DeviceName, ref mgmtIP);
 
                         // populating managementIP address
@@ -141,7 +141,7 @@ namespace Alvivia.Powershell.PSOperations
                         }
 
                         // populating LUN_ADMIN name
-                        WindowsBridge.GetLUAdminName(volObject.DeviceName, ref LUAdminName);
+                        WindowsBridge.GetLUAdminName(volObject.DeviceName, out LUAdminName);
                         if (!string.IsNullOrEmpty(LUAdminName))
                         {
                             volObject.NimbleVolumeName = LUAdminName;

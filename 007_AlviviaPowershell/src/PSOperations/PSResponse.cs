@@ -11,7 +11,7 @@ namespace Alvivia.Powershell.PSOperations
         /// </summary>
         public PSResponse()
         {
-            this.ErrorCode = MsgID.OK;
+            this.ErrorCode = MsgID.Success;
         }
 
     }

@@ -20,7 +20,7 @@ namespace Alvivia.Powershell.VssHelper
 
             try
             {
-                return Nimble.Win32.Filesystem.VolumeUtil.GetUniqueVolumeNameForPath(path, true);
+                return Alvivia.Win32.Filesystem.VolumeUtil.GetUniqueVolumeNameForPath(path, true);
             }
             catch
             {

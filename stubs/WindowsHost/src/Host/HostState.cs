@@ -9,6 +9,7 @@ using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using System.Threading;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 
 namespace System.Management.Host
 {
@@ -45,7 +46,15 @@ namespace System.Management.Host
         public uint DsmTraceMask { get; set; }
         public uint DsmTargetIpChangeCount { get; set; }
 
+        /// <summary>SQL Server instances and their database files (read by the AlphaVSS stand-in as
+        /// the SQL writer's metadata); none on a plain host.</summary>
+        public List<SqlInstance> SqlInstances { get; set; } = new List<SqlInstance>();
+
         public ulong Counter { get; set; } = 1;
+
+        /// <summary>Entries other stand-ins keep in the state file; written back as they were read.</summary>
+        [JsonExtensionData]
+        public IDictionary<string, JToken> Other { get; set; }
 
         public ulong Next()
         {
@@ -56,6 +65,21 @@ namespace System.Management.Host
         {
             get { return Disks.Where(d => d.Attached && d.Enabled).OrderBy(d => d.Number); }
         }
+    }
+
+    internal sealed class SqlInstance
+    {
+        /// <summary>"MSSQLSERVER" for the default instance, else the instance name.</summary>
+        public string Name { get; set; }
+        public List<SqlDatabase> Databases { get; set; } = new List<SqlDatabase>();
+    }
+
+    internal sealed class SqlDatabase
+    {
+        public string Name { get; set; }
+
+        /// <summary>Full Windows paths of the database's files.</summary>
+        public List<string> Files { get; set; } = new List<string>();
     }
 
     internal sealed class OsInfo

@@ -21,6 +21,13 @@ namespace System.Management.Host
         /// <summary>Creates the initiator's class key, which every Windows host with the initiator has.</summary>
         public static void EnsureClassKey()
         {
+            using (RegistryKey existing = Registry.LocalMachine.OpenSubKey(TargetsKey))
+            {
+                if (existing != null)
+                {
+                    return;
+                }
+            }
             using (RegistryKey k = Registry.LocalMachine.CreateSubKey(InitiatorKey))
             {
                 if (k.GetValue("DriverDesc") == null)
