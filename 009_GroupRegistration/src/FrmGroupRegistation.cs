@@ -54,9 +54,12 @@ namespace GroupRegistration
             // title-bar close button.
             int menuItemCount = GetMenuItemCount(hMenu);
             RemoveMenu(hMenu, menuItemCount - 1, MF_BYPOSITION);
+            // Mono's Windows Forms stacks groupBox1 over the combo box inside it once the handles
+            // exist; raising it again keeps the Group IP box visible (no change on Windows).
+            cmbgroupip.BringToFront();
 
             //Install and invoke Host diagnostics.            
-            string HotFixInstallPath = System.Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles);
+            string HotFixInstallPath = System.Environment.GetEnvironmentVariable("ProgramFiles");
             string hostdiagfolderPath = HotFixInstallPath + "\\Alvivia Storage\\Host Diagnostics\\";
 
             // If hostdiag.exe is not found in Program Files, exit this program...
@@ -210,7 +213,7 @@ namespace GroupRegistration
 
         private void PopulateVSSGroupIP()
         {
-            RegistryKey rk1 = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Alvivia Storage\\Configuration\\GrpMgmtProfileList");
+            RegistryKey rk1 = Registry.LocalMachine.OpenSubKey(Alvivia.Powershell.Constants.GroupManagementIPListPath);
             if (rk1 != null)
             {
                 Dictionary<string, GroupMgmtProfileConfigInfo> grpProfileEntry = new Dictionary<string, GroupMgmtProfileConfigInfo>();
@@ -305,7 +308,7 @@ namespace GroupRegistration
 
         private string ExecuteHostDiagCLI(string cmdToInvoke)
         {
-            string HotFixInstallPath = System.Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles);
+            string HotFixInstallPath = System.Environment.GetEnvironmentVariable("ProgramFiles");
             string hostdiagfolderPath = HotFixInstallPath + "\\Alvivia Storage\\Host Diagnostics\\";
 
             if (File.Exists(hostdiagfolderPath + "hostdiag.exe"))
@@ -318,7 +321,7 @@ namespace GroupRegistration
                     UseShellExecute = false,
                     CreateNoWindow = true,
                     FileName = hostdiagfolderPath + "hostdiag.exe",
-                    WorkingDirectory = hostdiagfolderPath,
+                    WorkingDirectory = Path.GetFullPath(hostdiagfolderPath),
                     Arguments = cmdToInvoke
                 };
                 process.StartInfo = processStartInfo;

@@ -6,3 +6,5 @@ cd "$(dirname "$0")"
 lib() { mkdir -p "$1/bin" && cc -shared -fPIC -O2 -o "$1/bin/$2" "$1/$3"; }
 lib shlwapi libshlwapi.so shlwapi.c
 lib advapi32 libadvapi32.so advapi32.c
+lib user32 libUser32.so user32.c
+lib CsharpWrapper libCsharpWrapper.so CsharpWrapper.c

@@ -7,20 +7,12 @@ using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
 using System.Security;
 using Microsoft.Win32;
-using Alvivia.Common.Auth;
 using MellaTia;
-using Alvivia.Common;
 using Alvivia.Common.DataType;
 using Alvivia.Common.Logging;
-using Alvivia.Common.ExtendedProperty;
-using Alvivia.Common.AppState;
-using Nimble.RESTSDK.Objects;
-using Nimble.RESTSDK.Common;
 using Alvivia.Powershell.PSLogger;
 using Alvivia.Powershell.DataObjects;
-using Alvivia.Powershell.Exceptions;
 using Alvivia.Powershell.Cmdlets;
-using Alvivia.Powershell.ExtendedProperties;
 using Alvivia.Powershell.Application;
 using Alvivia.Powershell.Helper;
 using PelreRix.WS.V1;
@@ -192,7 +184,7 @@ namespace GarteVo
         {
             GetNimDataBaseCmdlet GetNimDBObj = GetNimDatabaseObj as GetNimDataBaseCmdlet;
 
-            m_nimbleVolumes = GetNimDBObj.GetConnectedNimbleVolumes(true,true);
+            m_nimbleVolumes = GetNimDBObj.GetConnectedAlviviaVolumes(true,true);
            
             if (NimbleVolumes.Count == 0)
             {
@@ -471,8 +463,8 @@ namespace GarteVo
                 // The session must be re-created for MgmtIP before the metadata writes; a null
                 // MgmtIP throws here and the method returns false.
                 CreateNimSessionIfRequired(MgmtIP);
-                MetadataHelperObj.UpdateVolCollMetadata(mdtstorageDetails, dbType, GetNimDatabaseObj.LocalNimbleDBDetails, crashConsistent);
-                MetadataHelperObj.UpdateSnapCollMetadata(mdtstorageDetails, "sql", GetNimDatabaseObj.LocalNimbleDBDetails, crashConsistent);
+                MetadataHelperObj.UpdateVolCollMetadata(mdtstorageDetails, dbType, GetNimDatabaseObj.LocalAlviviaDBDetails, crashConsistent);
+                MetadataHelperObj.UpdateSnapCollMetadata(mdtstorageDetails, "sql", GetNimDatabaseObj.LocalAlviviaDBDetails, crashConsistent);
             }
             catch (Exception Ex)
             {
@@ -488,7 +480,7 @@ namespace GarteVo
 
         private void ClearVariables()
         {
-            GetNimDatabaseObj.LocalNimbleDBDetails.Clear();
+            GetNimDatabaseObj.LocalAlviviaDBDetails.Clear();
             MetadataHelperObj.CacheSnapshotMetadataObj.Clear();
 
             if (GetNimDatabaseObj.SqlHandlerObj != null)
@@ -529,7 +521,7 @@ namespace GarteVo
                     if (!dbInstanceList.Contains(fullname))
                         dbInstanceList.Add(fullname);
                 }
-                Array.Clear(dbname, 0, dbname.Length);
+                System.Array.Clear(dbname, 0, dbname.Length);
             }
 
             string dbList = string.Empty;
@@ -584,7 +576,7 @@ namespace GarteVo
         {
             // The cast yields null if the object is not a NimPSVolSnapCmdletBase, and the property
             // access would then throw.
-            if ((GetNimDatabaseObj as NimPSVolSnapCmdletBase).NimbleSession != null)
+            if ((GetNimDatabaseObj as NimPSVolSnapCmdletBase).AlviviaSession != null)
                 GetNimDatabaseObj.CloseNimSession();
         }
         #endregion
