@@ -3,6 +3,10 @@ using System.IO;
 using Alvivia.HotfixChecker;
 using Xunit;
 
+// The host check sets the process's working directory and MsHotfixChecker's static feature table, which
+// the other tests of this assembly read: run the classes one after the other.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace AlviviaHotfixChecker.Tests
 {
     /// <summary>

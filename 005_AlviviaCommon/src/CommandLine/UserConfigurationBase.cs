@@ -13,7 +13,8 @@ namespace Alvivia.Common.CommandLine
     /// property not given keeps its attribute's Default when that is not null. An unknown name or
     /// a value its attribute cannot parse is an error: IsHelp is then set and Usage() starts with
     /// the error. /? and /Help ask for help. The running program's own path, which
-    /// Environment.GetCommandLineArgs() puts first, is skipped.
+    /// Environment.GetCommandLineArgs() puts first, is skipped, and under mono-service also its options
+    /// and the service's assembly.
     /// </summary>
     public abstract class UserConfigurationBase
     {
@@ -38,7 +39,13 @@ namespace Alvivia.Common.CommandLine
             }
 
             string programPath = Environment.GetCommandLineArgs()[0];
-            for (int i = 0; i < args.Length; i++)
+            int start = 0;
+            if (args.Length > 0 && args[0] == programPath && programPath.EndsWith("mono-service.exe", StringComparison.OrdinalIgnoreCase))
+            {
+                // Run as a service by mono-service: its own options and the service's assembly come first.
+                start = Array.FindIndex(args, 1, a => !a.StartsWith("-")) + 1;
+            }
+            for (int i = start; i < args.Length; i++)
             {
                 string arg = args[i];
                 if ((i == 0 && arg == programPath) || string.IsNullOrWhiteSpace(arg))
