@@ -16,6 +16,8 @@ using Alvivia.Common.CHAP;
 using Alvivia.Common.Exceptions;
 using Alvivia.Common.Configuration;
 using Alvivia.Common.CrossProcess;
+using Alvivia.Common.DataType;
+using Alvivia.Common.Helpers;
 using Alvivia.Common.iSCSI;
 using static Alvivia.Common.iSCSI.WindowsBridge;
 using Alvivia.Common.WindowsServices;
@@ -170,8 +172,8 @@ namespace Alvivia.ConnectionService
 
             if (!NetworkInterface.GetIsNetworkAvailable())
             {
-                strMsg = AlviviaResourceManager.getFormattedString(NCS_EvtID.ID_0004_NetworkNotAvailable_NCS.ToString());
-                Log.EventLog(TraceEventType.Warning, (int)NCS_EvtID.ID_0004_NetworkNotAvailable_NCS, strMsg);
+                strMsg = NimbleResourceManager.getFormattedString(NCS_EvtID.NCS_NoNetworkConnectivity.ToString());
+                Log.EventLog(TraceEventType.Warning, (int)NCS_EvtID.NCS_NoNetworkConnectivity, strMsg);
             }
 
             // Diagnostic app setting: when non-zero, NCS ignores custom commands sent by NCM
@@ -197,8 +199,8 @@ namespace Alvivia.ConnectionService
             try
             {
                 string strMsg;
-                strMsg = AlviviaResourceManager.getFormattedString(NCS_EvtID.ID_0001_Start_NCS.ToString());
-                Log.EventLog(TraceEventType.Information, (int)NCS_EvtID.ID_0001_Start_NCS, strMsg);
+                strMsg = NimbleResourceManager.getFormattedString(NCS_EvtID.NCS_ReceivedStartReq.ToString());
+                Log.EventLog(TraceEventType.Information, (int)NCS_EvtID.NCS_ReceivedStartReq, strMsg);
 
                 Start();
             }
@@ -224,8 +226,8 @@ namespace Alvivia.ConnectionService
         protected override void OnShutdown()
         {
             string strMsg;
-            strMsg = AlviviaResourceManager.getFormattedString(NCS_EvtID.ID_0003_Shutdown_NCS.ToString());
-            Log.EventLog(TraceEventType.Information, (int)NCS_EvtID.ID_0003_Shutdown_NCS, strMsg);
+            strMsg = NimbleResourceManager.getFormattedString(NCS_EvtID.NCS_ReceivedShutdownReq.ToString());
+            Log.EventLog(TraceEventType.Information, (int)NCS_EvtID.NCS_ReceivedShutdownReq, strMsg);
 
             OnStop();
             base.OnShutdown();
@@ -235,8 +237,8 @@ namespace Alvivia.ConnectionService
         {
             string strMsg;
 
-            strMsg = AlviviaResourceManager.getFormattedString(NCS_EvtID.ID_0012_PauseRequestReceived_NCS.ToString());
-            Log.EventLog(TraceEventType.Information, (int)NCS_EvtID.ID_0003_Shutdown_NCS, strMsg);
+            strMsg = NimbleResourceManager.getFormattedString(NCS_EvtID.NCS_ReceivedPauseReq.ToString());
+            Log.EventLog(TraceEventType.Information, (int)NCS_EvtID.NCS_ReceivedPauseReq, strMsg);
 
             _NCSServicePaused = true;
             base.OnPause();
@@ -246,8 +248,8 @@ namespace Alvivia.ConnectionService
         {
             string strMsg;
 
-            strMsg = AlviviaResourceManager.getFormattedString(NCS_EvtID.ID_0013_ContinueRequestReceived_NCS.ToString());
-            Log.EventLog(TraceEventType.Information, (int)NCS_EvtID.ID_0003_Shutdown_NCS, strMsg);
+            strMsg = NimbleResourceManager.getFormattedString(NCS_EvtID.NCS_ReceivedResumeReq.ToString());
+            Log.EventLog(TraceEventType.Information, (int)NCS_EvtID.NCS_ReceivedResumeReq, strMsg);
 
             _NCSServicePaused = false;
             base.OnContinue();
@@ -261,13 +263,13 @@ namespace Alvivia.ConnectionService
                 Log.Information("Custom command received, event={0}, _NCMSignalCounterCurrent={1}", notify, _NCMSignalCounterCurrent);
                 switch (notify)
                 {
-                    case CrossProcessWaitEvent.NcmToNcsNotifications.NcmSignalRebalanceWindow:
-                    case CrossProcessWaitEvent.NcmToNcsNotifications.NcmSignalRebalanceWindowWriteFirst:
+                    case CrossProcessWaitEvent.NcmToNcsNotifications.NotifyIscsiTaskStart:
+                    case CrossProcessWaitEvent.NcmToNcsNotifications.NotifyIscsiTaskEnd:
                         // NCM requests that NCS skip the current rebalance.
                         Interlocked.Increment(ref _NCMSignalCounterCurrent);    // signals that an NCM request was just received
                         break;
 
-                    case CrossProcessWaitEvent.NcmToNcsNotifications.NcsRebalanceNoWait:
+                    case CrossProcessWaitEvent.NcmToNcsNotifications.NotifyNcsRebalance:
                         // Ends the current wait at once and starts a rebalance cycle.
                         _waitingNotifyNcsRebalance.Set();   // signaled NCS to perform immediate rebalance.
                         break;
@@ -357,7 +359,7 @@ namespace Alvivia.ConnectionService
                     {
                         // The rebalance counter marks start and completion of the cycle, then is
                         // updated again after any exception so other processes see the cycle end.
-                        _crossProcessNcsRebalance.TryUpdateRebalanceCounter(signalStarting: true, signaledCompleted: false);
+                        _crossProcessNcsRebalance.TryUpdateRebalanceCounter(inRebalance: true, incrementCounter: false);
 
                         _loopStartTime = DateTime.Now;
                         // With no active sessions, the cycle does nothing, and the DSM device is
@@ -370,12 +372,12 @@ namespace Alvivia.ConnectionService
                             if (_stopRequest)
                                 break;
 
-                            using (ServiceController msiscsiService = new ServiceController("msiscsi"))
+                            Win32ServiceInfo msiscsiService = new WMIWinServiceHelper(new WMIHost((WMIWindowsNodeAddress)null)).Get("msiscsi");
                             {
                                 // Sessions are only managed while the Microsoft iSCSI initiator
                                 // service is running. Otherwise the cycle is skipped with a
                                 // warning.
-                                if (msiscsiService.Status == ServiceControllerStatus.Running)
+                                if (msiscsiService.IsRunning)
                                 {
                                     // The failure lists are recreated each cycle, so failed logins
                                     // and logouts are reported for the current cycle only.
@@ -417,7 +419,7 @@ namespace Alvivia.ConnectionService
                                     }
 
                                     // Make sure user didn't make any changes to app.config file
-                                    _applicationData = new ApplicationData(ApplicationData.DataIssues.ThrowAnyException);
+                                    _applicationData = new ApplicationData(ApplicationData.DataIssues.ThrowAnError);
 
                                     iscsiErr = InitiatorPort.GetInitiatorPorts(null, out _initiatorPorts);
 
@@ -448,7 +450,7 @@ namespace Alvivia.ConnectionService
                                     // port, before exclusions are applied.
                                     if (_initiatorPorts.Count > 0)
                                     {
-                                        ApplicationData newAppData = new ApplicationData(ApplicationData.DataIssues.ThrowAnyException);
+                                        ApplicationData newAppData = new ApplicationData(ApplicationData.DataIssues.ThrowAnError);
 
                                         bool appDataChanged = CheckForAppDataChanges(newAppData);
 
@@ -481,12 +483,12 @@ namespace Alvivia.ConnectionService
                                 }
                                 else
                                 {
-                                    Log.Warning("Microsoft iSCSI service not running for this work cycle, Status={0}", msiscsiService.Status.ToString());
+                                    Log.Warning("Microsoft iSCSI service not running for this work cycle, Status={0}", msiscsiService.State);
                                 }
                             } // Scope for msiscsiService
                         }
 
-                        _crossProcessNcsRebalance.TryUpdateRebalanceCounter(signalStarting: false, signaledCompleted: true);
+                        _crossProcessNcsRebalance.TryUpdateRebalanceCounter(inRebalance: false, incrementCounter: true);
                     }
                     catch (AccessViolationException e)
                     {
@@ -533,7 +535,7 @@ namespace Alvivia.ConnectionService
                         Log.Information("Alvivia connection service work cycle ElapsedTime={0} ms", (DateTime.Now - _loopStartTime).TotalMilliseconds);
                     }
 
-                    _crossProcessNcsRebalance.TryUpdateRebalanceCounter(signalStarting: false, signaledCompleted: false);
+                    _crossProcessNcsRebalance.TryUpdateRebalanceCounter(inRebalance: false, incrementCounter: false);
 
                     // Wait for triggers and make sure we wait at least one second
                     try
@@ -612,7 +614,7 @@ namespace Alvivia.ConnectionService
             // handleType records every event seen in the whole wait, not only the last one.
             if (handleType[1])
             {
-                string eventLogText = AlviviaResourceManager.getFormattedString(NCS_EvtID.ID_0005_IpChangeDetected_NCS.ToString());
+                string eventLogText = NimbleResourceManager.getFormattedString(NCS_EvtID.NCS_InitiatorPortChange.ToString());
                 StringBuilder sb = new StringBuilder();
                 sb.AppendLine(eventLogText);
 
@@ -620,18 +622,18 @@ namespace Alvivia.ConnectionService
                 {
                     _networkInterfaces = InitiatorPort.GetNetworkInterfaces();
                 }
-                eventLogText = AlviviaResourceManager.getFormattedString(NWT_MsgID.ID_0000_NetworkIntereaceInfo.ToString());
+                eventLogText = NimbleResourceManager.getFormattedString(NWT_MsgID.NCS_CurrentNetworkInterfaces.ToString());
                 sb.AppendLine(eventLogText);
                 foreach (KeyValuePair<string, NetworkInterface> netIf in _networkInterfaces)
                 {
-                    eventLogText = AlviviaResourceManager.getFormattedString(NWT_MsgID.ID_0001_NetworkIntereace.ToString(), netIf.Key, netIf.Value.OperationalStatus.ToString());
+                    eventLogText = NimbleResourceManager.getFormattedString(NWT_MsgID.NCS_IpAddr_OpStatus.ToString(), netIf.Key, netIf.Value.OperationalStatus.ToString());
                     sb.AppendLine(eventLogText);
                 }
 
                 // The host IP event is written to the event log only when the last cycle had
                 // sessions to manage.
                 if (_workToDo)
-                    Log.EventLog(TraceEventType.Information, (int)NCS_EvtID.ID_0005_IpChangeDetected_NCS, sb.ToString());
+                    Log.EventLog(TraceEventType.Information, (int)NCS_EvtID.NCS_InitiatorPortChange, sb.ToString());
 
                 if (Log.IsSeverityVerbose)
                 {
@@ -647,8 +649,8 @@ namespace Alvivia.ConnectionService
                 _TargetIpChangeEnableFastAdd = 1;
 
                 // Log the target IP change to the event log.
-                string eventLogText = AlviviaResourceManager.getFormattedString(NCS_EvtID.ID_0014_TargetIpChangeDetected_NCS.ToString());
-                Log.EventLog(TraceEventType.Information, (int)NCS_EvtID.ID_0014_TargetIpChangeDetected_NCS, eventLogText);
+                string eventLogText = NimbleResourceManager.getFormattedString(NCS_EvtID.NCS_TargetIpChangeDetected.ToString());
+                Log.EventLog(TraceEventType.Information, (int)NCS_EvtID.NCS_TargetIpChangeDetected, eventLogText);
             }
 
             return stopRequest;
@@ -707,7 +709,7 @@ namespace Alvivia.ConnectionService
 
                 if (usableInitiatorPorts.Count > 0)
                 {
-                    Dictionary<string, ConnectedTarget> connectedTargets = ConnectedTarget.BuildConnectedTargetList(ref _totalIscsiConnections);
+                    Dictionary<string, ConnectedTarget> connectedTargets = ConnectedTarget.BuildConnectedTargetList(out _totalIscsiConnections);
                     // The connection limit warning is written at most once per hour.
                     if (_totalIscsiConnections >= _maxWorkingIscsiConnections)
                     {
@@ -715,8 +717,8 @@ namespace Alvivia.ConnectionService
                         if (ts.TotalHours > 1)
                         {
                             _lastConnectionLimitWarning = DateTime.Now;
-                            string eventText = AlviviaResourceManager.getFormattedString(NCS_EvtID.ID_0006_ConnectionLimitExceeded_NCS.ToString(), _maxWorkingIscsiConnections, _totalIscsiConnections);
-                            Log.EventLog(TraceEventType.Warning, (int)NCS_EvtID.ID_0006_ConnectionLimitExceeded_NCS, eventText);
+                            string eventText = NimbleResourceManager.getFormattedString(NCS_EvtID.NCS_IscsiPathLimitReached.ToString(), _maxWorkingIscsiConnections, _totalIscsiConnections);
+                            Log.EventLog(TraceEventType.Warning, (int)NCS_EvtID.NCS_IscsiPathLimitReached, eventText);
                         }
                     }
 
@@ -735,7 +737,7 @@ namespace Alvivia.ConnectionService
                                 HandleIscsiError("ReportTargetIqns", iscsiErr);
 
                             // Fetch the newest list of targets and their respective GST/VST
-                            connectedTargets = ConnectedTarget.BuildConnectedTargetList(ref _totalIscsiConnections);
+                            connectedTargets = ConnectedTarget.BuildConnectedTargetList(out _totalIscsiConnections);
                         }
                     }
                     _connectedTargets = connectedTargets;
@@ -764,8 +766,8 @@ namespace Alvivia.ConnectionService
                 }
                 else
                 {
-                    string eventLogText = AlviviaResourceManager.getFormattedString(NCS_EvtID.ID_0007_NoUsableIp_NCS.ToString());
-                    Log.EventLog(TraceEventType.Warning, (int)NCS_EvtID.ID_0007_NoUsableIp_NCS, eventLogText);
+                    string eventLogText = NimbleResourceManager.getFormattedString(NCS_EvtID.NCS_NoInitiatorPorts.ToString());
+                    Log.EventLog(TraceEventType.Warning, (int)NCS_EvtID.NCS_NoInitiatorPorts, eventLogText);
 
                     // There are no initiator ports we can use; log detail about it
                     if (Log.IsSeverityVerbose)
@@ -1057,25 +1059,25 @@ namespace Alvivia.ConnectionService
                         }
                         else
                         {
-                            string eventLogText = AlviviaResourceManager.getFormattedString(NCS_EvtID.ID_0008_NoPortalAccess_NCS.ToString(), tgt.TargetName);
+                            string eventLogText = NimbleResourceManager.getFormattedString(NCS_EvtID.NCS_NoHostNicsInVolsSubnet.ToString(), tgt.TargetName);
                             StringBuilder sb = new StringBuilder();
                             sb.AppendLine(eventLogText);
 
                             // Log the initiator/target port information
-                            eventLogText = AlviviaResourceManager.getFormattedString(NWT_MsgID.ID_0002_IntrPorts.ToString(), usableInitiatorPorts.Count);
+                            eventLogText = NimbleResourceManager.getFormattedString(NWT_MsgID.NCS_HostNicCount.ToString(), usableInitiatorPorts.Count);
                             sb.AppendLine(eventLogText);
                             foreach (KeyValuePair<string, InitiatorPort> item1 in usableInitiatorPorts)
                             {
                                 sb.AppendLine(string.Format("   {0}", item1.Value.IpV4Address.ToString()));
                             }
-                            eventLogText = AlviviaResourceManager.getFormattedString(NWT_MsgID.ID_0003_TgtPortals.ToString(), tgt.TargetPortals.Count);
+                            eventLogText = NimbleResourceManager.getFormattedString(NWT_MsgID.NCS_VolDataNicCount.ToString(), tgt.TargetPortals.Count);
                             sb.AppendLine(eventLogText);
                             foreach (KeyValuePair<string, TargetPortal> item1 in tgt.TargetPortals)
                             {
                                 sb.AppendLine(string.Format("   {0}", item1.Value.Address));
                             }
 
-                            Log.EventLog(TraceEventType.Warning, (int)NCS_EvtID.ID_0008_NoPortalAccess_NCS, sb.ToString());
+                            Log.EventLog(TraceEventType.Warning, (int)NCS_EvtID.NCS_NoHostNicsInVolsSubnet, sb.ToString());
                         }
                     }
                 } // foreach
@@ -1114,7 +1116,7 @@ namespace Alvivia.ConnectionService
             {
                 bool enableHeaderDigests = false;
                 bool enableDataDigests = false;
-                bool haveDigestSettings = _applicationData.GetDigestSettings(tgt.TargetName, ref enableHeaderDigests, ref enableDataDigests);
+                bool haveDigestSettings = _applicationData.GetDigestSettings(tgt.TargetName, out enableHeaderDigests, out enableDataDigests);
                 if (!haveDigestSettings)
                 {
                     ComputeDefaultDigestSettings(tgt, out enableHeaderDigests, out enableDataDigests);
@@ -1142,9 +1144,9 @@ namespace Alvivia.ConnectionService
                 if (numLoginsModified > 0)
                 {
                     // Log to event log the target that had a non conforming digest policy
-                    string eventLogText = AlviviaResourceManager.getFormattedString(NCS_EvtID.ID_0011_DigestInconsistent_NCS.ToString(),
+                    string eventLogText = NimbleResourceManager.getFormattedString(NCS_EvtID.NCS_DigestPolMismatchFavoriteUpdated.ToString(),
                                            numLoginsModified, tgt.TargetName, enableHeaderDigests, enableDataDigests);
-                    Log.EventLog(TraceEventType.Information, (int)NCS_EvtID.ID_0011_DigestInconsistent_NCS, eventLogText);
+                    Log.EventLog(TraceEventType.Information, (int)NCS_EvtID.NCS_DigestPolMismatchFavoriteUpdated, eventLogText);
                 }
             }
         }
@@ -1163,7 +1165,7 @@ namespace Alvivia.ConnectionService
         {
             bool enableHeaderDigests = false;
             bool enableDataDigests = false;
-            bool haveDigestSettings = _applicationData.GetDigestSettings(tgt.TargetName, ref enableHeaderDigests, ref enableDataDigests);
+            bool haveDigestSettings = _applicationData.GetDigestSettings(tgt.TargetName, out enableHeaderDigests, out enableDataDigests);
 
             if (tgt.IsArray2xOrGreater())
             {
@@ -1180,7 +1182,7 @@ namespace Alvivia.ConnectionService
                     bool currentDataDigestSetting = false;
                     foreach (TargetSession session in tgt.ValidPaths)
                     {
-                        session.GetSessionDigestSettings(ref currentHeaderDigestSetting, ref currentDataDigestSetting);
+                        session.GetSessionDigestSettings(out currentHeaderDigestSetting, out currentDataDigestSetting);
                         if ((enableHeaderDigests != currentHeaderDigestSetting) || (enableDataDigests != currentDataDigestSetting))
                         {
                             // We found a session with an inconsistent digest setting so remove it and we'll replace it in AddValidPaths
@@ -1367,7 +1369,7 @@ namespace Alvivia.ConnectionService
             // For other targets both digests stay off for new sessions.
             if (tgt.IsArray2xOrGreater())
             {
-                bool haveDigestSettings = _applicationData.GetDigestSettings(tgt.TargetName, ref enableHeaderDigests, ref enableDataDigests);
+                bool haveDigestSettings = _applicationData.GetDigestSettings(tgt.TargetName, out enableHeaderDigests, out enableDataDigests);
                 if (!haveDigestSettings)
                 {
                     ComputeDefaultDigestSettings(tgt, out enableHeaderDigests, out enableDataDigests);
@@ -1388,7 +1390,7 @@ namespace Alvivia.ConnectionService
                 {
                     ContinueProcessing();
 
-                    iscsiErr = tgt.AddNewSession(itorPortsWithAccessToTargetPortals, ref _totalIscsiConnections, _applicationData.MaxWorkingIscsiConnections, ref newSession, 
+                    iscsiErr = tgt.AddNewSession(itorPortsWithAccessToTargetPortals, ref _totalIscsiConnections, _applicationData.MaxWorkingIscsiConnections, out newSession, 
                                                     isGstPersitent, true, chapInfo, enableHeaderDigests, enableDataDigests, unmarkedPortals[i]);
 
                     // A session is counted as added only when its AdapterSpecific id is non-zero.
@@ -1410,7 +1412,7 @@ namespace Alvivia.ConnectionService
                 {
                     ContinueProcessing();
 
-                    iscsiErr = tgt.AddNewSession(itorPortsWithAccessToTargetPortals, ref _totalIscsiConnections, _applicationData.MaxWorkingIscsiConnections, ref newSession, 
+                    iscsiErr = tgt.AddNewSession(itorPortsWithAccessToTargetPortals, ref _totalIscsiConnections, _applicationData.MaxWorkingIscsiConnections, out newSession, 
                                                     isGstPersitent, true, chapInfo, enableHeaderDigests, enableDataDigests, null);
 
                     if (newSession.SessionId.AdapterSpecific != 0)
@@ -1433,7 +1435,7 @@ namespace Alvivia.ConnectionService
                     int sessionIdx = tgt.GetInitiatorPortPaths(itorPort);
                     for (int j = sessionIdx; j < maxPathsPerItorPort; j++)
                     {
-                        iscsiErr = tgt.AddNewSession(itorPortsWithAccessToTargetPortals, ref _totalIscsiConnections, _applicationData.MaxWorkingIscsiConnections, ref newSession, 
+                        iscsiErr = tgt.AddNewSession(itorPortsWithAccessToTargetPortals, ref _totalIscsiConnections, _applicationData.MaxWorkingIscsiConnections, out newSession, 
                                                      isGstPersitent, true, chapInfo, enableHeaderDigests, enableDataDigests, null);
 
                         if (newSession.SessionId.AdapterSpecific != 0)
@@ -1458,7 +1460,7 @@ namespace Alvivia.ConnectionService
                                 InitiatorPort itorPort = item.Value;
                                 if (String.Compare(nonConformingSession.Connections[0].InitiatorAddr.ToString(), itorPort.IpV4Address.ToString()) == 0)
                                 {
-                                    iscsiErr = tgt.AddNewSession(itorPortsWithAccessToTargetPortals, ref _totalIscsiConnections, _applicationData.MaxWorkingIscsiConnections, ref replacementSession, 
+                                    iscsiErr = tgt.AddNewSession(itorPortsWithAccessToTargetPortals, ref _totalIscsiConnections, _applicationData.MaxWorkingIscsiConnections, out replacementSession, 
                                                      isGstPersitent, true, chapInfo, enableHeaderDigests, enableDataDigests, null);
 
                                     // Stops after the first failed add, and also after the first
@@ -1537,7 +1539,7 @@ namespace Alvivia.ConnectionService
 
             if (tgt.IsArray2xOrGreater())
             {
-                bool haveDigestSettings = _applicationData.GetDigestSettings(tgt.TargetName, ref enableHeaderDigests, ref enableDataDigests);
+                bool haveDigestSettings = _applicationData.GetDigestSettings(tgt.TargetName, out enableHeaderDigests, out enableDataDigests);
                 if (!haveDigestSettings)
                 {
                     ComputeDefaultDigestSettings(tgt, out enableHeaderDigests, out enableDataDigests);
@@ -1817,7 +1819,7 @@ namespace Alvivia.ConnectionService
                 // MinValue stays in deviceNumber when IsDeviceValid sets nothing, and is logged as
                 // such.
                 deviceNumber = int.MinValue;
-                iscsiErr = WindowsBridge.GetDevicesForSession(session.SessionId, ref deviceArray);
+                iscsiErr = WindowsBridge.GetDevicesForSession(session.SessionId, out deviceArray);
                 // Sessions whose device query fails go into neither list, so they are neither kept
                 // as valid nor tracked as Disk-1.
                 if (iscsiErr == IscsiError.SUCCESS)
@@ -1825,7 +1827,7 @@ namespace Alvivia.ConnectionService
 
                     // Typed targets count every valid path as having a disk device, so they are
                     // never tracked as Disk-1.
-                    if (tgt.TargetType != default(Target_Type) || ConnectedTarget.IsDeviceValid(deviceArray, ref deviceNumber))
+                    if (tgt.TargetType != default(Target_Type) || ConnectedTarget.IsDeviceValid(deviceArray, out deviceNumber))
                     {
                         validPaths.Add(session);
                     }
@@ -1926,7 +1928,7 @@ namespace Alvivia.ConnectionService
             NetworkChange.NetworkAddressChanged += new NetworkAddressChangedEventHandler(NetworkChangedCallback);
             NetworkChange.NetworkAvailabilityChanged += new NetworkAvailabilityChangedEventHandler(NetworkChangedCallback);
             // Reload the application data
-            _applicationData = new ApplicationData(ApplicationData.DataIssues.ThrowAnyException);
+            _applicationData = new ApplicationData(ApplicationData.DataIssues.ThrowAnError);
 
             IscsiError iscsiErr = InitiatorPort.GetInitiatorPorts(null, out _initiatorPorts);
             iscsiErr = WindowsBridge.ReportSendTargetPortals(out _sendTargetPortals);
@@ -1998,9 +2000,9 @@ namespace Alvivia.ConnectionService
                 {
                     if (prevTgt.ArrayMode != item.Value.ArrayMode)
                     {
-                        string eventLogText = AlviviaResourceManager.getFormattedString(NCS_EvtID.ID_0009_TargetModeChange_NCS.ToString(), prevTgt.ArrayMode,
+                        string eventLogText = NimbleResourceManager.getFormattedString(NCS_EvtID.NCS_ArrayModeChange.ToString(), prevTgt.ArrayMode,
                                                 item.Value.ArrayMode, prevTgt.TargetName);
-                        Log.EventLog(TraceEventType.Information, (int)NCS_EvtID.ID_0009_TargetModeChange_NCS, eventLogText);
+                        Log.EventLog(TraceEventType.Information, (int)NCS_EvtID.NCS_ArrayModeChange, eventLogText);
                         changed = true;
                         break;
                     }
@@ -2073,8 +2075,8 @@ namespace Alvivia.ConnectionService
 
         protected override void OnStop()
         {
-            string eventLogText = AlviviaResourceManager.getFormattedString(NCS_EvtID.ID_0002_Stop_NCS.ToString());
-            Log.EventLog(TraceEventType.Information, (int)NCS_EvtID.ID_0002_Stop_NCS, eventLogText);
+            string eventLogText = NimbleResourceManager.getFormattedString(NCS_EvtID.NCS_ReceivedStopReq.ToString());
+            Log.EventLog(TraceEventType.Information, (int)NCS_EvtID.NCS_ReceivedStopReq, eventLogText);
             try
             {
                 // A non-zero ExitCode, set to -100 after an access violation, ends the process at
@@ -2172,9 +2174,9 @@ namespace Alvivia.ConnectionService
             {
                 // Any failure to query the DSM service, for example when it is not installed,
                 // counts as not running.
-                using (ServiceController sc = new ServiceController("PeltaNo"))
+                Win32ServiceInfo sc = new WMIWinServiceHelper(new WMIHost((WMIWindowsNodeAddress)null)).Get("PeltaNo");
                 {
-                    if (sc.Status == ServiceControllerStatus.Running)
+                    if (sc.IsRunning)
                     {
                         bPeltaNoIsRunning = true;
                     }
@@ -2186,19 +2188,19 @@ namespace Alvivia.ConnectionService
 
             if (bPeltaNoIsRunning == false)
             {
-                string eventLogText = AlviviaResourceManager.getFormattedString(NCS_EvtID.ID_0010_PeltaNoNotRunning_NCS.ToString());
+                string eventLogText = NimbleResourceManager.getFormattedString(NCS_EvtID.NCS_NdsmNotRunning.ToString());
 
                 StringBuilder sb = new StringBuilder(eventLogText);
 
-                eventLogText = AlviviaResourceManager.getFormattedString(NWT_MsgID.ID_0004_PeltaNoNotRunning00_NWT.ToString());
+                eventLogText = NimbleResourceManager.getFormattedString(NWT_MsgID.NCS_IgnoreIfNwtNotInstalled.ToString());
                 sb.AppendFormat(" {0}", eventLogText);
 
-                eventLogText = AlviviaResourceManager.getFormattedString(NWT_MsgID.ID_0005_PeltaNoNotRunning01_NWT.ToString());
+                eventLogText = NimbleResourceManager.getFormattedString(NWT_MsgID.NCS_EnsureNwtInstalled.ToString());
                 sb.AppendFormat(" {0}", eventLogText);
 
                 if (bLogEventOnFail)
                 {
-                    Log.EventLog(TraceEventType.Warning, (int)NCS_EvtID.ID_0010_PeltaNoNotRunning_NCS, sb.ToString());
+                    Log.EventLog(TraceEventType.Warning, (int)NCS_EvtID.NCS_NdsmNotRunning, sb.ToString());
                 }
             }
 
@@ -2221,7 +2223,7 @@ namespace Alvivia.ConnectionService
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.ServiceName = "ZalleTor";
+            this.ServiceName = "Alvivia Connection Service";
         }
     }
 }

@@ -5,6 +5,7 @@ using System.ServiceProcess;
 using System.Threading;
 using Alvivia.Common.Configuration;
 using Alvivia.Common.CrossProcess;
+using Alvivia.Common.Helpers;
 using Alvivia.Common.Logging;
 using Alvivia.Common.WindowsServices;
 using Alvivia.ConnectionService.CommandLine;
@@ -153,9 +154,9 @@ namespace Alvivia.ConnectionService
                 }
                 else if (userConfiguration.IsCreateConfig)
                 {
-                    // Constructing ApplicationData with DataIssues.All is the whole create-config
+                    // Constructing ApplicationData with DataIssues.FixDataIfMissing is the whole create-config
                     // action; the instance itself is not used afterward.
-                    ApplicationData appData = new ApplicationData(ApplicationData.DataIssues.All);
+                    ApplicationData appData = new ApplicationData(ApplicationData.DataIssues.FixDataIfMissing);
                 }
                 else if (userConfiguration.IsSetupServiceRestart)
                 {
@@ -253,21 +254,22 @@ namespace Alvivia.ConnectionService
                         }
 
                         // This name must match the ServiceName set by ProjectInstaller.
-                        using (var svc = new ServiceController("Alvivia Connection Service"))
+                        var services = new WMIWinServiceHelper(new Alvivia.Common.Helpers.WMIHost((Alvivia.Common.Helpers.WMIWindowsNodeAddress)null));
+                        var svc = services.Get("Alvivia Connection Service");
                         {
-                            msgs.Add(string.Format("ServiceControllerStatus={0}, elapsed={1}", svc.Status, timer.Elapsed.ToString()));
+                            msgs.Add(string.Format("ServiceControllerStatus={0}, elapsed={1}", svc.State, timer.Elapsed.ToString()));
 
-                            if (svc.Status == ServiceControllerStatus.Stopped)
+                            if (svc.State == "Stopped")
                             {
                                 msgs.Add(string.Format("NCS stopped, requesting restart, elapsed={0}", timer.Elapsed.ToString()));
-                                svc.Start();
+                                services.Start(svc.Name, true);
                             }
-                            else if (svc.Status == ServiceControllerStatus.Paused)
+                            else if (svc.State == "Paused")
                             {
                                 msgs.Add(string.Format("NCS paused, requesting resume, elapsed={0}", timer.Elapsed.ToString()));
-                                svc.Continue();
+                                services.Resume(svc.Name, true);
                             }
-                            else if (svc.Status == ServiceControllerStatus.Running)
+                            else if (svc.IsRunning)
                             {
                                 msgs.Add(string.Format("NCS running, allocating CrossProcessNcsRebalance, elapsed={0}", timer.Elapsed.ToString()));
                                 // Opened as a non-owner; the service holds the shared rebalance
@@ -275,7 +277,7 @@ namespace Alvivia.ConnectionService
                                 rebalanceSynchronization = new CrossProcessNcsRebalance(/* IsOwner */ false);
 
                                 bool inRebalance = false;
-                                if (!rebalanceSynchronization.TryReadRebalanceCounter(ref inRebalance, ref prevRebalanceCounter))
+                                if (!rebalanceSynchronization.TryReadRebalanceCounter(out inRebalance, out prevRebalanceCounter))
                                 {
                                     Environment.ExitCode = 2; // HRESULT=0x00000002(ERROR_FILE_NOT_FOUND)
                                     msgs.Add(string.Format("Unable to access NCS rebalance counter, elapsed={0}, ExitCode={1}", timer.Elapsed.ToString(), Environment.ExitCode));
@@ -292,7 +294,7 @@ namespace Alvivia.ConnectionService
                                     msgs.Add(string.Format("Signal NCS to perform an immediate rebalance, elapsed={0}, inRebalance={1}, rebalanceCounterIdle={2}", timer.Elapsed.ToString(), inRebalance, prevRebalanceCounter));
                                     // Custom command 202 asks the running service for an immediate
                                     // rebalance; the counter read just above becomes the baseline.
-                                    svc.ExecuteCommand(202);
+                                    services.UserControl(svc.Name, 202, true);
                                     Started = true;
                                 }
                             }
@@ -346,7 +348,7 @@ namespace Alvivia.ConnectionService
 
                         bool inRebalance = false;
                         uint currentRebalanceCounter = 0;
-                        if (!rebalanceSynchronization.TryReadRebalanceCounter(ref inRebalance, ref currentRebalanceCounter))
+                        if (!rebalanceSynchronization.TryReadRebalanceCounter(out inRebalance, out currentRebalanceCounter))
                         {
                             Log.Error("Unable to retrieve NCS rebalance counter, elapsed={0}", timer.Elapsed.ToString());
                             // A failed counter read ends the wait but leaves the exit code

@@ -5,6 +5,7 @@ LUNs a discovery portal serves (GET /stub/iscsi/discovery, see notes/CONTRACTS.m
 It is not the array: objects live in a JSON file and no data is stored. Settings (environment):
   ALVIVIA_ARRAY_PORT (5392), ALVIVIA_ARRAY_DIR (~/.alvivia-array; state.json, cert.pem, key.pem),
   ALVIVIA_ARRAY_USER / ALVIVIA_ARRAY_PASSWORD (admin / admin), ALVIVIA_ARRAY_DISCOVERY_IP (127.0.0.1),
+  ALVIVIA_ARRAY_ISCSI_PORT (3260: the portal, which accepts and closes TCP connections),
   ALVIVIA_ARRAY_GROUP (group name), ALVIVIA_ARRAY_VERSION (OS version reported),
   ALVIVIA_ARRAY_TOKEN_TIMEOUT (idle seconds, 1800), ALVIVIA_ARRAY_JOB_SECONDS (3),
   ALVIVIA_ARRAY_PAGE_SIZE (rows per list page, 1024).
@@ -18,6 +19,7 @@ PORT = int(ENV('ALVIVIA_ARRAY_PORT', '5392'))
 DIR = os.path.expanduser(ENV('ALVIVIA_ARRAY_DIR', '~/.alvivia-array'))
 USER, PASSWORD = ENV('ALVIVIA_ARRAY_USER', 'admin'), ENV('ALVIVIA_ARRAY_PASSWORD', 'admin')
 DISCOVERY_IP = ENV('ALVIVIA_ARRAY_DISCOVERY_IP', '127.0.0.1')
+ISCSI_PORT = int(ENV('ALVIVIA_ARRAY_ISCSI_PORT', '3260'))
 GROUP = ENV('ALVIVIA_ARRAY_GROUP', 'alvivia-group')
 VERSION = ENV('ALVIVIA_ARRAY_VERSION', '5.2.1.0-1')
 TOKEN_IDLE = int(ENV('ALVIVIA_ARRAY_TOKEN_TIMEOUT', '1800'))
@@ -148,6 +150,13 @@ def check_metadata(md):
     return [{'key': kv['key'], 'value': kv['value']} for kv in md]
 
 
+def merge_metadata(old, new):
+    """An update's metadata changes only the keys it names: a value sets the key, an empty value removes it."""
+    md = {kv['key']: kv['value'] for kv in old}
+    md.update((kv['key'], kv['value']) for kv in check_metadata(new))
+    return [{'key': k, 'value': v} for k, v in md.items() if v != '']
+
+
 def snake(k):
     return re.sub(r'(?<=[a-z0-9])(?=[A-Z])', '_', k).lower() if k[:1].isupper() else k
 
@@ -181,7 +190,7 @@ def acr_view(a):
     vol = S['volumes'].get(a.get('vol_id') or '')
     snap = S['snapshots'].get(a.get('snap_id') or '')
     return dict(a, initiator_group_name=ig['name'] if ig else '*', vol_name=vol['name'] if vol else '',
-                snap_name=snap['name'] if snap else '', vol_agent_type=vol['agent_type'] if vol else 'none',
+                snap_name=snap['name'] if snap else '', chap_user_name='*', vol_agent_type=vol['agent_type'] if vol else 'none',
                 access_protocol=ig['access_protocol'] if ig else 'iscsi')
 
 
@@ -190,7 +199,8 @@ def view(coll, o):
     if coll == 'volumes':
         acrs = [acr_view(a) for a in S['access_control_records'].values() if a.get('vol_id') == o['id']]
         o['access_control_records'] = [{k: a[k] for k in ('id', 'initiator_group_id', 'initiator_group_name',
-                                        'chap_user_id', 'apply_to', 'lun', 'access_protocol')} for a in acrs]
+                                        'chap_user_id', 'chap_user_name', 'apply_to', 'lun', 'access_protocol')}
+                                       for a in acrs]
         snaps = [s for s in S['snapshots'].values() if s['vol_id'] == o['id']]
         o['num_snaps'] = len(snaps)
         o['online_snaps'] = [{'id': s['id'], 'snap_id': s['id'], 'name': o['name'], 'snap_name': s['name']}
@@ -379,7 +389,7 @@ def set_volume(v, d, force):
     if 'encryption_cipher' in d:
         one_of(d, 'encryption_cipher', ('none', 'aes_256_xts'))
     if 'metadata' in d:
-        v['metadata'] = check_metadata(d['metadata'])
+        v['metadata'] = merge_metadata(v['metadata'], d['metadata'])
     if 'perfpolicy_id' in d:
         pp = get('performance_policies', d['perfpolicy_id'], 'performance policy')
         v['perfpolicy_id'], v['perfpolicy_name'] = pp['id'], pp['name']
@@ -429,7 +439,13 @@ def create_volumes(d):
     if 'block_size' in d:
         v['block_size'] = as_int(d, 'block_size', 512)
     set_volume(v, {k: x for k, x in d.items() if k not in ('name', 'clone', 'base_snap_id')}, True)
-    return add('volumes', v)
+    add('volumes', v)
+    if v['clone'] and d.get('inherit_acl', True):   # a clone starts with its parent's access
+        v['inherit_acl'] = True
+        for a in [a for a in S['access_control_records'].values() if a.get('vol_id') == v['parent_vol_id']]:
+            create_access_control_records({'vol_id': v['id'], 'initiator_group_id': a['initiator_group_id'],
+                                           'apply_to': a['apply_to']})
+    return v
 
 
 def update_volumes(v, d, force):
@@ -510,7 +526,7 @@ def plain_update(coll, o, d, allowed, scope):
     if 'name' in d and d['name'] != o['name']:
         unique(coll, check_name(d['name']), o['id'], **{scope: o[scope]})
     if 'metadata' in d:
-        d['metadata'] = check_metadata(d['metadata'])
+        d['metadata'] = merge_metadata(o['metadata'], d['metadata'])
     o.update({k: v for k, v in d.items() if k != 'force'}, last_modified=now())
 
 
@@ -565,7 +581,6 @@ def create_snapshot_collections(d):
         job = add('jobs', {'id': new_id('jobs'), 'name': 'snap_volcoll ' + name, 'description': 'Snapshot of ' + vc['name'],
                            'op_type': 'snap_volcoll', 'type': 'simple', 'object_id': sc['id'], 'state': 'inprogress',
                            'creation_time': t, 'last_modified': t, 'due': time.time() + JOB_SECONDS})
-        save()
         raise ApiError(202, 'SM_async_job_id', 'Job id for the asynchronous operation', job_id=job['id'])
     return sc
 
@@ -601,7 +616,7 @@ def set_volcoll(vc, d):
         if k in d:
             one_of(d, k, values)
     if 'metadata' in d:
-        d['metadata'] = check_metadata(d['metadata'])
+        d['metadata'] = merge_metadata(vc['metadata'], d['metadata'])
     vc.update({k: v for k, v in d.items() if k not in ('force', 'vcenter_password', 'agent_password')},
               last_modified_time=now())
 
@@ -650,7 +665,7 @@ def set_igroup(g, d):
                                 'label': (labels.get(ts.get('label')) or S['subnets'][ts['id']])['label']}
                                for ts in d['target_subnets']]
     if 'metadata' in d:
-        d['metadata'] = check_metadata(d['metadata'])
+        d['metadata'] = merge_metadata(g['metadata'], d['metadata'])
     g.update({k: v for k, v in d.items() if k not in ('force', 'iscsi_initiators', 'fc_initiators')},
              last_modified=now())
 
@@ -666,13 +681,9 @@ def create_initiator_groups(d):
     g['full_name'] = g['search_name'] = g['name']
     inits = d.get('iscsi_initiators' if d['access_protocol'] == 'iscsi' else 'fc_initiators') or []
     add('initiator_groups', g)
-    try:
-        for i in inits:
-            create_initiators(dict({k: v for k, v in i.items() if k in ('label', 'iqn', 'ip_address', 'wwpn', 'alias')},
-                                   access_protocol=g['access_protocol'], initiator_group_id=g['id']))
-    except ApiError:
-        delete_initiator_groups(g, True)
-        raise
+    for i in inits:
+        create_initiators(dict({k: v for k, v in i.items() if k in ('label', 'iqn', 'ip_address', 'wwpn', 'alias')},
+                               access_protocol=g['access_protocol'], initiator_group_id=g['id']))
     return g
 
 
@@ -734,6 +745,8 @@ def create_access_control_records(d):
         need(d, 'vol_id')
     vol = get('volumes', d['vol_id'], 'volume') if d.get('vol_id') else None
     snap = get('snapshots', d['snap_id'], 'snapshot') if d.get('snap_id') else None
+    if d.get('chap_user_id'):               # the stand-in keeps no CHAP users
+        raise ApiError(404, 'SM_enoent', 'CHAP user not found', id=d['chap_user_id'])
     gid = d.get('initiator_group_id') or ''
     if gid:
         get('initiator_groups', gid, 'initiator group')
@@ -820,14 +833,17 @@ def discovery(q):
                     continue
                 grouped = o is vol and vol['iscsi_target_scope'] == 'group'   # snapshots keep their own target
                 name = group_target if grouped else o['target_name']
-                t = targets.setdefault(name, {'name': name, 'portal': DISCOVERY_IP + ':3260', 'luns': []})
+                t = targets.setdefault(name, {'name': name, 'portal': '%s:%d' % (DISCOVERY_IP, ISCSI_PORT), 'luns': [],
+                                              'scope': 'group' if grouped else 'volume'})
                 lun = {'lun': a['lun'] if grouped else 0, 'serial': o['serial_number'], 'volume': vol['name'],
                        'size': o['size'] * (1048576 if o is vol else 1)}
                 if o is not vol:
                     lun['snapshot'] = o['name']
                 if lun['serial'] not in [x['serial'] for x in t['luns']]:
                     t['luns'].append(lun)
-    return 200, {'targets': list(targets.values())}
+    g, a = next(iter(S['groups'].values())), next(iter(S['arrays'].values()))
+    return 200, {'group': {'name': g['name'], 'id': g['id']}, 'version': VERSION, 'array': a['name'],
+                 'targets': list(targets.values())}
 
 
 # ---------------------------------------------------------------------------------------------
@@ -890,23 +906,26 @@ class Handler(BaseHTTPRequestHandler):
         n = int(self.headers.get('Content-Length') or 0)
         raw = self.rfile.read(n) if n else b''
         with LOCK:
+            before = json.dumps(S, sort_keys=True) if self.command != 'GET' else None
             try:
                 try:
                     body = json.loads(raw) if raw.strip() else {}
                 except ValueError:
                     raise ApiError(400, 'SM_invalid_arg', 'Request body is not JSON')
-                before = json.dumps(S, sort_keys=True) if self.command != 'GET' else None
                 status, out = handle(self.command, u.path, query, body, self.headers, self.client_address[0])
-                if before is not None and before != json.dumps(S, sort_keys=True):
-                    save()
             except ApiError as e:
                 status, out = e.status, e.body
-                if self.command != 'GET':
-                    save()
             except Exception as e:           # a fault of the stand-in itself: say so, keep serving
                 import traceback
                 traceback.print_exc()
                 status, out = 500, ApiError(500, 'SM_internal', 'Stand-in error: %r' % e).body
+            if before is not None and status >= 400:        # a refused request changes nothing
+                S.clear()
+                S.update(json.loads(before))
+            elif before is not None and before != json.dumps(S, sort_keys=True):
+                save()
+        if status >= 400:
+            self.log_message('%s', json.dumps(out['messages'][0]))
         data = json.dumps(out).encode()
         self.send_response(status)
         self.send_header('Content-Type', 'application/json')
@@ -922,11 +941,11 @@ class Handler(BaseHTTPRequestHandler):
 
 def portal():
     """The iSCSI portal on the discovery IP: connections are accepted and closed, so that a host's
-    reachability check (a TCP connect to port 3260) finds the group. No iSCSI is spoken."""
+    reachability check (a TCP connect) finds the group. No iSCSI is spoken."""
     try:
-        srv = socket.create_server((DISCOVERY_IP, 3260))
+        srv = socket.create_server((DISCOVERY_IP, ISCSI_PORT))
     except OSError as e:
-        sys.stderr.write('iSCSI portal %s:3260 not served: %s\n' % (DISCOVERY_IP, e))
+        sys.stderr.write('iSCSI portal %s:%d not served: %s\n' % (DISCOVERY_IP, ISCSI_PORT, e))
         return
     while True:
         srv.accept()[0].close()

@@ -873,8 +873,24 @@ namespace Alvivia.Common.Configuration
 
         protected void ValidateMinAndMaxConnectionCount(int minConnectionCount, int maxConnectionCount)
         {
-            throw new
-                NWTConfigurationIssueException("Not Implemented");
+            // The ranges are those ValidatedMinConnectionCount and ValidatedMaxConnectionCount repair;
+            // here a value outside them, or a minimum above the maximum, is refused.
+            string message;
+            ValidatedMinConnectionCount(minConnectionCount, out message);
+            if (message == null)
+            {
+                ValidatedMaxConnectionCount(maxConnectionCount, false, out message);
+            }
+            if (message == null && minConnectionCount > maxConnectionCount)
+            {
+                message = string.Format(
+                    "Minimum connection count ({0}) must be less than or equal to maximum connection count ({1}).",
+                    minConnectionCount, maxConnectionCount);
+            }
+            if (message != null)
+            {
+                throw new NWTConfigurationIssueException(message);
+            }
         }
 
         protected void ValidateWaitIntervalInMilliseconds(int waitIntervalInMilliseconds)
