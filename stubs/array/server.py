@@ -839,6 +839,10 @@ def discovery(q):
                        'size': o['size'] * (1048576 if o is vol else 1)}
                 if o is not vol:
                     lun['snapshot'] = o['name']
+                # the volume whose blocks the LUN starts from: a snapshot's volume, a clone's parent
+                data_of = vol if o is not vol else S['volumes'].get(vol.get('parent_vol_id') or '')
+                if data_of:
+                    lun['data_of'] = data_of['serial_number']
                 if lun['serial'] not in [x['serial'] for x in t['luns']]:
                     t['luns'].append(lun)
     g, a = next(iter(S['groups'].values())), next(iter(S['arrays'].values()))

@@ -29,6 +29,7 @@ namespace AlviviaConnectionService.Tests
     {
         private static readonly ManagementScope Storage = new ManagementScope(@"root\Microsoft\Windows\Storage");
         private readonly HttpListener array = new HttpListener();
+        private volatile string offline;   // a volume the array does not serve now
         private readonly string nic = NetworkInterface.GetAllNetworkInterfaces()
             .Where(n => n.OperationalStatus == OperationalStatus.Up && n.NetworkInterfaceType != NetworkInterfaceType.Loopback)
             .SelectMany(n => n.GetIPProperties().UnicastAddresses).Select(a => a.Address)
@@ -71,10 +72,10 @@ namespace AlviviaConnectionService.Tests
             {
                 HttpListenerContext context;
                 try { context = array.GetContext(); } catch (Exception) { return; }
-                var targets = new[] { "vst1", "vst2", "vst3", "group" }.Select((n, i) => string.Format(
+                var targets = new[] { "vst1", "vst2", "vst3", "group" }.Select((n, i) => n == offline ? null : string.Format(
                     "{{\"name\":\"{0}\",\"portal\":\"{1}:3260\",{2}\"luns\":[{{\"lun\":0,\"serial\":\"{3:x32}\",\"size\":1073741824,\"volume\":\"{4}\"}}]}}",
                     Iqn(n), nic, n == "group" ? "\"scope\":\"group\"," : "", i + 1, n));
-                byte[] body = Encoding.UTF8.GetBytes("{\"group\":{\"name\":\"grp\",\"id\":\"1\"},\"targets\":[" + string.Join(",", targets) + "]}");
+                byte[] body = Encoding.UTF8.GetBytes("{\"group\":{\"name\":\"grp\",\"id\":\"1\"},\"targets\":[" + string.Join(",", targets.Where(t => t != null)) + "]}");
                 context.Response.OutputStream.Write(body, 0, body.Length);
                 context.Response.Close();
             }
@@ -165,6 +166,34 @@ namespace AlviviaConnectionService.Tests
             Assert.Equal(2, Sessions("vst2"));
             removeStale.Invoke(service, new object[] { target, 30, TimeSpan.Zero, 1 });
             Assert.Equal(1, Sessions("vst2"));
+        }
+
+        [Fact]
+        public void SessionWithoutTheTargetsDiskIsReplacedOnceOlderThanTheBadSessionLifetime()
+        {
+            Login("vst1", 1);
+            offline = "vst1";    // a login while the volume is offline presents no disk
+            Login("vst1", 1);
+            offline = null;
+            int total;
+            ConnectedTarget target = ConnectedTarget.BuildConnectedTargetList(out total)[Iqn("vst1")];
+            target.GetArrayInformation();
+            Dictionary<string, InitiatorPort> ports;
+            InitiatorPort.GetInitiatorPorts(null, out ports);
+            target.CategorizeCurrentConnections(target.GetItorPortsWithAccessToTargetPortals(ports), null);
+            var service = new ConnectionServiceCore(false);
+            Func<string, MethodInfo> method = name => typeof(ConnectionServiceCore).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic);
+
+            var args = new object[] { target, null };
+            var withDisk = (List<WindowsBridge.TargetSession>)method("GetValidPathsWithDiskDevices").Invoke(service, args);
+            Assert.Single(withDisk);
+            Assert.Single((List<WindowsBridge.TargetSession>)args[1]);
+            method("UpdateGlobalSessionsWithDiskMinus1Devices").Invoke(service, new[] { target, withDisk, args[1] });
+            method("RemoveStaleDiskMinus1Sessions").Invoke(service, new object[] { target, 30, TimeSpan.FromHours(1) });
+            Assert.Equal(2, Sessions("vst1"));
+            method("RemoveStaleDiskMinus1Sessions").Invoke(service, new object[] { target, 30, TimeSpan.Zero });
+            Assert.Equal(1, Sessions("vst1"));
+            Assert.Single(new ManagementObjectSearcher(Storage, new ObjectQuery("SELECT * FROM MSFT_iSCSISessionToDisk")).Get().Cast<ManagementBaseObject>());
         }
 
         [Theory]

@@ -77,6 +77,9 @@ namespace AlviviaPowershell.Tests
 
             // A volume without access records needs an initiator group.
             Assert.Contains("VolumeHasNoAccessControlRecordsAndNoInitiatorGroup", s.Ps("Connect-NimVolume -AlviviaVolumeName conn1 -GroupMgmtIP 127.0.0.1").Output);
+            Assert.Contains("AssignDriveLetterAccessPathOptionCoExist", s.Ps("Connect-NimVolume -AlviviaVolumeName conn1 -GroupMgmtIP 127.0.0.1 -InitiatorGroup conngrp -AssignDriveLetter -AccessPath C:\\x").Output);
+            // The host stand-in is no cluster node.
+            Assert.Contains("InputWindowsHostToCmdletNotClusterEnabled", s.Ps("Connect-NimVolume -AlviviaVolumeName conn1 -GroupMgmtIP 127.0.0.1 -InitiatorGroup conngrp -AddToCluster").Output);
 
             var connect = s.Ps("Connect-NimVolume -AlviviaVolumeName conn1,conn2 -GroupMgmtIP 127.0.0.1 -InitiatorGroup conngrp -AssignDriveLetter");
             Assert.True(connect.ExitCode == 0, connect.ToString());
@@ -125,18 +128,23 @@ namespace AlviviaPowershell.Tests
         public void ClonesOfVolumesAndVolumeCollections()
         {
             Configure();
-            CreateVolumeCollection("clonevc", 512, "base1", "base2");
+            s.CreateHostInitiatorGroup("clonegrp");
+            string[] serials = CreateVolumeCollection("clonevc", 512, "base1", "base2");
+            s.FormatArrayDisk(serials[0], 512UL << 20, "base1");
 
-            string clones = s.Ps("Invoke-CloneNimVolume -AlviviaVolumeName base1,base2 -GroupMgmtIP 127.0.0.1 -Suffix c1 -DoNotConnect").Output;
-            Assert.Contains("NimbleVolumeName  : base1c1", clones);
-            Assert.Contains("ParentVolumeName  : base2", clones);
+            // The clone's disk carries its parent's layout; it is connected and labelled with its name.
+            var clone = s.Ps("Invoke-CloneNimVolume -AlviviaVolumeName base1 -GroupMgmtIP 127.0.0.1 -Suffix c1 -InitiatorGroup clonegrp -AssignDriveLetter");
+            Assert.True(clone.ExitCode == 0, clone.ToString());
+            Assert.Contains("ParentVolumeName  : base1", clone.Output);
+            Assert.Contains(s.HostState()["Disks"], d => (bool)d["Attached"] && (string)d["ArrayVolume"] == "base1c1" && d.SelectTokens("Partitions[*].Volume.Label").Any(l => (string)l == "base1c1"));
+            Assert.Contains("NimbleVolumeName  : base2c2", s.Ps("Invoke-CloneNimVolume -AlviviaVolumeName base2 -GroupMgmtIP 127.0.0.1 -Suffix c2 -DoNotConnect").Output);
             Assert.Equal(0, s.Ps("Invoke-NimSnapVolumeCollection -VolumeCollectionName clonevc -GroupMgmtIP 127.0.0.1 -SnapshotCollectionName nightly").ExitCode);
             string collClones = s.Ps("Invoke-CloneNimVolumeCollection -VolumeCollectionName clonevc -SnapshotCollectionName nightly -GroupMgmtIP 127.0.0.1 -Suffix cc -DoNotConnect").Output;
             Assert.Contains("NimbleVolumeName  : base2cc", collClones);
             Assert.Contains("BaseSnapshotName  : nightly", collClones);
 
             var names = Volumes().Select(v => (string)v["name"]).ToList();
-            Assert.Subset(new System.Collections.Generic.HashSet<string>(names), new System.Collections.Generic.HashSet<string> { "base1c1", "base2c1", "base1cc", "base2cc" });
+            Assert.Subset(new System.Collections.Generic.HashSet<string>(names), new System.Collections.Generic.HashSet<string> { "base1c1", "base2c2", "base1cc", "base2cc" });
         }
 
         [Fact]
@@ -151,6 +159,7 @@ namespace AlviviaPowershell.Tests
             data = s.HostState()["Disks"][0]["Partitions"].Last();
             Assert.False((bool)data["IsReadOnly"]);
             Assert.Contains("VDS_E_OBJECT_NOT_FOUND", s.Ps("Set-NimVolume -SerialNumber 0000 -ReadOnly $true").Output);
+            Assert.Contains("AmbiguousParameterSet", s.Ps("Set-NimVolume -SerialNumber " + serial + " -DiskID 0 -ReadOnly $true").Output);
         }
 
         [Fact]
@@ -191,6 +200,12 @@ namespace AlviviaPowershell.Tests
             JArray snapColls = (JArray)s.Array("GET", "v1/snapshot_collections/detail?fields=name,metadata&volcoll_name=dbvc")["data"];
             Assert.Contains(snapColls, c => c["metadata"].Any(m => ((string)m["value"]).Contains("sales")));
             Assert.Contains("VolumeCollectionName     : dbvc", s.Ps("Get-NimDatabaseSnapshot").Output);
+
+            Assert.Contains("Mutually Exlusive", s.Ps("Invoke-NimDatabaseClone -DBName sales -BaseAccessPath C:\\clones -AssignDriveLetter").Output);
+            var clone = s.Ps("Invoke-NimDatabaseClone -DBName sales -CrashConsistent -Suffix dc -AssignDriveLetter");
+            Assert.True(clone.ExitCode == 0, clone.ToString());
+            Assert.Contains("NimbleVolumeName  : dbdatadc", clone.Output);
+            Assert.Contains("NimbleVolumeName  : dblogdc", clone.Output);
         }
     }
 }

@@ -6,7 +6,6 @@ using System.Management;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
-using System.Threading;
 using Microsoft.Win32;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -23,7 +22,6 @@ namespace AlviviaPowershell.Tests
         public readonly string Dir = Path.Combine(Path.GetTempPath(), "alvivia-ps-tests-" + Guid.NewGuid().ToString("N"));
         public readonly int Port = FreePort();
         public readonly string DiscoveryIp = "127.0.0." + new Random().Next(20, 250);
-        private readonly TcpListener iscsiPortal;
 
         public StandIns()
         {
@@ -38,18 +36,6 @@ namespace AlviviaPowershell.Tests
             Environment.SetEnvironmentVariable("MONO_IOMAP", "all");
 
             Run("sh", Quote(Path.Combine(Root, "stubs", "array", "start.sh")), 60000);
-            // The group's iSCSI portal answers a TCP connect, as the connect cmdlets check before
-            // adding it (unless the array stand-in already listens there).
-            try
-            {
-                iscsiPortal = new TcpListener(IPAddress.Parse(DiscoveryIp), 3260);
-                iscsiPortal.Start();
-                new Thread(() => { try { while (true) iscsiPortal.AcceptTcpClient().Close(); } catch (Exception) { } }) { IsBackground = true }.Start();
-            }
-            catch (SocketException)
-            {
-                iscsiPortal = null;
-            }
 
             // What the installer writes: the REST port of the group and the log folder.
             using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\PelreRix\Configuration"))
@@ -61,10 +47,6 @@ namespace AlviviaPowershell.Tests
 
         public void Dispose()
         {
-            if (iscsiPortal != null)
-            {
-                iscsiPortal.Stop();
-            }
             Run("sh", Quote(Path.Combine(Root, "stubs", "array", "stop.sh")), 30000);
             try
             {

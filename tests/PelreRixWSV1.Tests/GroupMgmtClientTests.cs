@@ -98,7 +98,7 @@ namespace PelreRixWSV1.Tests
             }
 
             var unreachable = GroupMgmtClientFactory.Create();
-            using (var closed = new ScriptedArray(r => null)) { unreachable.Timeout = 5000; closed.Dispose(); Assert.Throws<GroupMgmtClientException>(() => unreachable.Login("127.0.0.1", "admin", Password("secret"), "tests", closed.Port)); }
+            using (var closed = new ScriptedArray(r => null)) { unreachable.Timeout = 5000; ushort port = closed.Port; closed.Dispose(); Assert.Throws<GroupMgmtClientException>(() => unreachable.Login("127.0.0.1", "admin", Password("secret"), "tests", port)); }
         }
 
         [Fact]

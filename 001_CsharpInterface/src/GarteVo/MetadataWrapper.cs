@@ -410,10 +410,9 @@ namespace GarteVo
                 return true;
             }
 
-            // An application type that ISApplicationSupported accepts is treated as non-SQL and
-            // skipped. Like the other parameter checks, this returns true, so the skip is not
-            // reported as a failure.
-            if (string.IsNullOrEmpty(dbType) || NimPSApplicationBase.ISApplicationSupported(dbType))
+            // An application type that ISApplicationSupported does not accept is skipped. Like the
+            // other parameter checks, this returns true, so the skip is not reported as a failure.
+            if (string.IsNullOrEmpty(dbType) || !NimPSApplicationBase.ISApplicationSupported(dbType))
             {
                 msg = string.Format("Dbtype provided is not of SQL. We support Metadata Update only for SQL. Exiting .");
                 Log.Information(msg);

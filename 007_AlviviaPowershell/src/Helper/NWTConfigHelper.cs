@@ -20,6 +20,8 @@ namespace Alvivia.Powershell.Helper
     /// </summary>
     public static class NWTConfigHelper
     {
+        private static readonly object profileReadLock = new object();
+
         /// <summary>
         /// Opens a key under HKEY_LOCAL_MACHINE; null when it does not exist.
         /// </summary>
@@ -85,6 +87,9 @@ namespace Alvivia.Powershell.Helper
         public static GroupMgmtProfileContainer GetGroupMgmtProfileContainer()
         {
             Dictionary<string, GroupMgmtProfileConfigInfo> profiles = new Dictionary<string, GroupMgmtProfileConfigInfo>();
+            // Get-NimDatabaseSnapshot reads the profiles on one thread per array. Under Mono, closing
+            // one handle to a key makes other open handles to it read no values, so reads take turns.
+            lock (profileReadLock)
             using (RegistryKey listKey = GetNWTRegistryKeys(Constants.GroupManagementIPListPath, false, true))
             {
                 if (listKey != null)

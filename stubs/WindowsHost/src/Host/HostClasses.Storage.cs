@@ -128,11 +128,11 @@ namespace System.Management.Host
             }));
             classes.Add(sessionConnection);
 
-            // Every session to a target presents the target's LUNs (one disk, several paths).
+            // Each session presents the LUNs the array served to it at its login (one disk, several paths).
             ClassDef sessionDisk = new ClassDef(NS, "MSFT_iSCSISessionToDisk", "iSCSISession", "Disk")
                 .P("iSCSISession", CimType.Reference).P("Disk", CimType.Reference);
             sessionDisk.Rows = s => s.Sessions.SelectMany(x => s.AttachedDisks
-                .Where(d => string.Equals(d.TargetNodeAddress, x.TargetNodeAddress, StringComparison.OrdinalIgnoreCase))
+                .Where(d => Iscsi.Presents(x, d))
                 .Select(d => new Row
                 {
                     ["iSCSISession"] = HostProvider.Reference(NS, "MSFT_iSCSISession", SessionRow(x), s.ComputerName),

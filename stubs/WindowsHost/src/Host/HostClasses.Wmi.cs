@@ -134,7 +134,7 @@ namespace System.Management.Host
 
         private static IEnumerable<IscsiSession> Paths(HostState s, Disk d)
         {
-            return s.Sessions.Where(x => string.Equals(x.TargetNodeAddress, d.TargetNodeAddress, StringComparison.OrdinalIgnoreCase));
+            return s.Sessions.Where(x => Iscsi.Presents(x, d));
         }
 
         private static uint ArrayCount(IscsiTarget t)

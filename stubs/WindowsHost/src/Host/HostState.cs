@@ -182,6 +182,9 @@ namespace System.Management.Host
         public string Serial { get; set; }
         public ulong Size { get; set; }
         public string Volume { get; set; }
+
+        /// <summary>Serial number of the volume whose blocks the LUN starts from (a snapshot's volume, a clone's parent).</summary>
+        public string DataOf { get; set; }
     }
 
     internal sealed class IscsiSession
@@ -203,6 +206,9 @@ namespace System.Management.Host
         public uint ScsiPort { get; set; }
         public uint ScsiBus { get; set; }
         public ushort ScsiTargetId { get; set; }
+
+        /// <summary>Serial numbers of the LUNs the array served to this session at its login.</summary>
+        public List<string> LunSerials { get; set; }
         public List<IscsiConnection> Connections { get; set; } = new List<IscsiConnection>();
     }
 

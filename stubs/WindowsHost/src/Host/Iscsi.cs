@@ -67,6 +67,7 @@ namespace System.Management.Host
                         Serial = (string)l["serial"],
                         Size = (ulong)(l["size"] ?? 0),
                         Volume = (string)l["volume"],
+                        DataOf = (string)l["data_of"],
                     });
                 }
                 result.Add(target);
@@ -176,16 +177,20 @@ namespace System.Management.Host
                 throw new ManagementException(ManagementStatus.AlreadyExists, "The target has already been logged in via an iSCSI session.");
             }
 
-            // The LUNs are read again at login, as the initiator reports the LUNs of the new session.
+            // The LUNs are read again at login: the new session presents those the array serves now. A
+            // connected target whose volume the array no longer offers (offline) gets a session with no disk.
+            List<Lun> luns = target.Luns;
             TargetPortal portal = s.Portals.FirstOrDefault(p => string.Equals(p.Address, target.DiscoveredBy, StringComparison.OrdinalIgnoreCase));
             if (portal != null)
             {
                 List<IscsiTarget> all = Discover(s, portal.Address, portal.Port);
-                if (!all.Any(t => string.Equals(t.NodeAddress, target.NodeAddress, StringComparison.OrdinalIgnoreCase)))
+                IscsiTarget served = all.FirstOrDefault(t => string.Equals(t.NodeAddress, target.NodeAddress, StringComparison.OrdinalIgnoreCase));
+                if (served == null && !IsConnected(s, target.NodeAddress))
                 {
                     throw new ManagementException(ManagementStatus.NotFound, "The target name is not found or is marked as hidden from login.");
                 }
                 Merge(s, portal.Address, all);
+                luns = served == null ? new List<Lun>() : served.Luns;
             }
 
             string tpAddress = targetPortalAddress;
@@ -245,7 +250,8 @@ namespace System.Management.Host
                 AddPersistentLogin(s, session);
             }
 
-            foreach (Lun lun in target.Luns)
+            session.LunSerials = luns.Select(l => l.Serial).ToList();
+            foreach (Lun lun in luns)
             {
                 AttachLun(s, session, lun);
             }
@@ -315,6 +321,25 @@ namespace System.Management.Host
                     SerialNumber = lun.Serial,
                     PartitionStyle = 0,
                 };
+                // A snapshot's or clone's LUN holds the blocks of the volume it was taken from: its
+                // disk starts with that disk's layout (same disk id and partitions, each volume a new
+                // mount point without access paths), when this host has seen that disk.
+                Disk source = s.Disks.FirstOrDefault(d => string.Equals(d.SerialNumber, lun.DataOf, StringComparison.OrdinalIgnoreCase));
+                if (source != null)
+                {
+                    disk.PartitionStyle = source.PartitionStyle;
+                    disk.Signature = source.Signature;
+                    disk.Guid = source.Guid;
+                    disk.Partitions = JArray.FromObject(source.Partitions).ToObject<List<Partition>>();
+                    foreach (Partition p in disk.Partitions)
+                    {
+                        p.AccessPaths.Clear();
+                        if (p.Volume != null)
+                        {
+                            p.Volume.VolumeGuid = "{" + Guid.NewGuid() + "}";
+                        }
+                    }
+                }
                 HostModel.SetOffline(disk, s.NewDiskPolicy != 1);
                 disk.OfflineReason = disk.IsOffline ? (ushort)1 : (ushort)0;
                 s.Disks.Add(disk);
@@ -336,13 +361,21 @@ namespace System.Management.Host
             disk.InstanceSuffix = "1&7F6AC24&0&" + (lun.Serial ?? string.Empty).ToUpperInvariant();
         }
 
-        /// <summary>Logs a session out; disks with no other path to their target go away.</summary>
+        /// <summary>Whether a session presents the disk: a session of its target that was served its LUN at login
+        /// (a session from a state written before LunSerials presents every disk of its target).</summary>
+        public static bool Presents(IscsiSession x, Disk d)
+        {
+            return string.Equals(x.TargetNodeAddress, d.TargetNodeAddress, StringComparison.OrdinalIgnoreCase) &&
+                (x.LunSerials == null || x.LunSerials.Contains(d.SerialNumber, StringComparer.OrdinalIgnoreCase));
+        }
+
+        /// <summary>Logs a session out; disks with no other session presenting them go away.</summary>
         public static void Logout(HostState s, IscsiSession session)
         {
             s.Sessions.Remove(session);
-            IscsiSession other = s.Sessions.FirstOrDefault(x => string.Equals(x.TargetNodeAddress, session.TargetNodeAddress, StringComparison.OrdinalIgnoreCase));
             foreach (Disk d in s.Disks.Where(d => d.Attached && d.SessionIdentifier == session.SessionIdentifier))
             {
+                IscsiSession other = s.Sessions.FirstOrDefault(x => Presents(x, d));
                 if (other != null)
                 {
                     d.SessionIdentifier = other.SessionIdentifier;
