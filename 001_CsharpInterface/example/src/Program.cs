@@ -7,7 +7,7 @@ namespace CsharpInterfaceExample
     /// <summary>
     /// Calls the library the way the host's VSS requestor does around one snapshot:
     /// CsharpInterfaceExample.exe GROUP_IP VOLUME_SERIAL DATABASES [DB_TYPE [SQL_INSTANCE]]
-    /// DATABASES is a comma-separated list of INSTANCE@database entries (tab-separated on the wire).
+    /// DATABASES is a comma-separated list of database@INSTANCE entries (tab-separated on the wire).
     /// </summary>
     internal static class Program
     {
@@ -15,7 +15,7 @@ namespace CsharpInterfaceExample
         {
             if (args.Length < 3)
             {
-                Console.Error.WriteLine("usage: CsharpInterfaceExample.exe GROUP_IP VOLUME_SERIAL INSTANCE@database[,...] [DB_TYPE [SQL_INSTANCE]]");
+                Console.Error.WriteLine("usage: CsharpInterfaceExample.exe GROUP_IP VOLUME_SERIAL database@INSTANCE[,...] [DB_TYPE [SQL_INSTANCE]]");
                 return 2;
             }
             string dbType = args.Length > 3 ? args[3] : "sql";
