@@ -757,7 +757,7 @@ namespace Alvivia.ConnectionManager
                     }
                 }
 
-                // Only Unknown and Succeeded go to the information log. Warning, Failed and
+                // Only Pending and Succeeded go to the information log. Warning, Failed and
                 // Exception are logged as errors.
                 if (existingActionStatus.Status == ActionStatus.ActionStatusEnum.Pending || existingActionStatus.Status == ActionStatus.ActionStatusEnum.Succeeded)
                 {

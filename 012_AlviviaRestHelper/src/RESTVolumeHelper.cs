@@ -364,8 +364,7 @@ namespace Alvivia.RestHelper
                 {
                     string errMsg = string.Empty;
                     // Only when the exact name was asked for (keepUniqueNmae false) is an existing
-                    // name fatal; otherwise a unique-name retry request loops and generates a new
-                    // name, with no cap on attempts.
+                    // name fatal.
                     if (!keepUniqueNmae && ex.ContainsError(NsError.SM_EEXIST))
                     {
                         errMsg = string.Format("snapshotcollName name=" + snapshotcollName + " exists. Please Try with different name");

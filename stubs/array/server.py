@@ -1,7 +1,7 @@
 #!/usr/bin/python3
 """Stand-in for the storage-array group: its management REST API (HTTPS, v1/<collection>, the
 wire format that 011's GroupMgmtClient speaks) and, for the host stand-in, which iSCSI targets and
-LUNs a discovery portal serves (GET /stub/iscsi/discovery, see notes/CONTRACTS.md).
+LUNs a discovery portal serves (GET /stub/iscsi/discovery?portal=&initiator=).
 It is not the array: objects live in a JSON file and no data is stored. Settings (environment):
   ALVIVIA_ARRAY_PORT (5392), ALVIVIA_ARRAY_DIR (~/.alvivia-array; state.json, cert.pem, key.pem),
   ALVIVIA_ARRAY_USER / ALVIVIA_ARRAY_PASSWORD (admin / admin), ALVIVIA_ARRAY_DISCOVERY_IP (127.0.0.1),

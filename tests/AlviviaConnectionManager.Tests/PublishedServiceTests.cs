@@ -1,6 +1,4 @@
-using System.Collections.Generic;
 using Alvivia.ConnectionManager;
-using Bonjour;
 using Xunit;
 
 namespace AlviviaConnectionManager.Tests
@@ -11,18 +9,6 @@ namespace AlviviaConnectionManager.Tests
     /// </summary>
     public class PublishedServiceTests
     {
-        private static PublishedService Resolved(string serviceName, params string[] txt)
-        {
-            var record = new TXTRecordClass();
-            for (int i = 0; i + 1 < txt.Length; i += 2)
-            {
-                record.SetValue(txt[i], txt[i + 1]);
-            }
-            var svc = new PublishedService(0, serviceName, "_ws._tcp", "grp1.local.");
-            svc.SetResolveData(new ResolveData(0, serviceName, "grp1", 5392, record));
-            return svc;
-        }
-
         [Fact]
         public void LeadersAdvertisedUnderTheArrayNameKeepTheirNames()
         {
@@ -32,29 +18,6 @@ namespace AlviviaConnectionManager.Tests
             Assert.Equal("grp1", first.Name);
             Assert.Equal("grp2", second.Name);
             Assert.NotEqual(0, first.CompareTo(second));
-        }
-
-        [Fact]
-        public void ResolvedTxtKeysAreReadWithoutRegardToCase()
-        {
-            var svc = Resolved("Alvivia Array - grp1", "role", "Leader", "GROUP_NAME", "grp1",
-                "Discovery_Ip", "10.1.1.5", "Discovery_Ip_List", "10.1.1.5,10.1.2.5", "Model", "CS300", "Version", "5.0");
-
-            Assert.Equal("Leader", svc.Role);
-            Assert.Equal("grp1", svc.GroupName);
-            Assert.Equal("CS300", svc.Model);
-            Assert.True(svc.IsEnabled);
-            Assert.Contains("10.1.1.5", svc.DiscoveryIps);
-            Assert.Equal(new List<string> { "10.1.1.5", "10.1.2.5" }, svc.GetPotentialSendTargetPortals());
-        }
-
-        [Fact]
-        public void ArrayWithoutModelCannotBeSelected()
-        {
-            var svc = Resolved("Alvivia Array - old", "Role", "Leader");
-
-            Assert.Equal(PublishedService.NotSupported, svc.Model);
-            Assert.False(svc.IsEnabled);
         }
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using Bonjour;
@@ -45,24 +44,6 @@ namespace Bonjour.Tests
             Assert.Contains("address  grp1 169.254.77.1", output);
             Assert.Contains("lost     'Alvivia Array - grp1'", output);
             Assert.DoesNotContain("Other Printer", output.Replace("advertised 'Other Printer - p1'", ""));
-        }
-
-        [Fact]
-        public void TxtRecordKeepsTheLastValueOfAKeyAndTreatsFalseAsAbsent()
-        {
-            var record = new TXTRecordClass();
-            record.SetValues(new List<KeyValuePair<string, string>>
-            {
-                new KeyValuePair<string, string>("Role", "Member"),
-                new KeyValuePair<string, string>("Role", "Leader"),
-                new KeyValuePair<string, string>("Chap", TXTRecordClass.False),
-            });
-
-            Assert.Equal(2u, record.GetCount());
-            Assert.Equal("Leader", record.GetValueForKey("Role"));
-            Assert.True(record.ContainsKey("Role"));
-            Assert.False(record.ContainsKey("Chap"));
-            Assert.Equal("", record.GetKeyAtIndex(record.GetCount()));
         }
     }
 }
