@@ -5,7 +5,9 @@ using System.Management;
 using System.Text;
 using Alvivia.Analyzer;
 using Alvivia.CheckHotfixes;
+using Alvivia.Common.Configuration;
 using Ionic.Zip;
+using Microsoft.Win32;
 using Xunit;
 
 namespace FenneTix.Tests
@@ -128,6 +130,44 @@ namespace FenneTix.Tests
             {
                 Environment.SetEnvironmentVariable("ALVIVIA_HOST_DIR", previous);
                 Directory.Delete(host, true);
+            }
+        }
+
+        /// <summary>Writes the install path (a domain of its own reads MONO_REGISTRY_PATH anew) and the rest of the configuration.</summary>
+        static void WriteConfiguration()
+        {
+            string install = (string)AppDomain.CurrentDomain.GetData("install");
+            using (RegistryKey k = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\PelreRix\Configuration"))
+            {
+                k.SetValue("Path", install);
+                k.SetValue("Logs", install);
+            }
+            new ApplicationData(ApplicationData.DataIssues.FixDataIfMissing);
+        }
+
+        [Fact]
+        public void VerboseLoggingSetsTheGeneralLevelOfTheInstalledConnectionPrograms()
+        {
+            string install = NewFolder();
+            string bin = Directory.CreateDirectory(Path.Combine(install, "Bin")).FullName;
+            string previous = Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH");
+            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(install, "registry"));
+            try
+            {
+                File.Copy(Exe + ".config", Path.Combine(bin, "Alvivia.ConnectionManager.exe.config"));
+                File.Copy(Exe + ".config", Path.Combine(bin, "Alvivia.Connectionservice.exe.config"));
+                AppDomain domain = AppDomain.CreateDomain("Install", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory });
+                domain.SetData("install", install);
+                domain.DoCallBack(WriteConfiguration);
+                AppDomain.Unload(domain);
+
+                Assert.Equal(0, RunFenneTix("/Advanced", "/VerboseLogging=NCS"));
+                Assert.Contains(@"switchValue=""Verbose"" autoFlush=""True"" name=""General""", File.ReadAllText(Path.Combine(bin, "Alvivia.Connectionservice.exe.config")));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", previous);
+                Directory.Delete(install, true);
             }
         }
 

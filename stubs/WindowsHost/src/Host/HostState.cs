@@ -481,11 +481,12 @@ namespace System.Management.Host
                 PathName = @"C:\Windows\system32\svchost.exe -k netsvcs", StartMode = "Auto", State = "Running", AcceptPause = true,
             });
 
-            // The toolkit's own services run here under mono-service with these lock files.
+            // The toolkit's own services run here under mono-service with these lock files, from the
+            // installed programs (InstallPath\Bin, see Services.Start).
             s.Services.Add(new ServiceInfo
             {
                 Name = "Alvivia Connection Service", DisplayName = "Alvivia Connection Service", State = "Stopped", AcceptPause = true,
-                PathName = "AlviviaConnectionService.exe", LockFile = Path.Combine(HostStore.Folder, "AlviviaConnectionService.lock"),
+                PathName = "Alvivia.Connectionservice.exe", LockFile = Path.Combine(HostStore.Folder, "AlviviaConnectionService.lock"),
             });
             s.Services.Add(new ServiceInfo
             {

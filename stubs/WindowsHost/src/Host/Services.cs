@@ -2,11 +2,13 @@
 // service is kept in the host state; a service that runs here under mono-service names its lock file
 // (mono-service -l:<file>, the pid inside), and then its state is that process: stopped when the pid
 // is gone, paused/continued/stopped by the signals mono-service takes (SIGUSR1, SIGUSR2, SIGTERM),
-// started by its StartCommand. Return values are Win32_Service's documented codes.
+// started by its StartCommand, else by mono-service on its installed program. Return values are
+// Win32_Service's documented codes.
 using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Threading;
+using Microsoft.Win32;
 
 namespace System.Management.Host
 {
@@ -81,11 +83,12 @@ namespace System.Management.Host
             }
             if (!string.IsNullOrEmpty(v.LockFile))
             {
-                if (string.IsNullOrEmpty(v.StartCommand))
+                string command = string.IsNullOrEmpty(v.StartCommand) ? InstalledStartCommand(v) : v.StartCommand;
+                if (command == null)
                 {
                     return UnknownFailure;
                 }
-                Process.Start(new ProcessStartInfo("/bin/sh", "-c \"" + v.StartCommand.Replace("\"", "\\\"") + "\"") { UseShellExecute = false });
+                Process.Start(new ProcessStartInfo("/bin/sh", "-c \"" + command.Replace("\"", "\\\"") + "\"") { UseShellExecute = false });
                 for (int i = 0; i < 300 && LiveProcess(v) == null; i++)
                 {
                     Thread.Sleep(100);
@@ -97,6 +100,26 @@ namespace System.Management.Host
             }
             v.State = "Running";
             return Success;
+        }
+
+        /// <summary>mono-service on the service's program: its PathName, below the installed Bin folder
+        /// (HKLM\SOFTWARE\PelreRix\Configuration, value Path) when it names no folder; null when nothing is installed.</summary>
+        private static string InstalledStartCommand(ServiceInfo v)
+        {
+            string exe = v.PathName;
+            if (!Path.IsPathRooted(exe))
+            {
+                using (RegistryKey k = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\PelreRix\Configuration"))
+                {
+                    string installPath = k == null ? null : k.GetValue("Path") as string;
+                    if (string.IsNullOrEmpty(installPath))
+                    {
+                        return null;
+                    }
+                    exe = Path.Combine(installPath, "Bin", exe);
+                }
+            }
+            return "mono-service -l:'" + v.LockFile + "' -d:'" + Path.GetDirectoryName(exe) + "' '" + exe + "'";
         }
 
         public static uint Stop(ServiceInfo v)
