@@ -8,3 +8,4 @@ lib shlwapi libshlwapi.so shlwapi.c
 lib advapi32 libadvapi32.so advapi32.c
 lib user32 libUser32.so user32.c
 lib CsharpWrapper libCsharpWrapper.so CsharpWrapper.c
+lib commonclasses libcommonclasses.so commonclasses.c

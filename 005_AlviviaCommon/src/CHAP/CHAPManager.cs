@@ -433,8 +433,10 @@ namespace Alvivia.Common.CHAP
       /// <param name="finfo"></param>
       static FileInfo FileModified(string filePath, FileInfo finfo)
       {
-         // Stat the input file path
+         // Stat the input file path now: a FileInfo reads the file on first use, so a cached one would
+         // otherwise report the file as it is at the comparison and never see another process's change
          var inputFInfo = new FileInfo(filePath);
+         inputFInfo.Refresh();
 
          // If the last known file info is NULL, always return the latest file info
          if (finfo == null || !inputFInfo.Exists)

@@ -617,7 +617,7 @@ namespace Alvivia.Common.iSCSI
                     WindowsBridge.ISCSI_UNIQUE_CONNECTION_ID connectionId;
                     bool partialSuccess = false;
                     error = WindowsBridge.LoginTarget(TargetName, false, initiatorPort.InstanceName, initiatorPort.Port, targetPortal,
-                        0, null, isHeaderChkSumEnabled, isDataChkSumEnabled, chapInfo, 0, null, makePersistent, out sessionId, out connectionId, out partialSuccess, true);
+                        0, null, isHeaderChkSumEnabled, isDataChkSumEnabled, useChap ? chapInfo : null, 0, null, makePersistent, out sessionId, out connectionId, out partialSuccess, true);
 
                     WindowsBridge.Connection connection = new WindowsBridge.Connection(connectionId, initiatorPort.IpV4Address.ToString(), targetPortal.Address);
                     List<WindowsBridge.Connection> connectionList = new List<WindowsBridge.Connection>();

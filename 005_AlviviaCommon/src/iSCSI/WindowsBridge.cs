@@ -291,7 +291,7 @@ namespace Alvivia.Common.iSCSI
             }
         }
 
-        public class ISCSI_TARGET_PORTAL_INFO
+        public struct ISCSI_TARGET_PORTAL_INFO
         {
             public string InitiatorName;
             public uint InitiatorPortNumber;
@@ -652,6 +652,11 @@ namespace Alvivia.Common.iSCSI
                     {
                         inParams["InitiatorInstanceName"] = initiatorInstance;
                     }
+                    InitiatorPort initiatorPort = FindInitiatorPort(initiatorInstance, initiatorPortNumber);
+                    if (initiatorPort != null)
+                    {
+                        inParams["InitiatorPortalAddress"] = initiatorPort.IpV4Address.ToString();
+                    }
                     using (ManagementBaseObject outParams = portalClass.InvokeMethod("New", inParams, null))
                     {
                         return ReturnValue(outParams);
@@ -662,6 +667,17 @@ namespace Alvivia.Common.iSCSI
             {
                 return Failed("AddSendTargetPortal", ex);
             }
+        }
+
+        /// <summary>
+        /// The initiator port (IP address) of an initiator instance and port number; null for all
+        /// ports (uint.MaxValue) or a port the host does not have.
+        /// </summary>
+        static InitiatorPort FindInitiatorPort(string initiatorInstance, uint initiatorPortNumber)
+        {
+            Dictionary<string, InitiatorPort> initiatorPorts;
+            InitiatorPort.GetInitiatorPorts(null, out initiatorPorts);
+            return initiatorPorts.Values.FirstOrDefault(p => string.Equals(p.InstanceName, initiatorInstance, StringComparison.OrdinalIgnoreCase) && p.Port == initiatorPortNumber);
         }
 
         public static IscsiError RemoveSendTargetPortal(ISCSI_TARGET_PORTAL_INFO portalInfo, string initiatorInstance, uint initiatorPortNumber)
@@ -814,9 +830,7 @@ namespace Alvivia.Common.iSCSI
             partialSuccess = false;
             try
             {
-                Dictionary<string, InitiatorPort> initiatorPorts;
-                InitiatorPort.GetInitiatorPorts(null, out initiatorPorts);
-                InitiatorPort initiatorPort = initiatorPorts.Values.FirstOrDefault(p => p.InstanceName == initiatorInstance && p.Port == initiatorPortNumber);
+                InitiatorPort initiatorPort = FindInitiatorPort(initiatorInstance, initiatorPortNumber);
 
                 using (ManagementClass targetClass = new ManagementClass(new ManagementScope(StorageNamespace), new ManagementPath("MSFT_iSCSITarget"), null))
                 using (ManagementBaseObject inParams = targetClass.GetMethodParameters("Connect"))
@@ -833,8 +847,11 @@ namespace Alvivia.Common.iSCSI
                     inParams["IsHeaderDigest"] = headerDigest;
                     inParams["IsDataDigest"] = dataDigest;
                     inParams["IsMultipathEnabled"] = isMultipathEnabled;
-                    inParams["AuthenticationType"] = chapInfo == null ? "NONE" : "ONEWAYCHAP";
-                    if (chapInfo != null)
+                    // Credentials without a user name (ConnectedTarget.GetChapCredentials for a target
+                    // with no CHAP entry) log in without CHAP.
+                    bool useChap = chapInfo != null && !string.IsNullOrEmpty(chapInfo.UserName);
+                    inParams["AuthenticationType"] = useChap ? "ONEWAYCHAP" : "NONE";
+                    if (useChap)
                     {
                         inParams["ChapUsername"] = chapInfo.UserName;
                         inParams["ChapSecret"] = chapInfo.Password;
