@@ -905,7 +905,7 @@ namespace Alvivia.RestHelper
                 Log.Information("Entered the AddPSSnapshotInProgressKey");
                 // Needs write access under HKLM; if the key is absent nothing is written but true
                 // is still returned.
-                Microsoft.Win32.RegistryKey regkey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Alvivia Storage\Configuration", true);
+                Microsoft.Win32.RegistryKey regkey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\PelreRix\Configuration", true);
                 if (regkey != null)
                 {
                     regkey.SetValue("PSVssSnapshotRequest", 0x1);
@@ -925,7 +925,7 @@ namespace Alvivia.RestHelper
             try
             {
                 Log.Information("Entered the RemovePSSnapshotInProgressKey");
-                Microsoft.Win32.RegistryKey regkey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Alvivia Storage\Configuration", true);
+                Microsoft.Win32.RegistryKey regkey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\PelreRix\Configuration", true);
                 if (regkey != null)
                 {
                     // DeleteValue throws when the value is missing, which is caught and returns

@@ -3,7 +3,8 @@
 wire format that 011's GroupMgmtClient speaks) and, for the host stand-in, which iSCSI targets and
 LUNs a discovery portal serves (GET /stub/iscsi/discovery, see notes/CONTRACTS.md).
 It is not the array: objects live in a JSON file and no data is stored. Settings (environment):
-  ALVIVIA_ARRAY_PORT (5392), ALVIVIA_ARRAY_DIR (~/.alvivia-array; state.json, cert.pem, key.pem),
+  ALVIVIA_ARRAY_ADDRESS (listen address, 127.0.0.1), ALVIVIA_ARRAY_PORT (5392),
+  ALVIVIA_ARRAY_DIR (~/.alvivia-array; state.json, cert.pem, key.pem),
   ALVIVIA_ARRAY_USER / ALVIVIA_ARRAY_PASSWORD (admin / admin), ALVIVIA_ARRAY_DISCOVERY_IP (127.0.0.1),
   ALVIVIA_ARRAY_ISCSI_PORT (3260: the portal, which accepts and closes TCP connections),
   ALVIVIA_ARRAY_GROUP (group name), ALVIVIA_ARRAY_VERSION (OS version reported),
@@ -15,6 +16,7 @@ from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 from urllib.parse import urlsplit, parse_qsl
 
 ENV = os.environ.get
+ADDRESS = ENV('ALVIVIA_ARRAY_ADDRESS', '127.0.0.1')
 PORT = int(ENV('ALVIVIA_ARRAY_PORT', '5392'))
 DIR = os.path.expanduser(ENV('ALVIVIA_ARRAY_DIR', '~/.alvivia-array'))
 USER, PASSWORD = ENV('ALVIVIA_ARRAY_USER', 'admin'), ENV('ALVIVIA_ARRAY_PASSWORD', 'admin')
@@ -961,9 +963,9 @@ def main():
     threading.Thread(target=portal, daemon=True).start()
     ctx = ssl.SSLContext(ssl.PROTOCOL_TLS_SERVER)
     ctx.load_cert_chain(os.path.join(DIR, 'cert.pem'), os.path.join(DIR, 'key.pem'))
-    srv = ThreadingHTTPServer(('127.0.0.1', PORT), Handler)
+    srv = ThreadingHTTPServer((ADDRESS, PORT), Handler)
     srv.socket = ctx.wrap_socket(srv.socket, server_side=True, do_handshake_on_connect=False)
-    sys.stderr.write('array stand-in on https://127.0.0.1:%d, state in %s\n' % (PORT, DIR))
+    sys.stderr.write('array stand-in on https://%s:%d, state in %s\n' % (ADDRESS, PORT, DIR))
     srv.serve_forever()
 
 

@@ -3,6 +3,7 @@
 # trust it (cert-sync --user), waits until it answers and writes its pid to $ALVIVIA_ARRAY_DIR/server.pid.
 set -e
 DIR="${ALVIVIA_ARRAY_DIR:-$HOME/.alvivia-array}"
+ADDRESS="${ALVIVIA_ARRAY_ADDRESS:-127.0.0.1}"
 PORT="${ALVIVIA_ARRAY_PORT:-5392}"
 HERE="$(cd "$(dirname "$0")" && pwd)"
 mkdir -p "$DIR"
@@ -12,8 +13,8 @@ fi
 # A new certificate when there is none or it ends within a day. Its subject differs each time, as
 # cert-sync names its BTLS store files by subject. Mono checks an IP host against the DNS names.
 if ! openssl x509 -checkend 86400 -noout -in "$DIR/cert.pem" >/dev/null 2>&1; then
-    openssl req -x509 -newkey rsa:2048 -nodes -days 365 -subj "/CN=127.0.0.1/O=Alvivia array stand-in/OU=$(date +%s)" \
-        -addext "subjectAltName=IP:127.0.0.1,DNS:127.0.0.1,DNS:localhost" -addext "basicConstraints=critical,CA:TRUE" \
+    openssl req -x509 -newkey rsa:2048 -nodes -days 365 -subj "/CN=$ADDRESS/O=Alvivia array stand-in/OU=$(date +%s)" \
+        -addext "subjectAltName=IP:$ADDRESS,DNS:$ADDRESS,DNS:localhost" -addext "basicConstraints=critical,CA:TRUE" \
         -keyout "$DIR/key.pem" -out "$DIR/cert.pem" 2>/dev/null
 fi
 # cert-sync drops what its bundle lacks: the bundle keeps every unexpired certificate already trusted.
@@ -27,8 +28,8 @@ cert-sync --quiet --user "$DIR/trust.pem" >/dev/null
 /usr/bin/python3 "$HERE/server.py" >>"$DIR/server.log" 2>&1 &
 echo $! > "$DIR/server.pid"
 for i in $(seq 1 50); do
-    if /usr/bin/python3 -c "import ssl,urllib.request,sys; urllib.request.urlopen('https://127.0.0.1:$PORT/versions', context=ssl.create_default_context(cafile='$DIR/cert.pem'), timeout=2)" 2>/dev/null; then
-        echo "array stand-in runs on https://127.0.0.1:$PORT (pid $(cat "$DIR/server.pid"), state in $DIR)"; exit 0
+    if /usr/bin/python3 -c "import ssl,urllib.request,sys; urllib.request.urlopen('https://$ADDRESS:$PORT/versions', context=ssl.create_default_context(cafile='$DIR/cert.pem'), timeout=2)" 2>/dev/null; then
+        echo "array stand-in runs on https://$ADDRESS:$PORT (pid $(cat "$DIR/server.pid"), state in $DIR)"; exit 0
     fi
     kill -0 "$(cat "$DIR/server.pid")" 2>/dev/null || break
     sleep 0.2

@@ -118,6 +118,9 @@ namespace AlviviaPowershell.Tests
             Assert.Contains("Name                 : weekly", s.Ps("Get-NimSnapshotCollection -VolumeCollectionName snapvc -GroupMgmtIP 127.0.0.1").Output);
             Assert.Contains("VOLUME_NOT_FOUND_ERROR_MSG", s.Ps("Get-NimSnapshot -NimbleVolumeName nosuch -GroupMgmtIP 127.0.0.1").Output);
 
+            // Declining, or a preview, deletes nothing and reports no deletion.
+            Assert.DoesNotContain("Successfully deleted", s.Ps("Remove-NimSnapshot -AlviviaVolumeName snap1,snap2 -SnapshotName daily,daily -GroupMgmtIP 127.0.0.1", "n").Output);
+            Assert.DoesNotContain("Successfully deleted", s.Ps("Remove-NimSnapshot -AlviviaVolumeName snap1 -SnapshotName daily -GroupMgmtIP 127.0.0.1 -WhatIf").Output);
             Assert.Equal(0, s.Ps("Remove-NimSnapshot -AlviviaVolumeName snap1,snap2 -SnapshotName daily,daily -GroupMgmtIP 127.0.0.1 -Force").ExitCode);
             JArray left = (JArray)s.Array("GET", "v1/snapshots/detail?fields=name,vol_name")["data"];
             Assert.DoesNotContain(left, x => (string)x["name"] == "daily");

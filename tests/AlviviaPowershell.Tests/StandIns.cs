@@ -31,6 +31,7 @@ namespace AlviviaPowershell.Tests
             Environment.SetEnvironmentVariable("ALVIVIA_HOST_DIR", Path.Combine(Dir, "host"));
             Environment.SetEnvironmentVariable("ALVIVIA_ARRAY_DIR", Path.Combine(Dir, "array"));
             Environment.SetEnvironmentVariable("ALVIVIA_ARRAY_PORT", Port.ToString());
+            Environment.SetEnvironmentVariable("ALVIVIA_ARRAY_ADDRESS", "127.0.0.1");
             Environment.SetEnvironmentVariable("ALVIVIA_ARRAY_URL", "https://127.0.0.1:" + Port);
             Environment.SetEnvironmentVariable("ALVIVIA_ARRAY_DISCOVERY_IP", DiscoveryIp);
             Environment.SetEnvironmentVariable("MONO_IOMAP", "all");

@@ -6,6 +6,7 @@ using System.Security;
 using Alvivia.Common.Helpers;
 using Alvivia.Powershell.DataObjects;
 using Alvivia.Powershell.Helper;
+using Alvivia.RestHelper;
 using CsharpInterface;
 using GarteVo;
 using Microsoft.Win32;
@@ -67,6 +68,24 @@ namespace CsharpInterface.Tests
 
                 metadata.GetClusterName("MSSQLSERVER");
                 Assert.Equal("", Received("SqlClusterName"));
+            }
+        }
+
+        [Fact]
+        public void ASnapshotFromPowerShellSendsTheRequestorToTheVolumeCollectionsList()
+        {
+            var helper = new RESTVolumeHelper();
+            helper.AddPSSnapshotInProgressKey();
+            try
+            {
+                // The list comes from the volume collection, which needs a connected array volume:
+                // without one the call fails instead of quiescing ALL_DB.
+                using (var metadata = new MetadataHelperWrapper())
+                    Assert.False(metadata.GetDataBaseToQueisce("6ffedbaecd0f40978e4a21d987db517a"));
+            }
+            finally
+            {
+                helper.RemovePSSnapshotInProgressKey();
             }
         }
     }

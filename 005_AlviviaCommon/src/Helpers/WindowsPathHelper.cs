@@ -9,8 +9,8 @@ namespace Alvivia.Common.Helpers
     {
       // Paths are made full first, so relative paths are resolved against the current directory
       // before comparing.
-      string fullPath1 = Path.GetFullPath(pathStr1).TrimEnd(Path.DirectorySeparatorChar);
-      string fullPath2 = Path.GetFullPath(pathStr2).TrimEnd(Path.DirectorySeparatorChar);
+      string fullPath1 = Path.GetFullPath(pathStr1).TrimEnd(Path.DirectorySeparatorChar, '\\');
+      string fullPath2 = Path.GetFullPath(pathStr2).TrimEnd(Path.DirectorySeparatorChar, '\\');
       return String.Equals(fullPath1, fullPath2, StringComparison.OrdinalIgnoreCase);
     }
 
@@ -43,7 +43,7 @@ namespace Alvivia.Common.Helpers
       bool isDriveLetter = false;
       // "C:" splits into one part and "C:\" into two with an empty second part; both count as a
       // drive letter, while "C:\dir" does not.
-      string[] path_array = path.Split(Path.DirectorySeparatorChar);
+      string[] path_array = path.Split(Path.DirectorySeparatorChar, '\\');
       if (path_array.Length == 1 || path_array.Length == 2)
       {
         if (path_array.Length == 2 && path_array[1] != "")

@@ -297,7 +297,10 @@ namespace Alvivia.Powershell.Cmdlets
             // volume names or access paths paired with snapshot names.
             if (Snapshot == null && SnapshotCollectionToDelete == null && DatabaseSnapshot == null)
             {
-                DeleteSnapshotByAlviviaVolumeName(ref failedToDeleteSnapshotList, snapshots);
+                if (!DeleteSnapshotByAlviviaVolumeName(ref failedToDeleteSnapshotList, snapshots))
+                {
+                    return;
+                }
             }
             else
             {
@@ -347,17 +350,7 @@ namespace Alvivia.Powershell.Cmdlets
                     }
                     else
                     {
-                        consoleLogMsg = String.Format("WhatIf option has been provided, following Snapshots will not be deleted");
-                        LogOnConsole(consoleLogMsg, ConsoleColor.Green);
-                        Log.Information(consoleLogMsg);
-
-                        foreach (var snap in snapshots)
-                        {
-                            consoleLogMsg = String.Format("{0}", snap.Name);
-                            LogOnConsole(consoleLogMsg, ConsoleColor.Green);
-                            Log.Information(consoleLogMsg);
-                        }
-
+                        PrintWhatIfSnapshots(snapshots);
                         return;
                     }
                 }
@@ -425,7 +418,7 @@ namespace Alvivia.Powershell.Cmdlets
             PrintResultSummary(failedToDeleteSnapshotList, snapshots);
         }
 
-        private void DeleteSnapshotByAlviviaVolumeName(ref Dictionary<Snapshot, Exception> failedToDeleteSnapshotList, List<Snapshot> snapsToDelete)
+        private bool DeleteSnapshotByAlviviaVolumeName(ref Dictionary<Snapshot, Exception> failedToDeleteSnapshotList, List<Snapshot> snapsToDelete)
         {
             int i = 0;
             string consoleLogMsg = string.Empty;
@@ -464,17 +457,25 @@ namespace Alvivia.Powershell.Cmdlets
                 i++;
             }
 
-            // The prompt appears only when at least one snapshot was found. In WhatIf mode nothing
-            // is deleted here, and the caller prints the summary.
-            if (false == IsPSWhatIf && snapsToDelete.Count > 0)
+            // The prompt appears only when at least one snapshot was found. In WhatIf mode the found
+            // snapshots are listed and nothing is deleted; false ends the command without the summary.
+            if (snapsToDelete.Count > 0)
             {
+                if (IsPSWhatIf)
+                {
+                    PrintWhatIfSnapshots(snapsToDelete);
+                    return false;
+                }
+
                 if (!Force.IsPresent && !ShouldDelete())
                 {
-                    return;
+                    return false;
                 }
 
                 failedToDeleteSnapshotList = SnapshotHelper.DeleteSnapshots(snapsToDelete);
             }
+
+            return true;
         }
 
         private string ProcessDatabaseSnapshotCollections()
@@ -560,6 +561,23 @@ namespace Alvivia.Powershell.Cmdlets
         {
             string warningMsg = NimbleResourceManager.getFormattedString(MsgID.NIM_PS_DELETE_SNAP_WARNING.ToString());
             return warningMsg;
+        }
+
+        /// <summary>
+        /// Names the snapshots a WhatIf run would delete.
+        /// </summary>
+        private static void PrintWhatIfSnapshots(List<Snapshot> snapshots)
+        {
+            string consoleLogMsg = String.Format("WhatIf option has been provided, following Snapshots will not be deleted");
+            LogOnConsole(consoleLogMsg, ConsoleColor.Green);
+            Log.Information(consoleLogMsg);
+
+            foreach (var snap in snapshots)
+            {
+                consoleLogMsg = String.Format("{0}", snap.Name);
+                LogOnConsole(consoleLogMsg, ConsoleColor.Green);
+                Log.Information(consoleLogMsg);
+            }
         }
 
         private static void PrintResultSummary(Dictionary<Snapshot, Exception> failedToDeleteSnapshotList, List<Snapshot> snapsToDelete)
