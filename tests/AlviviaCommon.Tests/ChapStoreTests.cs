@@ -27,6 +27,11 @@ namespace AlviviaCommon.Tests
             Assert.True(manager.Read("iqn.2007-11.com.example:b", out user, out password));
             Assert.Equal("bob", user);
             Assert.Equal("bob-secret123", password);
+
+            // a damaged row fails the cipher's check, and Read says so
+            blob[blob.Length / 2] ^= 1;
+            File.AppendAllText(manager.GetFilePath(), "iqn.2007-11.com.example:c," + BitConverter.ToString(blob).Replace("-", "") + "\r\n");
+            Assert.Throws<Alvivia.Common.Exceptions.NWTException>(() => manager.Read("iqn.2007-11.com.example:c", out user, out password));
         }
     }
 }

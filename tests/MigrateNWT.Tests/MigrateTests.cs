@@ -17,10 +17,11 @@ namespace MigrateNWT.Tests
 
         static MigrateTests()
         {
-            // A registry of its own, whose Logs value puts MigrateNWT.log in the scratch folder.
+            // A registry of its own, whose Logs value (stored as 002 /CreateConfig does, with no trailing
+            // separator) puts MigrateNWT.log in the scratch folder.
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Scratch, "registry"));
             using (RegistryKey config = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\PelreRix\Configuration"))
-                config.SetValue("Logs", Scratch + Path.DirectorySeparatorChar);
+                config.SetValue("Logs", Scratch);
         }
 
         /// <summary>Runs Migrate.Main as the program starts it; returns the exit code and what it printed.</summary>

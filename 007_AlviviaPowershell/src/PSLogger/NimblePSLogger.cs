@@ -56,12 +56,11 @@ namespace Alvivia.Powershell.PSLogger
            
             if(!string.IsNullOrEmpty(PSlogPath))
             {
-                // The file name is added directly, so the returned log path has to end with a
-                // separator.
+                // The file name is joined to the log folder, with or without its trailing separator.
                 if(string.IsNullOrEmpty(givenLogFileNmae))
-                    PSlogPath = PSlogPath + LogFileName;
+                    PSlogPath = System.IO.Path.Combine(PSlogPath, LogFileName);
                 else
-                    PSlogPath = PSlogPath + givenLogFileNmae;
+                    PSlogPath = System.IO.Path.Combine(PSlogPath, givenLogFileNmae);
             }
             else
             {
