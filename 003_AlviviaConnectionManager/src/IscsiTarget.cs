@@ -650,7 +650,7 @@ namespace Alvivia.ConnectionManager
                     changed = false;
                 }
             }
-            return changed;
+            return !changed;
         }
 
         public bool IsArray1x()
