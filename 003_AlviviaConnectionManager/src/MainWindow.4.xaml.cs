@@ -65,8 +65,8 @@ namespace Alvivia.ConnectionManager
                     // Only one process is permitted to connect at a time.
                     waitEvent = new CrossProcessWaitEvent(CrossProcessWaitEvent.NcmNcsEventName, true);
                     // Reset and Set in finally bracket the whole connect for other processes. If
-                    // the constructor throws, waitEvent stays null and waitEvent.Set() in finally
-                    // throws a NullReferenceException of its own.
+                    // the constructor throws, waitEvent stays null and finally skips Set and
+                    // Dispose.
                     waitEvent.Reset();
 
                     // NOTE: Only detects active iSCSI connections from active nic, would not detect from deactivated nic that used to have a connection.
@@ -370,8 +370,8 @@ namespace Alvivia.ConnectionManager
                 }
                 finally
                 {
-                    waitEvent.Set();
-                    waitEvent.Dispose();
+                    waitEvent?.Set();
+                    waitEvent?.Dispose();
                 }
 
                 // The level set in the branches above picks the log severity. It is Information
