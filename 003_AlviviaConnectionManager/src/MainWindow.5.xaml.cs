@@ -184,7 +184,7 @@ namespace Alvivia.ConnectionManager
                                 if (childTgt.IsChildLun && childTgt.ConnectedTgt.TargetName == ct.TargetName)
                                 {
                                     childTgt.UpdateTargetDiskProperties();
-                                    Dispatcher.Invoke(new UpdateTargetUIDelegate(UpdateTargetUI), childTgt);
+                                    Dispatcher.BeginInvoke(new UpdateTargetUIDelegate(UpdateTargetUI), childTgt);
                                 }
                             }
                         }
@@ -232,6 +232,7 @@ namespace Alvivia.ConnectionManager
                 IscsiError sessionLogoutStatus = 0;
                 bool previousConnected = false;
                 int ConnectionsLeft = 0;
+                bool exceptionThrown = false;
 
                 Log.Information("Entering: Disconnect Target={0}", tgt.FriendlyName);
                 ActionStatusCore actionStatus = new ActionStatusCore(string.Format("Disconnect Target={0}", tgt.FriendlyName));
@@ -409,6 +410,7 @@ namespace Alvivia.ConnectionManager
                     Log.Error(e);
                     detailsBuilder.AppendFormat(" Exception=" + e.Message);
                     sessionDetails.AppendLine(e.Message);
+                    exceptionThrown = true;
 
                     actionStatus.Status = ActionStatus.ActionStatusEnum.Exception;
                     actionStatus.ErrCode = 0xEE400F0E;
@@ -441,7 +443,11 @@ namespace Alvivia.ConnectionManager
                 // Success when neither the last status nor any recorded failure is set, or when
                 // every attempted session was logged out. Fewer logouts than attempts gives
                 // Warning; anything else gives Failed.
-                if ((loggoutStatus == 0 && sessionLogoutStatus == 0) || (connectionsLeft == logoutAttempts))
+                if (exceptionThrown)
+                {
+                    // The Exception status set in the catch is kept.
+                }
+                else if ((loggoutStatus == 0 && sessionLogoutStatus == 0) || (connectionsLeft == logoutAttempts))
                 {
                     actionStatus.Status = ActionStatus.ActionStatusEnum.Succeeded;
                 }
@@ -460,8 +466,8 @@ namespace Alvivia.ConnectionManager
                 actionStatus.Details1 = sessionDetails.ToString();
                 actionStatus.Details = detailsBuilder.ToString();
                 // The error code reported is the last non-LOGIN_NOT_FOUND logout failure, or 0 if
-                // there was none.
-                actionStatus.ErrCode = (uint)sessionLogoutStatus;
+                // there was none, unless an exception set its own code.
+                actionStatus.ErrCode = exceptionThrown ? actionStatus.ErrCode : (uint)sessionLogoutStatus;
                 actionStatus.StopWatch.Stop();
 
                 // We do item last because updating UI can issue timeout e.g. bug DE21480
