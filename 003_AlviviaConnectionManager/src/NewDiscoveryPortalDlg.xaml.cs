@@ -177,15 +177,14 @@ namespace Alvivia.ConnectionManager
 
             if (lv != null)
             {
-                var items = FindVisualChildren<ListViewItem>(lv);
                 i = lv.SelectedIndex;
-                int lastIdx = items.Count() - 1;
+                int lastIdx = lv.Items.Count - 1;
 
                 if (i > -1 && i <= lastIdx)
                 {
-                    // This assumes the ListViewItem containers are enumerated in the same order as
-                    // the items, so that index i of the selection is the i-th container.
-                    var element = items.ElementAt(i);
+                    // The container is looked up from the item generator, so index i of the
+                    // selection maps to its own row even when containers are virtualized.
+                    var element = lv.ItemContainerGenerator.ContainerFromIndex(i) as ListViewItem;
                     var combos = FindVisualChildren<ComboBox>(element);
 
 
@@ -431,6 +430,8 @@ namespace Alvivia.ConnectionManager
                         if (lvItem.Content != null)
                         {
                             _discoveryListView.SelectedItem = lvItem.Content;
+                            _selectedGroupLeader = (PublishedService)lvItem.Content;
+                            _selectedGroupLeader.DiscoveryIp = (String)combo.SelectedItem;
 
                             var _tb = this.FindVisualChildByName<TextBox>(combo, "PART_EditableTextBox");
                             if (_tb != null)
