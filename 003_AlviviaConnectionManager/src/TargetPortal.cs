@@ -159,13 +159,14 @@ namespace Alvivia.ConnectionManager
 
         public int CompareTo(TargetPortal other)
         {
-            if (_ipAddress != other._ipAddress)
+            int result = String.Compare(Convert.ToString(_ipAddress), Convert.ToString(other._ipAddress));
+            if (result != 0)
             {
-                return 1;
+                return result;
             }
 
 
-            return 0;
+            return this.InitiatorPort.CompareTo(other.InitiatorPort);
         }
 
         /// <summary>
