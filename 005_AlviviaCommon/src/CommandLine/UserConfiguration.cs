@@ -69,9 +69,9 @@ namespace Alvivia.Common.CommandLine
 
 			s.Append(padding);
             s.Append("Default values is: ");
-            // Default has no DefaultValue attribute, so it stays null unless set, and ToString
-            // would then throw here.
-            s.AppendLine(Default.ToString());
+            // Default has no DefaultValue attribute, so it stays null unless set, and is then
+            // shown as an empty value.
+            s.AppendLine(Convert.ToString(Default));
             s.AppendLine();
 
             return s.ToString();
