@@ -2506,7 +2506,7 @@ namespace Alvivia.Common.Configuration
             DigestPolicy policy;
             // A target-specific policy takes precedence over the global one. Both out values stay
             // false when neither exists, and the method then returns false.
-            if (_targetDigestPolicyDictionary.TryGetValue(targetIqn, out policy))
+            if (targetIqn != null && _targetDigestPolicyDictionary.TryGetValue(targetIqn, out policy))
             {
                 enableHdrDigests = policy.EnableHeaderDigests;
                 enableDataDigests = policy.EnableDataDigests;
