@@ -214,10 +214,10 @@ namespace Alvivia.Common.FCHBA
 
 			public uint PortSupportedClassofService;
 
-			[MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+			[MarshalAs(UnmanagedType.ByValArray, SizeConst = 32)]
 			public byte[] PortSupportedFc4Types;
 
-			[MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+			[MarshalAs(UnmanagedType.ByValArray, SizeConst = 32)]
 			public byte[] PortActiveFc4Types;
 
 			[MarshalAs(UnmanagedType.ByValArray, SizeConst = 256)]
@@ -243,8 +243,8 @@ namespace Alvivia.Common.FCHBA
 				{
 					NodeWWN = HBAApi.HBA_WWN.getInstance(),
 					PortWWN = HBAApi.HBA_WWN.getInstance(),
-					PortSupportedFc4Types = new byte[8],
-					PortActiveFc4Types = new byte[8],
+					PortSupportedFc4Types = new byte[32],
+					PortActiveFc4Types = new byte[32],
 					PortSymbolicName = new byte[256],
 					OSDeviceName = new byte[256],
 					FabricName = new byte[8]
