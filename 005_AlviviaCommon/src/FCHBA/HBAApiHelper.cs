@@ -84,9 +84,9 @@ namespace Alvivia.Common.FCHBA
           // reply is not page 0x80.
           if (responseBytes[1] == 0x80)
           {
-            // Takes a fixed 32 bytes from offset 4, so a shorter serial keeps whatever padding
-            // bytes follow it, and the result is lower-cased to match the keys used elsewhere.
-            SerialNo = Encoding.ASCII.GetString(responseBytes, 4, 32); //Retrieve serial no of the source object
+            // Takes as many bytes from offset 4 as the page length byte gives, at most 32, and the
+            // result is lower-cased to match the keys used elsewhere.
+            SerialNo = Encoding.ASCII.GetString(responseBytes, 4, Math.Min((int)responseBytes[3], 32)); //Retrieve serial no of the source object
             SerialNo = SerialNo.ToLower();
           }
           else
