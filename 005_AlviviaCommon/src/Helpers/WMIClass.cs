@@ -361,10 +361,11 @@ namespace Alvivia.Common.Helpers
             catch (Exception ex)
             {
                 string MethodName = "WMIClusterHelper.GetClusterNodeNames";
-                // Any exception carrying one of these two HResult values is treated as an
-                // unreachable host. The method then returns the empty list instead of throwing, so
-                // a down server reads as "not clustered" to callers.
-                if (ex.HResult == -2147023143 || ex.HResult ==-2146233088)
+                // Any exception whose underlying cause carries one of these two HResult values is
+                // treated as an unreachable host. The method then returns the empty list instead of
+                // throwing, so a down server reads as "not clustered" to callers.
+                int causeHResult = (ex.InnerException ?? ex).HResult;
+                if (causeHResult == -2147023143 || causeHResult ==-2146233088)
                 {//Server Down
                     string host_address = NimbleResourceManager.getFormattedString(MsgID.HostNotFoundAuth.ToString(), WMIHostNode.Address.DisplayHostName, WMIHostNode.Address.DisplayWindowsUserName);
 
@@ -378,7 +379,7 @@ namespace Alvivia.Common.Helpers
                     // method falls through to return an empty list.
                     List<ManagementStatus> IgnoreError = new List<System.Management.ManagementStatus>() {
                         ManagementStatus.InvalidClass, ManagementStatus.InvalidNamespace, ManagementStatus.NotFound  };
-                    ProcessManagementException(ex, WMIHostNode["ROOT\\MSCluster"], IgnoreError, "WMIClusterHelper.GetClusterNodeNames", "MSCluster_Node", null
+                    ProcessManagementException(ex.InnerException ?? ex, WMIHostNode["ROOT\\MSCluster"], IgnoreError, "WMIClusterHelper.GetClusterNodeNames", "MSCluster_Node", null
                         );
                 }
             }
