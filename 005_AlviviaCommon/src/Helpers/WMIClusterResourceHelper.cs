@@ -135,8 +135,9 @@ namespace Alvivia.Common.Helpers
                             (int)storageIdentifiers[i].IdentifierSize);
                         break;
                     case StorageIdCodeSet.Utf8:
-                        storageIdentifiers[i].Identifiers = Marshal.PtrToStringUni(ptra,
-                            (int)storageIdentifiers[i].IdentifierSize);
+                        byte[] utf8Bytes = new byte[storageIdentifiers[i].IdentifierSize];
+                        Marshal.Copy(ptra, utf8Bytes, 0, utf8Bytes.Length);
+                        storageIdentifiers[i].Identifiers = System.Text.Encoding.UTF8.GetString(utf8Bytes);
                         break;
                     default:
                         // Any code set other than Ascii or Utf8 is turned into space-separated hex
@@ -357,9 +358,18 @@ namespace Alvivia.Common.Helpers
 
             if (device.NumberOfIdentifiers > 0)
             {
-                IntPtr ptrArr = Marshal.UnsafeAddrOfPinnedArrayElement(
-                    byteArrDiskUniqueIDs, 0);
-                var idsV = DiskUniqueIdstoStorageId(ptrArr, device);
+                GCHandle pin = GCHandle.Alloc(byteArrDiskUniqueIDs, GCHandleType.Pinned);
+                STORAGE_IDENTIFIER[] idsV;
+                try
+                {
+                    IntPtr ptrArr = Marshal.UnsafeAddrOfPinnedArrayElement(
+                        byteArrDiskUniqueIDs, 0);
+                    idsV = DiskUniqueIdstoStorageId(ptrArr, device);
+                }
+                finally
+                {
+                    pin.Free();
+                }
                 for (int i = 0; i < device.NumberOfIdentifiers; i++)
                 {
                     string idString = "";
