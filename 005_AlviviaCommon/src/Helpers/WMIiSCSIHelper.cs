@@ -371,6 +371,7 @@ namespace Alvivia.Common.Helpers
                 // 10 tries @ 5 seconds 
                 int maxTries = 10;
                 int sleepMs = 5000;
+                Exception priorException = firstException;
                 // Because the comparison is <=, the loop makes maxTries + 1 = 11 attempts, adding
                 // up to about 55 s of sleeping per session in the worst case.
                 for (int tryCount = 0; tryCount <= maxTries; tryCount++)
@@ -388,9 +389,9 @@ namespace Alvivia.Common.Helpers
                         }
                         // clear anythign that might be set by prior attempt
                         // becase we are trying again and succeeded so this is not an error
-                        firstException = null;
-                        // A successful disconnect clears any earlier error, including one recorded
-                        // for a previous session or a favorite removal.
+                        firstException = priorException;
+                        // A successful disconnect clears only errors from earlier attempts on this
+                        // session; errors from previous sessions or favorite removal are kept.
                         break;
                     }
                     catch (Exception e)
