@@ -44,7 +44,7 @@ namespace Alvivia.Common.Helpers
       // "C:" splits into one part and "C:\" into two with an empty second part; both count as a
       // drive letter, while "C:\dir" does not.
       string[] path_array = path.Split(Path.DirectorySeparatorChar, '\\');
-      if (path_array.Length == 1 || path_array.Length == 2)
+      if ((path_array.Length == 1 || path_array.Length == 2) && path_array[0].EndsWith(":", StringComparison.Ordinal))
       {
         if (path_array.Length == 2 && path_array[1] != "")
         {
