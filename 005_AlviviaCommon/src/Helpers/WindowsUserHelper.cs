@@ -40,10 +40,10 @@ namespace Alvivia.Common.Helpers
         string host = WindowsHostHelper.CurrentHostName();
         if (!String.IsNullOrEmpty(host))
         {
-          // Splitting on "." takes the part after the first dot, so the backslash is kept in that
-          // part.
-          string[] split_string = WindowsUser.Split(".".ToCharArray()[0]);
-            netBiosWindowsUser = host + @"\" + split_string[1];
+          // Splitting on the first "." only takes the rest of the name, without its leading
+          // backslash.
+          string[] split_string = WindowsUser.Split(".".ToCharArray(), 2);
+            netBiosWindowsUser = host + @"\" + split_string[1].TrimStart('\\');
         }
         return netBiosWindowsUser;
       }
@@ -111,8 +111,12 @@ namespace Alvivia.Common.Helpers
       string[] split_string = host.Split(".".ToCharArray()[0]);
       host = split_string[0];
 
-      // Throws when LOGONSERVER or USERDOMAIN is not set, because the environment read returns
-      // null.
+      // When LOGONSERVER or USERDOMAIN is not set, the environment read returns null and the
+      // user is not treated as logged on to a local workgroup.
+      if (logonserver == null || userdomain == null)
+      {
+        return false;
+      }
       logonserver = logonserver.Replace(@"\", ""); // remove the new format of the log-on server (follows \\HOSTNAME format)
       split_string = logonserver.Split(".".ToCharArray()[0]);
       logonserver = split_string[0];
