@@ -282,7 +282,7 @@ namespace Alvivia.Common.Helpers
                             null, "WMIVolumeHelper.GetAccessPaths", PartitionClassNamePath, "GetAccessPaths");
                         // Assigned only after the return code has been processed. A failed attempt
                         // leaves the previous value, which starts as an empty array.
-                        accessPaths = (string[])outParams["AccessPaths"];
+                        accessPaths = (string[])outParams["AccessPaths"] ?? new string[0];
                     }
                 }
                 catch (Exception e)
@@ -333,9 +333,8 @@ namespace Alvivia.Common.Helpers
             }
             else
             {
-                // Here DiskId is used unescaped, because it goes into an object path rather than a
-                // query filter.
-                className = className + ".DiskId='" + DiskId + "',Offset='" + Offset + "'";
+                // Backslashes in DiskId are doubled, because the object path treats them as escapes.
+                className = className + ".DiskId='" + DiskId.Replace("\\", "\\\\") + "',Offset='" + Offset + "'";
             }
             return className;
         }
@@ -727,10 +726,9 @@ namespace Alvivia.Common.Helpers
 
         public void SetVolumeAttributesForAllPartitionsOnTheDisk(string diskId, uint numberOfPartitions)
         {
-            // The count runs from partition 1 while partitionNumber is less than
-            // numberOfPartitions. For example, 4 covers partitions 1, 2 and 3, and 0 or 1 covers
-            // none.
-            for (int partitionNumber = 1; partitionNumber < numberOfPartitions; partitionNumber++)
+            // The count runs from partition 1 up to and including numberOfPartitions. For
+            // example, 4 covers partitions 1, 2, 3 and 4, and 0 covers none.
+            for (int partitionNumber = 1; partitionNumber <= numberOfPartitions; partitionNumber++)
             {
                 SetVolumeAttributes(diskId, partitionNumber.ToString());
             }
@@ -753,11 +751,12 @@ namespace Alvivia.Common.Helpers
             try
             {
                 Dictionary<int, List<KeyValuePair<string, object>>> instance = GetWMIProperties("ROOT\\Microsoft\\Windows\\Storage", className, QueryReturnProperties, QueryListProperties);
-                // The result is true only when exactly one partition matches the disk and
-                // partition numbers.
+                // The result is the IsShadowCopy value when exactly one partition matches the disk
+                // and partition numbers.
                 if (instance.Count == 1)
                 {
-                    isShadowCopy = true;
+                    List<KeyValuePair<string, object>> properties = instance[0];
+                    isShadowCopy = (bool)properties[2].Value;
                 }
             }
             catch (Exception e)
