@@ -168,7 +168,7 @@ namespace Alvivia.Common.Logging
                     if (null != policyData.MatchingRules)
                     {
                         // Iterate and remove
-                        foreach (MatchingRuleData mrd in policyData.MatchingRules)
+                        foreach (MatchingRuleData mrd in new List<MatchingRuleData>(policyData.MatchingRules))
                         {
                             policyData.MatchingRules.Remove(mrd.Name);
                         }
@@ -209,7 +209,7 @@ namespace Alvivia.Common.Logging
 
             // Constructs a node in a policy matching rule collection.
             MatchingRuleData mrd1 = new MatchingRuleData("Namespace Matching Rule", typeof(NamespaceMatchingRule));
-            MatchingRuleData mrd2 = new MatchingRuleData("Type Matching Rule", typeof(NamespaceMatchingRule));
+            MatchingRuleData mrd2 = new MatchingRuleData("Type Matching Rule", typeof(TypeMatchingRule));
 
             matchingRuleDatas.Add(mrd1);
             matchingRuleDatas.Add(mrd2);

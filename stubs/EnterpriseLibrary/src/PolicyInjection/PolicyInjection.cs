@@ -70,4 +70,11 @@ namespace Microsoft.Practices.EnterpriseLibrary.PolicyInjection.MatchingRules
     public class NamespaceMatchingRule
     {
     }
+
+    /// <summary>
+    /// Matches members of named types (named in configuration by its type only).
+    /// </summary>
+    public class TypeMatchingRule
+    {
+    }
 }
