@@ -523,6 +523,7 @@ namespace Alvivia.Common.iSCSI
                     string ipAddress = FindIpAddressFromPortNumber(portNumber, itorPortsWithAccessToTargetPortals);
                     if (string.IsNullOrEmpty(ipAddress))
                     {
+                        persistentLogin = info;
                         result = true;
                         break;
                     }
@@ -1253,6 +1254,11 @@ namespace Alvivia.Common.iSCSI
                                         {
                                             // Only record last login error if there was a failure
                                             loginError = error;
+                                            failedAttempts++;
+                                            if (failedAttempts >= retries)
+                                            {
+                                                break;
+                                            }
                                         }
 
                                         System.Threading.Thread.Sleep(1000);
@@ -1968,7 +1974,7 @@ namespace Alvivia.Common.iSCSI
             {
                 string results = "Unknown";
 
-                if (_tgtMappings != null)
+                if (_tgtMappings != null && _tgtMappings.Count > 0)
                 {
                     results = _tgtMappings[0].InitiatorNodeName;
                 }
