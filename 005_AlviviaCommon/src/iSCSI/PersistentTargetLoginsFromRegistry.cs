@@ -152,7 +152,7 @@ namespace Alvivia.Common.iSCSI
                         {
                             // OpenSubKey doesn't work because '*' is a wildcard character.  
                             // Instead, manually match the sub-key with a StartsWith() method.
-                            if (keyName.StartsWith(Target.TargetName))
+                            if (IsKeyForTarget(keyName, Target.TargetName))
                             {
                                 using (RegistryKey theRegKey = _persistentTargetsRegKey.OpenSubKey(keyName))
                                 {
@@ -450,6 +450,20 @@ namespace Alvivia.Common.iSCSI
             }
         }
 
+
+        /// <summary>
+        /// True when the key name is the target name itself or the target name followed by a
+        /// character that cannot be part of an iSCSI name.
+        /// </summary>
+        private static bool IsKeyForTarget(string keyName, string targetName)
+        {
+            if (!keyName.StartsWith(targetName))
+                return false;
+            if (keyName.Length == targetName.Length)
+                return true;
+            char next = keyName[targetName.Length];
+            return !(char.IsLetterOrDigit(next) || next == '.' || next == '-' || next == ':');
+        }
 
         /// <summary>
         /// Reads bytes 52 to 55 with no length check, so a blob shorter than 56 bytes throws.
