@@ -308,7 +308,6 @@ namespace MellaTia
         Msg_Delete_ClusterDiskResourceVolumes,
         Msg_Error_GetClusterDiskResourceForVolume,
         Msg_Error_DeviceIsBusySuggestion,
-        Msg_Disconnect_VolumesWarningMsg,
         /// <summary>
         /// Pinned at 207, so this member and those after it keep their values whatever is inserted
         /// above. A later line is assigned 208 regardless of what comes before.
@@ -657,7 +656,8 @@ namespace MellaTia
         // 001 CsharpInterface, 008 MigrateNWT
         CSWRPR_CMDLET_NAME,
         NOT_CONFIGURED_NWT,
-        USER_DATA_DOES_NOT_EXIST
+        USER_DATA_DOES_NOT_EXIST,
+        Msg_Disconnect_VolumesWarningMsg
         
         // End of ApplicationMessages
     } // MsgID
