@@ -913,7 +913,7 @@ namespace Alvivia.Powershell.Application
             //if the Db is accessible/online then only we can do the Databasefile match as such db is only created in memory and this is not available before DBStartup.
             foreach (VssComponentDescriptor comp in vssWriterDescriptor.ComponentDescriptors)
             {
-                if (comp.FullPath.ToLower().Contains(component.ToLower()))
+                if (IsComponentPath(comp.FullPath, component))
                 {
                     foreach (VssWMFileDescriptor file in comp.Files)
                     {
@@ -1024,6 +1024,13 @@ namespace Alvivia.Powershell.Application
             }
         }
         
+        private static bool IsComponentPath(string fullPath, string component)
+        {
+            string path = fullPath.ToLower();
+            string target = component.ToLower();
+            return path == target || path.EndsWith("\\" + target);
+        }
+
         /// <summary>
         /// Using Vss API ,find the volume hosting the db
         /// </summary>
@@ -1039,7 +1046,7 @@ namespace Alvivia.Powershell.Application
             string component = builder.Append(dbInstanceName).Append('\\').Append(dbName).ToString();
             foreach (VssComponentDescriptor comp in writer.ComponentDescriptors)
             {
-                if (comp.FullPath.ToLower().Contains(component.ToLower()))
+                if (IsComponentPath(comp.FullPath, component))
                 {
                     GetVolumes(dbName, volumeNames, comp);
                     return;
