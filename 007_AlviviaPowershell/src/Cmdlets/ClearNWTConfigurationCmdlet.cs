@@ -173,6 +173,11 @@ namespace Alvivia.Powershell.Cmdlets
                 // left by other users keep the address entry alive.
                 usernames.AddRange(NWTProfileContainer.SearchGroupMgmtProfiles(GroupMgmtIP));
             }
+            else if (CurrentWindowsUser.IsPresent)
+            {
+                // Profiles saved by other users for this address keep the address entry alive.
+                usernames.AddRange(NWTProfileContainer.SearchGroupMgmtProfiles(GroupMgmtIP));
+            }
 
             // If none are left for this IP address, delete the local entry for this IP address using the 
             // null username to indicate to do this.
