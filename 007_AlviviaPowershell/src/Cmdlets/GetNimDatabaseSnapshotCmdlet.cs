@@ -460,6 +460,8 @@ namespace Alvivia.Powershell.Cmdlets
             Dictionary<string, List<NimDatabaseSnapshot>> perVolCollsnapCollDetailsWithoutMetadata
                  = new Dictionary<string, List<NimDatabaseSnapshot>>();
 
+            NimPSApplicationBase obj = null;
+
             try
             {
                 // Both the success path and the catch path release the permit once. The early
@@ -474,7 +476,7 @@ namespace Alvivia.Powershell.Cmdlets
 
                 // Each thread builds its own base object, so each array gets its own session and
                 // helpers, and threads share no connection state.
-                NimPSApplicationBase obj = new NimPSApplicationBase(CMDLET_NAME,
+                obj = new NimPSApplicationBase(CMDLET_NAME,
                               MsgID.PowerShell_InitiatorGroup__NOT_FOUND, Pscmdlet);
 
                 obj.WrapperForSetupSession((IPAddress)arrayMgmtIP);
@@ -504,7 +506,8 @@ namespace Alvivia.Powershell.Cmdlets
                 Log.Information(message);
                 perVolCollsnapCollWithMetadata.Clear();
                 perVolCollsnapCollWithoutMetadata.Clear();
-                CloseNimSession();
+                CloseNimSession(obj.AlviviaSession, false);
+                obj = null;
                 Log.Information($"Succefully Closed the Nimble Session for Mgmt Array '{arrayMgmtIP.ToString()}'");
                 message = $"exiting thread '{Thread.CurrentThread.ManagedThreadId}' ";
                 Log.Verbose(message);
@@ -530,7 +533,10 @@ namespace Alvivia.Powershell.Cmdlets
             }
             finally
             {
-                CloseNimSession();
+                if (obj != null)
+                {
+                    CloseNimSession(obj.AlviviaSession, false);
+                }
             }
         }
 
@@ -1160,7 +1166,7 @@ namespace Alvivia.Powershell.Cmdlets
                                 actualDbName.Add(data[1]);
                             }
                         }
-                        else
+                        else if (data.Length > 2)
                         {
                             if (!actualInstanceName.Contains(data[1]))
                             {
