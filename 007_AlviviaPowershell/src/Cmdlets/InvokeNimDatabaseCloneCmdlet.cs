@@ -1249,7 +1249,7 @@ namespace Alvivia.Powershell.Cmdlets
 
             if (IsSnapShotCollectionClone())
             {
-                if (SQLInstance != null && DBName != null)
+                if (SQLInstance != null || DBName != null)
                 {
                     FindRelevantSnapshotForGivenInput(totalSnapshotsToClone, snapShotToRetain);
                     totalSnapshotsToClone.Clear();
