@@ -214,9 +214,9 @@ namespace Alvivia.Powershell.Cmdlets
                         }
                         catch (Exception e)
                         {
-                            // Dictionary.Add throws if the same volume fails on a second node, so
-                            // only one failure per volume can be recorded across all nodes.
-                            FailedToDisConnectVolumes.Add(vol, e);
+                            // A volume that fails on a second node replaces its earlier entry, so
+                            // only one failure per volume is recorded across all nodes.
+                            FailedToDisConnectVolumes[vol] = e;
                         }
                     }
 
@@ -247,8 +247,8 @@ namespace Alvivia.Powershell.Cmdlets
                         catch(Exception e)
                         {
                             // The same rule applies here: a volume already recorded as failed on
-                            // an earlier node would make Add throw.
-                            FailedToDisConnectVolumes.Add(vol, e);
+                            // an earlier node has its entry replaced.
+                            FailedToDisConnectVolumes[vol] = e;
                         }
                     }
                 }
