@@ -1220,7 +1220,7 @@ namespace Alvivia.Powershell.Cmdlets
             snapCollObjList = SnapshotHelper.GetAllSnapshotCollectionOfVolColl(volCollName, columns);
             // OrderByDescending is lazy, so each ElementAt below re-sorts the list; index 0 is the
             // newest by CreationTime and index 1 the next newest. With one collection only latest
-            // is set; with an empty list ElementAt(0) throws ArgumentOutOfRangeException.
+            // is set; with an empty list both are null.
             sortedSnaps = snapCollObjList.OrderByDescending(p => p.CreationTime);
 
             if (snapCollObjList.Count > 1)
@@ -1230,7 +1230,7 @@ namespace Alvivia.Powershell.Cmdlets
             }
             else
             {
-                latestSnapcoll = sortedSnaps.ElementAt(0);
+                latestSnapcoll = sortedSnaps.ElementAtOrDefault(0);
                 secondLatestSnapcoll = null;
             }
         }
