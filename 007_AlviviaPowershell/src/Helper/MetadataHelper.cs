@@ -66,8 +66,10 @@ namespace Alvivia.Powershell.Helper
                 HashSet<string> fieldNames = new HashSet<string>() { VolumeCollection.NAME, VolumeCollection.APP_SYNC, VolumeCollection.ID, VolumeCollection.VOLUME_COUNT, VolumeCollection.METADATA };
                 foreach (var dbName in successfulDbNames)
                 {
-                    if (!LocalAlviviaDBDetails.TryGetValue(dbName, out tempDbObj))
+                    Tuple<string, IList<NimbleVolume>, NimDatabase> foundDbObj;
+                    if (!LocalAlviviaDBDetails.TryGetValue(dbName, out foundDbObj))
                         continue;
+                    tempDbObj = foundDbObj;
 
                     Log.Information("Updating volume collection '{0}' on Array '{2}'  with metatdata for Database {1}", tempDbObj.Item1, dbName, tempDbObj.Item2.First().GroupManagementIP);
 
@@ -403,8 +405,11 @@ namespace Alvivia.Powershell.Helper
                     mainSnapObjName = string.Empty;
 
                     // fetch the dbObj
-                    if (LocalAlviviaDBDetails.TryGetValue(dbNames, out tempDbObj))
+                    Tuple<string, IList<NimbleVolume>, NimDatabase> foundDbObj;
+                    bool dbFound = LocalAlviviaDBDetails.TryGetValue(dbNames, out foundDbObj);
+                    if (dbFound)
                     {
+                        tempDbObj = foundDbObj;
                         // if not already there Get SnapshotCollection Objects
                         if (!(snapcolldictObj.TryGetValue(tempDbObj.Item1, out listOfSnapCollObj)))
                         {
@@ -440,10 +445,9 @@ namespace Alvivia.Powershell.Helper
                         PrepareMetadataForDB(dbNames.Split(',').ToList(), "sql", MetaDatalistObjToUpdate, null, crashConsistent);
                     }
 
-                    // This runs even if the TryGetValue lookup failed. In that case
-                    // listOfSnapCollObj may be null or belong to an earlier database, and
-                    // AddSnapshotMetadataToCache throws ArgumentException on null.
-                    if (!crashConsistent)
+                    // This runs only when the lookup succeeded, so listOfSnapCollObj belongs to
+                    // this database.
+                    if (!crashConsistent && dbFound)
                         AddSnapshotMetadataToCache(listOfSnapCollObj, dbNames, LocalAlviviaDBDetails);
                 }
 
@@ -456,8 +460,7 @@ namespace Alvivia.Powershell.Helper
                     // the per-database names have been collected. The cluster flag comes from the
                     // last looked-up database.
                     MetaDatalistObjToUpdate.Add(CreateKeyValue("winapp_ns_db_version", GetSqlVersion(successfulDbNames, LocalAlviviaDBDetails), MetaDatalistObjToUpdate));
-                    // If the last successfulDbNames entry had no match, tempDbObj.Item3 may be
-                    // null at this point.
+                    // tempDbObj holds the last matched database at this point.
                     MetaDatalistObjToUpdate.Add(CreateKeyValue("winapp_ns_cluster_enabled", tempDbObj.Item3.DbClusterEnabled.ToString(), MetaDatalistObjToUpdate));
                     // Only the collections for the last volume collection seen receive the
                     // metadata.
