@@ -380,7 +380,7 @@ namespace GroupRegistration
             lblaskcredentials.Hide();
             // This assumes the output begins with the 13-character prefix "Registered : " (10
             // letters plus " : "). The rest of the text is taken as the group IP.
-            cmbgroupip.Text = groupIP.Substring(13);
+            cmbgroupip.Text = groupIP.Substring(13).Trim();
             txtusername.Text = "";
             txtpwd.Text = "";
             txtusername.Enabled = false;
@@ -447,6 +447,7 @@ namespace GroupRegistration
                     // are left unchanged.
                     if (cmbgroupip.Items.Contains(IPAddress.Parse(cmbgroupip.Text)))
                     {
+                        cmbgroupip.SelectedItem = IPAddress.Parse(cmbgroupip.Text);
                         PopulateCredentialforVSSGroup();
                     }
                     else
