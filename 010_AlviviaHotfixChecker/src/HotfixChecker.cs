@@ -99,6 +99,7 @@ namespace Alvivia.HotfixChecker
             try
             {
                 this._hotfixXmlFullFilePath = hotfixFileFullPath;
+                this._exception = null;
                 this.GetHotfixXmlFileMetadata();
             }
             catch (Exception ex)
