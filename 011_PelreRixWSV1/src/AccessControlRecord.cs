@@ -560,10 +560,14 @@ namespace PelreRix.WS.V1
         public override int GetHashCode()
         {
             // The anonymous type hashes the raw fields, not the getters, so this never throws on
-            // unpopulated fields. It also hashes the lists by reference, so two records that
-            // Equals accepts through equal but distinct lists can get different hash codes.
+            // unpopulated fields. The lists are hashed by their contents, in order.
             return new { 
-                idField, apply_toField, chap_user_idField, chap_user_nameField, initiator_group_idField, initiator_group_nameField, lunField, vol_idField, vol_nameField, vol_agent_typeField, pe_idField, pe_nameField, pe_lunField, snap_idField, snap_nameField, pe_idsField, snaplunsField, creation_timeField, last_modifiedField, access_protocolField}.GetHashCode();
+                idField, apply_toField, chap_user_idField, chap_user_nameField, initiator_group_idField, initiator_group_nameField, lunField, vol_idField, vol_nameField, vol_agent_typeField, pe_idField, pe_nameField, pe_lunField, snap_idField, snap_nameField, pe_idsHash = ListHash(pe_idsField), snaplunsHash = ListHash(snaplunsField), creation_timeField, last_modifiedField, access_protocolField}.GetHashCode();
+        }
+
+        private static int ListHash<T>(List<T> list)
+        {
+            return list == null ? 0 : list.Aggregate(0, (h, x) => unchecked(h * 31 + (x == null ? 0 : x.GetHashCode())));
         }
 
         /// <summary> Get a string representation of the object. </summary>
