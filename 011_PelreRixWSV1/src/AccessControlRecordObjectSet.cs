@@ -100,7 +100,7 @@ namespace PelreRix.WS.V1
         {
             DataListWrapper<AccessControlRecord>
                 dataListWrapper =
-                    ((GroupMgmtClient)client).List<AccessControlRecord>(PATH, RESPONSE_LIST_TYPE, filter);
+                    ((GroupMgmtClient)client).List<AccessControlRecord>(PATH, RESPONSE_LIST_TYPE, fields, filter);
             return dataListWrapper.Data;
         }
 
