@@ -105,7 +105,7 @@ namespace PelreRix.WS.V1
         {
             DataListWrapper<ActiveDirectoryMembership>
                 dataListWrapper =
-                    ((GroupMgmtClient)client).List<ActiveDirectoryMembership>(PATH, RESPONSE_LIST_TYPE, filter);
+                    ((GroupMgmtClient)client).List<ActiveDirectoryMembership>(PATH, RESPONSE_LIST_TYPE, fields, filter);
             return dataListWrapper.Data;
         }
 
