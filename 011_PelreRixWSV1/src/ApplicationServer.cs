@@ -290,12 +290,21 @@ namespace PelreRix.WS.V1
         /// <summary>
         /// The hash is built from the raw backing fields through an anonymous type, so it never
         /// consults IsPopulated and does not throw for unpopulated fields. The metadata list
-        /// contributes through List's own GetHashCode, which is reference based.
+        /// contributes through the hash codes of its entries, independent of their order.
         /// </summary>
         public override int GetHashCode()
         {
-            int hash = new {idField, nameField, hostnameField, portField, usernameField, descriptionField, passwordField, server_typeField, metadataField, creation_timeField, last_modifiedField}.GetHashCode();
+            int hash = new {idField, nameField, hostnameField, portField, usernameField, descriptionField, passwordField, server_typeField, metadataField = MetadataHash(metadataField), creation_timeField, last_modifiedField}.GetHashCode();
             return hash;
+        }
+
+        private static int MetadataHash(List<NsKeyValue> list)
+        {
+            int h = 0;
+            if (list != null)
+                foreach (NsKeyValue kv in list)
+                    h = unchecked(h + (kv != null ? kv.GetHashCode() : 0));
+            return h;
         }
 
         public override string ToString()
