@@ -197,12 +197,12 @@ namespace PelreRix.WS.V1
         /// </summary>
         public override int GetHashCode()
         {
-            // The anonymous type hashes the list field through List's own GetHashCode, which is
-            // reference based.
+            // The anonymous type hashes the list by its element count, so lists that compare
+            // equal give the same hash.
             return new
             {
                 idField,
-                array_listField,
+                array_listCount = this.array_listField != null ? this.array_listField.Count : 0,
                 array_countField,
                 group_idField,
                 group_nameField
