@@ -16,7 +16,7 @@ namespace PelreRix.WS.V1 {
 
 		/// <summary>
 		/// Relative resource path shared by list, get, update, delete and the action calls; the
-		/// action name is appended by PostAction.
+		/// action name is appended by PostBulkAction.
 		/// </summary>
 		protected static readonly string PATH = "v1/certificates";
 		/// <summary>
@@ -285,7 +285,7 @@ namespace PelreRix.WS.V1 {
 			// The parameter map is placed under "data" only after every optional key has been
 			// added.
 			response.Add("data", data);
-			(client as GroupMgmtClient).PostAction(PATH, (String)data["id"], "gen", response);
+			(client as GroupMgmtClient).PostBulkAction(PATH, "gen", response);
 		}
 
 
@@ -359,7 +359,7 @@ namespace PelreRix.WS.V1 {
 				data.Add("force", force);
 			}
 			response.Add("data", data);
-			(client as GroupMgmtClient).PostAction(PATH, (String)data["id"], "import_cert", response);
+			(client as GroupMgmtClient).PostBulkAction(PATH, "import_cert", response);
 		}
 
 
@@ -400,7 +400,7 @@ namespace PelreRix.WS.V1 {
 				data.Add("ocsp", ocsp);
 			}
 			response.Add("data", data);
-			(client as GroupMgmtClient).PostAction(PATH, (String)data["id"], "verify", response);
+			(client as GroupMgmtClient).PostBulkAction(PATH, "verify", response);
 		}
 
 	}
