@@ -101,7 +101,7 @@ namespace PelreRix.WS.V1 {
 		/// </param>
 		public List<ChapUser> GetObjectList(HashSet<string> fields, SearchFilter filter)
 		{
-			var result = (client as GroupMgmtClient).List<ChapUser>(PATH, RESPONSE_LIST_TYPE, filter);
+			var result = (client as GroupMgmtClient).List<ChapUser>(PATH, RESPONSE_LIST_TYPE, fields, filter);
 			return result.Data;
 		}
 
