@@ -101,8 +101,8 @@ namespace PelreRix.WS.V1 {
 		/// </param>
 		public List<Controller> GetObjectList(HashSet<string> fields, SearchFilter filter)
 		{
-			// The fields set is not included in this request; only the filter is sent.
-			var result = (client as GroupMgmtClient).List<Controller>(PATH, RESPONSE_LIST_TYPE, filter);
+			// Both the fields set and the filter are sent with this request.
+			var result = (client as GroupMgmtClient).List<Controller>(PATH, RESPONSE_LIST_TYPE, fields, filter);
 			return result.Data;
 		}
 
