@@ -704,13 +704,13 @@ public class Disk : GroupMgmtObject
 
     /// <summary>
     /// Reads the backing fields directly, so it never throws on unpopulated fields, unlike Equals.
-    /// The anonymous type combines its members' own hash codes, so the list contributes its List
-    /// hash code.
+    /// The anonymous type combines its members' own hash codes, so the list contributes its item
+    /// count.
     /// </summary>
     public override int GetHashCode() {
           // The member list must match the fields compared in Equals. A new field left out here
           // still yields consistent hashes, only with more collisions.
-          return new { idField , is_dfcField , serialField , pathField , shelf_serialField , shelf_locationField , shelf_idField , shelf_location_idField , vshelf_idField , slotField , bankField , modelField , vendorField , firmware_versionField , hbaField , portField , sizeField , stateField , typeField , block_typeField , raid_idField , raid_resync_percentField , raid_resync_current_speedField , raid_resync_average_speedField , raid_stateField , disk_internal_stat_1Field , smart_attribute_listField , disk_opField , forceField , array_nameField , array_idField , partial_response_okField }.GetHashCode();
+          return new { idField , is_dfcField , serialField , pathField , shelf_serialField , shelf_locationField , shelf_idField , shelf_location_idField , vshelf_idField , slotField , bankField , modelField , vendorField , firmware_versionField , hbaField , portField , sizeField , stateField , typeField , block_typeField , raid_idField , raid_resync_percentField , raid_resync_current_speedField , raid_resync_average_speedField , raid_stateField , disk_internal_stat_1Field , smart_attribute_listCount = (smart_attribute_listField == null ? 0 : smart_attribute_listField.Count) , disk_opField , forceField , array_nameField , array_idField , partial_response_okField }.GetHashCode();
         }
 
         /// <summary>
