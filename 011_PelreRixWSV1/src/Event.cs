@@ -533,7 +533,7 @@ namespace PelreRix.WS.V1
 
         /// <summary>
         /// Reads the raw fields through an anonymous type, so hashing never throws for unpopulated
-        /// fields. The list contributes its own GetHashCode.
+        /// fields. The list contributes a hash built from its elements.
         /// </summary>
         public override int GetHashCode()
         {
@@ -552,8 +552,21 @@ namespace PelreRix.WS.V1
 				summaryField,
 				activityField,
 				alarm_idField,
-				paramsField,
+				paramsHash = paramsHashCode(paramsField),
 				tenant_idField}.GetHashCode();
+        }
+
+        private static int paramsHashCode(List<NsKeyValue> list)
+        {
+            int hash = 0;
+            if (list != null)
+            {
+                foreach (NsKeyValue item in list)
+                {
+                    hash = unchecked(hash + (item == null ? 0 : item.GetHashCode()));
+                }
+            }
+            return hash;
         }
 
         /// <summary>
