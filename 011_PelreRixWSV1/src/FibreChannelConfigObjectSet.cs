@@ -101,8 +101,8 @@ namespace PelreRix.WS.V1 {
 		/// </param>
 		public List<FibreChannelConfig> GetObjectList(HashSet<string> fields, SearchFilter filter)
 		{
-			// The fields set is not sent; only the filter is.
-			var result = (client as GroupMgmtClient).List<FibreChannelConfig>(PATH, RESPONSE_LIST_TYPE, filter);
+			// Both the fields set and the filter are sent.
+			var result = (client as GroupMgmtClient).List<FibreChannelConfig>(PATH, RESPONSE_LIST_TYPE, fields, filter);
 			return result.Data;
 		}
 
