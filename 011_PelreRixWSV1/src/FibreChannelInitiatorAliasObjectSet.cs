@@ -108,8 +108,8 @@ namespace PelreRix.WS.V1 {
 		/// </summary>
 	    public List<FibreChannelInitiatorAlias> GetObjectList(HashSet<string> fields, SearchFilter filter)
 	    {
-		// Only the filter is passed on here. The fields argument does not reach the request.
-		DataListWrapper<FibreChannelInitiatorAlias> dataList = (client as GroupMgmtClient).List<FibreChannelInitiatorAlias>(PATH, RESPONSE_LIST_TYPE, filter);
+		// Both the fields and the filter are passed on to the request.
+		DataListWrapper<FibreChannelInitiatorAlias> dataList = (client as GroupMgmtClient).List<FibreChannelInitiatorAlias>(PATH, RESPONSE_LIST_TYPE, fields, filter);
 		return dataList.Data;
 	    }
 
