@@ -100,8 +100,8 @@ namespace PelreRix.WS.V1 {
 		/// </summary>
 	    public List<FibreChannelPort> GetObjectList(HashSet<string> fields, SearchFilter filter)
 	    {
-		// The fields argument is not sent; only the filter is.
-		DataListWrapper<FibreChannelPort> dataList = (client as GroupMgmtClient).List<FibreChannelPort>(PATH, RESPONSE_LIST_TYPE, filter);
+		// Both the fields and the filter are sent.
+		DataListWrapper<FibreChannelPort> dataList = (client as GroupMgmtClient).List<FibreChannelPort>(PATH, RESPONSE_LIST_TYPE, fields, filter);
 		return dataList.Data;
 	    }
 
