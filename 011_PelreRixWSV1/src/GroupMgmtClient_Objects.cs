@@ -28,7 +28,7 @@ namespace PelreRix.WS.V1 {
 		public List<SoftwareVersion> GetObjectList( Dictionary<string,object> filter ) { DataListWrapper<SoftwareVersion> obj = ( client as GroupMgmtClient ).List<SoftwareVersion>( PATH, RESPONSE_LIST_TYPE, filter );	return obj.Data;	}
 		public List<SoftwareVersion> GetObjectList( SearchFilter filter ) { DataListWrapper<SoftwareVersion> obj = ( client as GroupMgmtClient ).List<SoftwareVersion>( PATH, RESPONSE_LIST_TYPE, filter );	return obj.Data;	}
 		public List<SoftwareVersion> GetObjectList( HashSet<string> fields, Dictionary<string,object> filter ) { DataListWrapper<SoftwareVersion> obj = ( client as GroupMgmtClient ).List<SoftwareVersion>( PATH, RESPONSE_LIST_TYPE, fields, filter );	return obj.Data;	}
-		public List<SoftwareVersion> GetObjectList( HashSet<string> fields, SearchFilter filter ) { DataListWrapper<SoftwareVersion> obj = ( client as GroupMgmtClient ).List<SoftwareVersion>( PATH, RESPONSE_LIST_TYPE, filter );	return obj.Data;	}
+		public List<SoftwareVersion> GetObjectList( HashSet<string> fields, SearchFilter filter ) { DataListWrapper<SoftwareVersion> obj = ( client as GroupMgmtClient ).List<SoftwareVersion>( PATH, RESPONSE_LIST_TYPE, fields, filter );	return obj.Data;	}
 		
 		/// <summary>
 		/// The paged overloads return the whole DataListWrapper rather than only Data. They take
@@ -65,7 +65,7 @@ namespace PelreRix.WS.V1 {
 		public List<SpaceDomain> GetObjectList( Dictionary<string,object> filter ) { DataListWrapper<SpaceDomain> obj = ( client as GroupMgmtClient ).List<SpaceDomain>( PATH, RESPONSE_LIST_TYPE, filter );	return obj.Data;	}
 		public List<SpaceDomain> GetObjectList( SearchFilter filter ) { DataListWrapper<SpaceDomain> obj = ( client as GroupMgmtClient ).List<SpaceDomain>( PATH, RESPONSE_LIST_TYPE, filter );	return obj.Data;	}
 		public List<SpaceDomain> GetObjectList( HashSet<string> fields, Dictionary<string,object> filter ) { DataListWrapper<SpaceDomain> obj = ( client as GroupMgmtClient ).List<SpaceDomain>( PATH, RESPONSE_LIST_TYPE, fields, filter );	return obj.Data;	}
-		public List<SpaceDomain> GetObjectList( HashSet<string> fields, SearchFilter filter ) { DataListWrapper<SpaceDomain> obj = ( client as GroupMgmtClient ).List<SpaceDomain>( PATH, RESPONSE_LIST_TYPE, filter );	return obj.Data;	}
+		public List<SpaceDomain> GetObjectList( HashSet<string> fields, SearchFilter filter ) { DataListWrapper<SpaceDomain> obj = ( client as GroupMgmtClient ).List<SpaceDomain>( PATH, RESPONSE_LIST_TYPE, fields, filter );	return obj.Data;	}
 		
 		public DataListWrapper<SpaceDomain> GetObjectList( uint startRow, bool details = false) { return ( client as GroupMgmtClient ).List<SpaceDomain>( PATH, RESPONSE_LIST_TYPE, startRow, details ); }
 		public DataListWrapper<SpaceDomain> GetObjectList( uint startRow, uint endRow, bool details = false ) { return ( client as GroupMgmtClient ).List<SpaceDomain>( PATH, RESPONSE_LIST_TYPE, startRow, endRow, details ); }
@@ -96,7 +96,7 @@ namespace PelreRix.WS.V1 {
 		public List<Stat> GetObjectList( Dictionary<string,object> filter ) { DataListWrapper<Stat> obj = ( client as GroupMgmtClient ).List<Stat>( PATH, RESPONSE_LIST_TYPE, filter );	return obj.Data;	}
 		public List<Stat> GetObjectList( SearchFilter filter ) { DataListWrapper<Stat> obj = ( client as GroupMgmtClient ).List<Stat>( PATH, RESPONSE_LIST_TYPE, filter );	return obj.Data;	}
 		public List<Stat> GetObjectList( HashSet<string> fields, Dictionary<string,object> filter ) { DataListWrapper<Stat> obj = ( client as GroupMgmtClient ).List<Stat>( PATH, RESPONSE_LIST_TYPE, fields, filter );	return obj.Data;	}
-		public List<Stat> GetObjectList( HashSet<string> fields, SearchFilter filter ) { DataListWrapper<Stat> obj = ( client as GroupMgmtClient ).List<Stat>( PATH, RESPONSE_LIST_TYPE, filter );	return obj.Data;	}
+		public List<Stat> GetObjectList( HashSet<string> fields, SearchFilter filter ) { DataListWrapper<Stat> obj = ( client as GroupMgmtClient ).List<Stat>( PATH, RESPONSE_LIST_TYPE, fields, filter );	return obj.Data;	}
 		
 		public DataListWrapper<Stat> GetObjectList( uint startRow, bool details = false) { return ( client as GroupMgmtClient ).List<Stat>( PATH, RESPONSE_LIST_TYPE, startRow, details ); }
 		public DataListWrapper<Stat> GetObjectList( uint startRow, uint endRow, bool details = false ) { return ( client as GroupMgmtClient ).List<Stat>( PATH, RESPONSE_LIST_TYPE, startRow, endRow, details ); }
@@ -121,7 +121,7 @@ namespace PelreRix.WS.V1 {
 		public List<Subnet> GetObjectList( Dictionary<string,object> filter ) { DataListWrapper<Subnet> obj = ( client as GroupMgmtClient ).List<Subnet>( PATH, RESPONSE_LIST_TYPE, filter );	return obj.Data;	}
 		public List<Subnet> GetObjectList( SearchFilter filter ) { DataListWrapper<Subnet> obj = ( client as GroupMgmtClient ).List<Subnet>( PATH, RESPONSE_LIST_TYPE, filter );	return obj.Data;	}
 		public List<Subnet> GetObjectList( HashSet<string> fields, Dictionary<string,object> filter ) { DataListWrapper<Subnet> obj = ( client as GroupMgmtClient ).List<Subnet>( PATH, RESPONSE_LIST_TYPE, fields, filter );	return obj.Data;	}
-		public List<Subnet> GetObjectList( HashSet<string> fields, SearchFilter filter ) { DataListWrapper<Subnet> obj = ( client as GroupMgmtClient ).List<Subnet>( PATH, RESPONSE_LIST_TYPE, filter );	return obj.Data;	}
+		public List<Subnet> GetObjectList( HashSet<string> fields, SearchFilter filter ) { DataListWrapper<Subnet> obj = ( client as GroupMgmtClient ).List<Subnet>( PATH, RESPONSE_LIST_TYPE, fields, filter );	return obj.Data;	}
 		
 		public DataListWrapper<Subnet> GetObjectList( uint startRow, bool details = false) { return ( client as GroupMgmtClient ).List<Subnet>( PATH, RESPONSE_LIST_TYPE, startRow, details ); }
 		public DataListWrapper<Subnet> GetObjectList( uint startRow, uint endRow, bool details = false ) { return ( client as GroupMgmtClient ).List<Subnet>( PATH, RESPONSE_LIST_TYPE, startRow, endRow, details ); }
@@ -147,7 +147,7 @@ namespace PelreRix.WS.V1 {
 		public List<Subscriber> GetObjectList( Dictionary<string,object> filter ) { DataListWrapper<Subscriber> obj = ( client as GroupMgmtClient ).List<Subscriber>( PATH, RESPONSE_LIST_TYPE, filter );	return obj.Data;	}
 		public List<Subscriber> GetObjectList( SearchFilter filter ) { DataListWrapper<Subscriber> obj = ( client as GroupMgmtClient ).List<Subscriber>( PATH, RESPONSE_LIST_TYPE, filter );	return obj.Data;	}
 		public List<Subscriber> GetObjectList( HashSet<string> fields, Dictionary<string,object> filter ) { DataListWrapper<Subscriber> obj = ( client as GroupMgmtClient ).List<Subscriber>( PATH, RESPONSE_LIST_TYPE, fields, filter );	return obj.Data;	}
-		public List<Subscriber> GetObjectList( HashSet<string> fields, SearchFilter filter ) { DataListWrapper<Subscriber> obj = ( client as GroupMgmtClient ).List<Subscriber>( PATH, RESPONSE_LIST_TYPE, filter );	return obj.Data;	}
+		public List<Subscriber> GetObjectList( HashSet<string> fields, SearchFilter filter ) { DataListWrapper<Subscriber> obj = ( client as GroupMgmtClient ).List<Subscriber>( PATH, RESPONSE_LIST_TYPE, fields, filter );	return obj.Data;	}
 		
 		public DataListWrapper<Subscriber> GetObjectList( uint startRow, bool details = false) { return ( client as GroupMgmtClient ).List<Subscriber>( PATH, RESPONSE_LIST_TYPE, startRow, details ); }
 		public DataListWrapper<Subscriber> GetObjectList( uint startRow, uint endRow, bool details = false ) { return ( client as GroupMgmtClient ).List<Subscriber>( PATH, RESPONSE_LIST_TYPE, startRow, endRow, details ); }
@@ -191,7 +191,7 @@ namespace PelreRix.WS.V1 {
 		public List<Subscription> GetObjectList( Dictionary<string,object> filter ) { DataListWrapper<Subscription> obj = ( client as GroupMgmtClient ).List<Subscription>( PATH, RESPONSE_LIST_TYPE, filter );	return obj.Data;	}
 		public List<Subscription> GetObjectList( SearchFilter filter ) { DataListWrapper<Subscription> obj = ( client as GroupMgmtClient ).List<Subscription>( PATH, RESPONSE_LIST_TYPE, filter );	return obj.Data;	}
 		public List<Subscription> GetObjectList( HashSet<string> fields, Dictionary<string,object> filter ) { DataListWrapper<Subscription> obj = ( client as GroupMgmtClient ).List<Subscription>( PATH, RESPONSE_LIST_TYPE, fields, filter );	return obj.Data;	}
-		public List<Subscription> GetObjectList( HashSet<string> fields, SearchFilter filter ) { DataListWrapper<Subscription> obj = ( client as GroupMgmtClient ).List<Subscription>( PATH, RESPONSE_LIST_TYPE, filter );	return obj.Data;	}
+		public List<Subscription> GetObjectList( HashSet<string> fields, SearchFilter filter ) { DataListWrapper<Subscription> obj = ( client as GroupMgmtClient ).List<Subscription>( PATH, RESPONSE_LIST_TYPE, fields, filter );	return obj.Data;	}
 		
 		public DataListWrapper<Subscription> GetObjectList( uint startRow, bool details = false) { return ( client as GroupMgmtClient ).List<Subscription>( PATH, RESPONSE_LIST_TYPE, startRow, details ); }
 		public DataListWrapper<Subscription> GetObjectList( uint startRow, uint endRow, bool details = false ) { return ( client as GroupMgmtClient ).List<Subscription>( PATH, RESPONSE_LIST_TYPE, startRow, endRow, details ); }
@@ -235,7 +235,7 @@ namespace PelreRix.WS.V1 {
 		public List<Support> GetObjectList( Dictionary<string,object> filter ) { DataListWrapper<Support> obj = ( client as GroupMgmtClient ).List<Support>( PATH, RESPONSE_LIST_TYPE, filter );	return obj.Data;	}
 		public List<Support> GetObjectList( SearchFilter filter ) { DataListWrapper<Support> obj = ( client as GroupMgmtClient ).List<Support>( PATH, RESPONSE_LIST_TYPE, filter );	return obj.Data;	}
 		public List<Support> GetObjectList( HashSet<string> fields, Dictionary<string,object> filter ) { DataListWrapper<Support> obj = ( client as GroupMgmtClient ).List<Support>( PATH, RESPONSE_LIST_TYPE, fields, filter );	return obj.Data;	}
-		public List<Support> GetObjectList( HashSet<string> fields, SearchFilter filter ) { DataListWrapper<Support> obj = ( client as GroupMgmtClient ).List<Support>( PATH, RESPONSE_LIST_TYPE, filter );	return obj.Data;	}
+		public List<Support> GetObjectList( HashSet<string> fields, SearchFilter filter ) { DataListWrapper<Support> obj = ( client as GroupMgmtClient ).List<Support>( PATH, RESPONSE_LIST_TYPE, fields, filter );	return obj.Data;	}
 		
 		public DataListWrapper<Support> GetObjectList( uint startRow, bool details = false) { return ( client as GroupMgmtClient ).List<Support>( PATH, RESPONSE_LIST_TYPE, startRow, details ); }
 		public DataListWrapper<Support> GetObjectList( uint startRow, uint endRow, bool details = false ) { return ( client as GroupMgmtClient ).List<Support>( PATH, RESPONSE_LIST_TYPE, startRow, endRow, details ); }
