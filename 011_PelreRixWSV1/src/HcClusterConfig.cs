@@ -254,8 +254,8 @@ namespace PelreRix.WS.V1
             /// </summary>
             get
             {
-                // The password is held and returned as a plain string. The same value appears in
-                // ToString whenever PASSWORD is populated.
+                // The password is held and returned as a plain string. ToString writes a mask in
+                // its place whenever PASSWORD is populated.
                 if (!IsPopulated(PASSWORD)) throw new MissingFieldException(PASSWORD);
                 return passwordField;
             }
@@ -468,23 +468,22 @@ namespace PelreRix.WS.V1
             // even when all their fields match.
             if (thatobject == null || GetType() != thatobject.GetType()) return false;
             var thatHcClusterConfig = (HcClusterConfig)thatobject;
-            // The comparison goes through the public getters, so Equals throws
-            // MissingFieldException if any field is unpopulated on either object. It does not
-            // treat that field as unequal.
-            if (!CompareBaseTypes(Id, thatHcClusterConfig.Id)) return false;
-            if (!CompareBaseTypes(UniqueId, thatHcClusterConfig.UniqueId)) return false;
-            if (!CompareBaseTypes(Name, thatHcClusterConfig.Name)) return false;
-            if (!CompareBaseTypes(Description, thatHcClusterConfig.Description)) return false;
-            if (!CompareBaseTypes(Username, thatHcClusterConfig.Username)) return false;
+            // The comparison reads the backing fields directly and skips the populated checks,
+            // so Equals never throws MissingFieldException.
+            if (!CompareBaseTypes(idField, thatHcClusterConfig.idField)) return false;
+            if (!CompareBaseTypes(unique_idField, thatHcClusterConfig.unique_idField)) return false;
+            if (!CompareBaseTypes(nameField, thatHcClusterConfig.nameField)) return false;
+            if (!CompareBaseTypes(descriptionField, thatHcClusterConfig.descriptionField)) return false;
+            if (!CompareBaseTypes(usernameField, thatHcClusterConfig.usernameField)) return false;
             // The password takes part in equality, so two configs that differ only in credentials
             // are not equal.
-            if (!CompareBaseTypes(Password, thatHcClusterConfig.Password)) return false;
-            if (!CompareBaseTypes(Type, thatHcClusterConfig.Type)) return false;
+            if (!CompareBaseTypes(passwordField, thatHcClusterConfig.passwordField)) return false;
+            if (!CompareBaseTypes(typeField, thatHcClusterConfig.typeField)) return false;
             // Metadata is compared with CompareListType rather than CompareBaseTypes, so the lists
             // are compared by their contents rather than by reference.
-            if (!CompareListType(Metadata, thatHcClusterConfig.Metadata)) return false;
-            if (!CompareBaseTypes(CreationTime, thatHcClusterConfig.CreationTime)) return false;
-            if (!CompareBaseTypes(LastModified, thatHcClusterConfig.LastModified)) return false;
+            if (!CompareListType(metadataField, thatHcClusterConfig.metadataField)) return false;
+            if (!CompareBaseTypes(creation_timeField, thatHcClusterConfig.creation_timeField)) return false;
+            if (!CompareBaseTypes(last_modifiedField, thatHcClusterConfig.last_modifiedField)) return false;
             return true;
         }
 
@@ -494,9 +493,9 @@ namespace PelreRix.WS.V1
         public override int GetHashCode()
         {
             // The hash reads the backing fields directly and skips the populated checks, so it
-            // never throws. The anonymous type combines each field's own hash; for the list, that
-            // is List's reference-based hash.
-            return new { idField, unique_idField, nameField, descriptionField, usernameField, passwordField, typeField, metadataField, creation_timeField, last_modifiedField }.GetHashCode();
+            // never throws. The anonymous type combines each field's own hash; the metadata list
+            // is left out because Equals compares it by contents.
+            return new { idField, unique_idField, nameField, descriptionField, usernameField, passwordField, typeField, creation_timeField, last_modifiedField }.GetHashCode();
         }
 
         /// <summary>
@@ -540,7 +539,7 @@ namespace PelreRix.WS.V1
             }
             if (IsPopulated(PASSWORD))
             {
-                buffer.Append(PASSWORD).Append(StringConstants.STR_equal).Append(passwordField != null ? passwordField.ToString() : StringConstants.STR_null).Append(FieldSeparator);
+                buffer.Append(PASSWORD).Append(StringConstants.STR_equal).Append(passwordField != null ? "****" : StringConstants.STR_null).Append(FieldSeparator);
             }
             if (IsPopulated(TYPE))
             {
