@@ -219,9 +219,19 @@ namespace PelreRix.WS.V1
         {
             // The hash is built from the backing fields directly. Unlike Equals, it never calls
             // IsPopulated and never throws on a partially loaded object. The anonymous type
-            // combines the values in declaration order. List members contribute the list object's
-            // own GetHashCode, which List<T> inherits from Object.
-            return new { idField, nameField, full_nameField, search_nameField, descriptionField, access_protocolField, host_typeField, fc_tdz_portsField, target_subnetsField, iscsi_initiatorsField, fc_initiatorsField, creation_timeField, last_modifiedField, vp_overrideField, app_uuidField, volume_countField, volume_listField, num_connectionsField, metadataField }.GetHashCode();
+            // combines the values in declaration order. List members contribute a hash built from
+            // their elements, so equal lists in distinct instances hash alike.
+            return new { idField, nameField, full_nameField, search_nameField, descriptionField, access_protocolField, host_typeField, fc_tdz_portsField = ListHash(fc_tdz_portsField), target_subnetsField = ListHash(target_subnetsField), iscsi_initiatorsField = ListHash(iscsi_initiatorsField), fc_initiatorsField = ListHash(fc_initiatorsField), creation_timeField, last_modifiedField, vp_overrideField, app_uuidField, volume_countField, volume_listField = ListHash(volume_listField), num_connectionsField, metadataField = ListHash(metadataField) }.GetHashCode();
+        }
+        private static int ListHash<T>(List<T> list)
+        {
+            int hash = 0;
+            if (list == null) return hash;
+            foreach (T item in list)
+            {
+                unchecked { hash += item == null ? 0 : item.GetHashCode(); }
+            }
+            return hash;
         }
         public override String ToString()
         {
