@@ -367,16 +367,27 @@ namespace PelreRix.WS.V1
                      domain_nameField,
                      domain_descriptionField,
                      domain_enabledField,
-                     server_uri_listField,
+                     server_uri_listField = ListContentHash(server_uri_listField),
                      bind_userField,
                      bind_passwordField,
                      base_dnField,
                      user_search_filterField,
-                     user_search_base_listField,
+                     user_search_base_listField = ListContentHash(user_search_base_listField),
                      group_search_filterField,
-                     group_search_base_listField,
+                     group_search_base_listField = ListContentHash(group_search_base_listField),
                      schema_typeField
                  }.GetHashCode();
+             }
+
+             private static int ListContentHash(System.Collections.Generic.List<string> list)
+             {
+                 int hash = 0;
+                 if (list == null) return hash;
+                 unchecked
+                 {
+                     foreach (string item in list) { hash += item != null ? item.GetHashCode() : 0; }
+                 }
+                 return hash;
              }
 
         
@@ -408,7 +419,7 @@ namespace PelreRix.WS.V1
                  if (this.IsPopulated(SERVER_URI_LIST)) { buffer.Append(SERVER_URI_LIST); buffer.Append(StringConstants.STR_equal); buffer.Append(this.server_uri_listField != null ? this.server_uri_listField.ToString() : StringConstants.STR_null); buffer.Append(FieldSeparator); }
                  if (this.IsPopulated(BIND_USER)) { buffer.Append(BIND_USER); buffer.Append(StringConstants.STR_equal); buffer.Append(this.bind_userField != null ? this.bind_userField.ToString() : StringConstants.STR_null); buffer.Append(FieldSeparator); }
 
-                 if (this.IsPopulated(BIND_PASSWORD)) { buffer.Append(BIND_PASSWORD); buffer.Append(StringConstants.STR_equal); buffer.Append(this.bind_passwordField != null ? this.bind_passwordField.ToString() : StringConstants.STR_null); buffer.Append(FieldSeparator); }
+                 if (this.IsPopulated(BIND_PASSWORD)) { buffer.Append(BIND_PASSWORD); buffer.Append(StringConstants.STR_equal); buffer.Append(this.bind_passwordField != null ? "****" : StringConstants.STR_null); buffer.Append(FieldSeparator); }
 
 
                  if (this.IsPopulated(BASE_DN)) { buffer.Append(BASE_DN); buffer.Append(StringConstants.STR_equal); buffer.Append(this.base_dnField != null ? this.base_dnField.ToString() : StringConstants.STR_null); buffer.Append(FieldSeparator); }
