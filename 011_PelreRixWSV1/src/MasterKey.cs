@@ -173,14 +173,14 @@ namespace PelreRix.WS.V1
                  if (thatobject == null || this.GetType() != thatobject.GetType()) return false;
                  MasterKey that = (MasterKey)thatobject;
 
-                 // Each comparison goes through the public getter, so it is subject to that
-                 // getter's populated check.
-                 if (!CompareBaseTypes(this.Id, that.Id)) return false;
-                 if (!CompareBaseTypes(this.Name, that.Name)) return false;
-                 if (!CompareBaseTypes(this.Passphrase, that.Passphrase)) return false;
-                 if (!CompareBaseTypes(this.NewPassphrase, that.NewPassphrase)) return false;
-                 if (!CompareBaseTypes(this.Active, that.Active)) return false;
-                 if (!CompareBaseTypes(this.PurgeAge, that.PurgeAge)) return false;
+                 // Each comparison reads the backing field directly, matching GetHashCode, so
+                 // unset fields do not throw.
+                 if (!CompareBaseTypes(this.idField, that.idField)) return false;
+                 if (!CompareBaseTypes(this.nameField, that.nameField)) return false;
+                 if (!CompareBaseTypes(this.passphraseField, that.passphraseField)) return false;
+                 if (!CompareBaseTypes(this.new_passphraseField, that.new_passphraseField)) return false;
+                 if (!CompareBaseTypes(this.activeField, that.activeField)) return false;
+                 if (!CompareBaseTypes(this.purge_ageField, that.purge_ageField)) return false;
 
                  return true;
              }
