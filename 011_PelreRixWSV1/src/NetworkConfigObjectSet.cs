@@ -118,9 +118,8 @@ namespace PelreRix.WS.V1
         /// <returns>Array of NetworkConfig objects</returns>
         public List<NetworkConfig> GetObjectList(HashSet<string> fields, SearchFilter filter)
         {
-            // Only the filter is passed to the client here. The fields argument is accepted and
-            // goes no further than this method.
-            DataListWrapper<NetworkConfig> response = (this.client as GroupMgmtClient).List<NetworkConfig>(PATH, RESPONSE_LIST_TYPE, filter);
+            // Both the field set and the filter are passed to the client in one request.
+            DataListWrapper<NetworkConfig> response = (this.client as GroupMgmtClient).List<NetworkConfig>(PATH, RESPONSE_LIST_TYPE, fields, filter);
             return response.Data;
         }
 
