@@ -600,9 +600,8 @@ namespace PelreRix.WS.V1
         /// </summary>
         public override int GetHashCode()
         {
-            // The anonymous type combines each member's own hash. The List<NsAssignedIP> member
-            // contributes the List object's default hash, which is based on reference identity, so
-            // two distinct lists with the same items usually hash differently.
+            // The anonymous type combines each member's own hash. The address list contributes a
+            // hash built from its items, so two distinct lists with the same items hash alike.
             return new {
                 idField,
                 array_name_or_serialField,
@@ -620,8 +619,22 @@ namespace PelreRix.WS.V1
                 slotField,
                 max_link_speedField,
                 nic_typeField,
-                ip_listField
+                ip_listHash = ItemsHash(ip_listField)
                 }.GetHashCode();
+        }
+        
+        private static int ItemsHash(System.Collections.Generic.List<NsAssignedIP> list)
+        {
+            int hash = 0;
+            if (list == null)
+            {
+                return hash;
+            }
+            foreach (NsAssignedIP item in list)
+            {
+                hash = unchecked(hash + (item != null ? item.GetHashCode() : 0));
+            }
+            return hash;
         }
         
         public override string ToString()
