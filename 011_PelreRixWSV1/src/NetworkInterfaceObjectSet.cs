@@ -113,9 +113,8 @@ namespace PelreRix.WS.V1
         /// <returns>Array of NetworkInterface objects</returns>
         public List<NetworkInterface> GetObjectList(HashSet<string> fields, SearchFilter filter)
         {
-            // Only the filter is forwarded here. The fields argument goes no further than this
-            // method.
-            DataListWrapper<NetworkInterface> response = (this.client as GroupMgmtClient).List<NetworkInterface>(PATH, RESPONSE_LIST_TYPE, filter);
+            // Both the field set and the filter are sent in one request.
+            DataListWrapper<NetworkInterface> response = (this.client as GroupMgmtClient).List<NetworkInterface>(PATH, RESPONSE_LIST_TYPE, fields, filter);
             return response.Data;
         }
 
