@@ -190,30 +190,30 @@ namespace PelreRix.WS.V1
                 return false;
             }
             NsAppServerResp o = (NsAppServerResp)thatobject;
-            // Reading properties means any unpopulated field on either object makes Equals throw.
-            if (!CompareBaseTypes(this.GeneralError, o.GeneralError))
+            // Raw fields are compared, so unpopulated fields never make Equals throw.
+            if (!CompareBaseTypes(this.general_errorField, o.general_errorField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.AppSync, o.AppSync))
+            if (!CompareBaseTypes(this.app_syncField, o.app_syncField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.HasAssocVols, o.HasAssocVols))
+            if (!CompareBaseTypes(this.has_assoc_volsField, o.has_assoc_volsField))
             {
                 return false;
             }
             // The nested responses are compared with CompareBaseTypes, so their own Equals decides
             // the match.
-            if (!CompareBaseTypes(this.VssResponse, o.VssResponse))
+            if (!CompareBaseTypes(this.vss_responseField, o.vss_responseField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.VmwResponse, o.VmwResponse))
+            if (!CompareBaseTypes(this.vmw_responseField, o.vmw_responseField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.GenericResponse, o.GenericResponse))
+            if (!CompareBaseTypes(this.generic_responseField, o.generic_responseField))
             {
                 return false;
             }
