@@ -290,9 +290,9 @@ namespace PelreRix.WS.V1
         /// <see cref="GroupMgmtObject.GetHashCode"/>
         public override int GetHashCode()
         {
-            // List<T> hashes by reference, so two objects that are Equal with equal-content but
-            // separate lists can hash differently.
-            return new Tuple<String, Boolean?, Boolean?, Boolean?, Boolean?, Boolean?, Boolean?, List<NsErrorWithArguments>>(this.array_nameField, this.asup_validateField, this.name_resolutionField, this.pingfrom_mgmtipField, this.pingfrom_ctrlrAField, this.pingfrom_ctrlrBField, this.heartbeatField, this.messagesField).GetHashCode();
+            // List<T> hashes by reference, so the messages list is left out of the hash to keep it
+            // consistent with the element-wise comparison in Equals.
+            return new Tuple<String, Boolean?, Boolean?, Boolean?, Boolean?, Boolean?, Boolean?>(this.array_nameField, this.asup_validateField, this.name_resolutionField, this.pingfrom_mgmtipField, this.pingfrom_ctrlrAField, this.pingfrom_ctrlrBField, this.heartbeatField).GetHashCode();
         }
 
         /// <see cref="GroupMgmtObject.ToString"/>
