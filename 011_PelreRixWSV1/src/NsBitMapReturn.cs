@@ -56,8 +56,8 @@ namespace PelreRix.WS.V1
                 return false;
             }
             NsBitMapReturn that = (NsBitMapReturn) thatobject;
-            // Reading through the getter throws when either side's bitmap is unpopulated.
-            if (!(CompareBaseTypes( (Object) this.Bitmap , (Object) that.Bitmap))) 
+            // The raw fields are compared, so an unpopulated bitmap does not throw.
+            if (!(CompareBaseTypes( (Object) this.bitmapField , (Object) that.bitmapField))) 
             { 
                 return false;
             }
