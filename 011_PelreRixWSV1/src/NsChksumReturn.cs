@@ -55,8 +55,8 @@ namespace PelreRix.WS.V1
                 return false;
             }
             NsChksumReturn that = (NsChksumReturn) thatobject;
-            // The getter is called on both sides, so an unpopulated checksum makes Equals throw.
-            if (!(CompareBaseTypes( (Object) this.Cksum , (Object) that.Cksum))) 
+            // The raw field is compared on both sides, so an unpopulated checksum does not make Equals throw.
+            if (!(CompareBaseTypes( (Object) this.cksumField , (Object) that.cksumField))) 
             { 
                 return false;
             }
