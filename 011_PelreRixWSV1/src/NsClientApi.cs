@@ -98,8 +98,8 @@ namespace PelreRix.WS.V1 {
         /// To view the list of access objects, perform a GET operation on the access resource.
         /// </summary>
         public List<InitiatorGroup> GetObjectList(HashSet<string> fields, SearchFilter filter) {
-            // This overload passes only filter to List.
-            DataListWrapper<InitiatorGroup> _retval = ((GroupMgmtClient)this.client).List(PATH, RESPONSE_LIST_TYPE, filter);
+            // This overload passes both fields and filter to List.
+            DataListWrapper<InitiatorGroup> _retval = ((GroupMgmtClient)this.client).List(PATH, RESPONSE_LIST_TYPE, fields, filter);
             return _retval.Data;
         }
 
@@ -323,7 +323,7 @@ namespace PelreRix.WS.V1 {
         /// To view the list of initiator objects, perform a GET operation on the initiator resource.
         /// </summary>
         public List<Initiator> GetObjectList(HashSet<string> fields, SearchFilter filter) {
-            DataListWrapper<Initiator> _retval = ((GroupMgmtClient)this.client).List(PATH, RESPONSE_LIST_TYPE, filter);
+            DataListWrapper<Initiator> _retval = ((GroupMgmtClient)this.client).List(PATH, RESPONSE_LIST_TYPE, fields, filter);
             return _retval.Data;
         }
 
@@ -465,7 +465,7 @@ namespace PelreRix.WS.V1 {
         /// To view the list of job objects, perform a GET operation on the job resource.
         /// </summary>
         public List<Job> GetObjectList(HashSet<string> fields, SearchFilter filter) {
-            DataListWrapper<Job> _retval = ((GroupMgmtClient)this.client).List(PATH, RESPONSE_LIST_TYPE, filter);
+            DataListWrapper<Job> _retval = ((GroupMgmtClient)this.client).List(PATH, RESPONSE_LIST_TYPE, fields, filter);
             return _retval.Data;
         }
 
@@ -629,7 +629,7 @@ namespace PelreRix.WS.V1 {
         /// To view the list of key management objects, perform a GET operation on the key management instances resource.
         /// </summary>
         public List<KeyManager> GetObjectList(HashSet<string> fields, SearchFilter filter) {
-            DataListWrapper<KeyManager> _retval = ((GroupMgmtClient)this.client).List(PATH, RESPONSE_LIST_TYPE, filter);
+            DataListWrapper<KeyManager> _retval = ((GroupMgmtClient)this.client).List(PATH, RESPONSE_LIST_TYPE, fields, filter);
             return _retval.Data;
         }
 
@@ -809,7 +809,7 @@ namespace PelreRix.WS.V1 {
         /// To view the list of LDAP/NIS objects, perform a GET operation on the LDAP/NIS resource.
         /// </summary>
         public List<LdapDomain> GetObjectList(HashSet<string> fields, SearchFilter filter) {
-            DataListWrapper<LdapDomain> _retval = ((GroupMgmtClient)this.client).List(PATH, RESPONSE_LIST_TYPE, filter);
+            DataListWrapper<LdapDomain> _retval = ((GroupMgmtClient)this.client).List(PATH, RESPONSE_LIST_TYPE, fields, filter);
             return _retval.Data;
         }
 
@@ -1030,7 +1030,7 @@ namespace PelreRix.WS.V1 {
         /// To view the list of master key objects, perform a GET operation on the master encryption key instances object.
         /// </summary>
         public List<MasterKey> GetObjectList(HashSet<string> fields, SearchFilter filter) {
-            DataListWrapper<MasterKey> _retval = ((GroupMgmtClient)this.client).List(PATH, RESPONSE_LIST_TYPE, filter);
+            DataListWrapper<MasterKey> _retval = ((GroupMgmtClient)this.client).List(PATH, RESPONSE_LIST_TYPE, fields, filter);
             return _retval.Data;
         }
 
