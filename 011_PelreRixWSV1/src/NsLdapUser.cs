@@ -141,11 +141,21 @@ namespace PelreRix.WS.V1 {
         }
 
         /// <summary>
-        /// The hash is built from the raw backing fields, including the groups list reference, and
+        /// The hash is built from the raw backing fields, with the groups list hashed by its entries, and
         /// it does not throw on unset fields.
         /// </summary>
         public override int GetHashCode() {
-            return new { userField, primary_group_nameField, primary_group_idField, group_countField, groupsField, roleField }.GetHashCode();
+            return new { userField, primary_group_nameField, primary_group_idField, group_countField, groupsField = GroupsHash(groupsField), roleField }.GetHashCode();
+        }
+
+        private static int GroupsHash(List<string> groups) {
+            int hash = 0;
+            if (groups != null) {
+                foreach (string group in groups) {
+                    unchecked { hash += group == null ? 0 : group.GetHashCode(); }
+                }
+            }
+            return hash;
         }
 
         /// <summary>
