@@ -94,16 +94,16 @@ namespace PelreRix.WS.V1 {
         /// </summary>
         /// <returns>'true' if equal, else 'false'</returns>
         public override bool Equals(object thatobject) {
-            // Exact type match is required. Lun and LuNumber are then read through their checked
-            // getters, so an unpopulated field on either object throws.
+            // Exact type match is required. The raw lun and lu_number fields are then compared,
+            // so unpopulated fields compare as null.
             if ((thatobject == null) || (GetType() != thatobject.GetType()))
                 return false;
 
             NsLunReturn that = (NsLunReturn)thatobject;
-            if (!CompareBaseTypes(Lun, that.Lun))
+            if (!CompareBaseTypes(this.lunField, that.lunField))
                 return false;
 
-            if (!CompareBaseTypes(LuNumber, that.LuNumber))
+            if (!CompareBaseTypes(this.lu_numberField, that.lu_numberField))
                 return false;
 
 
