@@ -115,15 +115,14 @@ namespace PelreRix.WS.V1
         }
 
         /// <summary>
-        /// List&lt;T&gt; does not override GetHashCode, so the list part hashes by reference. Two
-        /// objects with equal but separate lists can therefore hash differently.
+        /// List&lt;T&gt; does not override GetHashCode and hashes by reference, so the list is left
+        /// out of the hash. Objects that compare equal therefore hash the same.
         /// </summary>
         public override int GetHashCode()
         {
             var hash = new
             {
-                obj_typeField,
-                obj_name_listField 
+                obj_typeField
             };
             return hash.GetHashCode();
         }
