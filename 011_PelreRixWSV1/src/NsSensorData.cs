@@ -102,9 +102,16 @@ namespace PelreRix.WS.V1
 		
 		public override int GetHashCode()
         {
-            // The anonymous type hashes the list reference, so two lists with equal contents can
-            // give different hash codes while Equals reports true.
-            return new { sensorField, samplesField }.GetHashCode();
+            // The samples are hashed by content, so lists that compare equal give the same hash code.
+            int samplesHash = 0;
+            if (samplesField != null)
+            {
+                foreach (long? sample in samplesField)
+                {
+                    samplesHash = unchecked(samplesHash + (sample.HasValue ? sample.Value.GetHashCode() : 0));
+                }
+            }
+            return new { sensorField, samplesHash }.GetHashCode();
         }      
         
         public override string ToString()
