@@ -58,9 +58,9 @@ namespace PelreRix.WS.V1
 
             NsTimezonesReturn thatnstimezonesreturn = (NsTimezonesReturn)thatobject;
 
-            // The lists are compared through CompareListType, and the Timezones getter throws
-            // first if either side is unset.
-            if (!CompareListType(Timezones, thatnstimezonesreturn.Timezones)) {
+            // The lists are compared through CompareListType, using the stored fields so that an
+            // unset side does not throw.
+            if (!CompareListType(this.timezonesField, thatnstimezonesreturn.timezonesField)) {
                 return false;
             }
 
@@ -68,9 +68,13 @@ namespace PelreRix.WS.V1
         }
 
         public override int GetHashCode() {
-            return new {
-                timezonesField
-            }.GetHashCode();
+            int hash = 0;
+            if (timezonesField != null) {
+                foreach (String timezone in timezonesField) {
+                    hash = unchecked(hash + (timezone != null ? timezone.GetHashCode() : 0));
+                }
+            }
+            return hash;
         }
 
         public override String ToString() {
