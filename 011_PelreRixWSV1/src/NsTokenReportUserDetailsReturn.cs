@@ -279,8 +279,18 @@ namespace PelreRix.WS.V1
                 inactivity_timeoutField,
                 user_idField,
                 domain_typeField,
-                groupsField
+                groupsField = ListContentHash(groupsField)
             }.GetHashCode();
+        }
+
+        private static int ListContentHash(List<String> list) {
+            int hash = 0;
+            if (list != null) {
+                foreach (String item in list) {
+                    hash = unchecked(hash + (item != null ? item.GetHashCode() : 0));
+                }
+            }
+            return hash;
         }
 
         public override String ToString() {
