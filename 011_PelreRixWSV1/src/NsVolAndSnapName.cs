@@ -63,8 +63,7 @@ namespace PelreRix.WS.V1
         #region Object.Equals()/Object.GetHashCode/Object.ToString() Overrides
 
         /// <summary>
-        /// Reads through the getters, so a side with an unpopulated name throws instead of
-        /// comparing unequal.
+        /// Compares the raw fields whether or not they are populated, matching GetHashCode.
         /// </summary>
         public override bool Equals(object thatobject)
         {
@@ -72,11 +71,11 @@ namespace PelreRix.WS.V1
                 return false;
 
             NsVolAndSnapName other = (NsVolAndSnapName)thatobject;
-            if (!CompareBaseTypes(VolName, other.VolName))
+            if (!CompareBaseTypes(vol_nameField, other.vol_nameField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(SnapName, other.SnapName))
+            if (!CompareBaseTypes(snap_nameField, other.snap_nameField))
             {
                 return false;
             }
