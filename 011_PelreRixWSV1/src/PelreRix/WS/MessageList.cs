@@ -46,7 +46,7 @@ namespace PelreRix.WS
         private string Format()
         {
             var builder = new StringBuilder();
-            foreach (var msg in this.Messages)
+            foreach (var msg in this.Messages ?? new List<Message>())
             {
                 // One line per message. Code and Text are joined by a comma, but the arguments
                 // follow Text with no separator. For example, Code "C", Text "T" and {a: 1} give
