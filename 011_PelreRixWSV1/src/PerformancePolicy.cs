@@ -684,8 +684,8 @@ namespace PelreRix.WS.V1
         /// <summary>
         /// Hashes the backing fields directly, so unlike Equals this never throws for unpopulated
         /// fields. Objects that are equal under Equals have the same field values and therefore the
-        /// same hash. The list contributes its reference hash, so two equal objects holding
-        /// different list instances can hash differently.
+        /// same hash. The list contributes only its element count, so two equal objects holding
+        /// different list instances still hash the same.
         /// </summary>
         public override int GetHashCode()
         {
@@ -711,7 +711,7 @@ namespace PelreRix.WS.V1
                 last_modifiedField,
                 sample_rateField,
                 volume_countField,
-                dedupe_override_poolsField
+                dedupe_override_poolsCount = dedupe_override_poolsField != null ? dedupe_override_poolsField.Count : 0
             }.GetHashCode();
         }
         
