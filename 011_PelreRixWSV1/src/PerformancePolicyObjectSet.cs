@@ -70,8 +70,8 @@ namespace PelreRix.WS.V1
 		
 		public List<PerformancePolicy> GetObjectList(HashSet<string> fields, SearchFilter filter)
 		{
-			// The client receives only the path, the response type and the filter here.
-			DataListWrapper<PerformancePolicy> response = ((GroupMgmtClient) client).List<PerformancePolicy>(PATH, RESPONSE_LIST_TYPE, filter);
+			// The client receives the path, the response type, the field set and the filter here.
+			DataListWrapper<PerformancePolicy> response = ((GroupMgmtClient) client).List<PerformancePolicy>(PATH, RESPONSE_LIST_TYPE, fields, filter);
 			return response.Data;
 		}
 		
