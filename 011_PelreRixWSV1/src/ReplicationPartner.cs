@@ -1163,8 +1163,8 @@ namespace PelreRix.WS.V1 {
         /// <summary>
         /// The hash is built from the backing fields directly, so unlike Equals it never runs the
         /// populated check and never throws. It relies on the anonymous type combining the hash of
-        /// each member. For the three list fields that combination uses the list's reference hash,
-        /// not the contents. Any field added to Equals should also be added here so that objects
+        /// each member. For the three list fields that combination uses a hash of the list
+        /// contents, not the reference. Any field added to Equals should also be added here so that objects
         /// that are equal still produce equal hashes.
         /// </summary>
         public override int GetHashCode()
@@ -1205,19 +1205,32 @@ namespace PelreRix.WS.V1 {
                     unique_nameField,
                     subnet_labelField,
                     subnet_typeField,
-                    throttlesField,
+                    throttlesField = ListContentHash(throttlesField),
                     throttled_bandwidthField,
                     throttled_bandwidth_currentField,
                     throttled_bandwidth_kbpsField,
                     throttled_bandwidth_current_kbpsField,
                     subnet_networkField,
                     subnet_netmaskField,
-                    volume_collection_listField,
+                    volume_collection_listField = ListContentHash(volume_collection_listField),
                     volume_collection_list_countField,
-                    volume_listField,
+                    volume_listField = ListContentHash(volume_listField),
                     volume_list_countField,
                     replication_directionField
             }.GetHashCode();
+        }
+
+        private static int ListContentHash<T>(List<T> list)
+        {
+            int hash = 0;
+            if (list != null)
+            {
+                foreach (T item in list)
+                {
+                    hash = unchecked(hash + (item == null ? 0 : item.GetHashCode()));
+                }
+            }
+            return hash;
         }
 
         /// <summary>
