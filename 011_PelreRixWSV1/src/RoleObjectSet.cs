@@ -338,7 +338,7 @@ namespace PelreRix.WS.V1
 
 			((GroupMgmtClient)client).PostAction(
 						PATH,
-						(string)data["id"],
+						null,
 						"validate_rbac",
 						bodyContent
 			);
