@@ -689,7 +689,23 @@ namespace PelreRix.WS.V1
         {
             // Keep this field list in step with the checks in Equals when a field is added or
             // removed.
-            return new { idField, array_nameField, array_idField, partial_response_okField, chassis_typeField, ctrlrsField, serialField, modelField, model_extField, chassis_sensorsField, psu_overall_statusField, fan_overall_statusField, temp_overall_statusField, disk_setsField, activatedField, drivesetField, forceField, accept_foreignField, accept_dedupe_impactField, last_requestField } .GetHashCode();
+            return new { idField, array_nameField, array_idField, partial_response_okField, chassis_typeField, ctrlrsHash = ListHash(ctrlrsField), serialField, modelField, model_extField, chassis_sensorsHash = ListHash(chassis_sensorsField), psu_overall_statusField, fan_overall_statusField, temp_overall_statusField, disk_setsHash = ListHash(disk_setsField), activatedField, drivesetField, forceField, accept_foreignField, accept_dedupe_impactField, last_requestField } .GetHashCode();
+        }
+
+        /// <summary>
+        /// Hashes a list by its elements, so lists with the same contents hash alike.
+        /// </summary>
+        private static int ListHash<T>(List<T> list)
+        {
+            int hash = 0;
+            if (list != null)
+            {
+                foreach (T item in list)
+                {
+                    hash = unchecked(hash + (item != null ? item.GetHashCode() : 0));
+                }
+            }
+            return hash;
         }
         #endregion
 
