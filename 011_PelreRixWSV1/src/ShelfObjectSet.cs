@@ -160,10 +160,11 @@ namespace PelreRix.WS.V1
 		/// </param>
 		public List<Shelf> GetObjectList(HashSet<string> fields, SearchFilter filter)
 		{
-			// Only the filter reaches List here, so the fields argument is not sent.
+			// Sends both the field selection and the SearchFilter.
 			DataListWrapper<Shelf> wrapper = ((GroupMgmtClient)client).List<Shelf>(
 							PATH,
                             RESPONSE_LIST_TYPE,
+							fields,
 							filter
                     );
 
