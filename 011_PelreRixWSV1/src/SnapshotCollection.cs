@@ -1117,7 +1117,12 @@ namespace PelreRix.WS.V1
 			// Hashes the raw backing fields, while Equals reads through the checking getters, so
 			// the two do not share one path: hashing never throws on unpopulated fields, but
 			// Equals can.
-			return ( new {idField,nameField,descriptionField,volcoll_nameField,volcoll_idField,origin_nameField,is_replicaField,srep_owner_nameField,srep_owner_idField,peer_snapcoll_idField,num_snapsField,is_completeField,is_manualField,is_external_triggerField,is_unmanagedField,is_manually_managedField,repl_statusField,repl_start_timeField,repl_complete_timeField,repl_bytes_transferredField,creation_timeField,last_modifiedField,online_statusField,vol_snap_attr_listField,snapshots_listField,replicateField,replicate_toField,start_onlineField,allow_writesField,disable_appsyncField,snap_verifyField,skip_db_consistency_checkField,sched_idField,sched_nameField,invoke_on_upstream_partnerField,agent_typeField,expiry_afterField,metadataField,forceField }).GetHashCode();
+			return ( new {idField,nameField,descriptionField,volcoll_nameField,volcoll_idField,origin_nameField,is_replicaField,srep_owner_nameField,srep_owner_idField,peer_snapcoll_idField,num_snapsField,is_completeField,is_manualField,is_external_triggerField,is_unmanagedField,is_manually_managedField,repl_statusField,repl_start_timeField,repl_complete_timeField,repl_bytes_transferredField,creation_timeField,last_modifiedField,online_statusField,vol_snap_attr_listField = ListHash(vol_snap_attr_listField),snapshots_listField = ListHash(snapshots_listField),replicateField,replicate_toField,start_onlineField,allow_writesField,disable_appsyncField,snap_verifyField,skip_db_consistency_checkField,sched_idField,sched_nameField,invoke_on_upstream_partnerField,agent_typeField,expiry_afterField,metadataField = ListHash(metadataField),forceField }).GetHashCode();
+		}
+
+		private static int ListHash<T>(List<T> list)
+		{
+			return list != null ? list.Count : 0;
 		}
 
 		/// <summary>
