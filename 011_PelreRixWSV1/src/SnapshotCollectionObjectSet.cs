@@ -158,10 +158,11 @@ namespace PelreRix.WS.V1
 		/// </param>
 		public List<SnapshotCollection> GetObjectList(HashSet<string> fields, SearchFilter filter)
 		{
-			// Only the filter reaches List, so the fields argument is not sent.
+			// Sends both the field selection and the SearchFilter.
 			DataListWrapper<SnapshotCollection> wrapper = ((GroupMgmtClient)client).List<SnapshotCollection>(
 							PATH,
                             RESPONSE_LIST_TYPE,
+							fields,
 							filter
                     );
 
