@@ -168,19 +168,19 @@ namespace PelreRix.WS.V1
         {
             if( thatobject == null || this.GetType() != thatobject.GetType() ) { return false; }
             SoftwareVersion thatobj = (SoftwareVersion) thatobject;
-            // These comparisons go through the public getters, so the populated check in each
-            // getter also applies during comparison.
-            if(!CompareBaseTypes(this.Version, thatobj.Version)) { return false; }
-            if(!CompareBaseTypes(this.Signature, thatobj.Signature)) { return false; }
-            if(!CompareBaseTypes(this.Name, thatobj.Name)) { return false; }
-            if(!CompareBaseTypes(this.Status, thatobj.Status)) { return false; }
-            if(!CompareBaseTypes(this.TotalBytes, thatobj.TotalBytes)) { return false; }
-            if(!CompareBaseTypes(this.DownloadedBytes, thatobj.DownloadedBytes)) { return false; }
-            if(!CompareBaseTypes(this.BlacklistReason, thatobj.BlacklistReason)) { return false; }
-            if(!CompareBaseTypes(this.ReleaseDate, thatobj.ReleaseDate)) { return false; }
-            if(!CompareBaseTypes(this.IsManuallyDownloaded, thatobj.IsManuallyDownloaded)) { return false; }
-            if(!CompareBaseTypes(this.ReleaseStatus, thatobj.ReleaseStatus)) { return false; }
-            if(!CompareBaseTypes(this.NoPartialResponse, thatobj.NoPartialResponse)) { return false; }
+            // These comparisons read the backing fields directly, so no populated check or
+            // exception happens during comparison.
+            if(!CompareBaseTypes(this.versionField, thatobj.versionField)) { return false; }
+            if(!CompareBaseTypes(this.signatureField, thatobj.signatureField)) { return false; }
+            if(!CompareBaseTypes(this.nameField, thatobj.nameField)) { return false; }
+            if(!CompareBaseTypes(this.statusField, thatobj.statusField)) { return false; }
+            if(!CompareBaseTypes(this.total_bytesField, thatobj.total_bytesField)) { return false; }
+            if(!CompareBaseTypes(this.downloaded_bytesField, thatobj.downloaded_bytesField)) { return false; }
+            if(!CompareBaseTypes(this.blacklist_reasonField, thatobj.blacklist_reasonField)) { return false; }
+            if(!CompareBaseTypes(this.release_dateField, thatobj.release_dateField)) { return false; }
+            if(!CompareBaseTypes(this.is_manually_downloadedField, thatobj.is_manually_downloadedField)) { return false; }
+            if(!CompareBaseTypes(this.release_statusField, thatobj.release_statusField)) { return false; }
+            if(!CompareBaseTypes(this.no_partial_responseField, thatobj.no_partial_responseField)) { return false; }
             return true;
         }
 
