@@ -128,8 +128,7 @@ namespace PelreRix.WS.V1
         }
 
         /// <summary>
-        /// Reading the fields through getters means Equals throws if any of the four is unpopulated
-        /// on either side.
+        /// Equals reads the backing fields directly, so unpopulated fields do not make it throw.
         /// </summary>
         public override bool Equals(object thatobject)
         {
@@ -138,20 +137,20 @@ namespace PelreRix.WS.V1
                 return false;
             }
             Support that = (Support)thatobject;
-            if (!CompareBaseTypes(Id, that.Id))
+            if (!CompareBaseTypes(idField, that.idField))
             {
                 return false;
             }
-            if (!CompareBaseTypes((object)PasswordMode, (object)that.PasswordMode))
+            if (!CompareBaseTypes((object)password_modeField, (object)that.password_modeField))
             {
                 return false;
             }
-            if (!CompareBaseTypes((object)ArrayCount, (object)that.ArrayCount))
+            if (!CompareBaseTypes((object)array_countField, (object)that.array_countField))
             {
                 return false;
             }
             // The list is compared by the base class list helper rather than by reference.
-            if (!this.CompareListType<NsSupportPasswordArray>(ArrayList, that.ArrayList))
+            if (!this.CompareListType<NsSupportPasswordArray>(array_listField, that.array_listField))
             {
                 return false;
             }
@@ -159,13 +158,12 @@ namespace PelreRix.WS.V1
         }
 
         /// <summary>
-        /// The anonymous type hashes the list by reference, so two Supports with equal list
-        /// contents in different List instances usually hash differently even when Equals returns
-        /// true.
+        /// The list is left out of the hash, since Equals compares it by contents rather than by
+        /// reference.
         /// </summary>
         public override int GetHashCode()
         {
-            return new { idField, password_modeField, array_countField, array_listField }.GetHashCode();
+            return new { idField, password_modeField, array_countField }.GetHashCode();
         }
 
         public override string ToString()
