@@ -358,62 +358,62 @@ public class UserGroup : GroupMgmtObject
         UserGroup comparableObject = (UserGroup)thatobject;
 
         // compare fields 
-        if (!CompareBaseTypes(this.Id, comparableObject.Id))
+        if (!CompareBaseTypes(this.idField, comparableObject.idField))
         {
             return false;
         }
 
-        if (!CompareBaseTypes(this.Name, comparableObject.Name))
+        if (!CompareBaseTypes(this.nameField, comparableObject.nameField))
         {
             return false;
         }
 
-        if (!CompareBaseTypes(this.Description, comparableObject.Description))
+        if (!CompareBaseTypes(this.descriptionField, comparableObject.descriptionField))
         {
             return false;
         }
 
-        if (!CompareBaseTypes(this.RoleId, comparableObject.RoleId))
+        if (!CompareBaseTypes(this.role_idField, comparableObject.role_idField))
         {
             return false;
         }
 
-        if (!CompareBaseTypes(this.Role, comparableObject.Role))
+        if (!CompareBaseTypes(this.roleField, comparableObject.roleField))
         {
             return false;
         }
 
-        if (!CompareBaseTypes(this.InactivityTimeout, comparableObject.InactivityTimeout))
+        if (!CompareBaseTypes(this.inactivity_timeoutField, comparableObject.inactivity_timeoutField))
         {
             return false;
         }
 
-        if (!CompareBaseTypes(this.CreationTime, comparableObject.CreationTime))
+        if (!CompareBaseTypes(this.creation_timeField, comparableObject.creation_timeField))
         {
             return false;
         }
 
-        if (!CompareBaseTypes(this.LastModified, comparableObject.LastModified))
+        if (!CompareBaseTypes(this.last_modifiedField, comparableObject.last_modifiedField))
         {
             return false;
         }
 
-        if (!CompareBaseTypes(this.Disabled, comparableObject.Disabled))
+        if (!CompareBaseTypes(this.disabledField, comparableObject.disabledField))
         {
             return false;
         }
 
-        if (!CompareBaseTypes(this.ExternalId, comparableObject.ExternalId))
+        if (!CompareBaseTypes(this.external_idField, comparableObject.external_idField))
         {
             return false;
         }
 
-        if (!CompareBaseTypes(this.DomainId, comparableObject.DomainId))
+        if (!CompareBaseTypes(this.domain_idField, comparableObject.domain_idField))
         {
             return false;
         }
 
-        if (!CompareBaseTypes(this.DomainName, comparableObject.DomainName))
+        if (!CompareBaseTypes(this.domain_nameField, comparableObject.domain_nameField))
         {
             return false;
         }
