@@ -114,9 +114,9 @@ namespace PelreRix.WS.V1
         /// <returns></returns>
         public List<UserPolicy> GetObjectList(HashSet<String> fields, SearchFilter filter)
         {
-            // Fields are not forwarded, so this behaves like the SearchFilter-only overload.
+            // Forwards both the requested fields and the search filter.
             DataListWrapper<UserPolicy> userPolicylistobject = ((GroupMgmtClient)client).List<UserPolicy>(PATH, RESPONSE_LIST_TYPE,
-                             filter);
+                             fields, filter);
             return userPolicylistobject.Data;
         }
         /// <summary>
