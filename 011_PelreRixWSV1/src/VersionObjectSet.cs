@@ -114,9 +114,9 @@ namespace PelreRix.WS.V1
         /// <returns></returns>
         public List<Version> GetObjectList(HashSet<String> fields, SearchFilter filter)
         {
-            // The fields argument is dropped. Only the SearchFilter goes out.
+            // Both the fields and the SearchFilter go out.
             DataListWrapper<Version> versionlistobject = ((GroupMgmtClient)client).List<Version>(PATH, RESPONSE_LIST_TYPE,
-                             filter);
+                             fields, filter);
             return versionlistobject.Data;
         }
         /// <summary>
