@@ -54,7 +54,7 @@ namespace PelreRix.WS.V1
         }
         public List<Volume> GetObjectList(HashSet<string> fields, SearchFilter filter)
         {
-            var response = ((GroupMgmtClient)client).List(PATH, RESPONSE_LIST_TYPE, filter);
+            var response = ((GroupMgmtClient)client).List(PATH, RESPONSE_LIST_TYPE, fields, filter);
             return response.Data;
         }
         /// <summary>
