@@ -229,7 +229,7 @@ namespace PelreRix.WS.V1
         }
 
         /// <summary>
-        /// Writes each populated field as key=value. The password value is included when it is
+        /// Writes each populated field as key=value. The password value is masked when it is
         /// populated.
         /// </summary>
         private StringBuilder appendFields(StringBuilder buffer, string FieldSeparator)
@@ -254,7 +254,7 @@ namespace PelreRix.WS.V1
             {
                 buffer.Append(PASSWORD);
                 buffer.Append(StringConstants.STR_equal);
-                buffer.Append(null != passwordField ? passwordField.ToString() : StringConstants.STR_null);
+                buffer.Append(null != passwordField ? "********" : StringConstants.STR_null);
                 buffer.Append(FieldSeparator);
             }
 
