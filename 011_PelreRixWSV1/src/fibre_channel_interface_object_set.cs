@@ -95,8 +95,8 @@ namespace PelreRix.WS.V1 {
 		/// </summary>
 	    public List<FibreChannelInterface> GetObjectList(HashSet<string> fields, SearchFilter filter)
 	    {
-		// The fields set is not forwarded here; only the filter affects the request.
-		DataListWrapper<FibreChannelInterface> dataList = (client as GroupMgmtClient).List<FibreChannelInterface>(PATH, RESPONSE_LIST_TYPE, filter);
+		// Both the fields set and the filter affect the request.
+		DataListWrapper<FibreChannelInterface> dataList = (client as GroupMgmtClient).List<FibreChannelInterface>(PATH, RESPONSE_LIST_TYPE, fields, filter);
 		return dataList.Data;
 	    }
 
