@@ -164,7 +164,7 @@ namespace Alvivia.RestHelper
                             }
                             throw;
                         }
-                        else if (e.ContainsError(HttpStatusCode.Conflict, NsError.AccessControlRecordNotReplicaSafe))
+                        else if (e.ContainsError(HttpStatusCode.Conflict, NsError.AccessControlRecordNotReplicaSafe) && replace == false)
                         {
                             // Ignore error for now
                             break;
