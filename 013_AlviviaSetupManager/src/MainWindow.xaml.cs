@@ -223,10 +223,10 @@ namespace Alvivia.SetupManager
                     {
                         PublishedService item = _arrayServiceList[i];
 
-                        // The lost service is matched when its service name contains a listed
-                        // name. Only the first match is removed, together with its pending
+                        // The lost service is matched when its service name equals a listed
+                        // service name. Only the first match is removed, together with its pending
                         // resolver if there is one.
-                        if (serviceName.Contains(item.Name))
+                        if (string.Compare(serviceName, item.ServiceName) == 0)
                         {
                             ResolverControlObject resolveInfo;
                             if (_arrayResolverList.TryGetValue(item.Name, out resolveInfo))
