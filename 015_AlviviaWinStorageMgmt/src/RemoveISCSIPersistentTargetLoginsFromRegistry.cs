@@ -84,9 +84,10 @@ namespace Alvivia.WinStorageMgmt
             catch (Exception e) 
             {
                 Log.Error("RemovePersistentLogin failed for IQN=" + iqn + " with error for Windows host=" + WMIHostNode.DisplayHostName, e);
-                // The error is logged and rethrown whatever throwErrorOnFail says, so callers
-                // always see the failure.
-                throw;
+                // The error is logged and rethrown only when throwErrorOnFail is true; otherwise
+                // the count removed so far is returned.
+                if (throwErrorOnFail)
+                    throw;
             }
 
             return nRemoved;
