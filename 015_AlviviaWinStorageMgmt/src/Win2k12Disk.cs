@@ -92,14 +92,13 @@ namespace Alvivia.WinStorageMgmt
         }
 
         /// <summary>
-        /// The loop runs count = 1 to max_retry_count - 1, so count never equals max_retry_count
-        /// and the throw below is never reached. After 9 failures the method returns an empty
-        /// string. There is also no sleep between attempts.
+        /// The loop runs count = 1 to max_retry_count, and the last failure is rethrown.
+        /// There is also no sleep between attempts.
         /// </summary>
         public override string GetDiskNumber(DiskParamBase paramsObj)
         {
             string diskNumber = string.Empty;
-            for (int count = 1; count < max_retry_count; count++)
+            for (int count = 1; count <= max_retry_count; count++)
             {
                 try
                 {
