@@ -46,8 +46,7 @@ namespace Alvivia.WinStorageMgmt
         }
 
         /// <summary>
-        /// Any exception is written to the console and swallowed; the caller then gets
-        /// CLEAR_READONLY_DISK_OR_VOLUME as if that were the result.
+        /// Any exception is written to the console and rethrown to the caller.
         /// </summary>
         public uint ResetSnapshotInfo(DiskParamBase paramsObj)
         {
@@ -65,6 +64,7 @@ namespace Alvivia.WinStorageMgmt
             catch (Exception e)
             {
                 Console.WriteLine(e.Message);
+                throw;
             }
             return diskOrvolOperations;
         }
