@@ -260,7 +260,7 @@ namespace Alvivia.Analyzer
                             string respStr1 = extractANSIStringFromBinary(bytes, iSCSIPrtBinDataOffset);
                             // The second string's offset is derived from the length of the first
                             // ANSI string.
-                            string respStr2 = extractUnicodeStringFromBinary(bytes, iSCSIPrtBinDataOffset + respStr1.Length - 1);
+                            string respStr2 = extractUnicodeStringFromBinary(bytes, iSCSIPrtBinDataOffset + Encoding.UTF8.GetByteCount(respStr1) + 1);
 
                             row[COLUMN_Binary] = respStr1 + respStr2;
                         }
