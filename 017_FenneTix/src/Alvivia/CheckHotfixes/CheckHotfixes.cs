@@ -43,8 +43,8 @@ namespace Alvivia.CheckHotfixes
                         foreach (KeyValuePair<string, string> kvp in missingHotfixData.Summary)
                         {
                             // When the key is absent from MissingHotfixes, TryGetValue leaves
-                            // OneComponentMissingHotfixes null, and the Count check below then
-                            // throws; the outer catch records that as an Error line.
+                            // OneComponentMissingHotfixes null, and the Details check below then
+                            // skips that component's Details text.
                             if (missingHotfixData.MissingHotfixes.TryGetValue(kvp.Key, out OneComponentMissingHotfixes))
                             {
                                 if (OneComponentMissingHotfixes.Count > 0)
@@ -58,7 +58,7 @@ namespace Alvivia.CheckHotfixes
                             messages.Append(kvp.Value);
                             string OneComponentMissing;
                             missingHotfixData.Details.TryGetValue(kvp.Key, out OneComponentMissing);
-                            if (OneComponentMissingHotfixes.Count > 0)
+                            if (OneComponentMissingHotfixes != null && OneComponentMissingHotfixes.Count > 0)
                                 messages.AppendLine(string.Format("{0}", OneComponentMissing));
                         }
                     }
