@@ -167,9 +167,8 @@ public class EventLogExportManager
       private int LogInformation(EventLogReader logReader, int MaxEntriesToCollect)
       {
           int EventCount = 0;
-          // OpenOrCreate does not truncate. If an existing file is longer than the new output, old
-          // bytes remain after the end of the new content.
-          using (FileStream outstream = File.Open(_OutputFilePath, FileMode.OpenOrCreate))
+          // Create truncates any existing file, so no old bytes remain after the new content.
+          using (FileStream outstream = File.Open(_OutputFilePath, FileMode.Create))
           {
               // Output is written as UTF-16 so that descriptions in any language stay readable.
               using (StreamWriter sw = new StreamWriter(outstream, Encoding.Unicode))
@@ -206,7 +205,7 @@ public class EventLogExportManager
       private int LogInformation(List<EventRecord> eventList)
       {
           int EventCount = 0;
-          using (FileStream outstream = File.Open(_OutputFilePath, FileMode.OpenOrCreate))
+          using (FileStream outstream = File.Open(_OutputFilePath, FileMode.Create))
           {
               using (StreamWriter sw = new StreamWriter(outstream, Encoding.Unicode))
               {
