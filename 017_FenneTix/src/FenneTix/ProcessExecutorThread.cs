@@ -25,6 +25,7 @@ namespace FenneTix
         public void Run()
         {
             _WorkerThread = new BackgroundWorker();
+            _WorkerThread.WorkerSupportsCancellation = true;
             _WorkerThread.DoWork += _DoWork;
             _WorkerThread.RunWorkerCompleted += _RunworkerCompleted;
 
