@@ -58,6 +58,10 @@ namespace FenneTix
             // Depth-first search that returns the full name of the first subkey holding a value
             // named searchValue, or null if none does.
             string retKeyFullName = null;
+            if (root == null)
+            {
+                return retKeyFullName;
+            }
             foreach (var subkey in root.GetSubKeyNames())// Saerch in subkeys
             {
                 try
