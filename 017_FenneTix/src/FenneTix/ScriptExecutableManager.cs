@@ -29,13 +29,24 @@ namespace FenneTix
 
             // Find first space, and comma previous to that
             int spacePos = -1;
-            // When there is a backslash, the executable name ends at the first space after the
-            // last backslash, so spaces in the directory part stay in the path.
+            // The executable name ends at the first space whose preceding text names an existing
+            // file, or at the first space when the first word holds no backslash (a program on
+            // the path); otherwise, when there is a backslash, at the first space after the last
+            // backslash, so spaces in the directory part stay in the path.
             int slashLastPos = Parameter.LastIndexOf("\\");
+            int exeEndPos = findExistingExecutableEnd(Parameter);
+            if (exeEndPos < 0 && Parameter.IndexOf(' ') > 0 && Parameter.IndexOf(' ') < Parameter.IndexOf('\\'))
+            {
+                exeEndPos = Parameter.IndexOf(' ');
+            }
+            if (exeEndPos > 0)
+            {
+                slashLastPos = Parameter.LastIndexOf('\\', exeEndPos - 1);
+            }
 
             if (slashLastPos > 0)
             {
-                spacePos = Parameter.IndexOf(' ', slashLastPos);
+                spacePos = exeEndPos > 0 ? exeEndPos : Parameter.IndexOf(' ', slashLastPos);
 
                 if (spacePos > 0)
                 {
@@ -87,7 +98,7 @@ namespace FenneTix
                     string sqlcmdLine = sqlcmd.Replace(',', '\n');
 
                     //append out file paths.
-                    _scriptFilePath = System.IO.Path.Combine(_diagnosticConfiguration.SourceDirectoryName, _exeutableName + "-script.txt");
+                    _scriptFilePath = System.IO.Path.Combine(_diagnosticConfiguration.SourceDirectoryName, System.IO.Path.GetFileName(_exeutableName) + "-script.txt");
 
                     //Write sqlcmdline as contents to script file.
                     using (StreamWriter inputfile = File.CreateText(_scriptFilePath))
@@ -101,6 +112,20 @@ namespace FenneTix
             } // end of if paramters exist
 
         } // end of setupCommandLine()
+
+        private static int findExistingExecutableEnd(string parameter)
+        {
+            int pos = parameter.IndexOf(' ');
+            while (pos > 0)
+            {
+                if (File.Exists(parameter.Substring(0, pos)))
+                {
+                    return pos;
+                }
+                pos = parameter.IndexOf(' ', pos + 1);
+            }
+            return -1;
+        }
 
         /// <summary>
         /// Remove the temporary script file.
