@@ -55,7 +55,7 @@ namespace FenneTix
             _exeutableName = "typeperf";
 
              // Execute type perf with the typeperf_config.cfg file.
-            _commandLineParams = "-config " + _configFilePath;
+            _commandLineParams = "-config \"" + _configFilePath + "\"";
         } // end of setupCommandLine()
 
         protected override void postExecute()
