@@ -326,11 +326,16 @@ namespace ZalleTor
         #region Constructor
 
         /// <summary>
-        /// Only InstallPath gets a value here; the counts stay 0 until GetRegistrySettings runs.
+        /// Only InstallPath and the empty lists get values here; the counts stay 0 until
+        /// GetRegistrySettings runs.
         /// </summary>
         public NimbleConfiguration()
         {
             InstallPath = _defaultInstallPath;
+            NICs = new List<NetworkInterface>();
+            UsableHostInterfaces = new List<NetworkInterface>();
+            IncludedIps = new List<string>();
+            ExcludedIps = new List<string>();
         }
 
         /// <summary>
