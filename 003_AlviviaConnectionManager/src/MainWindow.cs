@@ -644,10 +644,10 @@ namespace Alvivia.ConnectionManager
                     for (int i = 0; i < _groupLeaderList.Count; i++)
                     {
                         PublishedService element = _groupLeaderList[i];
-                        // The match is by substring: the first entry whose name occurs inside
-                        // serviceName is removed, and only that one. Any resolver for that service
+                        // The match is by the whole service name: the first entry with that
+                        // name is removed, and only that one. Any resolver for that service
                         // stays in _groupResolverList.
-                        if (serviceName.Contains(element.Name))
+                        if (String.Compare(serviceName, element.ServiceName) == 0)
                         {
                             _groupLeaderList.Remove(element);
                             break;
