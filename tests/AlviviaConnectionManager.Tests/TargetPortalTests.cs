@@ -47,5 +47,19 @@ namespace AlviviaConnectionManager.Tests
                 Assert.Equal(ip, row["InitiatorPortalAddress"]);
             }
         }
+
+        [Fact]
+        public void PortalsInAddressOrderStayInOrderWhenSorted()
+        {
+            var svc = new PublishedService(new IpAddress("10.0.0.1", false), true);
+            var first = new TargetPortal(svc, "10.0.0.1");
+            var second = new TargetPortal(svc, "10.0.0.2");
+            var portals = new List<TargetPortal> { first, second };
+
+            portals.Sort();
+
+            Assert.Same(first, portals[0]);
+            Assert.Same(second, portals[1]);
+        }
     }
 }
