@@ -73,7 +73,7 @@ namespace Alvivia.Common.iSCSI
                         {
                             // OpenSubKey doesn't work because '*' is a wildcard character.  
                             // Instead, manually match the sub-key with a StartsWith() method.
-                            if (keyName.StartsWith(targetName))
+                            if (IsKeyForTarget(keyName, targetName))
                             {
                                 using (RegistryKey theRegKey = _persistentTargetsRegKey.OpenSubKey(keyName))
                                 {
@@ -382,7 +382,7 @@ namespace Alvivia.Common.iSCSI
                     {
                         // OpenSubKey doesn't work because '*' is a wildcard character.  
                         // Instead, manually match the sub-key with a StartsWith() method.
-                        if (keyName.StartsWith(iqn))
+                        if (IsKeyForTarget(keyName, iqn))
                         {
                             using (RegistryKey theRegKey = _persistentTargetsRegKey.OpenSubKey(keyName))
                             {
@@ -538,7 +538,7 @@ namespace Alvivia.Common.iSCSI
                         {
                             // OpenSubKey doesn't work because '*' is a wildcard character.  
                             // Instead, manually match the sub-key with a StartsWith() method.
-                            if (keyName.StartsWith(session.TargetNodeName) && (ExcludeKeys == null || !ExcludeKeys.Contains(keyName)))
+                            if (IsKeyForTarget(keyName, session.TargetNodeName) && (ExcludeKeys == null || !ExcludeKeys.Contains(keyName)))
                             {
                                 using (RegistryKey theRegKey = _persistentTargetsRegKey.OpenSubKey(keyName))
                                 {
