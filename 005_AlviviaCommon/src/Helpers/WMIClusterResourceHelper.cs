@@ -161,10 +161,19 @@ namespace Alvivia.Common.Helpers
         /// </summary>
         public static STORAGE_DEVICE_ID_DESCRIPTOR DiskUniqueIdsToStorageDeviceIdDescriptor(byte[] DiskUniqueIds)
         {
-            IntPtr ptr = Marshal.UnsafeAddrOfPinnedArrayElement(DiskUniqueIds, 0);
-            STORAGE_DEVICE_ID_DESCRIPTOR my_struct =
-                (STORAGE_DEVICE_ID_DESCRIPTOR)Marshal.PtrToStructure(ptr,
-                typeof(STORAGE_DEVICE_ID_DESCRIPTOR));
+            GCHandle pin = GCHandle.Alloc(DiskUniqueIds, GCHandleType.Pinned);
+            STORAGE_DEVICE_ID_DESCRIPTOR my_struct;
+            try
+            {
+                IntPtr ptr = Marshal.UnsafeAddrOfPinnedArrayElement(DiskUniqueIds, 0);
+                my_struct =
+                    (STORAGE_DEVICE_ID_DESCRIPTOR)Marshal.PtrToStructure(ptr,
+                    typeof(STORAGE_DEVICE_ID_DESCRIPTOR));
+            }
+            finally
+            {
+                pin.Free();
+            }
             return my_struct;
         }
 
