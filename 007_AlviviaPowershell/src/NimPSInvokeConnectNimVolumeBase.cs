@@ -573,7 +573,7 @@ namespace Alvivia.Powershell
                                     }
                                     catch (Exception failed)
                                     {
-                                        FailedToDisConnectVolumes.Add(vol, failed);
+                                        FailedToDisConnectVolumes[vol] = failed;
                                     }
 
                                     // Because the volume was disconnected above or the volume was to be disconnected but added with another initiator group,
