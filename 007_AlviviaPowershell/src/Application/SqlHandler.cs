@@ -937,7 +937,7 @@ namespace Alvivia.Powershell.Application
                     // The version is read from the master database's path, so it is set here only
                     // when the matched component is master itself. Otherwise it comes from a
                     // master component met earlier in the loop, or stays at the caller's value.
-                    if (comp.FullPath.ToLower().Contains(sqlComponent.ToLower()))
+                    if (IsComponentPath(comp.FullPath, sqlComponent))
                     {
                         GetDBPathAndSQLVersion = FindSqlVersion(comp.AffectedPaths.First<string>());
                        
