@@ -1367,10 +1367,10 @@ namespace Alvivia.Powershell.Cmdlets
                             }
                         }
                     }
-                    else
+                    else if (instanceAndDBName.Length > 2)
                     {
-                        // Any part count other than two takes this branch; fewer than three parts
-                        // would throw IndexOutOfRangeException on the index below.
+                        // Three or more parts take this branch; an entry with a single part,
+                        // such as the empty one after a trailing tab, is skipped.
                         foreach (string instanceName in InstanceToClone)
                         {
                             if (string.Equals(instanceAndDBName[1], instanceName, StringComparison.OrdinalIgnoreCase))
