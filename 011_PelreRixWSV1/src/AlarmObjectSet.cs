@@ -74,15 +74,11 @@ namespace PelreRix.WS.V1
                 fields,filter);
             return dataListWrapper.Data;
         }
-        /// <summary>
-        /// The fields set is not passed on; only the filter reaches the client, so this call
-        /// behaves like the SearchFilter-only overload.
-        /// </summary>
         public List<Alarm> GetObjectList(HashSet<string> fields, SearchFilter filter)
         {
             DataListWrapper<Alarm> dataListWrapper
                 = (client as GroupMgmtClient).List(PATH, RESPONSE_LIST_TYPE,
-                filter);
+                fields,filter);
             return dataListWrapper.Data;
         }
         /// <summary>
