@@ -62,15 +62,11 @@ namespace PelreRix.WS.V1
                 fields,filter);
             return dataListWrapper.Data;
         }
-        /// <summary>
-        /// Only the filter is forwarded and the fields set is ignored, so the result matches the
-        /// SearchFilter-only overload.
-        /// </summary>
         public List<ApplicationCategory> GetObjectList(HashSet<string> fields, SearchFilter filter)
         {
             DataListWrapper<ApplicationCategory> dataListWrapper
                 = (client as GroupMgmtClient).List(PATH, RESPONSE_LIST_TYPE,
-                filter);
+                fields,filter);
             return dataListWrapper.Data;
         }
         /// <summary>
