@@ -62,14 +62,11 @@ namespace PelreRix.WS.V1
                 fields,filter);
             return dataListWrapper.Data;
         }
-        /// <summary>
-        /// The fields set is not forwarded; only the filter is sent.
-        /// </summary>
         public List<ApplicationServer> GetObjectList(HashSet<string> fields, SearchFilter filter)
         {
             DataListWrapper<ApplicationServer> dataListWrapper
                 = (client as GroupMgmtClient).List(PATH, RESPONSE_LIST_TYPE,
-                filter);
+                fields,filter);
             return dataListWrapper.Data;
         }
         /// <summary>
