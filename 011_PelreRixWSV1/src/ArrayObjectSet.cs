@@ -61,14 +61,11 @@ namespace PelreRix.WS.V1
                 fields,filter);
             return dataListWrapper.Data;
         }
-        /// <summary>
-        /// Only the filter is forwarded; the fields set has no effect.
-        /// </summary>
         public List<global::PelreRix.WS.V1.Array> GetObjectList(HashSet<string> fields, SearchFilter filter)
         {
             DataListWrapper<global::PelreRix.WS.V1.Array> dataListWrapper
                 = (client as GroupMgmtClient).List(PATH, RESPONSE_LIST_TYPE,
-                filter);
+                fields,filter);
             return dataListWrapper.Data;
         }
         /// <summary>
