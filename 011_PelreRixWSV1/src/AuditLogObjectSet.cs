@@ -61,14 +61,11 @@ namespace PelreRix.WS.V1
                 fields,filter);
             return dataListWrapper.Data;
         }
-        /// <summary>
-        /// The fields set is ignored and only the filter is sent.
-        /// </summary>
         public List<AuditLog> GetObjectList(HashSet<string> fields, SearchFilter filter)
         {
             DataListWrapper<AuditLog> dataListWrapper
                 = (client as GroupMgmtClient).List(PATH, RESPONSE_LIST_TYPE,
-                filter);
+                fields,filter);
             return dataListWrapper.Data;
         }
         /// <summary>
