@@ -63,14 +63,11 @@ namespace PelreRix.WS.V1
                 fields,filter);
             return dataListWrapper.Data;
         }
-        /// <summary>
-        /// Only the filter is forwarded; the fields set has no effect on the request.
-        /// </summary>
         public List<global::PelreRix.WS.V1.Autosupport> GetObjectList(HashSet<string> fields, SearchFilter filter)
         {
             DataListWrapper<global::PelreRix.WS.V1.Autosupport> dataListWrapper
                 = (client as GroupMgmtClient).List(PATH, RESPONSE_LIST_TYPE,
-                filter);
+                fields,filter);
             return dataListWrapper.Data;
         }
         /// <summary>
