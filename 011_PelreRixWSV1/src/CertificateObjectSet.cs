@@ -109,8 +109,7 @@ namespace PelreRix.WS.V1 {
 		/// </param>
 		public List<Certificate> GetObjectList(HashSet<string> fields, SearchFilter filter)
 		{
-			// Only the filter is passed on here; the fields set is not included in the request.
-			var result = (client as GroupMgmtClient).List<Certificate>(PATH, RESPONSE_LIST_TYPE, filter);
+			var result = (client as GroupMgmtClient).List<Certificate>(PATH, RESPONSE_LIST_TYPE, fields, filter);
 			return result.Data;
 		}
 
