@@ -100,8 +100,7 @@ namespace PelreRix.WS.V1 {
 		/// </param>
 		public List<Disk> GetObjectList(HashSet<string> fields, SearchFilter filter)
 		{
-			// The fields argument does not reach the request; only the filter is sent.
-			var result = (client as GroupMgmtClient).List<Disk>(PATH, RESPONSE_LIST_TYPE, filter);
+			var result = (client as GroupMgmtClient).List<Disk>(PATH, RESPONSE_LIST_TYPE, fields, filter);
 			return result.Data;
 		}
 
