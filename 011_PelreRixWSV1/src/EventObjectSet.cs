@@ -100,8 +100,7 @@ namespace PelreRix.WS.V1 {
 		/// </param>
 		public List<Event> GetObjectList(HashSet<string> fields, SearchFilter filter)
 		{
-			// Only the filter reaches the request; the fields set is left out.
-			var result = (client as GroupMgmtClient).List<Event>(PATH, RESPONSE_LIST_TYPE, filter);
+			var result = (client as GroupMgmtClient).List<Event>(PATH, RESPONSE_LIST_TYPE, fields, filter);
 			return result.Data;
 		}
 
