@@ -99,8 +99,7 @@ namespace PelreRix.WS.V1 {
 		/// </summary>
 	    public List<FibreChannelSession> GetObjectList(HashSet<string> fields, SearchFilter filter)
 	    {
-		// Only the filter reaches the request; the fields set is not passed on.
-		DataListWrapper<FibreChannelSession> dataList = (client as GroupMgmtClient).List<FibreChannelSession>(PATH, RESPONSE_LIST_TYPE, filter);
+		DataListWrapper<FibreChannelSession> dataList = (client as GroupMgmtClient).List<FibreChannelSession>(PATH, RESPONSE_LIST_TYPE, fields, filter);
 		return dataList.Data;
 	    }
 
