@@ -93,8 +93,7 @@ namespace PelreRix.WS.V1 {
 		/// </summary>
 	    public List<Folder> GetObjectList(HashSet<string> fields, SearchFilter filter)
 	    {
-		// The fields set is not forwarded; only the filter is.
-		DataListWrapper<Folder> dataList = (client as GroupMgmtClient).List<Folder>(PATH, RESPONSE_LIST_TYPE, filter);
+		DataListWrapper<Folder> dataList = (client as GroupMgmtClient).List<Folder>(PATH, RESPONSE_LIST_TYPE, fields, filter);
 		return dataList.Data;
 	    }
 
