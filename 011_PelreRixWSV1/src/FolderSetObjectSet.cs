@@ -96,8 +96,7 @@ namespace PelreRix.WS.V1 {
 		/// </summary>
 	    public List<FolderSet> GetObjectList(HashSet<string> fields, SearchFilter filter)
 	    {
-		// The fields argument does not reach the request; only the filter does.
-		DataListWrapper<FolderSet> dataList = (client as GroupMgmtClient).List<FolderSet>(PATH, RESPONSE_LIST_TYPE, filter);
+		DataListWrapper<FolderSet> dataList = (client as GroupMgmtClient).List<FolderSet>(PATH, RESPONSE_LIST_TYPE, fields, filter);
 		return dataList.Data;
 	    }
 
