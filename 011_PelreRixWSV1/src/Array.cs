@@ -1756,7 +1756,8 @@ namespace PelreRix.WS.V1
         public override int GetHashCode()
         {
             // Any field added to the class must be added here and to Equals, in the same way, to
-            // keep the two consistent.
+            // keep the two consistent. List fields are left out, as Equals compares them by
+            // their contents.
             return new
             {
                 this.idField, 
@@ -1808,9 +1809,7 @@ namespace PelreRix.WS.V1
                 this.allow_lower_limitsField, 
                 this.ctrlr_a_support_ipField, 
                 this.ctrlr_b_support_ipField, 
-                this.nic_listField, 
                 this.model_sub_typeField, 
-                this.zconf_ipaddrsField, 
                 this.secondary_mgmt_ipField
                 }.GetHashCode();
         }
