@@ -532,11 +532,11 @@ namespace PelreRix.WS.V1
         /// <summary>
         /// The hash reads the raw fields without the populated check, so it never throws for
         /// missing keys, unlike Equals. For an object with all keys populated, both use the same
-        /// eighteen values.
+        /// values, less the certificate list, which Equals compares by its contents.
         /// </summary>
         public override int GetHashCode()
         {
-            return new { idField ,nameField ,subjectField ,dnslistField ,iplistField ,cert_listField ,csrField ,valid_daysField ,inputField ,passwordField ,httpsField ,apisField ,forceField ,checkField ,pkcs12Field ,trustedField ,reload_httpsField ,reload_apisField }.GetHashCode();
+            return new { idField ,nameField ,subjectField ,dnslistField ,iplistField ,csrField ,valid_daysField ,inputField ,passwordField ,httpsField ,apisField ,forceField ,checkField ,pkcs12Field ,trustedField ,reload_httpsField ,reload_apisField }.GetHashCode();
         }
         
         /// <summary>
