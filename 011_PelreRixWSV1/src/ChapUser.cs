@@ -344,11 +344,12 @@ namespace PelreRix.WS.V1
         }
         
         /// <summary>
-        /// The hash reads raw fields and never throws for missing keys.
+        /// The hash reads raw fields and never throws for missing keys. The lists are left out,
+        /// as Equals compares them by their contents.
         /// </summary>
         public override int GetHashCode()
         {
-            return new { idField ,nameField ,full_nameField ,search_nameField ,descriptionField ,passwordField ,initiator_iqnsField ,creation_timeField ,last_modifiedField ,vol_listField ,vol_countField }.GetHashCode();
+            return new { idField ,nameField ,full_nameField ,search_nameField ,descriptionField ,passwordField ,creation_timeField ,last_modifiedField ,vol_countField }.GetHashCode();
         }
         
         /// <summary>
