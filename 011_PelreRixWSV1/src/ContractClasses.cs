@@ -398,8 +398,9 @@ namespace PelreRix.WS.V1
 		{
 			// The hash reads the backing fields directly, so unlike Equals it never checks
 			// IsPopulated and never throws for unset fields. Any field added to Equals must also
-			// be added here, or equal objects could hash differently.
-			return new{idField, serialField, array_nameField, modelField, model_strField, versionField, ip_addressField, zconf_ipaddrsField, count_of_fc_portsField, all_flashField }.GetHashCode();
+			// be added here, or equal objects could hash differently. The address list is left
+			// out, as Equals compares it by its contents.
+			return new{idField, serialField, array_nameField, modelField, model_strField, versionField, ip_addressField, count_of_fc_portsField, all_flashField }.GetHashCode();
 		}
 
 		/// <summary>
