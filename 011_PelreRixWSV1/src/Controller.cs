@@ -785,11 +785,11 @@ namespace PelreRix.WS.V1
 		/// </summary>
 		public override int GetHashCode()
 		{
-			// The anonymous type combines the hashes of all 23 fields in declaration order. Null
-			// members are allowed, and for the List fields each list contributes its own
-			// GetHashCode.
+			// The anonymous type combines the hashes of the 18 non-list fields in declaration order.
+			// Null members are allowed. The List fields are left out, as Equals compares them by
+			// their contents.
 			return new {
-							idField, nameField, array_nameField, array_idField, partial_response_okField, serialField, modelField, hostnameField, support_addressField, support_netmaskField, support_nicField, power_statusField, fan_statusField, temperature_statusField, power_suppliesField, fansField, temperature_sensorsField, partition_statusField, ctrlr_sideField, stateField, nvme_cards_enabledField, nvme_cardsField, asup_timeField}.GetHashCode();
+							idField, nameField, array_nameField, array_idField, partial_response_okField, serialField, modelField, hostnameField, support_addressField, support_netmaskField, support_nicField, power_statusField, fan_statusField, temperature_statusField, ctrlr_sideField, stateField, nvme_cards_enabledField, asup_timeField}.GetHashCode();
 		}
 
 		/// <summary>
