@@ -165,13 +165,13 @@ namespace PelreRix.WS.V1
         }
 
         /// <summary>
-        /// Hashes the raw fields, so it never throws for unpopulated fields.
+        /// Hashes the raw fields, so it never throws for unpopulated fields. The array list is
+        /// left out, as Equals compares it by its contents.
         /// </summary>
         public override int GetHashCode()
         {
             return new {
 				idField,
-				array_listField,
 				group_leader_arrayField}.GetHashCode();
         }
 
