@@ -1105,10 +1105,11 @@ namespace PelreRix.WS.V1 {
 
 		/// <summary>
 		/// Hashes the raw fields through an anonymous type, which combines each member's own hash.
-		/// Unlike Equals, this never throws for unpopulated fields.
+		/// Unlike Equals, this never throws for unpopulated fields. The volume list is left out,
+		/// as Equals compares it by its contents.
 		/// </summary>
 		public override int GetHashCode() {
-			return new { idField, nameField, fqnField, full_nameField, search_nameField, descriptionField, pool_nameField, pool_idField, limit_bytes_specifiedField, limit_bytesField, limit_size_bytesField, provisioned_limit_size_bytesField, overdraft_limit_pctField, capacity_bytesField, free_space_bytesField, provisioned_bytesField, usage_bytesField, volume_mapped_bytesField, usage_validField, agent_typeField, inherited_vol_perfpol_idField, inherited_vol_perfpol_nameField, unused_reserve_bytesField, unused_snap_reserve_bytesField, compressed_vol_usage_bytesField, compressed_snap_usage_bytesField, uncompressed_vol_usage_bytesField, uncompressed_snap_usage_bytesField, vol_compression_ratioField, snap_compression_ratioField, compression_ratioField, creation_timeField, last_modifiedField, num_snapsField, num_snapcollsField, app_uuidField, volume_listField, appserver_idField, appserver_nameField, folset_idField, folset_nameField, limit_iopsField, limit_mbpsField, access_protocolField, tenant_idField }.GetHashCode();
+			return new { idField, nameField, fqnField, full_nameField, search_nameField, descriptionField, pool_nameField, pool_idField, limit_bytes_specifiedField, limit_bytesField, limit_size_bytesField, provisioned_limit_size_bytesField, overdraft_limit_pctField, capacity_bytesField, free_space_bytesField, provisioned_bytesField, usage_bytesField, volume_mapped_bytesField, usage_validField, agent_typeField, inherited_vol_perfpol_idField, inherited_vol_perfpol_nameField, unused_reserve_bytesField, unused_snap_reserve_bytesField, compressed_vol_usage_bytesField, compressed_snap_usage_bytesField, uncompressed_vol_usage_bytesField, uncompressed_snap_usage_bytesField, vol_compression_ratioField, snap_compression_ratioField, compression_ratioField, creation_timeField, last_modifiedField, num_snapsField, num_snapcollsField, app_uuidField, appserver_idField, appserver_nameField, folset_idField, folset_nameField, limit_iopsField, limit_mbpsField, access_protocolField, tenant_idField }.GetHashCode();
 		}
 
 		/// <summary>
