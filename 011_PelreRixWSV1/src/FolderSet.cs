@@ -393,11 +393,12 @@ namespace PelreRix.WS.V1
 
 		/// <summary>
 		/// Reads the backing fields directly, skipping the population checks, so it never throws.
-		/// The anonymous type combines the eleven values in declaration order.
+		/// The anonymous type combines ten values in declaration order; the folder list, which
+		/// Equals compares by its contents, is left out.
 		/// </summary>
 		public override int GetHashCode()
 		{
-			return new { idField, nameField, full_nameField, search_nameField, descriptionField, creation_timeField, last_modifiedField, app_uuidField, folder_listField, appserver_idField, appserver_nameField }.GetHashCode();
+			return new { idField, nameField, full_nameField, search_nameField, descriptionField, creation_timeField, last_modifiedField, app_uuidField, appserver_idField, appserver_nameField }.GetHashCode();
 		}
 
 		#endregion
