@@ -241,8 +241,8 @@ namespace PelreRix.WS.V1
 
 
 	/// <summary>
-	/// Serialized under "password" like every other element. ToString also includes it whenever it
-	/// is populated.
+	/// Serialized under "password" like every other element. ToString writes a mask in its place
+	/// whenever it is populated.
 	/// </summary>
 	[System.Xml.Serialization.XmlElement(ElementName="password", IsNullable=true, Order = 8)]
 	public string Password {
@@ -418,7 +418,7 @@ namespace PelreRix.WS.V1
 	if (IsPopulated(ActiveDirectoryMembership.PASSWORD)){
 		buffer.Append(ActiveDirectoryMembership.PASSWORD);
 		buffer.Append(StringConstants.STR_equal);
-		buffer.Append(passwordField != null ? passwordField.ToString(): StringConstants.STR_null);
+		buffer.Append(passwordField != null ? "****" : StringConstants.STR_null);
 		buffer.Append(FieldSeparator);
 	}
 
