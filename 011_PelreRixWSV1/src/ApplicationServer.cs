@@ -366,7 +366,7 @@ namespace PelreRix.WS.V1
             {
                 buffer.Append(PASSWORD);
                 buffer.Append(StringConstants.STR_equal);
-                buffer.Append(this.passwordField != null ? this.passwordField.ToString() : StringConstants.STR_null);
+                buffer.Append(this.passwordField != null ? "****" : StringConstants.STR_null);
                 buffer.Append(FieldSeparator);
             }
             if (IsPopulated(SERVER_TYPE))
