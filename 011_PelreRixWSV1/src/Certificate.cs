@@ -631,8 +631,7 @@ namespace PelreRix.WS.V1
             {
                 buffer.Append(Certificate.PASSWORD);
                 buffer.Append(StringConstants.STR_equal);
-                // The password is printed like any other populated field.
-                buffer.Append(passwordField != null ? passwordField.ToString() : StringConstants.STR_null);
+                buffer.Append(passwordField != null ? "****" : StringConstants.STR_null);
                 buffer.Append(FieldSeparator);
             }
             if ( IsPopulated(Certificate.HTTPS) )
