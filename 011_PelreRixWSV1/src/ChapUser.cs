@@ -407,8 +407,7 @@ namespace PelreRix.WS.V1
             {
                 buffer.Append(ChapUser.PASSWORD);
                 buffer.Append(StringConstants.STR_equal);
-                // The password is written the same way as the other string fields.
-                buffer.Append(passwordField != null ? passwordField.ToString() : StringConstants.STR_null);
+                buffer.Append(passwordField != null ? "****" : StringConstants.STR_null);
                 buffer.Append(FieldSeparator);
             }
             if ( IsPopulated(ChapUser.INITIATOR_IQNS) )
