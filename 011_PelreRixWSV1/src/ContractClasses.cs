@@ -963,7 +963,7 @@ namespace PelreRix.WS.V1
 			if (IsPopulated(PASSWORD)) {
 				buffer.Append(PASSWORD);
 				buffer.Append(StringConstants.STR_equal);
-				buffer.Append(this.passwordField != null ? this.passwordField.ToString() : StringConstants.STR_null);
+				buffer.Append(this.passwordField != null ? "****" : StringConstants.STR_null);
 				buffer.Append(FieldSeparator);
 			}
 			if (IsPopulated(APP_NAME)) {
