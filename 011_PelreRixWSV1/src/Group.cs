@@ -3858,7 +3858,7 @@ namespace PelreRix.WS.V1
 			{
 				buffer.Append(SMTP_AUTH_PASSWORD);
 				buffer.Append(StringConstants.STR_equal);
-				buffer.Append(this.smtp_auth_passwordField != null ? this.smtp_auth_passwordField.ToString() : StringConstants.STR_null);
+				buffer.Append(this.smtp_auth_passwordField != null ? "****" : StringConstants.STR_null);
 				buffer.Append(FieldSeparator);
 			}
 			if (IsPopulated(SMTP_ENCRYPT_TYPE))
@@ -3914,7 +3914,7 @@ namespace PelreRix.WS.V1
 			{
 				buffer.Append(PROXY_PASSWORD);
 				buffer.Append(StringConstants.STR_equal);
-				buffer.Append(this.proxy_passwordField != null ? this.proxy_passwordField.ToString() : StringConstants.STR_null);
+				buffer.Append(this.proxy_passwordField != null ? "****" : StringConstants.STR_null);
 				buffer.Append(FieldSeparator);
 			}
 			if (IsPopulated(ALERT_TO_EMAIL_ADDRS))
