@@ -221,8 +221,8 @@ namespace PelreRix.WS.V1
              {
                  if (this.IsPopulated(ID)) { buffer.Append(ID); buffer.Append(StringConstants.STR_equal); buffer.Append(this.idField != null ? this.idField.ToString() : StringConstants.STR_null); buffer.Append(FieldSeparator); }
                  if (this.IsPopulated(NAME)) { buffer.Append(NAME); buffer.Append(StringConstants.STR_equal); buffer.Append(this.nameField != null ? this.nameField.ToString() : StringConstants.STR_null); buffer.Append(FieldSeparator); }
-                 if (this.IsPopulated(PASSPHRASE)) { buffer.Append(PASSPHRASE); buffer.Append(StringConstants.STR_equal); buffer.Append(this.passphraseField != null ? this.passphraseField.ToString() : StringConstants.STR_null); buffer.Append(FieldSeparator); }
-                 if (this.IsPopulated(NEW_PASSPHRASE)) { buffer.Append(NEW_PASSPHRASE); buffer.Append(StringConstants.STR_equal); buffer.Append(this.new_passphraseField != null ? this.new_passphraseField.ToString() : StringConstants.STR_null); buffer.Append(FieldSeparator); }
+                 if (this.IsPopulated(PASSPHRASE)) { buffer.Append(PASSPHRASE); buffer.Append(StringConstants.STR_equal); buffer.Append(this.passphraseField != null ? "****" : StringConstants.STR_null); buffer.Append(FieldSeparator); }
+                 if (this.IsPopulated(NEW_PASSPHRASE)) { buffer.Append(NEW_PASSPHRASE); buffer.Append(StringConstants.STR_equal); buffer.Append(this.new_passphraseField != null ? "****" : StringConstants.STR_null); buffer.Append(FieldSeparator); }
                  // Nullable values print through their own ToString, for example True, or as
                  // STR_null when they hold no value.
                  if (this.IsPopulated(ACTIVE)) { buffer.Append(ACTIVE); buffer.Append(StringConstants.STR_equal); buffer.Append(this.activeField.HasValue ? this.activeField.ToString() : StringConstants.STR_null); buffer.Append(FieldSeparator); }
