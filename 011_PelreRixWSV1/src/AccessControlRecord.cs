@@ -528,32 +528,31 @@ namespace PelreRix.WS.V1
             }
 
         AccessControlRecord that = (AccessControlRecord) thatobject;
-            // Comparison goes through the public getters, so a field missing from the populated
-            // set on either object throws MissingFieldException instead of returning false.
-            result = result && (CompareBaseTypes(Id,that.Id));
-            result = result && (CompareBaseTypes(ApplyTo,that.ApplyTo));
-            result = result && (CompareBaseTypes(ChapUserId,that.ChapUserId));
-            result = result && (CompareBaseTypes(ChapUserName,that.ChapUserName));
-            result = result && (CompareBaseTypes(InitiatorGroupId,that.InitiatorGroupId));
-            result = result && (CompareBaseTypes(InitiatorGroupName,that.InitiatorGroupName));
+            // Comparison reads the backing fields, so an unpopulated field does not throw.
+            result = result && (CompareBaseTypes(idField,that.idField));
+            result = result && (CompareBaseTypes(apply_toField,that.apply_toField));
+            result = result && (CompareBaseTypes(chap_user_idField,that.chap_user_idField));
+            result = result && (CompareBaseTypes(chap_user_nameField,that.chap_user_nameField));
+            result = result && (CompareBaseTypes(initiator_group_idField,that.initiator_group_idField));
+            result = result && (CompareBaseTypes(initiator_group_nameField,that.initiator_group_nameField));
             // Nullable values are boxed as their underlying type or as null, so a null Lun equals
             // only another null Lun.
-            result = result && (CompareBaseTypes(Lun,that.Lun));
-            result = result && (CompareBaseTypes(VolId,that.VolId));
-            result = result && (CompareBaseTypes(VolName,that.VolName));
-            result = result && (CompareBaseTypes(VolAgentType,that.VolAgentType));
-            result = result && (CompareBaseTypes(PeId,that.PeId));
-            result = result && (CompareBaseTypes(PeName,that.PeName));
-            result = result && (CompareBaseTypes(PeLun,that.PeLun));
-            result = result && (CompareBaseTypes(SnapId,that.SnapId));
-            result = result && (CompareBaseTypes(SnapName,that.SnapName));
+            result = result && (CompareBaseTypes(lunField,that.lunField));
+            result = result && (CompareBaseTypes(vol_idField,that.vol_idField));
+            result = result && (CompareBaseTypes(vol_nameField,that.vol_nameField));
+            result = result && (CompareBaseTypes(vol_agent_typeField,that.vol_agent_typeField));
+            result = result && (CompareBaseTypes(pe_idField,that.pe_idField));
+            result = result && (CompareBaseTypes(pe_nameField,that.pe_nameField));
+            result = result && (CompareBaseTypes(pe_lunField,that.pe_lunField));
+            result = result && (CompareBaseTypes(snap_idField,that.snap_idField));
+            result = result && (CompareBaseTypes(snap_nameField,that.snap_nameField));
             // List order counts: the same PE IDs in a different order make the records unequal.
-            result = result && (CompareListType(PeIds,that.PeIds));
+            result = result && (CompareListType(pe_idsField,that.pe_idsField));
             // Element equality depends on the element type's own Equals.
-            result = result && (CompareListType(Snapluns,that.Snapluns));
-            result = result && (CompareBaseTypes(CreationTime,that.CreationTime));
-            result = result && (CompareBaseTypes(LastModified,that.LastModified));
-            result = result && (CompareBaseTypes(AccessProtocol,that.AccessProtocol));
+            result = result && (CompareListType(snaplunsField,that.snaplunsField));
+            result = result && (CompareBaseTypes(creation_timeField,that.creation_timeField));
+            result = result && (CompareBaseTypes(last_modifiedField,that.last_modifiedField));
+            result = result && (CompareBaseTypes(access_protocolField,that.access_protocolField));
             return result;
         }
 
