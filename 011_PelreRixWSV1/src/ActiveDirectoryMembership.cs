@@ -279,43 +279,41 @@ namespace PelreRix.WS.V1
 
 
 	/// <summary>
-	/// Equality goes through the property getters, not the fields. Comparing two records where any
-	/// field is not populated throws MissingFieldException instead of returning false. Objects of a
-	/// derived type never equal a base instance, because the runtime types must match exactly.
+	/// Equality reads the fields, not the property getters, so an unpopulated field does not throw.
+	/// Objects of a derived type never equal a base instance, because the runtime types must match exactly.
 	/// </summary>
 	public override bool Equals(object thatobject) {
 		if(thatobject == null || GetType () != thatobject.GetType())
 			return false;
 
 		ActiveDirectoryMembership thatActiveDirectoryMembership= (ActiveDirectoryMembership) thatobject;
-		// Fields are compared in declaration order, and the first mismatch returns false. Later
-		// getters are then not reached, so a missing field after a mismatch does not throw.
-		if (!CompareBaseTypes(this.Id,thatActiveDirectoryMembership.Id))
+		// Fields are compared in declaration order, and the first mismatch returns false.
+		if (!CompareBaseTypes(this.idField,thatActiveDirectoryMembership.idField))
 			return false;
-		if (!CompareBaseTypes(this.Description,thatActiveDirectoryMembership.Description))
+		if (!CompareBaseTypes(this.descriptionField,thatActiveDirectoryMembership.descriptionField))
 			return false;
-		if (!CompareBaseTypes(this.Name,thatActiveDirectoryMembership.Name))
+		if (!CompareBaseTypes(this.nameField,thatActiveDirectoryMembership.nameField))
 			return false;
-		if (!CompareBaseTypes(this.Netbios,thatActiveDirectoryMembership.Netbios))
+		if (!CompareBaseTypes(this.netbiosField,thatActiveDirectoryMembership.netbiosField))
 			return false;
-		if (!CompareBaseTypes(this.ServerList,thatActiveDirectoryMembership.ServerList))
+		if (!CompareBaseTypes(this.server_listField,thatActiveDirectoryMembership.server_listField))
 			return false;
-		if (!CompareBaseTypes(this.ComputerName,thatActiveDirectoryMembership.ComputerName))
+		if (!CompareBaseTypes(this.computer_nameField,thatActiveDirectoryMembership.computer_nameField))
 			return false;
-		if (!CompareBaseTypes(this.OrganizationalUnit,thatActiveDirectoryMembership.OrganizationalUnit))
+		if (!CompareBaseTypes(this.organizational_unitField,thatActiveDirectoryMembership.organizational_unitField))
 			return false;
-		if (!CompareBaseTypes(this.User,thatActiveDirectoryMembership.User))
+		if (!CompareBaseTypes(this.userField,thatActiveDirectoryMembership.userField))
 			return false;
-		if (!CompareBaseTypes(this.Password,thatActiveDirectoryMembership.Password))
+		if (!CompareBaseTypes(this.passwordField,thatActiveDirectoryMembership.passwordField))
 			return false;
-		if (!CompareBaseTypes(this.Enabled,thatActiveDirectoryMembership.Enabled))
+		if (!CompareBaseTypes(this.enabledField,thatActiveDirectoryMembership.enabledField))
 			return false;
 
 	        return true;
 	}
         
 	/// <summary>
-	/// Hashes the raw fields, so it never throws for unpopulated fields, unlike Equals. It does not
+	/// Hashes the raw fields, so it never throws for unpopulated fields, like Equals. It does not
 	/// consult the populated state, so two objects differing only in which fields are marked
 	/// supplied hash alike.
 	/// </summary>
