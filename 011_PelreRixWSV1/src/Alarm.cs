@@ -490,8 +490,8 @@ namespace PelreRix.WS.V1
 
 
 	/// <summary>
-	/// Uses the property getters, so any unpopulated field reached before a mismatch throws
-	/// MissingFieldException. Fields are checked in declaration order and the first difference
+	/// Reads the fields, not the property getters, so an unpopulated field does not throw.
+	/// Fields are checked in declaration order and the first difference
 	/// returns false. The runtime types must match exactly.
 	/// </summary>
 	public override bool Equals(object thatobject) {
@@ -499,43 +499,43 @@ namespace PelreRix.WS.V1
 			return false;
 
 		Alarm thatAlarm= (Alarm) thatobject;
-		if (!CompareBaseTypes(this.Id,thatAlarm.Id))
+		if (!CompareBaseTypes(this.idField,thatAlarm.idField))
 			return false;
-		if (!CompareBaseTypes(this.Type,thatAlarm.Type))
+		if (!CompareBaseTypes(this.typeField,thatAlarm.typeField))
 			return false;
-		if (!CompareBaseTypes(this.Array,thatAlarm.Array))
+		if (!CompareBaseTypes(this.arrayField,thatAlarm.arrayField))
 			return false;
-		if (!CompareBaseTypes(this.CurrOnsetEventId,thatAlarm.CurrOnsetEventId))
+		if (!CompareBaseTypes(this.curr_onset_event_idField,thatAlarm.curr_onset_event_idField))
 			return false;
-		if (!CompareBaseTypes(this.ObjectId,thatAlarm.ObjectId))
+		if (!CompareBaseTypes(this.object_idField,thatAlarm.object_idField))
 			return false;
-		if (!CompareBaseTypes(this.ObjectName,thatAlarm.ObjectName))
+		if (!CompareBaseTypes(this.object_nameField,thatAlarm.object_nameField))
 			return false;
-		if (!CompareBaseTypes(this.ObjectType,thatAlarm.ObjectType))
+		if (!CompareBaseTypes(this.object_typeField,thatAlarm.object_typeField))
 			return false;
-		if (!CompareBaseTypes(this.OnsetTime,thatAlarm.OnsetTime))
+		if (!CompareBaseTypes(this.onset_timeField,thatAlarm.onset_timeField))
 			return false;
-		if (!CompareBaseTypes(this.AckTime,thatAlarm.AckTime))
+		if (!CompareBaseTypes(this.ack_timeField,thatAlarm.ack_timeField))
 			return false;
-		if (!CompareBaseTypes(this.Status,thatAlarm.Status))
+		if (!CompareBaseTypes(this.statusField,thatAlarm.statusField))
 			return false;
-		if (!CompareBaseTypes(this.UserId,thatAlarm.UserId))
+		if (!CompareBaseTypes(this.user_idField,thatAlarm.user_idField))
 			return false;
-		if (!CompareBaseTypes(this.UserName,thatAlarm.UserName))
+		if (!CompareBaseTypes(this.user_nameField,thatAlarm.user_nameField))
 			return false;
-		if (!CompareBaseTypes(this.UserFullName,thatAlarm.UserFullName))
+		if (!CompareBaseTypes(this.user_full_nameField,thatAlarm.user_full_nameField))
 			return false;
-		if (!CompareBaseTypes(this.Category,thatAlarm.Category))
+		if (!CompareBaseTypes(this.categoryField,thatAlarm.categoryField))
 			return false;
-		if (!CompareBaseTypes(this.Severity,thatAlarm.Severity))
+		if (!CompareBaseTypes(this.severityField,thatAlarm.severityField))
 			return false;
-		if (!CompareBaseTypes(this.RemindEvery,thatAlarm.RemindEvery))
+		if (!CompareBaseTypes(this.remind_everyField,thatAlarm.remind_everyField))
 			return false;
-		if (!CompareBaseTypes(this.RemindEveryUnit,thatAlarm.RemindEveryUnit))
+		if (!CompareBaseTypes(this.remind_every_unitField,thatAlarm.remind_every_unitField))
 			return false;
-		if (!CompareBaseTypes(this.Activity,thatAlarm.Activity))
+		if (!CompareBaseTypes(this.activityField,thatAlarm.activityField))
 			return false;
-		if (!CompareBaseTypes(this.NextNotificationTime,thatAlarm.NextNotificationTime))
+		if (!CompareBaseTypes(this.next_notification_timeField,thatAlarm.next_notification_timeField))
 			return false;
 
 	        return true;
