@@ -133,8 +133,8 @@ namespace PelreRix.WS.V1
 		public static readonly String LAST_MODIFIED = "last_modified"; 
 
         /// <summary>
-        /// Equals reads through the getters, so a field that is not populated on either object
-        /// throws MissingFieldException instead of returning false. The fields are compared in
+        /// Equals reads the backing fields, so a field that is not populated does not throw. The
+        /// fields are compared in
         /// declaration order, and the first mismatch returns.
         /// </summary>
         public override bool Equals(Object thatobject)
@@ -145,11 +145,11 @@ namespace PelreRix.WS.V1
 
             // Return true if the fields match:
             ApplicationCategory that = (ApplicationCategory)thatobject;
-            if (!CompareBaseTypes(this.Id, that.Id))                      return false;
-            if (!CompareBaseTypes(this.Name, that.Name))                      return false;
-            if (!CompareBaseTypes(this.DedupeEnabled, that.DedupeEnabled))                      return false;
-            if (!CompareBaseTypes(this.CreationTime, that.CreationTime))                      return false;
-            if (!CompareBaseTypes(this.LastModified, that.LastModified))                      return false;
+            if (!CompareBaseTypes(this.idField, that.idField))                      return false;
+            if (!CompareBaseTypes(this.nameField, that.nameField))                      return false;
+            if (!CompareBaseTypes(this.dedupe_enabledField, that.dedupe_enabledField))                      return false;
+            if (!CompareBaseTypes(this.creation_timeField, that.creation_timeField))                      return false;
+            if (!CompareBaseTypes(this.last_modifiedField, that.last_modifiedField))                      return false;
             return true;
         }
 
