@@ -259,8 +259,8 @@ namespace PelreRix.WS.V1
 		public static readonly String LAST_MODIFIED = "last_modified"; 
 
         /// <summary>
-        /// Equals reads through the getters, so any field that is not populated on either object
-        /// throws MissingFieldException instead of returning false. The fields are compared in
+        /// Equals reads the backing fields, so a field that is not populated does not throw. The
+        /// fields are compared in
         /// declaration order, and the first mismatch returns.
         /// </summary>
         public override bool Equals(Object thatobject)
@@ -271,19 +271,19 @@ namespace PelreRix.WS.V1
 
             // Return true if the fields match:
             ApplicationServer that = (ApplicationServer)thatobject;
-            if (!CompareBaseTypes(this.Id, that.Id))                      return false;
-            if (!CompareBaseTypes(this.Name, that.Name))                      return false;
-            if (!CompareBaseTypes(this.Hostname, that.Hostname))                      return false;
-            if (!CompareBaseTypes(this.Port, that.Port))                      return false;
-            if (!CompareBaseTypes(this.Username, that.Username))                      return false;
-            if (!CompareBaseTypes(this.Description, that.Description))                      return false;
-            if (!CompareBaseTypes(this.Password, that.Password))                      return false;
-            if (!CompareBaseTypes(this.ServerType, that.ServerType))                      return false;
+            if (!CompareBaseTypes(this.idField, that.idField))                      return false;
+            if (!CompareBaseTypes(this.nameField, that.nameField))                      return false;
+            if (!CompareBaseTypes(this.hostnameField, that.hostnameField))                      return false;
+            if (!CompareBaseTypes(this.portField, that.portField))                      return false;
+            if (!CompareBaseTypes(this.usernameField, that.usernameField))                      return false;
+            if (!CompareBaseTypes(this.descriptionField, that.descriptionField))                      return false;
+            if (!CompareBaseTypes(this.passwordField, that.passwordField))                      return false;
+            if (!CompareBaseTypes(this.server_typeField, that.server_typeField))                      return false;
             // Metadata is compared with CompareListType rather than CompareBaseTypes, so list
             // contents are compared by that helper instead of by reference.
-            if (!this.CompareListType<NsKeyValue>(this.Metadata, that.Metadata))                      return false;
-            if (!CompareBaseTypes(this.CreationTime, that.CreationTime))                      return false;
-            if (!CompareBaseTypes(this.LastModified, that.LastModified))                      return false;
+            if (!this.CompareListType<NsKeyValue>(this.metadataField, that.metadataField))                      return false;
+            if (!CompareBaseTypes(this.creation_timeField, that.creation_timeField))                      return false;
+            if (!CompareBaseTypes(this.last_modifiedField, that.last_modifiedField))                      return false;
             return true;
         }
 
