@@ -1460,9 +1460,8 @@ namespace PelreRix.WS.V1
         }
 
     /// <summary>
-    /// Equality goes through the public getters, so comparing two objects throws
-    /// MissingFieldException as soon as either side lacks a field the other check reaches. Both
-    /// objects need every field loaded.
+    /// Equality reads the backing fields, so comparing objects with unloaded fields does not
+    /// throw.
     /// </summary>
     public override bool Equals(object thatobject)
         {
@@ -1475,272 +1474,271 @@ namespace PelreRix.WS.V1
 
         Array that = (Array) thatobject;
 
-        // Fields are compared in declaration order and the first mismatch returns false, so later
-        // unloaded fields are not reached in that case.
-        if(!CompareBaseTypes(this.Id, that.Id))
+        // Fields are compared in declaration order and the first mismatch returns false.
+        if(!CompareBaseTypes(this.idField, that.idField))
             {
             return false;
             }
 
-        if(!CompareBaseTypes(this.Name, that.Name))
+        if(!CompareBaseTypes(this.nameField, that.nameField))
             {
             return false;
             }
 
-        if(!CompareBaseTypes(this.Force, that.Force))
+        if(!CompareBaseTypes(this.forceField, that.forceField))
             {
             return false;
             }
 
-        if(!CompareBaseTypes(this.FullName, that.FullName))
+        if(!CompareBaseTypes(this.full_nameField, that.full_nameField))
             {
             return false;
             }
 
-        if(!CompareBaseTypes(this.SearchName, that.SearchName))
+        if(!CompareBaseTypes(this.search_nameField, that.search_nameField))
             {
             return false;
             }
 
-        if(!CompareBaseTypes(this.Status, that.Status))
+        if(!CompareBaseTypes(this.statusField, that.statusField))
             {
             return false;
             }
 
-        if(!CompareBaseTypes(this.Role, that.Role))
+        if(!CompareBaseTypes(this.roleField, that.roleField))
             {
             return false;
             }
 
-        if(!CompareBaseTypes(this.GroupState, that.GroupState))
+        if(!CompareBaseTypes(this.group_stateField, that.group_stateField))
             {
             return false;
             }
 
-        if(!CompareBaseTypes(this.PoolName, that.PoolName))
+        if(!CompareBaseTypes(this.pool_nameField, that.pool_nameField))
             {
             return false;
             }
 
-        if(!CompareBaseTypes(this.PoolId, that.PoolId))
+        if(!CompareBaseTypes(this.pool_idField, that.pool_idField))
             {
             return false;
             }
 
-        if(!CompareBaseTypes(this.Model, that.Model))
+        if(!CompareBaseTypes(this.modelField, that.modelField))
             {
             return false;
             }
 
-        if(!CompareBaseTypes(this.Serial, that.Serial))
+        if(!CompareBaseTypes(this.serialField, that.serialField))
             {
             return false;
             }
 
-        if(!CompareBaseTypes(this.Version, that.Version))
+        if(!CompareBaseTypes(this.versionField, that.versionField))
             {
             return false;
             }
 
-        if(!CompareBaseTypes(this.IsSfa, that.IsSfa))
+        if(!CompareBaseTypes(this.is_sfaField, that.is_sfaField))
             {
             return false;
             }
 
-        if(!CompareBaseTypes(this.CreationTime, that.CreationTime))
+        if(!CompareBaseTypes(this.creation_timeField, that.creation_timeField))
             {
             return false;
             }
 
-        if(!CompareBaseTypes(this.LastModified, that.LastModified))
+        if(!CompareBaseTypes(this.last_modifiedField, that.last_modifiedField))
             {
             return false;
             }
 
-        if(!CompareBaseTypes(this.UsageValid, that.UsageValid))
+        if(!CompareBaseTypes(this.usage_validField, that.usage_validField))
             {
             return false;
             }
 
-        if(!CompareBaseTypes(this.UsableCapacityBytes, that.UsableCapacityBytes))
+        if(!CompareBaseTypes(this.usable_capacity_bytesField, that.usable_capacity_bytesField))
             {
             return false;
             }
 
-        if(!CompareBaseTypes(this.UsableCacheCapacityBytes, that.UsableCacheCapacityBytes))
+        if(!CompareBaseTypes(this.usable_cache_capacity_bytesField, that.usable_cache_capacity_bytesField))
             {
             return false;
             }
 
-        if(!CompareBaseTypes(this.RawCapacityBytes, that.RawCapacityBytes))
+        if(!CompareBaseTypes(this.raw_capacity_bytesField, that.raw_capacity_bytesField))
             {
             return false;
             }
 
-        if(!CompareBaseTypes(this.VolUsageBytes, that.VolUsageBytes))
+        if(!CompareBaseTypes(this.vol_usage_bytesField, that.vol_usage_bytesField))
             {
             return false;
             }
 
-        if(!CompareBaseTypes(this.VolUsageUncompressedBytes, that.VolUsageUncompressedBytes))
+        if(!CompareBaseTypes(this.vol_usage_uncompressed_bytesField, that.vol_usage_uncompressed_bytesField))
             {
             return false;
             }
 
-        if(!CompareBaseTypes(this.VolCompression, that.VolCompression))
+        if(!CompareBaseTypes(this.vol_compressionField, that.vol_compressionField))
             {
             return false;
             }
 
-        if(!CompareBaseTypes(this.VolSavedBytes, that.VolSavedBytes))
+        if(!CompareBaseTypes(this.vol_saved_bytesField, that.vol_saved_bytesField))
             {
             return false;
             }
 
-        if(!CompareBaseTypes(this.SnapUsageBytes, that.SnapUsageBytes))
+        if(!CompareBaseTypes(this.snap_usage_bytesField, that.snap_usage_bytesField))
             {
             return false;
             }
 
-        if(!CompareBaseTypes(this.SnapUsageUncompressedBytes, that.SnapUsageUncompressedBytes))
+        if(!CompareBaseTypes(this.snap_usage_uncompressed_bytesField, that.snap_usage_uncompressed_bytesField))
             {
             return false;
             }
 
-        if(!CompareBaseTypes(this.SnapCompression, that.SnapCompression))
+        if(!CompareBaseTypes(this.snap_compressionField, that.snap_compressionField))
             {
             return false;
             }
 
-        if(!CompareBaseTypes(this.SnapSpaceReduction, that.SnapSpaceReduction))
+        if(!CompareBaseTypes(this.snap_space_reductionField, that.snap_space_reductionField))
             {
             return false;
             }
 
-        if(!CompareBaseTypes(this.SnapSavedBytes, that.SnapSavedBytes))
+        if(!CompareBaseTypes(this.snap_saved_bytesField, that.snap_saved_bytesField))
             {
             return false;
             }
 
-        if(!CompareBaseTypes(this.PendingDeleteBytes, that.PendingDeleteBytes))
+        if(!CompareBaseTypes(this.pending_delete_bytesField, that.pending_delete_bytesField))
             {
             return false;
             }
 
-        if(!CompareBaseTypes(this.AvailableBytes, that.AvailableBytes))
+        if(!CompareBaseTypes(this.available_bytesField, that.available_bytesField))
             {
             return false;
             }
 
-        if(!CompareBaseTypes(this.Usage, that.Usage))
+        if(!CompareBaseTypes(this.usageField, that.usageField))
             {
             return false;
             }
 
-        if(!CompareBaseTypes(this.AllFlash, that.AllFlash))
+        if(!CompareBaseTypes(this.all_flashField, that.all_flashField))
             {
             return false;
             }
 
-        if(!CompareBaseTypes(this.DedupeCapacityBytes, that.DedupeCapacityBytes))
+        if(!CompareBaseTypes(this.dedupe_capacity_bytesField, that.dedupe_capacity_bytesField))
             {
             return false;
             }
 
-        if(!CompareBaseTypes(this.DedupeUsageBytes, that.DedupeUsageBytes))
+        if(!CompareBaseTypes(this.dedupe_usage_bytesField, that.dedupe_usage_bytesField))
             {
             return false;
             }
 
-        if(!CompareBaseTypes(this.IsFullyDedupeCapable, that.IsFullyDedupeCapable))
+        if(!CompareBaseTypes(this.is_fully_dedupe_capableField, that.is_fully_dedupe_capableField))
             {
             return false;
             }
 
-        if(!CompareBaseTypes(this.ExtendedModel, that.ExtendedModel))
+        if(!CompareBaseTypes(this.extended_modelField, that.extended_modelField))
             {
             return false;
             }
 
-        if(!CompareBaseTypes(this.IsSupportedHwConfig, that.IsSupportedHwConfig))
+        if(!CompareBaseTypes(this.is_supported_hw_configField, that.is_supported_hw_configField))
             {
             return false;
             }
 
-        if(!CompareBaseTypes(this.GigNicPortCount, that.GigNicPortCount))
+        if(!CompareBaseTypes(this.gig_nic_port_countField, that.gig_nic_port_countField))
             {
             return false;
             }
 
-        if(!CompareBaseTypes(this.TenGigSfpNicPortCount, that.TenGigSfpNicPortCount))
+        if(!CompareBaseTypes(this.ten_gig_sfp_nic_port_countField, that.ten_gig_sfp_nic_port_countField))
             {
             return false;
             }
 
-        if(!CompareBaseTypes(this.TenGigTNicPortCount, that.TenGigTNicPortCount))
+        if(!CompareBaseTypes(this.ten_gig_t_nic_port_countField, that.ten_gig_t_nic_port_countField))
             {
             return false;
             }
 
-        if(!CompareBaseTypes(this.FcPortCount, that.FcPortCount))
+        if(!CompareBaseTypes(this.fc_port_countField, that.fc_port_countField))
             {
             return false;
             }
 
-        if(!CompareBaseTypes(this.PublicKey, that.PublicKey))
+        if(!CompareBaseTypes(this.public_keyField, that.public_keyField))
             {
             return false;
             }
 
-        if(!CompareBaseTypes(this.Upgrade, that.Upgrade))
+        if(!CompareBaseTypes(this.upgradeField, that.upgradeField))
             {
             return false;
             }
 
-        if(!CompareBaseTypes(this.CreatePool, that.CreatePool))
+        if(!CompareBaseTypes(this.create_poolField, that.create_poolField))
             {
             return false;
             }
 
-        if(!CompareBaseTypes(this.PoolDescription, that.PoolDescription))
+        if(!CompareBaseTypes(this.pool_descriptionField, that.pool_descriptionField))
             {
             return false;
             }
 
-        if(!CompareBaseTypes(this.AllowLowerLimits, that.AllowLowerLimits))
+        if(!CompareBaseTypes(this.allow_lower_limitsField, that.allow_lower_limitsField))
             {
             return false;
             }
 
-        if(!CompareBaseTypes(this.CtrlrASupportIp, that.CtrlrASupportIp))
+        if(!CompareBaseTypes(this.ctrlr_a_support_ipField, that.ctrlr_a_support_ipField))
             {
             return false;
             }
 
-        if(!CompareBaseTypes(this.CtrlrBSupportIp, that.CtrlrBSupportIp))
+        if(!CompareBaseTypes(this.ctrlr_b_support_ipField, that.ctrlr_b_support_ipField))
             {
             return false;
             }
 
         // Lists use CompareListType instead of CompareBaseTypes so their elements are compared,
         // not just the references.
-        if(!CompareListType(this.NicList, that.NicList))
+        if(!CompareListType(this.nic_listField, that.nic_listField))
             {
             return false;
             }
 
-        if(!CompareBaseTypes(this.ModelSubType, that.ModelSubType))
+        if(!CompareBaseTypes(this.model_sub_typeField, that.model_sub_typeField))
             {
             return false;
             }
 
         // Second list-typed field; it needs the same list comparison as NicList.
-        if(!CompareListType(this.ZconfIpaddrs, that.ZconfIpaddrs))
+        if(!CompareListType(this.zconf_ipaddrsField, that.zconf_ipaddrsField))
             {
             return false;
             }
 
-        if(!CompareBaseTypes(this.SecondaryMgmtIp, that.SecondaryMgmtIp))
+        if(!CompareBaseTypes(this.secondary_mgmt_ipField, that.secondary_mgmt_ipField))
             {
             return false;
             }
@@ -1751,7 +1749,7 @@ namespace PelreRix.WS.V1
 
         /// <summary>
         /// Hashes the backing fields through an anonymous type, which combines each field's own
-        /// hash. It reads fields directly, so it never throws for unloaded fields, unlike Equals.
+        /// hash. It reads fields directly, so it never throws for unloaded fields.
         /// </summary>
         public override int GetHashCode()
         {
