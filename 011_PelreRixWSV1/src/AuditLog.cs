@@ -570,72 +570,71 @@ namespace PelreRix.WS.V1
 
             AuditLog thatObject = (AuditLog)thatobject;
 
-            // Equals compares through the public properties, not the fields. If either object
-            // lacks a populated field, the getter throws MissingFieldException rather than Equals
-            // returning false.
-            if (!CompareBaseTypes(thisObject.Id, thatObject.Id))
+            // Equals compares the fields, not the public properties, so an unpopulated field does
+            // not throw.
+            if (!CompareBaseTypes(thisObject.idField, thatObject.idField))
                 return false;
 
             // The comparisons run in the wire field order and stop at the first mismatch. A
             // missing field later in the list is only reached when all earlier fields match.
-            if (!CompareBaseTypes(thisObject.Type, thatObject.Type))
+            if (!CompareBaseTypes(thisObject.typeField, thatObject.typeField))
                 return false;
 
-            if (!CompareBaseTypes(thisObject.ObjectId, thatObject.ObjectId))
+            if (!CompareBaseTypes(thisObject.object_idField, thatObject.object_idField))
                 return false;
 
-            if (!CompareBaseTypes(thisObject.ObjectName, thatObject.ObjectName))
+            if (!CompareBaseTypes(thisObject.object_nameField, thatObject.object_nameField))
                 return false;
 
-            if (!CompareBaseTypes(thisObject.ObjectType, thatObject.ObjectType))
+            if (!CompareBaseTypes(thisObject.object_typeField, thatObject.object_typeField))
                 return false;
 
-            if (!CompareBaseTypes(thisObject.Scope, thatObject.Scope))
+            if (!CompareBaseTypes(thisObject.scopeField, thatObject.scopeField))
                 return false;
 
-            if (!CompareBaseTypes(thisObject.Time, thatObject.Time))
+            if (!CompareBaseTypes(thisObject.timeField, thatObject.timeField))
                 return false;
 
-            if (!CompareBaseTypes(thisObject.Status, thatObject.Status))
+            if (!CompareBaseTypes(thisObject.statusField, thatObject.statusField))
                 return false;
 
-            if (!CompareBaseTypes(thisObject.ErrorCode, thatObject.ErrorCode))
+            if (!CompareBaseTypes(thisObject.error_codeField, thatObject.error_codeField))
                 return false;
 
-            if (!CompareBaseTypes(thisObject.UserId, thatObject.UserId))
+            if (!CompareBaseTypes(thisObject.user_idField, thatObject.user_idField))
                 return false;
 
-            if (!CompareBaseTypes(thisObject.UserName, thatObject.UserName))
+            if (!CompareBaseTypes(thisObject.user_nameField, thatObject.user_nameField))
                 return false;
 
-            if (!CompareBaseTypes(thisObject.UserFullName, thatObject.UserFullName))
+            if (!CompareBaseTypes(thisObject.user_full_nameField, thatObject.user_full_nameField))
                 return false;
 
-            if (!CompareBaseTypes(thisObject.SourceIp, thatObject.SourceIp))
+            if (!CompareBaseTypes(thisObject.source_ipField, thatObject.source_ipField))
                 return false;
 
-            if (!CompareBaseTypes(thisObject.ExtUserId, thatObject.ExtUserId))
+            if (!CompareBaseTypes(thisObject.ext_user_idField, thatObject.ext_user_idField))
                 return false;
 
-            if (!CompareBaseTypes(thisObject.ExtUserGroupId, thatObject.ExtUserGroupId))
+            if (!CompareBaseTypes(thisObject.ext_user_group_idField, thatObject.ext_user_group_idField))
                 return false;
 
-            if (!CompareBaseTypes(thisObject.ExtUserGroupName, thatObject.ExtUserGroupName))
+            if (!CompareBaseTypes(thisObject.ext_user_group_nameField, thatObject.ext_user_group_nameField))
                 return false;
 
-            if (!CompareBaseTypes(thisObject.AppName, thatObject.AppName))
+            if (!CompareBaseTypes(thisObject.app_nameField, thatObject.app_nameField))
                 return false;
 
-            if (!CompareBaseTypes(thisObject.AccessType, thatObject.AccessType))
+            if (!CompareBaseTypes(thisObject.access_typeField, thatObject.access_typeField))
                 return false;
 
-            if (!CompareBaseTypes(thisObject.Category, thatObject.Category))
+            if (!CompareBaseTypes(thisObject.categoryField, thatObject.categoryField))
                 return false;
 
-            if (!CompareBaseTypes(thisObject.ActivityType, thatObject.ActivityType))
+            if (!CompareBaseTypes(thisObject.activity_typeField, thatObject.activity_typeField))
                 return false;
 
-            if (!CompareBaseTypes(thisObject.Activity, thatObject.Activity))
+            if (!CompareBaseTypes(thisObject.activityField, thatObject.activityField))
                 return false;
 
             // True only when all 21 fields compare equal through CompareBaseTypes.
@@ -648,7 +647,7 @@ namespace PelreRix.WS.V1
         public override int GetHashCode()
         {
             // The hash comes from an anonymous type built over the raw fields, so it never throws
-            // for unpopulated fields, unlike Equals. Field order in this initializer affects the
+            // for unpopulated fields. Field order in this initializer affects the
             // hash value.
             return new
             {
