@@ -172,21 +172,20 @@ namespace PelreRix.WS.V1
 
             Autosupport thatObject = (Autosupport)thatobject;
 
-            if (!CompareBaseTypes(thisObject.Id, thatObject.Id))
+            if (!CompareBaseTypes(thisObject.idField, thatObject.idField))
                 return false;
 
-            // The list is compared with CompareListType and not by reference. Reading ArrayList
-            // throws if either side lacks a populated list.
-            if (!CompareListType<NsArrayAsupDetail>(thisObject.ArrayList, thatObject.ArrayList))
+            // The list is compared with CompareListType and not by reference.
+            if (!CompareListType<NsArrayAsupDetail>(thisObject.array_listField, thatObject.array_listField))
                 return false;
 
-            if (!CompareBaseTypes(thisObject.ArrayCount, thatObject.ArrayCount))
+            if (!CompareBaseTypes(thisObject.array_countField, thatObject.array_countField))
                 return false;
 
-            if (!CompareBaseTypes(thisObject.GroupId, thatObject.GroupId))
+            if (!CompareBaseTypes(thisObject.group_idField, thatObject.group_idField))
                 return false;
 
-            if (!CompareBaseTypes(thisObject.GroupName, thatObject.GroupName))
+            if (!CompareBaseTypes(thisObject.group_nameField, thatObject.group_nameField))
                 return false;
 
             return true;
