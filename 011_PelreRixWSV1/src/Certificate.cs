@@ -492,9 +492,8 @@ namespace PelreRix.WS.V1
 
         
         /// <summary>
-        /// Equality goes through the public getters. If any field is unpopulated on either object,
-        /// Equals throws MissingFieldException instead of returning false, so both objects need all
-        /// eighteen keys populated.
+        /// Equality reads the fields, not the public getters, so an unpopulated field does not
+        /// throw.
         /// </summary>
         public override bool Equals (object thatobject)
         {
@@ -504,35 +503,33 @@ namespace PelreRix.WS.V1
             Certificate that = (Certificate)thatobject;
 
             // The fields are compared in declaration order, and the first mismatch returns false.
-            // Fields after that are never read, so a missing later field throws only when all
-            // earlier fields match.
-            if (! CompareBaseTypes(Id, that.Id) ) return false;
-            if (! CompareBaseTypes(Name, that.Name) ) return false;
-            if (! CompareBaseTypes(Subject, that.Subject) ) return false;
-            if (! CompareBaseTypes(Dnslist, that.Dnslist) ) return false;
-            if (! CompareBaseTypes(Iplist, that.Iplist) ) return false;
+            if (! CompareBaseTypes(idField, that.idField) ) return false;
+            if (! CompareBaseTypes(nameField, that.nameField) ) return false;
+            if (! CompareBaseTypes(subjectField, that.subjectField) ) return false;
+            if (! CompareBaseTypes(dnslistField, that.dnslistField) ) return false;
+            if (! CompareBaseTypes(iplistField, that.iplistField) ) return false;
             // The cert list uses the list comparer, not the base comparer.
-            if (! CompareListType< NsCertData >(CertList, that.CertList) )return false;
-            if (! CompareBaseTypes(Csr, that.Csr) ) return false;
-            if (! CompareBaseTypes(ValidDays, that.ValidDays) ) return false;
-            if (! CompareBaseTypes(Input, that.Input) ) return false;
-            if (! CompareBaseTypes(Password, that.Password) ) return false;
-            if (! CompareBaseTypes(Https, that.Https) ) return false;
-            if (! CompareBaseTypes(Apis, that.Apis) ) return false;
-            if (! CompareBaseTypes(Force, that.Force) ) return false;
-            if (! CompareBaseTypes(Check, that.Check) ) return false;
-            if (! CompareBaseTypes(Pkcs12, that.Pkcs12) ) return false;
-            if (! CompareBaseTypes(Trusted, that.Trusted) ) return false;
-            if (! CompareBaseTypes(ReloadHttps, that.ReloadHttps) ) return false;
-            if (! CompareBaseTypes(ReloadApis, that.ReloadApis) ) return false;
+            if (! CompareListType< NsCertData >(cert_listField, that.cert_listField) )return false;
+            if (! CompareBaseTypes(csrField, that.csrField) ) return false;
+            if (! CompareBaseTypes(valid_daysField, that.valid_daysField) ) return false;
+            if (! CompareBaseTypes(inputField, that.inputField) ) return false;
+            if (! CompareBaseTypes(passwordField, that.passwordField) ) return false;
+            if (! CompareBaseTypes(httpsField, that.httpsField) ) return false;
+            if (! CompareBaseTypes(apisField, that.apisField) ) return false;
+            if (! CompareBaseTypes(forceField, that.forceField) ) return false;
+            if (! CompareBaseTypes(checkField, that.checkField) ) return false;
+            if (! CompareBaseTypes(pkcs12Field, that.pkcs12Field) ) return false;
+            if (! CompareBaseTypes(trustedField, that.trustedField) ) return false;
+            if (! CompareBaseTypes(reload_httpsField, that.reload_httpsField) ) return false;
+            if (! CompareBaseTypes(reload_apisField, that.reload_apisField) ) return false;
 
             return true;
         }
         
         /// <summary>
         /// The hash reads the raw fields without the populated check, so it never throws for
-        /// missing keys, unlike Equals. For an object with all keys populated, both use the same
-        /// values, less the certificate list, which Equals compares by its contents.
+        /// missing keys. Equals uses the same values and the certificate list, which it compares by
+        /// its contents.
         /// </summary>
         public override int GetHashCode()
         {
