@@ -317,8 +317,7 @@ namespace PelreRix.WS.V1
 
         
         /// <summary>
-        /// Equality reads every field through its getter. It throws MissingFieldException if any of
-        /// the eleven keys is unpopulated on either side.
+        /// Equality reads every field directly, so an unpopulated key does not throw.
         /// </summary>
         public override bool Equals (object thatobject)
         {
@@ -326,19 +325,18 @@ namespace PelreRix.WS.V1
             if ( thatobject == null || (! this.GetType().Equals(thatobject.GetType()))) return false;
             ChapUser that = (ChapUser)thatobject;
 
-            // The comparison stops at the first mismatch. A later missing key throws only when all
-            // earlier fields match.
-            if (! CompareBaseTypes(Id, that.Id) ) return false;
-            if (! CompareBaseTypes(Name, that.Name) ) return false;
-            if (! CompareBaseTypes(FullName, that.FullName) ) return false;
-            if (! CompareBaseTypes(SearchName, that.SearchName) ) return false;
-            if (! CompareBaseTypes(Description, that.Description) ) return false;
-            if (! CompareBaseTypes(Password, that.Password) ) return false;
-            if (! CompareListType< NsISCSIIQN >(InitiatorIqns, that.InitiatorIqns) )return false;
-            if (! CompareBaseTypes(CreationTime, that.CreationTime) ) return false;
-            if (! CompareBaseTypes(LastModified, that.LastModified) ) return false;
-            if (! CompareListType< NsVolumeSummary >(VolList, that.VolList) )return false;
-            if (! CompareBaseTypes(VolCount, that.VolCount) ) return false;
+            // The comparison stops at the first mismatch.
+            if (! CompareBaseTypes(idField, that.idField) ) return false;
+            if (! CompareBaseTypes(nameField, that.nameField) ) return false;
+            if (! CompareBaseTypes(full_nameField, that.full_nameField) ) return false;
+            if (! CompareBaseTypes(search_nameField, that.search_nameField) ) return false;
+            if (! CompareBaseTypes(descriptionField, that.descriptionField) ) return false;
+            if (! CompareBaseTypes(passwordField, that.passwordField) ) return false;
+            if (! CompareListType< NsISCSIIQN >(initiator_iqnsField, that.initiator_iqnsField) )return false;
+            if (! CompareBaseTypes(creation_timeField, that.creation_timeField) ) return false;
+            if (! CompareBaseTypes(last_modifiedField, that.last_modifiedField) ) return false;
+            if (! CompareListType< NsVolumeSummary >(vol_listField, that.vol_listField) )return false;
+            if (! CompareBaseTypes(vol_countField, that.vol_countField) ) return false;
 
             return true;
         }
