@@ -334,52 +334,52 @@ namespace PelreRix.WS.V1
 			UninitializedArray tobj = (UninitializedArray)thatobject;
 
 			// Comparing PropertyType Object idField
-			if (!CompareBaseTypes(this.Id, tobj.Id))
+			if (!CompareBaseTypes(this.idField, tobj.idField))
 			{
 				return false;
 			}
 			// Comparing PropertyType Object serialField
-			if (!CompareBaseTypes(this.Serial, tobj.Serial))
+			if (!CompareBaseTypes(this.serialField, tobj.serialField))
 			{
 				return false;
 			}
 			// Comparing PropertyType Object array_nameField
-			if (!CompareBaseTypes(this.ArrayName, tobj.ArrayName))
+			if (!CompareBaseTypes(this.array_nameField, tobj.array_nameField))
 			{
 				return false;
 			}
 			// Comparing PropertyType Object modelField
-			if (!CompareBaseTypes(this.Model, tobj.Model))
+			if (!CompareBaseTypes(this.modelField, tobj.modelField))
 			{
 				return false;
 			}
 			// Comparing PropertyType Object model_strField
-			if (!CompareBaseTypes(this.ModelStr, tobj.ModelStr))
+			if (!CompareBaseTypes(this.model_strField, tobj.model_strField))
 			{
 				return false;
 			}
 			// Comparing PropertyType Object versionField
-			if (!CompareBaseTypes(this.Version, tobj.Version))
+			if (!CompareBaseTypes(this.versionField, tobj.versionField))
 			{
 				return false;
 			}
 			// Comparing PropertyType Object ip_addressField
-			if (!CompareBaseTypes(this.IpAddress, tobj.IpAddress))
+			if (!CompareBaseTypes(this.ip_addressField, tobj.ip_addressField))
 			{
 				return false;
 			}
 			// Comparing PropertyType Object zconf_ipaddrsField
-			if (!CompareListType(this.ZconfIpaddrs, tobj.ZconfIpaddrs))
+			if (!CompareListType(this.zconf_ipaddrsField, tobj.zconf_ipaddrsField))
 			{
 				return false;
 			}
 			// Comparing PropertyType Object count_of_fc_portsField
-			if (!CompareBaseTypes(this.CountOfFcPorts, tobj.CountOfFcPorts))
+			if (!CompareBaseTypes(this.count_of_fc_portsField, tobj.count_of_fc_portsField))
 			{
 				return false;
 			}
 			// Comparing PropertyType Object all_flashField
-			if (!CompareBaseTypes(this.AllFlash, tobj.AllFlash))
+			if (!CompareBaseTypes(this.all_flashField, tobj.all_flashField))
 			{
 				return false;
 			}
@@ -396,7 +396,7 @@ namespace PelreRix.WS.V1
 		/// </summary>
 		public override int GetHashCode()
 		{
-			// The hash reads the backing fields directly, so unlike Equals it never checks
+			// The hash reads the backing fields directly, so like Equals it never checks
 			// IsPopulated and never throws for unset fields. Any field added to Equals must also
 			// be added here, or equal objects could hash differently. The address list is left
 			// out, as Equals compares it by its contents.
@@ -851,57 +851,57 @@ namespace PelreRix.WS.V1
 			Token tobj = (Token)thatobject;
 
 			// Comparing PropertyType Object idField
-			if (!CompareBaseTypes(this.Id, tobj.Id))
+			if (!CompareBaseTypes(this.idField, tobj.idField))
 			{
 				return false;
 			}
 			// Comparing PropertyType Object session_tokenField
-			if (!CompareBaseTypes(this.SessionToken, tobj.SessionToken))
+			if (!CompareBaseTypes(this.session_tokenField, tobj.session_tokenField))
 			{
 				return false;
 			}
 			// Comparing PropertyType Object usernameField
-			if (!CompareBaseTypes(this.Username, tobj.Username))
+			if (!CompareBaseTypes(this.usernameField, tobj.usernameField))
 			{
 				return false;
 			}
 			// Comparing PropertyType Object passwordField
-			if (!CompareBaseTypes(this.Password, tobj.Password))
+			if (!CompareBaseTypes(this.passwordField, tobj.passwordField))
 			{
 				return false;
 			}
 			// Comparing PropertyType Object app_nameField
-			if (!CompareBaseTypes(this.AppName, tobj.AppName))
+			if (!CompareBaseTypes(this.app_nameField, tobj.app_nameField))
 			{
 				return false;
 			}
 			// Comparing PropertyType Object sdk_nameField
-			if (!CompareBaseTypes(this.SdkName, tobj.SdkName))
+			if (!CompareBaseTypes(this.sdk_nameField, tobj.sdk_nameField))
 			{
 				return false;
 			}
 			// Comparing PropertyType Object source_ipField
-			if (!CompareBaseTypes(this.SourceIp, tobj.SourceIp))
+			if (!CompareBaseTypes(this.source_ipField, tobj.source_ipField))
 			{
 				return false;
 			}
 			// Comparing PropertyType Object creation_timeField
-			if (!CompareBaseTypes(this.CreationTime, tobj.CreationTime))
+			if (!CompareBaseTypes(this.creation_timeField, tobj.creation_timeField))
 			{
 				return false;
 			}
 			// Comparing PropertyType Object last_modifiedField
-			if (!CompareBaseTypes(this.LastModified, tobj.LastModified))
+			if (!CompareBaseTypes(this.last_modifiedField, tobj.last_modifiedField))
 			{
 				return false;
 			}
 			// Comparing PropertyType Object expiry_timeField
-			if (!CompareBaseTypes(this.ExpiryTime, tobj.ExpiryTime))
+			if (!CompareBaseTypes(this.expiry_timeField, tobj.expiry_timeField))
 			{
 				return false;
 			}
 			// Comparing PropertyType Object server_uuidField
-			if (!CompareBaseTypes(this.ServerUuid, tobj.ServerUuid))
+			if (!CompareBaseTypes(this.server_uuidField, tobj.server_uuidField))
 			{
 				return false;
 			}
