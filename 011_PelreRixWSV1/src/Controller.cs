@@ -662,8 +662,8 @@ namespace PelreRix.WS.V1
         }
 
 		/// <summary>
-		/// Equality reads every value through its property, so any field not reported as populated
-		/// on either side makes Equals throw MissingFieldException rather than return false.
+		/// Equality reads every value from its backing field, so a field not reported as populated
+		/// does not make Equals throw.
 		/// </summary>
 		public override bool Equals(Object thatobject)
 		{
@@ -680,99 +680,98 @@ namespace PelreRix.WS.V1
 			// The cast cannot fail here, because the type check above has already passed.
 			Controller thatPojo = ((Controller)(thatobject));
 			// Scalar, string and nullable fields are compared with CompareBaseTypes, and the list
-			// fields further down with CompareListType. The first mismatch returns false, so later
-			// getters are not read and cannot throw.
-			if ((CompareBaseTypes(this.Id, thatPojo.Id) == false))
+			// fields further down with CompareListType. The first mismatch returns false.
+			if ((CompareBaseTypes(this.idField, thatPojo.idField) == false))
 			{
 				return false;
 			}
-			if ((CompareBaseTypes(this.Name, thatPojo.Name) == false))
+			if ((CompareBaseTypes(this.nameField, thatPojo.nameField) == false))
 			{
 				return false;
 			}
-			if ((CompareBaseTypes(this.ArrayName, thatPojo.ArrayName) == false))
+			if ((CompareBaseTypes(this.array_nameField, thatPojo.array_nameField) == false))
 			{
 				return false;
 			}
-			if ((CompareBaseTypes(this.ArrayId, thatPojo.ArrayId) == false))
+			if ((CompareBaseTypes(this.array_idField, thatPojo.array_idField) == false))
 			{
 				return false;
 			}
-			if ((CompareBaseTypes(this.PartialResponseOk, thatPojo.PartialResponseOk) == false))
+			if ((CompareBaseTypes(this.partial_response_okField, thatPojo.partial_response_okField) == false))
 			{
 				return false;
 			}
-			if ((CompareBaseTypes(this.Serial, thatPojo.Serial) == false))
+			if ((CompareBaseTypes(this.serialField, thatPojo.serialField) == false))
 			{
 				return false;
 			}
-			if ((CompareBaseTypes(this.Model, thatPojo.Model) == false))
+			if ((CompareBaseTypes(this.modelField, thatPojo.modelField) == false))
 			{
 				return false;
 			}
-			if ((CompareBaseTypes(this.Hostname, thatPojo.Hostname) == false))
+			if ((CompareBaseTypes(this.hostnameField, thatPojo.hostnameField) == false))
 			{
 				return false;
 			}
-			if ((CompareBaseTypes(this.SupportAddress, thatPojo.SupportAddress) == false))
+			if ((CompareBaseTypes(this.support_addressField, thatPojo.support_addressField) == false))
 			{
 				return false;
 			}
-			if ((CompareBaseTypes(this.SupportNetmask, thatPojo.SupportNetmask) == false))
+			if ((CompareBaseTypes(this.support_netmaskField, thatPojo.support_netmaskField) == false))
 			{
 				return false;
 			}
-			if ((CompareBaseTypes(this.SupportNic, thatPojo.SupportNic) == false))
+			if ((CompareBaseTypes(this.support_nicField, thatPojo.support_nicField) == false))
 			{
 				return false;
 			}
-			if ((CompareBaseTypes(this.PowerStatus, thatPojo.PowerStatus) == false))
+			if ((CompareBaseTypes(this.power_statusField, thatPojo.power_statusField) == false))
 			{
 				return false;
 			}
-			if ((CompareBaseTypes(this.FanStatus, thatPojo.FanStatus) == false))
+			if ((CompareBaseTypes(this.fan_statusField, thatPojo.fan_statusField) == false))
 			{
 				return false;
 			}
-			if ((CompareBaseTypes(this.TemperatureStatus, thatPojo.TemperatureStatus) == false))
+			if ((CompareBaseTypes(this.temperature_statusField, thatPojo.temperature_statusField) == false))
 			{
 				return false;
 			}
 			// The four sensor, partition and card lists are compared as lists, not by reference,
 			// through CompareListType.
-			if ((this.CompareListType(this.PowerSupplies, thatPojo.PowerSupplies) == false))
+			if ((this.CompareListType(this.power_suppliesField, thatPojo.power_suppliesField) == false))
 			{
 				return false;
 			}
-			if ((this.CompareListType(this.Fans, thatPojo.Fans) == false))
+			if ((this.CompareListType(this.fansField, thatPojo.fansField) == false))
 			{
 				return false;
 			}
-			if ((this.CompareListType(this.TemperatureSensors, thatPojo.TemperatureSensors) == false))
+			if ((this.CompareListType(this.temperature_sensorsField, thatPojo.temperature_sensorsField) == false))
 			{
 				return false;
 			}
-			if ((this.CompareListType(this.PartitionStatus, thatPojo.PartitionStatus) == false))
+			if ((this.CompareListType(this.partition_statusField, thatPojo.partition_statusField) == false))
 			{
 				return false;
 			}
-			if ((CompareBaseTypes(this.CtrlrSide, thatPojo.CtrlrSide) == false))
+			if ((CompareBaseTypes(this.ctrlr_sideField, thatPojo.ctrlr_sideField) == false))
 			{
 				return false;
 			}
-			if ((CompareBaseTypes(this.State, thatPojo.State) == false))
+			if ((CompareBaseTypes(this.stateField, thatPojo.stateField) == false))
 			{
 				return false;
 			}
-			if ((CompareBaseTypes(this.NvmeCardsEnabled, thatPojo.NvmeCardsEnabled) == false))
+			if ((CompareBaseTypes(this.nvme_cards_enabledField, thatPojo.nvme_cards_enabledField) == false))
 			{
 				return false;
 			}
-			if ((this.CompareListType(this.NvmeCards, thatPojo.NvmeCards) == false))
+			if ((this.CompareListType(this.nvme_cardsField, thatPojo.nvme_cardsField) == false))
 			{
 				return false;
 			}
-			if ((CompareBaseTypes(this.AsupTime, thatPojo.AsupTime) == false))
+			if ((CompareBaseTypes(this.asup_timeField, thatPojo.asup_timeField) == false))
 			{
 				return false;
 			}
@@ -781,7 +780,7 @@ namespace PelreRix.WS.V1
 
 		/// <summary>
 		/// The hash reads the backing fields directly, not the properties. Hashing therefore never
-		/// throws for unpopulated fields, unlike Equals.
+		/// throws for unpopulated fields.
 		/// </summary>
 		public override int GetHashCode()
 		{
