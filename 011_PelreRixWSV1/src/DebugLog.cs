@@ -109,8 +109,7 @@ namespace PelreRix.WS.V1
     }
 
 		/// <summary>
-		/// Equals goes through the getters, so an unpopulated level, tag or message makes it throw
-		/// instead of returning false.
+		/// Equals reads the fields, so an unpopulated level, tag or message does not make it throw.
 		/// </summary>
 		public override bool Equals(Object thatobject)
 		{
@@ -124,15 +123,15 @@ namespace PelreRix.WS.V1
 				return false;
 			}
 			DebugLog thatPojo = ((DebugLog)(thatobject));
-			if ((CompareBaseTypes(this.Level, thatPojo.Level) == false))
+			if ((CompareBaseTypes(this.levelField, thatPojo.levelField) == false))
 			{
 				return false;
 			}
-			if ((CompareBaseTypes(this.Tag, thatPojo.Tag) == false))
+			if ((CompareBaseTypes(this.tagField, thatPojo.tagField) == false))
 			{
 				return false;
 			}
-			if ((CompareBaseTypes(this.Message, thatPojo.Message) == false))
+			if ((CompareBaseTypes(this.messageField, thatPojo.messageField) == false))
 			{
 				return false;
 			}
@@ -141,8 +140,7 @@ namespace PelreRix.WS.V1
 
 		public override int GetHashCode()
 		{
-			// The hash uses the fields directly, so it never throws, even when Equals would for
-			// the same object.
+			// The hash uses the fields directly, so it never throws.
 			return new {levelField, tagField, messageField}.GetHashCode();
 		}
 
