@@ -624,78 +624,77 @@ public class Disk : GroupMgmtObject
                 || ((this.GetType() != thatobject.GetType())))
             return false;
 
-            // Every comparison below goes through the public getters. If either object has an
-            // unpopulated field, that getter throws MissingFieldException rather than Equals
-            // returning false.
+            // Every comparison below reads the backing fields, so an unpopulated field does not
+            // throw.
             Disk that = (Disk)thatobject;
             // Fields are compared in declaration order and the method returns on the first
             // difference. A field added to the class must also be added here, or two objects
             // differing only in that field compare equal.
-            if (!CompareBaseTypes(this.Id, that.Id))
+            if (!CompareBaseTypes(this.idField, that.idField))
                 return false;
-            if (!CompareBaseTypes(this.IsDfc, that.IsDfc))
+            if (!CompareBaseTypes(this.is_dfcField, that.is_dfcField))
                 return false;
-            if (!CompareBaseTypes(this.Serial, that.Serial))
+            if (!CompareBaseTypes(this.serialField, that.serialField))
                 return false;
-            if (!CompareBaseTypes(this.Path, that.Path))
+            if (!CompareBaseTypes(this.pathField, that.pathField))
                 return false;
-            if (!CompareBaseTypes(this.ShelfSerial, that.ShelfSerial))
+            if (!CompareBaseTypes(this.shelf_serialField, that.shelf_serialField))
                 return false;
-            if (!CompareBaseTypes(this.ShelfLocation, that.ShelfLocation))
+            if (!CompareBaseTypes(this.shelf_locationField, that.shelf_locationField))
                 return false;
-            if (!CompareBaseTypes(this.ShelfId, that.ShelfId))
+            if (!CompareBaseTypes(this.shelf_idField, that.shelf_idField))
                 return false;
-            if (!CompareBaseTypes(this.ShelfLocationId, that.ShelfLocationId))
+            if (!CompareBaseTypes(this.shelf_location_idField, that.shelf_location_idField))
                 return false;
-            if (!CompareBaseTypes(this.VshelfId, that.VshelfId))
+            if (!CompareBaseTypes(this.vshelf_idField, that.vshelf_idField))
                 return false;
-            if (!CompareBaseTypes(this.Slot, that.Slot))
+            if (!CompareBaseTypes(this.slotField, that.slotField))
                 return false;
-            if (!CompareBaseTypes(this.Bank, that.Bank))
+            if (!CompareBaseTypes(this.bankField, that.bankField))
                 return false;
-            if (!CompareBaseTypes(this.Model, that.Model))
+            if (!CompareBaseTypes(this.modelField, that.modelField))
                 return false;
-            if (!CompareBaseTypes(this.Vendor, that.Vendor))
+            if (!CompareBaseTypes(this.vendorField, that.vendorField))
                 return false;
-            if (!CompareBaseTypes(this.FirmwareVersion, that.FirmwareVersion))
+            if (!CompareBaseTypes(this.firmware_versionField, that.firmware_versionField))
                 return false;
-            if (!CompareBaseTypes(this.Hba, that.Hba))
+            if (!CompareBaseTypes(this.hbaField, that.hbaField))
                 return false;
-            if (!CompareBaseTypes(this.Port, that.Port))
+            if (!CompareBaseTypes(this.portField, that.portField))
                 return false;
-            if (!CompareBaseTypes(this.Size, that.Size))
+            if (!CompareBaseTypes(this.sizeField, that.sizeField))
                 return false;
-            if (!CompareBaseTypes(this.State, that.State))
+            if (!CompareBaseTypes(this.stateField, that.stateField))
                 return false;
-            if (!CompareBaseTypes(this.Type, that.Type))
+            if (!CompareBaseTypes(this.typeField, that.typeField))
                 return false;
-            if (!CompareBaseTypes(this.BlockType, that.BlockType))
+            if (!CompareBaseTypes(this.block_typeField, that.block_typeField))
                 return false;
-            if (!CompareBaseTypes(this.RaidId, that.RaidId))
+            if (!CompareBaseTypes(this.raid_idField, that.raid_idField))
                 return false;
-            if (!CompareBaseTypes(this.RaidResyncPercent, that.RaidResyncPercent))
+            if (!CompareBaseTypes(this.raid_resync_percentField, that.raid_resync_percentField))
                 return false;
-            if (!CompareBaseTypes(this.RaidResyncCurrentSpeed, that.RaidResyncCurrentSpeed))
+            if (!CompareBaseTypes(this.raid_resync_current_speedField, that.raid_resync_current_speedField))
                 return false;
-            if (!CompareBaseTypes(this.RaidResyncAverageSpeed, that.RaidResyncAverageSpeed))
+            if (!CompareBaseTypes(this.raid_resync_average_speedField, that.raid_resync_average_speedField))
                 return false;
-            if (!CompareBaseTypes(this.RaidState, that.RaidState))
+            if (!CompareBaseTypes(this.raid_stateField, that.raid_stateField))
                 return false;
-            if (!CompareBaseTypes(this.DiskInternalStat1, that.DiskInternalStat1))
+            if (!CompareBaseTypes(this.disk_internal_stat_1Field, that.disk_internal_stat_1Field))
                 return false;
             // The list goes through CompareListType rather than CompareBaseTypes, because the list
             // type has no value-based equality of its own.
-            if (!this.CompareListType<NsDiskSmartAttribute>(this.SmartAttributeList, that.SmartAttributeList))
+            if (!this.CompareListType<NsDiskSmartAttribute>(this.smart_attribute_listField, that.smart_attribute_listField))
                 return false;
-            if (!CompareBaseTypes(this.DiskOp, that.DiskOp))
+            if (!CompareBaseTypes(this.disk_opField, that.disk_opField))
                 return false;
-            if (!CompareBaseTypes(this.Force, that.Force))
+            if (!CompareBaseTypes(this.forceField, that.forceField))
                 return false;
-            if (!CompareBaseTypes(this.ArrayName, that.ArrayName))
+            if (!CompareBaseTypes(this.array_nameField, that.array_nameField))
                 return false;
-            if (!CompareBaseTypes(this.ArrayId, that.ArrayId))
+            if (!CompareBaseTypes(this.array_idField, that.array_idField))
                 return false;
-            if (!CompareBaseTypes(this.PartialResponseOk, that.PartialResponseOk))
+            if (!CompareBaseTypes(this.partial_response_okField, that.partial_response_okField))
                 return false;
 
             // All 32 fields matched.
@@ -703,7 +702,7 @@ public class Disk : GroupMgmtObject
         }
 
     /// <summary>
-    /// Reads the backing fields directly, so it never throws on unpopulated fields, unlike Equals.
+    /// Reads the backing fields directly, so it never throws on unpopulated fields.
     /// The anonymous type combines its members' own hash codes, so the list contributes its item
     /// count.
     /// </summary>
