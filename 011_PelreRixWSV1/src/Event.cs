@@ -440,9 +440,8 @@ namespace PelreRix.WS.V1
 		#region Base Functions
 
         /// <summary>
-        /// Compares field by field through the properties, not the raw fields. If a field is
-        /// unpopulated on either side, the getter throws MissingFieldException instead of this
-        /// method returning false.
+        /// Compares field by field through the raw fields, not the properties, so an unpopulated
+        /// field does not throw.
         /// </summary>
         public override bool Equals(
             object thatobject)
@@ -456,74 +455,74 @@ namespace PelreRix.WS.V1
 
 			Event thatObject = (Event)thatobject;
 
-			if (!CompareBaseTypes(this.Id, thatObject.Id ))
+			if (!CompareBaseTypes(this.idField, thatObject.idField ))
 			{
 				return false;
 			}
 
-			if (!CompareBaseTypes(this.Type, thatObject.Type ))
+			if (!CompareBaseTypes(this.typeField, thatObject.typeField ))
 			{
 				return false;
 			}
 
-			if (!CompareBaseTypes(this.Name, thatObject.Name ))
+			if (!CompareBaseTypes(this.nameField, thatObject.nameField ))
 			{
 				return false;
 			}
 
-			if (!CompareBaseTypes(this.Scope, thatObject.Scope ))
+			if (!CompareBaseTypes(this.scopeField, thatObject.scopeField ))
 			{
 				return false;
 			}
 
-			if (!CompareBaseTypes(this.Target, thatObject.Target ))
+			if (!CompareBaseTypes(this.targetField, thatObject.targetField ))
 			{
 				return false;
 			}
 
-			if (!CompareBaseTypes(this.TargetType, thatObject.TargetType ))
+			if (!CompareBaseTypes(this.target_typeField, thatObject.target_typeField ))
 			{
 				return false;
 			}
 
-			if (!CompareBaseTypes(this.Timestamp, thatObject.Timestamp ))
+			if (!CompareBaseTypes(this.timestampField, thatObject.timestampField ))
 			{
 				return false;
 			}
 
-			if (!CompareBaseTypes(this.Category, thatObject.Category ))
+			if (!CompareBaseTypes(this.categoryField, thatObject.categoryField ))
 			{
 				return false;
 			}
 
-			if (!CompareBaseTypes(this.Severity, thatObject.Severity ))
+			if (!CompareBaseTypes(this.severityField, thatObject.severityField ))
 			{
 				return false;
 			}
 
-			if (!CompareBaseTypes(this.Summary, thatObject.Summary ))
+			if (!CompareBaseTypes(this.summaryField, thatObject.summaryField ))
 			{
 				return false;
 			}
 
-			if (!CompareBaseTypes(this.Activity, thatObject.Activity ))
+			if (!CompareBaseTypes(this.activityField, thatObject.activityField ))
 			{
 				return false;
 			}
 
-			if (!CompareBaseTypes(this.AlarmId, thatObject.AlarmId ))
+			if (!CompareBaseTypes(this.alarm_idField, thatObject.alarm_idField ))
 			{
 				return false;
 			}
 
 			// Params is the only list field, so it goes through CompareListType instead of
 			// CompareBaseTypes.
-			if (!CompareListType(this.Params, thatObject.Params ))
+			if (!CompareListType(this.paramsField, thatObject.paramsField ))
 			{
 				return false;
 			}
 
-			if (!CompareBaseTypes(this.TenantId, thatObject.TenantId ))
+			if (!CompareBaseTypes(this.tenant_idField, thatObject.tenant_idField ))
 			{
 				return false;
 			}
