@@ -130,8 +130,8 @@ namespace PelreRix.WS.V1
 		#region Base Functions
 
         /// <summary>
-        /// Compares through the properties, so an unpopulated field on either side throws instead
-        /// of returning false. The runtime types must match exactly.
+        /// Compares the backing fields, so an unpopulated field does not throw. The runtime types
+        /// must match exactly.
         /// </summary>
         public override bool Equals(
             object thatobject)
@@ -144,19 +144,19 @@ namespace PelreRix.WS.V1
 
 			FibreChannelConfig thatObject = (FibreChannelConfig)thatobject;
 
-			if (!CompareBaseTypes(this.Id, thatObject.Id ))
+			if (!CompareBaseTypes(this.idField, thatObject.idField ))
 			{
 				return false;
 			}
 
 			// The list field is compared with CompareListType, and the scalar fields with
 			// CompareBaseTypes.
-			if (!CompareListType(this.ArrayList, thatObject.ArrayList ))
+			if (!CompareListType(this.array_listField, thatObject.array_listField ))
 			{
 				return false;
 			}
 
-			if (!CompareBaseTypes(this.GroupLeaderArray, thatObject.GroupLeaderArray ))
+			if (!CompareBaseTypes(this.group_leader_arrayField, thatObject.group_leader_arrayField ))
 			{
 				return false;
 			}
