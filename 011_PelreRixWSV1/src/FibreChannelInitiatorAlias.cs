@@ -157,8 +157,8 @@ namespace PelreRix.WS.V1
 		#region Base Functions
 
         /// <summary>
-        /// Goes through the getters, so comparing records with an unpopulated field throws
-        /// MissingFieldException. The runtime types must match exactly.
+        /// Reads the fields, so comparing records with an unpopulated field does not throw. The
+        /// runtime types must match exactly.
         /// </summary>
         public override bool Equals(
             object thatobject)
@@ -171,22 +171,22 @@ namespace PelreRix.WS.V1
 
 			FibreChannelInitiatorAlias thatObject = (FibreChannelInitiatorAlias)thatobject;
 
-			if (!CompareBaseTypes(this.Id, thatObject.Id ))
+			if (!CompareBaseTypes(this.idField, thatObject.idField ))
 			{
 				return false;
 			}
 
-			if (!CompareBaseTypes(this.Alias, thatObject.Alias ))
+			if (!CompareBaseTypes(this.aliasField, thatObject.aliasField ))
 			{
 				return false;
 			}
 
-			if (!CompareBaseTypes(this.Wwpn, thatObject.Wwpn ))
+			if (!CompareBaseTypes(this.wwpnField, thatObject.wwpnField ))
 			{
 				return false;
 			}
 
-			if (!CompareBaseTypes(this.Source, thatObject.Source ))
+			if (!CompareBaseTypes(this.sourceField, thatObject.sourceField ))
 			{
 				return false;
 			}
