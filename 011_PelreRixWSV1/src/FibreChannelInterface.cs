@@ -455,10 +455,8 @@ namespace PelreRix.WS.V1 {
 		}
 
 		/// <summary>
-		/// Each getter used below throws MissingFieldException when its field is not populated, so
-		/// comparing two records where either lacks a field raises that exception instead of
-		/// returning false. Both records therefore need all nineteen fields populated before they
-		/// can be compared.
+		/// Reads the backing fields, so comparing records where either lacks a field does not
+		/// throw.
 		/// </summary>
 		public override bool Equals(object thatobject) {
 			// Only the exact runtime type matches, so a subclass instance never equals a
@@ -468,64 +466,64 @@ namespace PelreRix.WS.V1 {
 			}
 			FibreChannelInterface obj = (FibreChannelInterface)thatobject;
 			// Fields are compared in the same order as their XmlElement Order values. The first
-			// mismatch returns false and skips the remaining getters.
-			if (!this.CompareBaseTypes(this.Id, obj.Id)){
+			// mismatch returns false and skips the remaining fields.
+			if (!this.CompareBaseTypes(this.idField, obj.idField)){
 				return false;
 			}
-			if (!this.CompareBaseTypes(this.ArrayNameOrSerial, obj.ArrayNameOrSerial)){
+			if (!this.CompareBaseTypes(this.array_name_or_serialField, obj.array_name_or_serialField)){
 				return false;
 			}
-			if (!this.CompareBaseTypes(this.PartialResponseOk, obj.PartialResponseOk)){
+			if (!this.CompareBaseTypes(this.partial_response_okField, obj.partial_response_okField)){
 				return false;
 			}
-			if (!this.CompareBaseTypes(this.ControllerName, obj.ControllerName)){
+			if (!this.CompareBaseTypes(this.controller_nameField, obj.controller_nameField)){
 				return false;
 			}
-			if (!this.CompareBaseTypes(this.FcPortId, obj.FcPortId)){
+			if (!this.CompareBaseTypes(this.fc_port_idField, obj.fc_port_idField)){
 				return false;
 			}
-			if (!this.CompareBaseTypes(this.Name, obj.Name)){
+			if (!this.CompareBaseTypes(this.nameField, obj.nameField)){
 				return false;
 			}
-			if (!this.CompareBaseTypes(this.Wwnn, obj.Wwnn)){
+			if (!this.CompareBaseTypes(this.wwnnField, obj.wwnnField)){
 				return false;
 			}
-			if (!this.CompareBaseTypes(this.Wwpn, obj.Wwpn)){
+			if (!this.CompareBaseTypes(this.wwpnField, obj.wwpnField)){
 				return false;
 			}
-			if (!this.CompareBaseTypes(this.Peerzone, obj.Peerzone)){
+			if (!this.CompareBaseTypes(this.peerzoneField, obj.peerzoneField)){
 				return false;
 			}
-			if (!this.CompareBaseTypes(this.Online, obj.Online)){
+			if (!this.CompareBaseTypes(this.onlineField, obj.onlineField)){
 				return false;
 			}
-			if (!this.CompareBaseTypes(this.FirmwareVersion, obj.FirmwareVersion)){
+			if (!this.CompareBaseTypes(this.firmware_versionField, obj.firmware_versionField)){
 				return false;
 			}
-			if (!this.CompareBaseTypes(this.LogicalPortNumber, obj.LogicalPortNumber)){
+			if (!this.CompareBaseTypes(this.logical_port_numberField, obj.logical_port_numberField)){
 				return false;
 			}
-			if (!this.CompareBaseTypes(this.FcPortName, obj.FcPortName)){
+			if (!this.CompareBaseTypes(this.fc_port_nameField, obj.fc_port_nameField)){
 				return false;
 			}
-			if (!this.CompareBaseTypes(this.BusLocation, obj.BusLocation)){
+			if (!this.CompareBaseTypes(this.bus_locationField, obj.bus_locationField)){
 				return false;
 			}
-			if (!this.CompareBaseTypes(this.Slot, obj.Slot)){
+			if (!this.CompareBaseTypes(this.slotField, obj.slotField)){
 				return false;
 			}
-			if (!this.CompareBaseTypes(this.Orientation, obj.Orientation)){
+			if (!this.CompareBaseTypes(this.orientationField, obj.orientationField)){
 				return false;
 			}
-			if (!this.CompareBaseTypes(this.Port, obj.Port)){
+			if (!this.CompareBaseTypes(this.portField, obj.portField)){
 				return false;
 			}
 			// LinkInfo and FabricInfo are object-valued, so whether these two checks compare by
 			// value depends on CompareBaseTypes and on the Equals of those types.
-			if (!this.CompareBaseTypes(this.LinkInfo, obj.LinkInfo)){
+			if (!this.CompareBaseTypes(this.link_infoField, obj.link_infoField)){
 				return false;
 			}
-			if (!this.CompareBaseTypes(this.FabricInfo, obj.FabricInfo)){
+			if (!this.CompareBaseTypes(this.fabric_infoField, obj.fabric_infoField)){
 				return false;
 			}
 			return true;
