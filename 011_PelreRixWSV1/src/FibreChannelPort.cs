@@ -364,8 +364,8 @@ namespace PelreRix.WS.V1
         #endregion
 
         /// <summary>
-        /// Compares every field through its property getter, so a field that is unpopulated on
-        /// either object makes Equals throw MissingFieldException instead of returning false.
+        /// Compares every backing field, so a field that is unpopulated on either object does not
+        /// make Equals throw.
         /// </summary>
         public override bool Equals(Object thatobject)
         {
@@ -379,60 +379,60 @@ namespace PelreRix.WS.V1
             {
                 FibreChannelPort that = (FibreChannelPort)thatobject;
                 // Fields are checked in declaration order and the method returns on the first
-                // difference. Later getters are not reached once a difference is found.
-                if (!CompareBaseTypes(this.Id, that.Id))
+                // difference.
+                if (!CompareBaseTypes(this.idField, that.idField))
                 {
                     return false;
                 }
 
-                if (!CompareBaseTypes(this.ArrayNameOrSerial, that.ArrayNameOrSerial))
+                if (!CompareBaseTypes(this.array_name_or_serialField, that.array_name_or_serialField))
                 {
                     return false;
                 }
 
-                if (!CompareBaseTypes(this.ControllerName, that.ControllerName))
+                if (!CompareBaseTypes(this.controller_nameField, that.controller_nameField))
                 {
                     return false;
                 }
 
-                if (!CompareBaseTypes(this.FcPortName, that.FcPortName))
+                if (!CompareBaseTypes(this.fc_port_nameField, that.fc_port_nameField))
                 {
                     return false;
                 }
 
-                if (!CompareBaseTypes(this.BusLocation, that.BusLocation))
+                if (!CompareBaseTypes(this.bus_locationField, that.bus_locationField))
                 {
                     return false;
                 }
 
-                if (!CompareBaseTypes(this.Port, that.Port))
+                if (!CompareBaseTypes(this.portField, that.portField))
                 {
                     return false;
                 }
 
-                if (!CompareBaseTypes(this.Slot, that.Slot))
+                if (!CompareBaseTypes(this.slotField, that.slotField))
                 {
                     return false;
                 }
 
-                if (!CompareBaseTypes(this.Orientation, that.Orientation))
+                if (!CompareBaseTypes(this.orientationField, that.orientationField))
                 {
                     return false;
                 }
 
                 // LinkInfo is a reference type, so the result here depends on how CompareBaseTypes
                 // treats NsFcLinkInfo instances.
-                if (!CompareBaseTypes(this.LinkInfo, that.LinkInfo))
+                if (!CompareBaseTypes(this.link_infoField, that.link_infoField))
                 {
                     return false;
                 }
 
-                if (!CompareBaseTypes(this.RxPower, that.RxPower))
+                if (!CompareBaseTypes(this.rx_powerField, that.rx_powerField))
                 {
                     return false;
                 }
 
-                if (!CompareBaseTypes(this.TxPower, that.TxPower))
+                if (!CompareBaseTypes(this.tx_powerField, that.tx_powerField))
                 {
                     return false;
                 }
