@@ -134,8 +134,8 @@ namespace PelreRix.WS.V1
         #endregion
 
         /// <summary>
-        /// Goes through the getters, so an unpopulated field on either side throws
-        /// MissingFieldException. Runtime types must match exactly.
+        /// Reads the fields, so an unpopulated field on either side does not throw. Runtime types
+        /// must match exactly.
         /// </summary>
         public override bool Equals(Object thatobject)
         {
@@ -146,19 +146,19 @@ namespace PelreRix.WS.V1
             else
             {
                 FibreChannelSession that = (FibreChannelSession)thatobject;
-                if (!CompareBaseTypes(this.Id, that.Id))
+                if (!CompareBaseTypes(this.idField, that.idField))
                 {
                     return false;
                 }
 
                 // The initiator and target info are reference types, so equality here depends on
                 // how CompareBaseTypes handles those types.
-                if (!CompareBaseTypes(this.InitiatorInfo, that.InitiatorInfo))
+                if (!CompareBaseTypes(this.initiator_infoField, that.initiator_infoField))
                 {
                     return false;
                 }
 
-                if (!CompareBaseTypes(this.TargetInfo, that.TargetInfo))
+                if (!CompareBaseTypes(this.target_infoField, that.target_infoField))
                 {
                     return false;
                 }
