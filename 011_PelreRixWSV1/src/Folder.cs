@@ -951,8 +951,8 @@ namespace PelreRix.WS.V1 {
 
 
 		/// <summary>
-		/// Compares through the public getters, not the fields. If a field is unpopulated on either
-		/// object, Equals throws MissingFieldException instead of returning false.
+		/// Compares the fields, not the public getters, so an unpopulated field does not make Equals
+		/// throw.
 		/// </summary>
 		public override Boolean Equals(Object thatobject) {
 			// The exact runtime types must match. A subclass instance is never equal to a plain
@@ -962,141 +962,141 @@ namespace PelreRix.WS.V1 {
 			}
 
 			Folder that = ((Folder)(thatobject));
-			if (!CompareBaseTypes(this.Id, that.Id)) {
+			if (!CompareBaseTypes(this.idField, that.idField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.Name, that.Name)) {
+			if (!CompareBaseTypes(this.nameField, that.nameField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.Fqn, that.Fqn)) {
+			if (!CompareBaseTypes(this.fqnField, that.fqnField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.FullName, that.FullName)) {
+			if (!CompareBaseTypes(this.full_nameField, that.full_nameField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.SearchName, that.SearchName)) {
+			if (!CompareBaseTypes(this.search_nameField, that.search_nameField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.Description, that.Description)) {
+			if (!CompareBaseTypes(this.descriptionField, that.descriptionField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.PoolName, that.PoolName)) {
+			if (!CompareBaseTypes(this.pool_nameField, that.pool_nameField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.PoolId, that.PoolId)) {
+			if (!CompareBaseTypes(this.pool_idField, that.pool_idField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.LimitBytesSpecified, that.LimitBytesSpecified)) {
+			if (!CompareBaseTypes(this.limit_bytes_specifiedField, that.limit_bytes_specifiedField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.LimitBytes, that.LimitBytes)) {
+			if (!CompareBaseTypes(this.limit_bytesField, that.limit_bytesField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.LimitSizeBytes, that.LimitSizeBytes)) {
+			if (!CompareBaseTypes(this.limit_size_bytesField, that.limit_size_bytesField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.ProvisionedLimitSizeBytes, that.ProvisionedLimitSizeBytes)) {
+			if (!CompareBaseTypes(this.provisioned_limit_size_bytesField, that.provisioned_limit_size_bytesField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.OverdraftLimitPct, that.OverdraftLimitPct)) {
+			if (!CompareBaseTypes(this.overdraft_limit_pctField, that.overdraft_limit_pctField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.CapacityBytes, that.CapacityBytes)) {
+			if (!CompareBaseTypes(this.capacity_bytesField, that.capacity_bytesField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.FreeSpaceBytes, that.FreeSpaceBytes)) {
+			if (!CompareBaseTypes(this.free_space_bytesField, that.free_space_bytesField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.ProvisionedBytes, that.ProvisionedBytes)) {
+			if (!CompareBaseTypes(this.provisioned_bytesField, that.provisioned_bytesField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.UsageBytes, that.UsageBytes)) {
+			if (!CompareBaseTypes(this.usage_bytesField, that.usage_bytesField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.VolumeMappedBytes, that.VolumeMappedBytes)) {
+			if (!CompareBaseTypes(this.volume_mapped_bytesField, that.volume_mapped_bytesField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.UsageValid, that.UsageValid)) {
+			if (!CompareBaseTypes(this.usage_validField, that.usage_validField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.AgentType, that.AgentType)) {
+			if (!CompareBaseTypes(this.agent_typeField, that.agent_typeField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.InheritedVolPerfpolId, that.InheritedVolPerfpolId)) {
+			if (!CompareBaseTypes(this.inherited_vol_perfpol_idField, that.inherited_vol_perfpol_idField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.InheritedVolPerfpolName, that.InheritedVolPerfpolName)) {
+			if (!CompareBaseTypes(this.inherited_vol_perfpol_nameField, that.inherited_vol_perfpol_nameField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.UnusedReserveBytes, that.UnusedReserveBytes)) {
+			if (!CompareBaseTypes(this.unused_reserve_bytesField, that.unused_reserve_bytesField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.UnusedSnapReserveBytes, that.UnusedSnapReserveBytes)) {
+			if (!CompareBaseTypes(this.unused_snap_reserve_bytesField, that.unused_snap_reserve_bytesField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.CompressedVolUsageBytes, that.CompressedVolUsageBytes)) {
+			if (!CompareBaseTypes(this.compressed_vol_usage_bytesField, that.compressed_vol_usage_bytesField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.CompressedSnapUsageBytes, that.CompressedSnapUsageBytes)) {
+			if (!CompareBaseTypes(this.compressed_snap_usage_bytesField, that.compressed_snap_usage_bytesField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.UncompressedVolUsageBytes, that.UncompressedVolUsageBytes)) {
+			if (!CompareBaseTypes(this.uncompressed_vol_usage_bytesField, that.uncompressed_vol_usage_bytesField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.UncompressedSnapUsageBytes, that.UncompressedSnapUsageBytes)) {
+			if (!CompareBaseTypes(this.uncompressed_snap_usage_bytesField, that.uncompressed_snap_usage_bytesField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.VolCompressionRatio, that.VolCompressionRatio)) {
+			if (!CompareBaseTypes(this.vol_compression_ratioField, that.vol_compression_ratioField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.SnapCompressionRatio, that.SnapCompressionRatio)) {
+			if (!CompareBaseTypes(this.snap_compression_ratioField, that.snap_compression_ratioField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.CompressionRatio, that.CompressionRatio)) {
+			if (!CompareBaseTypes(this.compression_ratioField, that.compression_ratioField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.CreationTime, that.CreationTime)) {
+			if (!CompareBaseTypes(this.creation_timeField, that.creation_timeField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.LastModified, that.LastModified)) {
+			if (!CompareBaseTypes(this.last_modifiedField, that.last_modifiedField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.NumSnaps, that.NumSnaps)) {
+			if (!CompareBaseTypes(this.num_snapsField, that.num_snapsField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.NumSnapcolls, that.NumSnapcolls)) {
+			if (!CompareBaseTypes(this.num_snapcollsField, that.num_snapcollsField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.AppUuid, that.AppUuid)) {
+			if (!CompareBaseTypes(this.app_uuidField, that.app_uuidField)) {
 				return false;
 			}
 			// The volume list goes through CompareListType instead of CompareBaseTypes because it
 			// is a collection, not a single value.
-			if (!CompareListType<NsVolumeSummary>(this.VolumeList, that.VolumeList)) {
+			if (!CompareListType<NsVolumeSummary>(this.volume_listField, that.volume_listField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.AppserverId, that.AppserverId)) {
+			if (!CompareBaseTypes(this.appserver_idField, that.appserver_idField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.AppserverName, that.AppserverName)) {
+			if (!CompareBaseTypes(this.appserver_nameField, that.appserver_nameField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.FolsetId, that.FolsetId)) {
+			if (!CompareBaseTypes(this.folset_idField, that.folset_idField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.FolsetName, that.FolsetName)) {
+			if (!CompareBaseTypes(this.folset_nameField, that.folset_nameField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.LimitIops, that.LimitIops)) {
+			if (!CompareBaseTypes(this.limit_iopsField, that.limit_iopsField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.LimitMbps, that.LimitMbps)) {
+			if (!CompareBaseTypes(this.limit_mbpsField, that.limit_mbpsField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.AccessProtocol, that.AccessProtocol)) {
+			if (!CompareBaseTypes(this.access_protocolField, that.access_protocolField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.TenantId, that.TenantId)) {
+			if (!CompareBaseTypes(this.tenant_idField, that.tenant_idField)) {
 				return false;
 			}
 			// Reached only when all 45 fields compared equal, checked in declaration order.
@@ -1105,7 +1105,7 @@ namespace PelreRix.WS.V1 {
 
 		/// <summary>
 		/// Hashes the raw fields through an anonymous type, which combines each member's own hash.
-		/// Unlike Equals, this never throws for unpopulated fields. The volume list is left out,
+		/// Like Equals, this never throws for unpopulated fields. The volume list is left out,
 		/// as Equals compares it by its contents.
 		/// </summary>
 		public override int GetHashCode() {
