@@ -329,8 +329,7 @@ namespace PelreRix.WS.V1
 		#region Equals & HashCode Methods
 
 		/// <summary>
-		/// Reads every field through its property, so both objects must have all eleven fields
-		/// populated. Otherwise a getter throws MissingFieldException instead of returning false.
+		/// Reads every backing field, so an unpopulated field does not throw.
 		/// </summary>
 		public override bool Equals(object thatobject)
 		{
@@ -342,48 +341,48 @@ namespace PelreRix.WS.V1
 			} // end if
 
 			FolderSet thatFolderSet = (FolderSet)thatobject;
-			if (!CompareBaseTypes(this.Id, thatFolderSet.Id))
+			if (!CompareBaseTypes(this.idField, thatFolderSet.idField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.Name, thatFolderSet.Name))
+			if (!CompareBaseTypes(this.nameField, thatFolderSet.nameField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.FullName, thatFolderSet.FullName))
+			if (!CompareBaseTypes(this.full_nameField, thatFolderSet.full_nameField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.SearchName, thatFolderSet.SearchName))
+			if (!CompareBaseTypes(this.search_nameField, thatFolderSet.search_nameField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.Description, thatFolderSet.Description))
+			if (!CompareBaseTypes(this.descriptionField, thatFolderSet.descriptionField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.CreationTime, thatFolderSet.CreationTime))
+			if (!CompareBaseTypes(this.creation_timeField, thatFolderSet.creation_timeField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.LastModified, thatFolderSet.LastModified))
+			if (!CompareBaseTypes(this.last_modifiedField, thatFolderSet.last_modifiedField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.AppUuid, thatFolderSet.AppUuid))
+			if (!CompareBaseTypes(this.app_uuidField, thatFolderSet.app_uuidField))
 			{
 				return false;
 			}
 			// The folder list goes through CompareListType rather than CompareBaseTypes.
-			if (!CompareListType<NsFolderSummary>(this.FolderList, thatFolderSet.FolderList))
+			if (!CompareListType<NsFolderSummary>(this.folder_listField, thatFolderSet.folder_listField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.AppserverId, thatFolderSet.AppserverId))
+			if (!CompareBaseTypes(this.appserver_idField, thatFolderSet.appserver_idField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.AppserverName, thatFolderSet.AppserverName))
+			if (!CompareBaseTypes(this.appserver_nameField, thatFolderSet.appserver_nameField))
 			{
 				return false;
 			}
