@@ -3227,551 +3227,550 @@ namespace PelreRix.WS.V1
 				return false;
 			}
 			Group thatField = (Group)thatobject;
-			// The comparison reads through the public getters. If any field is unset on either
-			// object, Equals throws MissingFieldException instead of returning false.
-			if (!CompareBaseTypes(this.Id, thatField.Id))
+			// The comparison reads the backing fields, so an unset field does not throw.
+			if (!CompareBaseTypes(this.idField, thatField.idField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.Name, thatField.Name))
+			if (!CompareBaseTypes(this.nameField, thatField.nameField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.SmtpServer, thatField.SmtpServer))
+			if (!CompareBaseTypes(this.smtp_serverField, thatField.smtp_serverField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.SmtpPort, thatField.SmtpPort))
+			if (!CompareBaseTypes(this.smtp_portField, thatField.smtp_portField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.SmtpAuthEnabled, thatField.SmtpAuthEnabled))
+			if (!CompareBaseTypes(this.smtp_auth_enabledField, thatField.smtp_auth_enabledField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.SmtpAuthUsername, thatField.SmtpAuthUsername))
+			if (!CompareBaseTypes(this.smtp_auth_usernameField, thatField.smtp_auth_usernameField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.SmtpAuthPassword, thatField.SmtpAuthPassword))
+			if (!CompareBaseTypes(this.smtp_auth_passwordField, thatField.smtp_auth_passwordField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.SmtpEncryptType, thatField.SmtpEncryptType))
+			if (!CompareBaseTypes(this.smtp_encrypt_typeField, thatField.smtp_encrypt_typeField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.AutosupportEnabled, thatField.AutosupportEnabled))
+			if (!CompareBaseTypes(this.autosupport_enabledField, thatField.autosupport_enabledField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.AllowAnalyticsGui, thatField.AllowAnalyticsGui))
+			if (!CompareBaseTypes(this.allow_analytics_guiField, thatField.allow_analytics_guiField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.AllowSupportTunnel, thatField.AllowSupportTunnel))
+			if (!CompareBaseTypes(this.allow_support_tunnelField, thatField.allow_support_tunnelField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.ProxyServer, thatField.ProxyServer))
+			if (!CompareBaseTypes(this.proxy_serverField, thatField.proxy_serverField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.ProxyPort, thatField.ProxyPort))
+			if (!CompareBaseTypes(this.proxy_portField, thatField.proxy_portField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.ProxyUsername, thatField.ProxyUsername))
+			if (!CompareBaseTypes(this.proxy_usernameField, thatField.proxy_usernameField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.ProxyPassword, thatField.ProxyPassword))
+			if (!CompareBaseTypes(this.proxy_passwordField, thatField.proxy_passwordField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.AlertToEmailAddrs, thatField.AlertToEmailAddrs))
+			if (!CompareBaseTypes(this.alert_to_email_addrsField, thatField.alert_to_email_addrsField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.SendAlertToSupport, thatField.SendAlertToSupport))
+			if (!CompareBaseTypes(this.send_alert_to_supportField, thatField.send_alert_to_supportField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.AlertFromEmailAddr, thatField.AlertFromEmailAddr))
+			if (!CompareBaseTypes(this.alert_from_email_addrField, thatField.alert_from_email_addrField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.AlertMinLevel, thatField.AlertMinLevel))
+			if (!CompareBaseTypes(this.alert_min_levelField, thatField.alert_min_levelField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.IsnsEnabled, thatField.IsnsEnabled))
+			if (!CompareBaseTypes(this.isns_enabledField, thatField.isns_enabledField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.IsnsServer, thatField.IsnsServer))
+			if (!CompareBaseTypes(this.isns_serverField, thatField.isns_serverField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.IsnsPort, thatField.IsnsPort))
+			if (!CompareBaseTypes(this.isns_portField, thatField.isns_portField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.SnmpTrapEnabled, thatField.SnmpTrapEnabled))
+			if (!CompareBaseTypes(this.snmp_trap_enabledField, thatField.snmp_trap_enabledField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.SnmpTrapHost, thatField.SnmpTrapHost))
+			if (!CompareBaseTypes(this.snmp_trap_hostField, thatField.snmp_trap_hostField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.SnmpTrapPort, thatField.SnmpTrapPort))
+			if (!CompareBaseTypes(this.snmp_trap_portField, thatField.snmp_trap_portField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.SnmpGetEnabled, thatField.SnmpGetEnabled))
+			if (!CompareBaseTypes(this.snmp_get_enabledField, thatField.snmp_get_enabledField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.SnmpCommunity, thatField.SnmpCommunity))
+			if (!CompareBaseTypes(this.snmp_communityField, thatField.snmp_communityField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.SnmpGetPort, thatField.SnmpGetPort))
+			if (!CompareBaseTypes(this.snmp_get_portField, thatField.snmp_get_portField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.SnmpSysContact, thatField.SnmpSysContact))
+			if (!CompareBaseTypes(this.snmp_sys_contactField, thatField.snmp_sys_contactField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.SnmpSysLocation, thatField.SnmpSysLocation))
+			if (!CompareBaseTypes(this.snmp_sys_locationField, thatField.snmp_sys_locationField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.DomainName, thatField.DomainName))
+			if (!CompareBaseTypes(this.domain_nameField, thatField.domain_nameField))
 			{
 				return false;
 			}
 			// List-valued properties go through CompareListType; scalar and enum values go through
 			// CompareBaseTypes.
-			if (!CompareListType<NsIPAddressObject>(this.DnsServers, thatField.DnsServers))
+			if (!CompareListType<NsIPAddressObject>(this.dns_serversField, thatField.dns_serversField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.NtpServer, thatField.NtpServer))
+			if (!CompareBaseTypes(this.ntp_serverField, thatField.ntp_serverField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.Timezone, thatField.Timezone))
+			if (!CompareBaseTypes(this.timezoneField, thatField.timezoneField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.UserInactivityTimeout, thatField.UserInactivityTimeout))
+			if (!CompareBaseTypes(this.user_inactivity_timeoutField, thatField.user_inactivity_timeoutField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.SyslogdEnabled, thatField.SyslogdEnabled))
+			if (!CompareBaseTypes(this.syslogd_enabledField, thatField.syslogd_enabledField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.SyslogdServer, thatField.SyslogdServer))
+			if (!CompareBaseTypes(this.syslogd_serverField, thatField.syslogd_serverField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.SyslogdPort, thatField.SyslogdPort))
+			if (!CompareBaseTypes(this.syslogd_portField, thatField.syslogd_portField))
 			{
 				return false;
 			}
-			if (!CompareListType<NsFqdnOrIpAndPortObject>(this.SyslogdServers, thatField.SyslogdServers))
+			if (!CompareListType<NsFqdnOrIpAndPortObject>(this.syslogd_serversField, thatField.syslogd_serversField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.VvolEnabled, thatField.VvolEnabled))
+			if (!CompareBaseTypes(this.vvol_enabledField, thatField.vvol_enabledField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.IscsiEnabled, thatField.IscsiEnabled))
+			if (!CompareBaseTypes(this.iscsi_enabledField, thatField.iscsi_enabledField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.FcEnabled, thatField.FcEnabled))
+			if (!CompareBaseTypes(this.fc_enabledField, thatField.fc_enabledField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.UniqueNameEnabled, thatField.UniqueNameEnabled))
+			if (!CompareBaseTypes(this.unique_name_enabledField, thatField.unique_name_enabledField))
 			{
 				return false;
 			}
-			if (!CompareListType<Nullable<NsAccessProtocol>>(this.AccessProtocolList, thatField.AccessProtocolList))
+			if (!CompareListType<Nullable<NsAccessProtocol>>(this.access_protocol_listField, thatField.access_protocol_listField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.GroupTargetEnabled, thatField.GroupTargetEnabled))
+			if (!CompareBaseTypes(this.group_target_enabledField, thatField.group_target_enabledField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.DefaultIscsiTargetScope, thatField.DefaultIscsiTargetScope))
+			if (!CompareBaseTypes(this.default_iscsi_target_scopeField, thatField.default_iscsi_target_scopeField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.TdzEnabled, thatField.TdzEnabled))
+			if (!CompareBaseTypes(this.tdz_enabledField, thatField.tdz_enabledField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.TdzPrefix, thatField.TdzPrefix))
+			if (!CompareBaseTypes(this.tdz_prefixField, thatField.tdz_prefixField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.GroupTargetName, thatField.GroupTargetName))
+			if (!CompareBaseTypes(this.group_target_nameField, thatField.group_target_nameField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.DefaultVolumeReserve, thatField.DefaultVolumeReserve))
+			if (!CompareBaseTypes(this.default_volume_reserveField, thatField.default_volume_reserveField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.DefaultVolumeWarnLevel, thatField.DefaultVolumeWarnLevel))
+			if (!CompareBaseTypes(this.default_volume_warn_levelField, thatField.default_volume_warn_levelField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.DefaultVolumeLimit, thatField.DefaultVolumeLimit))
+			if (!CompareBaseTypes(this.default_volume_limitField, thatField.default_volume_limitField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.DefaultSnapReserve, thatField.DefaultSnapReserve))
+			if (!CompareBaseTypes(this.default_snap_reserveField, thatField.default_snap_reserveField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.DefaultSnapWarnLevel, thatField.DefaultSnapWarnLevel))
+			if (!CompareBaseTypes(this.default_snap_warn_levelField, thatField.default_snap_warn_levelField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.DefaultSnapLimit, thatField.DefaultSnapLimit))
+			if (!CompareBaseTypes(this.default_snap_limitField, thatField.default_snap_limitField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.DefaultSnapLimitPercent, thatField.DefaultSnapLimitPercent))
+			if (!CompareBaseTypes(this.default_snap_limit_percentField, thatField.default_snap_limit_percentField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.AlarmsEnabled, thatField.AlarmsEnabled))
+			if (!CompareBaseTypes(this.alarms_enabledField, thatField.alarms_enabledField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.VssValidationTimeout, thatField.VssValidationTimeout))
+			if (!CompareBaseTypes(this.vss_validation_timeoutField, thatField.vss_validation_timeoutField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.AutoSwitchoverEnabled, thatField.AutoSwitchoverEnabled))
+			if (!CompareBaseTypes(this.auto_switchover_enabledField, thatField.auto_switchover_enabledField))
 			{
 				return false;
 			}
-			if (!CompareListType<NsErrorWithArguments>(this.AutoSwitchoverMessages, thatField.AutoSwitchoverMessages))
+			if (!CompareListType<NsErrorWithArguments>(this.auto_switchover_messagesField, thatField.auto_switchover_messagesField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.MergeState, thatField.MergeState))
+			if (!CompareBaseTypes(this.merge_stateField, thatField.merge_stateField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.MergeGroupName, thatField.MergeGroupName))
+			if (!CompareBaseTypes(this.merge_group_nameField, thatField.merge_group_nameField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.Tlsv1Enabled, thatField.Tlsv1Enabled))
+			if (!CompareBaseTypes(this.tlsv1_enabledField, thatField.tlsv1_enabledField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.CcModeEnabled, thatField.CcModeEnabled))
+			if (!CompareBaseTypes(this.cc_mode_enabledField, thatField.cc_mode_enabledField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.GroupSnapshotTtl, thatField.GroupSnapshotTtl))
+			if (!CompareBaseTypes(this.group_snapshot_ttlField, thatField.group_snapshot_ttlField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.AutocleanUnmanagedSnapshotsTtlUnit, thatField.AutocleanUnmanagedSnapshotsTtlUnit))
+			if (!CompareBaseTypes(this.autoclean_unmanaged_snapshots_ttl_unitField, thatField.autoclean_unmanaged_snapshots_ttl_unitField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.AutocleanUnmanagedSnapshotsEnabled, thatField.AutocleanUnmanagedSnapshotsEnabled))
+			if (!CompareBaseTypes(this.autoclean_unmanaged_snapshots_enabledField, thatField.autoclean_unmanaged_snapshots_enabledField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.LeaderArrayName, thatField.LeaderArrayName))
+			if (!CompareBaseTypes(this.leader_array_nameField, thatField.leader_array_nameField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.LeaderArraySerial, thatField.LeaderArraySerial))
+			if (!CompareBaseTypes(this.leader_array_serialField, thatField.leader_array_serialField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.ManagementServiceBackupArrayName, thatField.ManagementServiceBackupArrayName))
+			if (!CompareBaseTypes(this.management_service_backup_array_nameField, thatField.management_service_backup_array_nameField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.ManagementServiceBackupStatus, thatField.ManagementServiceBackupStatus))
+			if (!CompareBaseTypes(this.management_service_backup_statusField, thatField.management_service_backup_statusField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.FailoverMode, thatField.FailoverMode))
+			if (!CompareBaseTypes(this.failover_modeField, thatField.failover_modeField))
 			{
 				return false;
 			}
-			if (!CompareListType<NsWitnessTestResponse>(this.WitnessStatus, thatField.WitnessStatus))
+			if (!CompareListType<NsWitnessTestResponse>(this.witness_statusField, thatField.witness_statusField))
 			{
 				return false;
 			}
-			if (!CompareListType<String>(this.MemberList, thatField.MemberList))
+			if (!CompareListType<String>(this.member_listField, thatField.member_listField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.CompressedVolUsageBytes, thatField.CompressedVolUsageBytes))
+			if (!CompareBaseTypes(this.compressed_vol_usage_bytesField, thatField.compressed_vol_usage_bytesField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.CompressedSnapUsageBytes, thatField.CompressedSnapUsageBytes))
+			if (!CompareBaseTypes(this.compressed_snap_usage_bytesField, thatField.compressed_snap_usage_bytesField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.UncompressedVolUsageBytes, thatField.UncompressedVolUsageBytes))
+			if (!CompareBaseTypes(this.uncompressed_vol_usage_bytesField, thatField.uncompressed_vol_usage_bytesField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.UncompressedSnapUsageBytes, thatField.UncompressedSnapUsageBytes))
+			if (!CompareBaseTypes(this.uncompressed_snap_usage_bytesField, thatField.uncompressed_snap_usage_bytesField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.UsableCapacityBytes, thatField.UsableCapacityBytes))
+			if (!CompareBaseTypes(this.usable_capacity_bytesField, thatField.usable_capacity_bytesField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.Usage, thatField.Usage))
+			if (!CompareBaseTypes(this.usageField, thatField.usageField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.RawCapacity, thatField.RawCapacity))
+			if (!CompareBaseTypes(this.raw_capacityField, thatField.raw_capacityField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.UsableCacheCapacity, thatField.UsableCacheCapacity))
+			if (!CompareBaseTypes(this.usable_cache_capacityField, thatField.usable_cache_capacityField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.RawCacheCapacity, thatField.RawCacheCapacity))
+			if (!CompareBaseTypes(this.raw_cache_capacityField, thatField.raw_cache_capacityField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.SnapUsagePopulated, thatField.SnapUsagePopulated))
+			if (!CompareBaseTypes(this.snap_usage_populatedField, thatField.snap_usage_populatedField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.PendingDeletes, thatField.PendingDeletes))
+			if (!CompareBaseTypes(this.pending_deletesField, thatField.pending_deletesField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.NumConnections, thatField.NumConnections))
+			if (!CompareBaseTypes(this.num_connectionsField, thatField.num_connectionsField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.VolCompressionRatio, thatField.VolCompressionRatio))
+			if (!CompareBaseTypes(this.vol_compression_ratioField, thatField.vol_compression_ratioField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.SnapCompressionRatio, thatField.SnapCompressionRatio))
+			if (!CompareBaseTypes(this.snap_compression_ratioField, thatField.snap_compression_ratioField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.CompressionRatio, thatField.CompressionRatio))
+			if (!CompareBaseTypes(this.compression_ratioField, thatField.compression_ratioField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.DedupeRatio, thatField.DedupeRatio))
+			if (!CompareBaseTypes(this.dedupe_ratioField, thatField.dedupe_ratioField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.CloneRatio, thatField.CloneRatio))
+			if (!CompareBaseTypes(this.clone_ratioField, thatField.clone_ratioField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.VolThinProvisioningRatio, thatField.VolThinProvisioningRatio))
+			if (!CompareBaseTypes(this.vol_thin_provisioning_ratioField, thatField.vol_thin_provisioning_ratioField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.SavingsRatio, thatField.SavingsRatio))
+			if (!CompareBaseTypes(this.savings_ratioField, thatField.savings_ratioField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.DataReductionRatio, thatField.DataReductionRatio))
+			if (!CompareBaseTypes(this.data_reduction_ratioField, thatField.data_reduction_ratioField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.SavingsDedupe, thatField.SavingsDedupe))
+			if (!CompareBaseTypes(this.savings_dedupeField, thatField.savings_dedupeField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.SavingsCompression, thatField.SavingsCompression))
+			if (!CompareBaseTypes(this.savings_compressionField, thatField.savings_compressionField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.SavingsClone, thatField.SavingsClone))
+			if (!CompareBaseTypes(this.savings_cloneField, thatField.savings_cloneField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.SavingsVolThinProvisioning, thatField.SavingsVolThinProvisioning))
+			if (!CompareBaseTypes(this.savings_vol_thin_provisioningField, thatField.savings_vol_thin_provisioningField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.SavingsDataReduction, thatField.SavingsDataReduction))
+			if (!CompareBaseTypes(this.savings_data_reductionField, thatField.savings_data_reductionField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.Savings, thatField.Savings))
+			if (!CompareBaseTypes(this.savingsField, thatField.savingsField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.FreeSpace, thatField.FreeSpace))
+			if (!CompareBaseTypes(this.free_spaceField, thatField.free_spaceField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.UnusedReserveBytes, thatField.UnusedReserveBytes))
+			if (!CompareBaseTypes(this.unused_reserve_bytesField, thatField.unused_reserve_bytesField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.UsageValid, thatField.UsageValid))
+			if (!CompareBaseTypes(this.usage_validField, thatField.usage_validField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.SpaceInfoValid, thatField.SpaceInfoValid))
+			if (!CompareBaseTypes(this.space_info_validField, thatField.space_info_validField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.VersionCurrent, thatField.VersionCurrent))
+			if (!CompareBaseTypes(this.version_currentField, thatField.version_currentField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.VersionTarget, thatField.VersionTarget))
+			if (!CompareBaseTypes(this.version_targetField, thatField.version_targetField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.VersionRollback, thatField.VersionRollback))
+			if (!CompareBaseTypes(this.version_rollbackField, thatField.version_rollbackField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.UpdateState, thatField.UpdateState))
+			if (!CompareBaseTypes(this.update_stateField, thatField.update_stateField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.UpdateStartTime, thatField.UpdateStartTime))
+			if (!CompareBaseTypes(this.update_start_timeField, thatField.update_start_timeField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.UpdateEndTime, thatField.UpdateEndTime))
+			if (!CompareBaseTypes(this.update_end_timeField, thatField.update_end_timeField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.UpdateArrayNames, thatField.UpdateArrayNames))
+			if (!CompareBaseTypes(this.update_array_namesField, thatField.update_array_namesField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.UpdateProgressMsg, thatField.UpdateProgressMsg))
+			if (!CompareBaseTypes(this.update_progress_msgField, thatField.update_progress_msgField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.UpdateErrorCode, thatField.UpdateErrorCode))
+			if (!CompareBaseTypes(this.update_error_codeField, thatField.update_error_codeField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.UpdateDownloading, thatField.UpdateDownloading))
+			if (!CompareBaseTypes(this.update_downloadingField, thatField.update_downloadingField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.UpdateDownloadErrorCode, thatField.UpdateDownloadErrorCode))
+			if (!CompareBaseTypes(this.update_download_error_codeField, thatField.update_download_error_codeField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.UpdateDownloadStartTime, thatField.UpdateDownloadStartTime))
+			if (!CompareBaseTypes(this.update_download_start_timeField, thatField.update_download_start_timeField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.UpdateDownloadEndTime, thatField.UpdateDownloadEndTime))
+			if (!CompareBaseTypes(this.update_download_end_timeField, thatField.update_download_end_timeField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.IscsiAutomaticConnectionMethod, thatField.IscsiAutomaticConnectionMethod))
+			if (!CompareBaseTypes(this.iscsi_automatic_connection_methodField, thatField.iscsi_automatic_connection_methodField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.IscsiConnectionRebalancing, thatField.IscsiConnectionRebalancing))
+			if (!CompareBaseTypes(this.iscsi_connection_rebalancingField, thatField.iscsi_connection_rebalancingField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.ReplThrottledBandwidth, thatField.ReplThrottledBandwidth))
+			if (!CompareBaseTypes(this.repl_throttled_bandwidthField, thatField.repl_throttled_bandwidthField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.ReplThrottledBandwidthKbps, thatField.ReplThrottledBandwidthKbps))
+			if (!CompareBaseTypes(this.repl_throttled_bandwidth_kbpsField, thatField.repl_throttled_bandwidth_kbpsField))
 			{
 				return false;
 			}
-			if (!CompareListType<NsThrottle>(this.ReplThrottleList, thatField.ReplThrottleList))
+			if (!CompareListType<NsThrottle>(this.repl_throttle_listField, thatField.repl_throttle_listField))
 			{
 				return false;
 			}
-			if (!CompareListType<NsVolFamMigStatus>(this.VolumeMigrationStatus, thatField.VolumeMigrationStatus))
+			if (!CompareListType<NsVolFamMigStatus>(this.volume_migration_statusField, thatField.volume_migration_statusField))
 			{
 				return false;
 			}
-			if (!CompareListType<NsArrayUnassignMigStatus>(this.ArrayUnassignMigrationStatus, thatField.ArrayUnassignMigrationStatus))
+			if (!CompareListType<NsArrayUnassignMigStatus>(this.array_unassign_migration_statusField, thatField.array_unassign_migration_statusField))
 			{
 				return false;
 			}
-			if (!CompareListType<NsPoolRebalanceMigStatus>(this.DataRebalanceStatus, thatField.DataRebalanceStatus))
+			if (!CompareListType<NsPoolRebalanceMigStatus>(this.data_rebalance_statusField, thatField.data_rebalance_statusField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.ScsiVendorId, thatField.ScsiVendorId))
+			if (!CompareBaseTypes(this.scsi_vendor_idField, thatField.scsi_vendor_idField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.EncryptionConfig, thatField.EncryptionConfig))
+			if (!CompareBaseTypes(this.encryption_configField, thatField.encryption_configField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.LastLogin, thatField.LastLogin))
+			if (!CompareBaseTypes(this.last_loginField, thatField.last_loginField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.NumSnaps, thatField.NumSnaps))
+			if (!CompareBaseTypes(this.num_snapsField, thatField.num_snapsField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.NumSnapcolls, thatField.NumSnapcolls))
+			if (!CompareBaseTypes(this.num_snapcollsField, thatField.num_snapcollsField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.Date, thatField.Date))
+			if (!CompareBaseTypes(this.dateField, thatField.dateField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.LoginBannerMessage, thatField.LoginBannerMessage))
+			if (!CompareBaseTypes(this.login_banner_messageField, thatField.login_banner_messageField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.LoginBannerAfterAuth, thatField.LoginBannerAfterAuth))
+			if (!CompareBaseTypes(this.login_banner_after_authField, thatField.login_banner_after_authField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.LoginBannerReset, thatField.LoginBannerReset))
+			if (!CompareBaseTypes(this.login_banner_resetField, thatField.login_banner_resetField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.SnapRetnMeterHigh, thatField.SnapRetnMeterHigh))
+			if (!CompareBaseTypes(this.snap_retn_meter_highField, thatField.snap_retn_meter_highField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(this.SnapRetnMeterVeryHigh, thatField.SnapRetnMeterVeryHigh))
+			if (!CompareBaseTypes(this.snap_retn_meter_very_highField, thatField.snap_retn_meter_very_highField))
 			{
 				return false;
 			}
