@@ -336,17 +336,16 @@ namespace PelreRix.WS.V1
             // An exact type match is required, so derived types never compare equal to this type.
             if (thatobject == null || GetType() != thatobject.GetType()) return false;
             var thatHealthCheck = (HealthCheck)thatobject;
-            // The comparison uses the getters, so an unpopulated field on either side makes Equals
-            // throw instead of returning false.
-            if (!CompareBaseTypes(Id, thatHealthCheck.Id)) return false;
-            if (!CompareBaseTypes(Scope, thatHealthCheck.Scope)) return false;
-            if (!CompareBaseTypes(Context, thatHealthCheck.Context)) return false;
-            if (!CompareBaseTypes(OnDemand, thatHealthCheck.OnDemand)) return false;
-            if (!CompareBaseTypes(ArrayId, thatHealthCheck.ArrayId)) return false;
-            if (!CompareBaseTypes(CtrlrId, thatHealthCheck.CtrlrId)) return false;
+            // The comparison uses the fields, so an unpopulated field does not make Equals throw.
+            if (!CompareBaseTypes(idField, thatHealthCheck.idField)) return false;
+            if (!CompareBaseTypes(scopeField, thatHealthCheck.scopeField)) return false;
+            if (!CompareBaseTypes(contextField, thatHealthCheck.contextField)) return false;
+            if (!CompareBaseTypes(on_demandField, thatHealthCheck.on_demandField)) return false;
+            if (!CompareBaseTypes(array_idField, thatHealthCheck.array_idField)) return false;
+            if (!CompareBaseTypes(ctrlr_idField, thatHealthCheck.ctrlr_idField)) return false;
             // The element result is compared with CompareBaseTypes, which relies on that type's
             // own equality.
-            if (!CompareBaseTypes(ElementResult, thatHealthCheck.ElementResult)) return false;
+            if (!CompareBaseTypes(element_resultField, thatHealthCheck.element_resultField)) return false;
             return true;
         }
 
@@ -355,8 +354,8 @@ namespace PelreRix.WS.V1
         /// </summary>
         public override int GetHashCode()
         {
-            // The hash uses the backing fields without the populated checks, so it does not throw
-            // where Equals would. Objects that Equals finds equal share the same field values and
+            // The hash uses the backing fields without the populated checks, so it does not throw.
+            // Objects that Equals finds equal share the same field values and
             // so the same hash.
             return new { idField, scopeField, contextField, on_demandField, array_idField, ctrlr_idField, element_resultField }.GetHashCode();
         }
