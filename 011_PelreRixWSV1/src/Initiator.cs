@@ -464,46 +464,46 @@ namespace PelreRix.WS.V1
 			
 			// Fields are checked in declaration order and the first mismatch returns false, so a
 			// missing field on either side is only reached if every earlier field matched.
-			if (!CompareBaseTypes(this.Id, otherObject.Id))
+			if (!CompareBaseTypes(this.idField, otherObject.idField))
 			    return false;
 
-			if (!CompareBaseTypes(this.AccessProtocol, otherObject.AccessProtocol))
+			if (!CompareBaseTypes(this.access_protocolField, otherObject.access_protocolField))
 			    return false;
 
-			if (!CompareBaseTypes(this.InitiatorGroupId, otherObject.InitiatorGroupId))
+			if (!CompareBaseTypes(this.initiator_group_idField, otherObject.initiator_group_idField))
 			    return false;
 
-			if (!CompareBaseTypes(this.InitiatorGroupName, otherObject.InitiatorGroupName))
+			if (!CompareBaseTypes(this.initiator_group_nameField, otherObject.initiator_group_nameField))
 			    return false;
 
-			if (!CompareBaseTypes(this.Label, otherObject.Label))
+			if (!CompareBaseTypes(this.labelField, otherObject.labelField))
 			    return false;
 
-			if (!CompareBaseTypes(this.Iqn, otherObject.Iqn))
+			if (!CompareBaseTypes(this.iqnField, otherObject.iqnField))
 			    return false;
 
-			if (!CompareBaseTypes(this.IpAddress, otherObject.IpAddress))
+			if (!CompareBaseTypes(this.ip_addressField, otherObject.ip_addressField))
 			    return false;
 
-			if (!CompareBaseTypes(this.Alias, otherObject.Alias))
+			if (!CompareBaseTypes(this.aliasField, otherObject.aliasField))
 			    return false;
 
-			if (!CompareBaseTypes(this.ChapuserId, otherObject.ChapuserId))
+			if (!CompareBaseTypes(this.chapuser_idField, otherObject.chapuser_idField))
 			    return false;
 
-			if (!CompareBaseTypes(this.Wwpn, otherObject.Wwpn))
+			if (!CompareBaseTypes(this.wwpnField, otherObject.wwpnField))
 			    return false;
 
-			if (!CompareBaseTypes(this.VpOverride, otherObject.VpOverride))
+			if (!CompareBaseTypes(this.vp_overrideField, otherObject.vp_overrideField))
 			    return false;
 
-			if (!CompareBaseTypes(this.CreationTime, otherObject.CreationTime))
+			if (!CompareBaseTypes(this.creation_timeField, otherObject.creation_timeField))
 			    return false;
 
-			if (!CompareBaseTypes(this.LastModified, otherObject.LastModified))
+			if (!CompareBaseTypes(this.last_modifiedField, otherObject.last_modifiedField))
 			    return false;
 
-			if (!CompareBaseTypes(this.OverrideExistingAlias, otherObject.OverrideExistingAlias))
+			if (!CompareBaseTypes(this.override_existing_aliasField, otherObject.override_existing_aliasField))
 			    return false;
 
 			return true;
@@ -517,7 +517,7 @@ namespace PelreRix.WS.V1
 		 */		
 		public override int GetHashCode()
 		{
-			// Unlike Equals, the hash reads the backing fields directly, so it never runs the
+			// Like Equals, the hash reads the backing fields directly, so it never runs the
 			// populated check and does not throw for fields that were never filled.
 			return new { idField, access_protocolField, initiator_group_idField, initiator_group_nameField, labelField, iqnField, ip_addressField, aliasField, chapuser_idField, wwpnField, vp_overrideField, creation_timeField, last_modifiedField, override_existing_aliasField }.GetHashCode();
 		}
