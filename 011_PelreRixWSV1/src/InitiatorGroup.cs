@@ -144,67 +144,66 @@ namespace PelreRix.WS.V1
             // InitiatorGroup, even with the same field values.
             if (thatobject == null || GetType() != thatobject.GetType()) return false;
             InitiatorGroup that = (InitiatorGroup)thatobject;
-            // Equals reads the public properties, not the backing fields. If any of the nineteen
-            // fields is not populated on either object, the getter throws MissingFieldException,
-            // so only fully loaded objects can be compared.
-            if (!this.CompareBaseTypes(Id, that.Id))
+            // Equals reads the backing fields, not the public properties, so partly loaded
+            // objects can be compared.
+            if (!this.CompareBaseTypes(idField, that.idField))
                 return false;
 
-            if (!this.CompareBaseTypes(Name, that.Name))
+            if (!this.CompareBaseTypes(nameField, that.nameField))
                 return false;
 
-            if (!this.CompareBaseTypes(FullName, that.FullName))
+            if (!this.CompareBaseTypes(full_nameField, that.full_nameField))
                 return false;
 
-            if (!this.CompareBaseTypes(SearchName, that.SearchName))
+            if (!this.CompareBaseTypes(search_nameField, that.search_nameField))
                 return false;
 
-            if (!this.CompareBaseTypes(Description, that.Description))
+            if (!this.CompareBaseTypes(descriptionField, that.descriptionField))
                 return false;
 
-            if (!this.CompareBaseTypes(AccessProtocol, that.AccessProtocol))
+            if (!this.CompareBaseTypes(access_protocolField, that.access_protocolField))
                 return false;
 
-            if (!this.CompareBaseTypes(HostType, that.HostType))
+            if (!this.CompareBaseTypes(host_typeField, that.host_typeField))
                 return false;
 
             // List fields go through CompareListType, while scalar and nullable fields go through
             // CompareBaseTypes. A new list property must use CompareListType to be compared
             // element by element.
-            if (!this.CompareListType(FcTdzPorts, that.FcTdzPorts))
+            if (!this.CompareListType(fc_tdz_portsField, that.fc_tdz_portsField))
                 return false;
 
-            if (!this.CompareListType(TargetSubnets, that.TargetSubnets))
+            if (!this.CompareListType(target_subnetsField, that.target_subnetsField))
                 return false;
 
-            if (!this.CompareListType(IscsiInitiators, that.IscsiInitiators))
+            if (!this.CompareListType(iscsi_initiatorsField, that.iscsi_initiatorsField))
                 return false;
 
-            if (!this.CompareListType(FcInitiators, that.FcInitiators))
+            if (!this.CompareListType(fc_initiatorsField, that.fc_initiatorsField))
                 return false;
 
-            if (!this.CompareBaseTypes(CreationTime, that.CreationTime))
+            if (!this.CompareBaseTypes(creation_timeField, that.creation_timeField))
                 return false;
 
-            if (!this.CompareBaseTypes(LastModified, that.LastModified))
+            if (!this.CompareBaseTypes(last_modifiedField, that.last_modifiedField))
                 return false;
 
-            if (!this.CompareBaseTypes(VpOverride, that.VpOverride))
+            if (!this.CompareBaseTypes(vp_overrideField, that.vp_overrideField))
                 return false;
 
-            if (!this.CompareBaseTypes(AppUuid, that.AppUuid))
+            if (!this.CompareBaseTypes(app_uuidField, that.app_uuidField))
                 return false;
 
-            if (!this.CompareBaseTypes(VolumeCount, that.VolumeCount))
+            if (!this.CompareBaseTypes(volume_countField, that.volume_countField))
                 return false;
 
-            if (!this.CompareListType(VolumeList, that.VolumeList))
+            if (!this.CompareListType(volume_listField, that.volume_listField))
                 return false;
 
-            if (!this.CompareBaseTypes(NumConnections, that.NumConnections))
+            if (!this.CompareBaseTypes(num_connectionsField, that.num_connectionsField))
                 return false;
 
-            if (!this.CompareListType(Metadata, that.Metadata))
+            if (!this.CompareListType(metadataField, that.metadataField))
                 return false;
 
             // True is reached only when all nineteen fields compare equal. The checks stop at the
@@ -217,7 +216,7 @@ namespace PelreRix.WS.V1
         /// </summary>
         public override int GetHashCode()
         {
-            // The hash is built from the backing fields directly. Unlike Equals, it never calls
+            // The hash is built from the backing fields directly. Like Equals, it never calls
             // IsPopulated and never throws on a partially loaded object. The anonymous type
             // combines the values in declaration order. List members contribute a hash built from
             // their elements, so equal lists in distinct instances hash alike.
