@@ -331,24 +331,23 @@ namespace PelreRix.WS.V1
                  if (thatobject == null || this.GetType() != thatobject.GetType()) return false;
                  LdapDomain that = (LdapDomain)thatobject;
 
-                 // Each comparison reads through the public getter, so it is subject to that
-                 // getter's IsPopulated check.
-                 if (!CompareBaseTypes(this.Id, that.Id)) return false;
-                 if (!CompareBaseTypes(this.DomainName, that.DomainName)) return false;
-                 if (!CompareBaseTypes(this.DomainDescription, that.DomainDescription)) return false;
-                 if (!CompareBaseTypes(this.DomainEnabled, that.DomainEnabled)) return false;
+                 // Each comparison reads the backing field, so it does not run IsPopulated.
+                 if (!CompareBaseTypes(this.idField, that.idField)) return false;
+                 if (!CompareBaseTypes(this.domain_nameField, that.domain_nameField)) return false;
+                 if (!CompareBaseTypes(this.domain_descriptionField, that.domain_descriptionField)) return false;
+                 if (!CompareBaseTypes(this.domain_enabledField, that.domain_enabledField)) return false;
                  // List fields go through CompareListType instead of CompareBaseTypes because
                  // List<string> does not override Equals.
-                 if (!base.CompareListType<System.String>(this.ServerUriList, that.ServerUriList )) return false;
-                 if (!CompareBaseTypes(this.BindUser, that.BindUser)) return false;
-                 if (!CompareBaseTypes(this.BindPassword, that.BindPassword)) return false;
-                 if (!CompareBaseTypes(this.BaseDn, that.BaseDn)) return false;
-                 if (!CompareBaseTypes(this.UserSearchFilter, that.UserSearchFilter)) return false;
-                 if (!base.CompareListType<System.String>(this.UserSearchBaseList, that.UserSearchBaseList )) return false;
-                 if (!CompareBaseTypes(this.GroupSearchFilter, that.GroupSearchFilter)) return false;
-                 if (!base.CompareListType<System.String>(this.GroupSearchBaseList, that.GroupSearchBaseList )) return false;
+                 if (!base.CompareListType<System.String>(this.server_uri_listField, that.server_uri_listField )) return false;
+                 if (!CompareBaseTypes(this.bind_userField, that.bind_userField)) return false;
+                 if (!CompareBaseTypes(this.bind_passwordField, that.bind_passwordField)) return false;
+                 if (!CompareBaseTypes(this.base_dnField, that.base_dnField)) return false;
+                 if (!CompareBaseTypes(this.user_search_filterField, that.user_search_filterField)) return false;
+                 if (!base.CompareListType<System.String>(this.user_search_base_listField, that.user_search_base_listField )) return false;
+                 if (!CompareBaseTypes(this.group_search_filterField, that.group_search_filterField)) return false;
+                 if (!base.CompareListType<System.String>(this.group_search_base_listField, that.group_search_base_listField )) return false;
                  // All thirteen fields are checked, the same set the hash below covers.
-                 if (!CompareBaseTypes(this.SchemaType, that.SchemaType)) return false;
+                 if (!CompareBaseTypes(this.schema_typeField, that.schema_typeField)) return false;
 
                  return true;
              }
