@@ -88,16 +88,16 @@ namespace PelreRix.WS.V1 {
 
         #region equals
         /// <summary>
-        /// Equals reads through the getters. Comparing two records that leave a field unpopulated
-        /// therefore throws MissingFieldException rather than returning false.
+        /// Equals reads the backing fields, so comparing two records that leave a field
+        /// unpopulated does not throw.
         /// </summary>
         override public bool Equals(Object thatobject) {
             // Requires an exact runtime type match, so an instance of a subclass never equals an
             // instance of its base.
             if (thatobject == null || GetType() != thatobject.GetType()) return false;
             NsVolumeCollectionDemoteAttr castTo = (NsVolumeCollectionDemoteAttr)thatobject;
-            if (!CompareBaseTypes(Id, castTo.Id)) return false;
-            if (!CompareBaseTypes(ReplicationPartnerId, castTo.ReplicationPartnerId)) return false;
+            if (!CompareBaseTypes(idField, castTo.idField)) return false;
+            if (!CompareBaseTypes(replication_partner_idField, castTo.replication_partner_idField)) return false;
             return true;
         }
 
@@ -229,21 +229,19 @@ namespace PelreRix.WS.V1 {
 
         #region equals
         /// <summary>
-        /// The getters throw on unpopulated fields, so Equals throws rather than returning false
-        /// when a field was never set.
+        /// Equals reads the fields, so it does not throw when a field was never set.
         /// </summary>
         override public bool Equals(Object thatobject) {
             if (thatobject == null || GetType() != thatobject.GetType()) return false;
             NsVolumeCollectionHandoverAttr castTo = (NsVolumeCollectionHandoverAttr)thatobject;
-            if (!CompareBaseTypes(Id, castTo.Id)) return false;
-            if (!CompareBaseTypes(ReplicationPartnerId, castTo.ReplicationPartnerId)) return false;
-            if (!CompareBaseTypes(NoReverse, castTo.NoReverse)) return false;
+            if (!CompareBaseTypes(idField, castTo.idField)) return false;
+            if (!CompareBaseTypes(replication_partner_idField, castTo.replication_partner_idField)) return false;
+            if (!CompareBaseTypes(no_reverseField, castTo.no_reverseField)) return false;
             return true;
         }
 
         /// <summary>
-        /// Uses the raw fields, so hashing works even when Equals would throw on an unpopulated
-        /// field.
+        /// Uses the raw fields, so hashing works on an unpopulated field.
         /// </summary>
         override public int GetHashCode() {
             return new {
@@ -343,13 +341,13 @@ namespace PelreRix.WS.V1 {
 
         #region equals
         /// <summary>
-        /// Compares through the getters, so an unpopulated id or name on either side throws.
+        /// Compares the fields, so an unpopulated id or name on either side does not throw.
         /// </summary>
         override public bool Equals(Object thatobject) {
             if (thatobject == null || GetType() != thatobject.GetType()) return false;
             NsVolumeCollectionSummary castTo = (NsVolumeCollectionSummary)thatobject;
-            if (!CompareBaseTypes(Id, castTo.Id)) return false;
-            if (!CompareBaseTypes(Name, castTo.Name)) return false;
+            if (!CompareBaseTypes(idField, castTo.idField)) return false;
+            if (!CompareBaseTypes(nameField, castTo.nameField)) return false;
             return true;
         }
 
@@ -430,23 +428,22 @@ namespace PelreRix.WS.V1 {
 
         #region equals
         /// <summary>
-        /// Compares list contents through CompareListType rather than by reference. The getter
-        /// still throws if either side is unpopulated.
+        /// Compares list contents through CompareListType rather than by reference.
         /// </summary>
         override public bool Equals(Object thatobject) {
             if (thatobject == null || GetType() != thatobject.GetType()) return false;
             NsVolumeListReturn castTo = (NsVolumeListReturn)thatobject;
-            if (!this.CompareListType<NsVolumeSummary>(VolList, castTo.VolList)) return false;
+            if (!this.CompareListType<NsVolumeSummary>(vol_listField, castTo.vol_listField)) return false;
             return true;
         }
 
         /// <summary>
-        /// The anonymous type hashes the list through List&lt;T&gt;.GetHashCode, which depends on
-        /// the list instance rather than on its items.
+        /// The anonymous type hashes the list by its item count, so lists that compare equal give
+        /// the same hash.
         /// </summary>
         override public int GetHashCode() {
             return new {
-                vol_listField
+                vol_listCount = vol_listField != null ? vol_listField.Count : 0
                 }.GetHashCode();
         }
 
@@ -567,16 +564,15 @@ namespace PelreRix.WS.V1 {
 
         #region equals
         /// <summary>
-        /// All four fields are read through the getters, so any unpopulated one throws before the
-        /// comparison ends.
+        /// All four fields are read directly, so an unpopulated one does not throw.
         /// </summary>
         override public bool Equals(Object thatobject) {
             if (thatobject == null || GetType() != thatobject.GetType()) return false;
             NsVolumePoolInfo castTo = (NsVolumePoolInfo)thatobject;
-            if (!CompareBaseTypes(VolId, castTo.VolId)) return false;
-            if (!CompareBaseTypes(VolName, castTo.VolName)) return false;
-            if (!CompareBaseTypes(PoolId, castTo.PoolId)) return false;
-            if (!CompareBaseTypes(PoolName, castTo.PoolName)) return false;
+            if (!CompareBaseTypes(vol_idField, castTo.vol_idField)) return false;
+            if (!CompareBaseTypes(vol_nameField, castTo.vol_nameField)) return false;
+            if (!CompareBaseTypes(pool_idField, castTo.pool_idField)) return false;
+            if (!CompareBaseTypes(pool_nameField, castTo.pool_nameField)) return false;
             return true;
         }
 
@@ -714,21 +710,20 @@ namespace PelreRix.WS.V1 {
         override public bool Equals(Object thatobject) {
             if (thatobject == null || GetType() != thatobject.GetType()) return false;
             NsVolumeSnapshotAttribute castTo = (NsVolumeSnapshotAttribute)thatobject;
-            if (!CompareBaseTypes(VolId, castTo.VolId)) return false;
+            if (!CompareBaseTypes(vol_idField, castTo.vol_idField)) return false;
             // Metadata is compared item by item through CompareListType. The other fields use
             // CompareBaseTypes.
-            if (!this.CompareListType<NsKeyValue>(Metadata, castTo.Metadata)) return false;
-            if (!CompareBaseTypes(AppUuid, castTo.AppUuid)) return false;
+            if (!this.CompareListType<NsKeyValue>(metadataField, castTo.metadataField)) return false;
+            if (!CompareBaseTypes(app_uuidField, castTo.app_uuidField)) return false;
             return true;
         }
 
         /// <summary>
-        /// metadataField adds a hash of the list instance, not of its items.
+        /// metadataField is left out, as Equals compares it by its contents.
         /// </summary>
         override public int GetHashCode() {
             return new {
                 vol_idField, 
-                metadataField, 
                 app_uuidField
                 }.GetHashCode();
         }
@@ -863,16 +858,15 @@ namespace PelreRix.WS.V1 {
 
         #region equals
         /// <summary>
-        /// All four fields are read through their getters, so any unpopulated field makes Equals
-        /// throw.
+        /// All four fields are read directly, so an unpopulated field does not make Equals throw.
         /// </summary>
         override public bool Equals(Object thatobject) {
             if (thatobject == null || GetType() != thatobject.GetType()) return false;
             NsVolumeSummary castTo = (NsVolumeSummary)thatobject;
-            if (!CompareBaseTypes(Id, castTo.Id)) return false;
-            if (!CompareBaseTypes(VolId, castTo.VolId)) return false;
-            if (!CompareBaseTypes(Name, castTo.Name)) return false;
-            if (!CompareBaseTypes(VolName, castTo.VolName)) return false;
+            if (!CompareBaseTypes(idField, castTo.idField)) return false;
+            if (!CompareBaseTypes(vol_idField, castTo.vol_idField)) return false;
+            if (!CompareBaseTypes(nameField, castTo.nameField)) return false;
+            if (!CompareBaseTypes(vol_nameField, castTo.vol_nameField)) return false;
             return true;
         }
 
@@ -1046,17 +1040,16 @@ namespace PelreRix.WS.V1 {
 
         #region equals
         /// <summary>
-        /// Reads all five fields through the getters. An unpopulated field on either side throws
-        /// rather than returning false.
+        /// Reads all five fields directly, so an unpopulated field on either side does not throw.
         /// </summary>
         override public bool Equals(Object thatobject) {
             if (thatobject == null || GetType() != thatobject.GetType()) return false;
             NsVolumeSummaryWithAppCategory castTo = (NsVolumeSummaryWithAppCategory)thatobject;
-            if (!CompareBaseTypes(Id, castTo.Id)) return false;
-            if (!CompareBaseTypes(Name, castTo.Name)) return false;
-            if (!CompareBaseTypes(AppCategory, castTo.AppCategory)) return false;
-            if (!CompareBaseTypes(FullName, castTo.FullName)) return false;
-            if (!CompareBaseTypes(Lun, castTo.Lun)) return false;
+            if (!CompareBaseTypes(idField, castTo.idField)) return false;
+            if (!CompareBaseTypes(nameField, castTo.nameField)) return false;
+            if (!CompareBaseTypes(app_categoryField, castTo.app_categoryField)) return false;
+            if (!CompareBaseTypes(full_nameField, castTo.full_nameField)) return false;
+            if (!CompareBaseTypes(lunField, castTo.lunField)) return false;
             return true;
         }
 
