@@ -124,5 +124,31 @@ namespace PelreRixWSV1.Tests
                 Assert.False(array.Requests.Last().Headers.ContainsKey("X-Auth-Token"));
             }
         }
+
+        [Fact]
+        public void CertificateGenPostsTheCollectionAction()
+        {
+            using (var array = new ScriptedArray(r => r.Path == "/v1/tokens" ? Answer(201, TokenReply("s1")) : Answer(200, "{\"data\":{}}")))
+            {
+                LoggedIn(array).GetV1ObjectSetFactory().GetCertificateObjectSet().Gen("c1", null, null, null, 30, null);
+
+                Assert.Equal("POST /v1/certificates/actions/gen {\"data\":{\"name\":\"c1\",\"valid_days\":30}}",
+                    array.Requests[1].Method + " " + array.Requests[1].Path + " " + array.Requests[1].Body);
+            }
+        }
+
+        [Fact]
+        public void ListWithFieldsAndFilterSendsTheFieldsAndItsRecordsCompare()
+        {
+            using (var array = new ScriptedArray(r => r.Path == "/v1/tokens" ? Answer(201, TokenReply("s1"))
+                : Answer(200, "{\"startRow\":0,\"endRow\":2,\"totalRows\":2,\"data\":[{\"vol_name\":\"v\"},{\"vol_name\":\"v\"}]}")))
+            {
+                var records = LoggedIn(array).GetV1ObjectSetFactory().GetAccessControlRecordObjectSet()
+                    .GetObjectList(new HashSet<string> { "vol_name" }, new SearchFilter("vol_id", SingleOperator.EQUALS, "v1"));
+
+                Assert.Equal("GET /v1/access_control_records/detail?fields=vol_name&vol_id=v1", array.Requests[1].Method + " " + array.Requests[1].Path);
+                Assert.True(records[0].Equals(records[1]));
+            }
+        }
     }
 }
