@@ -92,6 +92,12 @@ namespace AlviviaWinStorageMgmt.Tests
         }
 
         [Fact]
+        public void ResettingTheSnapshotInfoOfAMissingDiskFails()
+        {
+            Assert.ThrowsAny<Exception>(() => new WindowsDisk().ResetSnapshotInfo(new DiskParamBase { SerialNumber = "none", WMIHostNode = host }));
+        }
+
+        [Fact]
         public void VssOperationsClearTheCloneFlagsAndReportTheirBits()
         {
             VDSOperationStatus status;
