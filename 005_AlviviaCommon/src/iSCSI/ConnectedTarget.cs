@@ -1331,8 +1331,8 @@ namespace Alvivia.Common.iSCSI
             finally
             {
 
-                mutex.Set();
-                mutex.Dispose();
+                mutex?.Set();
+                mutex?.Dispose();
             }
 
             return resultBuilder.ToString();
