@@ -67,9 +67,9 @@ namespace Alvivia.WinStorageMgmt
 
                     foreach (String keyName in keyNames)
                     {
-                        // Prefix match, so every saved login whose key name starts with the IQN is
-                        // removed, and an empty IQN would match every subkey.
-                        if (keyName.StartsWith( iqn ))
+                        // A saved login's key is the IQN itself or the IQN followed by a
+                        // character that cannot be part of an iSCSI name.
+                        if (Alvivia.Common.iSCSI.PersistentTargetLoginsFromRegistry.IsKeyForTarget(keyName, iqn))
                         {
                             // Delete this subkey
                             Log.Information("Deleting iSCSI Persistent Target registry key={0}", keyName);                           

@@ -455,7 +455,7 @@ namespace Alvivia.Common.iSCSI
         /// True when the key name is the target name itself or the target name followed by a
         /// character that cannot be part of an iSCSI name.
         /// </summary>
-        private static bool IsKeyForTarget(string keyName, string targetName)
+        public static bool IsKeyForTarget(string keyName, string targetName)
         {
             if (!keyName.StartsWith(targetName))
                 return false;
