@@ -112,8 +112,8 @@ namespace PelreRix.WS.V1
         /// <returns>Array of ObjectLimit objects</returns>
         public List<ObjectLimit> GetObjectList(HashSet<string> fields, SearchFilter filter)
         {
-            // The fields argument is not forwarded. Only the filter reaches the client.
-            DataListWrapper<ObjectLimit> response = (this.client as GroupMgmtClient).List<ObjectLimit>(PATH, RESPONSE_LIST_TYPE, filter);
+            // Both the fields argument and the filter reach the client.
+            DataListWrapper<ObjectLimit> response = (this.client as GroupMgmtClient).List<ObjectLimit>(PATH, RESPONSE_LIST_TYPE, fields, filter);
             return response.Data;
         }
 
