@@ -61,10 +61,10 @@ namespace PelreRix.WS.V1
 		}
 		
 		/// <summary>
-		/// The fields set is not passed on here; only the filter reaches the client.
+		/// Both the fields set and the filter reach the client.
 		/// </summary>
 		public List<Pool> GetObjectList(HashSet<string> fields, SearchFilter filter) {
-			return ((GroupMgmtClient)client).List(PATH, RESPONSE_LIST_TYPE, filter).Data;
+			return ((GroupMgmtClient)client).List(PATH, RESPONSE_LIST_TYPE, fields, filter).Data;
 		}
 		
 		public DataListWrapper<Pool> GetObjectList(uint startRow, bool details = false) {
