@@ -56,10 +56,10 @@ namespace PelreRix.WS.V1
 		}
 		
 		/// <summary>
-		/// Only the filter is forwarded; the fields set is not passed to the client.
+		/// Both the fields set and the filter are passed to the client.
 		/// </summary>
 		public List<ReplicationPartner> GetObjectList(HashSet<string> fields, SearchFilter filter) {
-			return ((GroupMgmtClient)client).List(PATH, RESPONSE_LIST_TYPE, filter).Data;
+			return ((GroupMgmtClient)client).List(PATH, RESPONSE_LIST_TYPE, fields, filter).Data;
 		}
 		
 		public DataListWrapper<ReplicationPartner> GetObjectList(uint startRow, bool details = false) {
