@@ -167,12 +167,11 @@ namespace PelreRix.WS.V1
 		/// </param>
 		public List<Role> GetObjectList(HashSet<string> fields, SearchFilter filter)
 		{
-			// Only the filter is forwarded to List here, so the fields argument has no effect on
-			// this request.
+			// Both the fields argument and the filter are forwarded to List here.
 			DataListWrapper<Role> wrapper = ((GroupMgmtClient)client).List<Role>(
 							PATH,
                             RESPONSE_LIST_TYPE,
-							filter
+							fields, filter
                     );
 
 			return (List<Role>)wrapper.Data;
