@@ -158,11 +158,11 @@ namespace PelreRix.WS.V1
 		/// </param>
 		public List<Snapshot> GetObjectList(HashSet<string> fields, SearchFilter filter)
 		{
-			// Only the filter reaches List, so the fields argument is not sent.
+			// Sends both the field selection and the SearchFilter.
 			DataListWrapper<Snapshot> wrapper = ((GroupMgmtClient)client).List<Snapshot>(
 							PATH,
                             RESPONSE_LIST_TYPE,
-							filter
+							fields, filter
                     );
 
 			return (List<Snapshot>)wrapper.Data;
