@@ -109,9 +109,8 @@ namespace PelreRix.WS.V1 {
         /// <param name="filter"></param>
         /// <returns></returns>
         public List<Token> GetObjectList(HashSet<String> fields,SearchFilter filter) {
-			// The fields set is not passed on, so this overload behaves like the SearchFilter-only
-			// one and returns all fields.
-			DataListWrapper<  Token > tokenlistobject = ((GroupMgmtClient)client).List <  Token > ( PATH, RESPONSE_LIST_TYPE, filter);
+			// Both the fields set and the filter are passed on.
+			DataListWrapper<  Token > tokenlistobject = ((GroupMgmtClient)client).List <  Token > ( PATH, RESPONSE_LIST_TYPE, fields, filter);
 			return tokenlistobject.Data; 
 		}
         /// <summary>
