@@ -114,9 +114,9 @@ namespace PelreRix.WS.V1
         /// <returns></returns>
         public List<UninitializedArray> GetObjectList(HashSet<String> fields, SearchFilter filter)
         {
-            // The fields argument is ignored. Only the SearchFilter is sent.
+            // Both the fields and the SearchFilter are sent.
             DataListWrapper<UninitializedArray> uninitializedArrayListObject = ((GroupMgmtClient)client).List<UninitializedArray>(PATH, RESPONSE_LIST_TYPE,
-                             filter);
+                             fields, filter);
             return uninitializedArrayListObject.Data;
         }
         /// <summary>
