@@ -113,9 +113,9 @@ namespace PelreRix.WS.V1
         /// <returns></returns>
         public List<UserGroup> GetObjectList(HashSet<String> fields, SearchFilter filter)
         {
-            // The fields set is not forwarded, so all fields come back.
+            // Both the fields set and the search filter are forwarded.
             DataListWrapper<UserGroup> userGrouplistobject = ((GroupMgmtClient)client).List<UserGroup>(PATH, RESPONSE_LIST_TYPE,
-                             filter);
+                             fields, filter);
             return userGrouplistobject.Data;
         }
         /// <summary>
