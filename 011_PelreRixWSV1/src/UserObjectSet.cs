@@ -113,9 +113,9 @@ namespace PelreRix.WS.V1
         /// <returns></returns>
         public List<User> GetObjectList(HashSet<String> fields, SearchFilter filter)
         {
-            // The fields set is ignored. Only the SearchFilter is sent.
+            // Both the fields set and the SearchFilter are sent.
             DataListWrapper<User> userlistobject = ((GroupMgmtClient)client).List<User>(PATH, RESPONSE_LIST_TYPE,
-                             filter);
+                             fields, filter);
             return userlistobject.Data;
         }
         /// <summary>
