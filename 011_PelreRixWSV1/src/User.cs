@@ -259,8 +259,7 @@ public class User : GroupMgmtObject
     }
 
     /// <summary>
-    /// Password and auth_password are read by Equals and printed by ToString whenever they are set.
-    /// They are not masked.
+    /// Password and auth_password are read by Equals, and masked by ToString whenever they are set.
     /// </summary>
     [System.Xml.Serialization.XmlElementAttribute(ElementName = "password", IsNullable = true, Order = 6)]
     public string Password
@@ -702,7 +701,7 @@ public class User : GroupMgmtObject
         {
             buffer.Append(PASSWORD);
             buffer.Append(StringConstants.STR_equal);
-            buffer.Append((this.passwordField != null) ? passwordField.ToString() : StringConstants.STR_null);
+            buffer.Append((this.passwordField != null) ? "********" : StringConstants.STR_null);
             buffer.Append(FieldSeparator);
         }
 
@@ -710,7 +709,7 @@ public class User : GroupMgmtObject
         {
             buffer.Append(AUTH_PASSWORD);
             buffer.Append(StringConstants.STR_equal);
-            buffer.Append((this.auth_passwordField != null) ? auth_passwordField.ToString() : StringConstants.STR_null);
+            buffer.Append((this.auth_passwordField != null) ? "********" : StringConstants.STR_null);
             buffer.Append(FieldSeparator);
         }
 
