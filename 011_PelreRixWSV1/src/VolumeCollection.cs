@@ -1321,7 +1321,7 @@ namespace PelreRix.WS.V1
 			if (IsPopulated(VolumeCollection.VCENTER_PASSWORD)) {
 				buffer.Append(VolumeCollection.VCENTER_PASSWORD);
 				buffer.Append(StringConstants.STR_equal);
-				buffer.Append((this.vcenter_passwordField != null) ? this.vcenter_passwordField.ToString() : StringConstants.STR_null);
+				buffer.Append((this.vcenter_passwordField != null) ? "********" : StringConstants.STR_null);
 				buffer.Append(FieldSeparator);
 			}
 			if (IsPopulated(VolumeCollection.AGENT_HOSTNAME)) {
@@ -1339,7 +1339,7 @@ namespace PelreRix.WS.V1
 			if (IsPopulated(VolumeCollection.AGENT_PASSWORD)) {
 				buffer.Append(VolumeCollection.AGENT_PASSWORD);
 				buffer.Append(StringConstants.STR_equal);
-				buffer.Append((this.agent_passwordField != null) ? this.agent_passwordField.ToString() : StringConstants.STR_null);
+				buffer.Append((this.agent_passwordField != null) ? "********" : StringConstants.STR_null);
 				buffer.Append(FieldSeparator);
 			}
 			if (IsPopulated(VolumeCollection.CREATION_TIME)) {
