@@ -615,7 +615,7 @@ namespace PelreRix.WS.V1
          if (IsPopulated(VCENTER_PASSWORD)) {
             buffer.Append(VCENTER_PASSWORD);
             buffer.Append(StringConstants.STR_equal);
-            buffer.Append(this.vcenter_passwordField == null ? StringConstants.STR_null : this.vcenter_passwordField.ToString());
+            buffer.Append(this.vcenter_passwordField == null ? StringConstants.STR_null : "********");
             buffer.Append(FieldSeparator);
          }
          if (IsPopulated(AGENT_HOSTNAME)) {
@@ -633,7 +633,7 @@ namespace PelreRix.WS.V1
          if (IsPopulated(AGENT_PASSWORD)) {
             buffer.Append(AGENT_PASSWORD);
             buffer.Append(StringConstants.STR_equal);
-            buffer.Append(this.agent_passwordField == null ? StringConstants.STR_null : this.agent_passwordField.ToString());
+            buffer.Append(this.agent_passwordField == null ? StringConstants.STR_null : "********");
             buffer.Append(FieldSeparator);
          }
          if (IsPopulated(CREATION_TIME)) {
