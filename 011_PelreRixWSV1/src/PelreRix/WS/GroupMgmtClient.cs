@@ -1347,9 +1347,7 @@ namespace PelreRix.WS
         {
 
             StringBuilder messageList = new StringBuilder();
-            // Throws if the message list has no Messages, which hides the server exception that
-            // was about to be thrown.
-            foreach (Message serverMessage in servermessageList.Messages)
+            foreach (Message serverMessage in servermessageList.Messages ?? new List<Message>())
             {
                 messageList.AppendLine(serverMessage.Code + StringConstants.STR_COMMA
                      + serverMessage.Text + String.Join(StringConstants.STR_COMMA, serverMessage.Arguments));
