@@ -83,5 +83,14 @@ namespace PelreRix.WS
             else
                 return obj1.SequenceEqual(obj2);
         }
+
+        /// <summary>
+        /// The hash part of a list field: its element count, so lists that CompareListType finds
+        /// equal hash alike.
+        /// </summary>
+        protected static int ListCountHash<T>(List<T> list)
+        {
+            return list != null ? list.Count : 0;
+        }
     }
 }
