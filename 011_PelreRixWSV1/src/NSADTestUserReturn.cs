@@ -172,9 +172,9 @@ namespace PelreRix.WS.V1
         public override int GetHashCode() {
             int hashCode = 0;                        
             // The hash reads backing fields rather than getters, so it never throws for
-            // unpopulated fields. The groups list is hashed as a reference, so two equal objects
-            // with distinct but equal lists can give different hashes.
-            hashCode = new {usernameField, primary_group_nameField, primary_group_idField, group_countField, groupsField, roleField }.GetHashCode();
+            // unpopulated fields. The groups list adds its element count, so two equal objects
+            // with distinct but equal lists hash alike.
+            hashCode = new {usernameField, primary_group_nameField, primary_group_idField, group_countField, groupsField = ListCountHash(groupsField), roleField }.GetHashCode();
             return hashCode;
         }
         public override string ToString()
