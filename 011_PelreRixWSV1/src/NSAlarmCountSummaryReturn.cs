@@ -55,8 +55,8 @@ namespace PelreRix.WS.V1
         }
         public override int GetHashCode() {
             int hashCode = 0;                        
-            // Hashes the list reference, not its contents.
-            hashCode = new {alarm_summaryField }.GetHashCode();
+            // Hashes the list's element count, not its reference.
+            hashCode = new {alarm_summaryField = ListCountHash(alarm_summaryField) }.GetHashCode();
             return hashCode;
         }
         public override string ToString()
