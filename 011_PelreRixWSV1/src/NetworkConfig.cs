@@ -608,7 +608,7 @@ namespace PelreRix.WS.V1
         /// </summary>
         public override int GetHashCode()
         {
-            return new { this.idField, this.nameField, this.mgmt_ipField, this.secondary_mgmt_ipField, this.roleField, this.iscsi_automatic_connection_methodField, this.iscsi_connection_rebalancingField, this.route_listField, this.subnet_listField, this.array_listField, this.group_leader_arrayField, this.creation_timeField, this.last_modifiedField, this.active_sinceField, this.last_activeField, this.ignore_validation_maskField }.GetHashCode();
+            return new { this.idField, this.nameField, this.mgmt_ipField, this.secondary_mgmt_ipField, this.roleField, this.iscsi_automatic_connection_methodField, this.iscsi_connection_rebalancingField, route_listField = ListCountHash(this.route_listField), subnet_listField = ListCountHash(this.subnet_listField), array_listField = ListCountHash(this.array_listField), this.group_leader_arrayField, this.creation_timeField, this.last_modifiedField, this.active_sinceField, this.last_activeField, this.ignore_validation_maskField }.GetHashCode();
         }
         /// <summary>
         /// Lists only the populated fields, as name=value pairs separated by commas, in declaration
