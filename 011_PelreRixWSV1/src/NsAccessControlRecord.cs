@@ -403,14 +403,14 @@ namespace PelreRix.WS.V1
     /// <summary>
     /// Reads the fields directly, so it never throws on missing fields, unlike Equals. The 17
     /// values are split into three nested tuples of 7, 7 and 3 to stay within Tuple.Create's limit
-    /// of eight items. The list adds its own hash, based on reference, not on its contents.
+    /// of eight items. The list adds its element count, not its reference.
     /// </summary>
     public override int GetHashCode ()
     {
       return Tuple.Create (
         Tuple.Create (this.idField, this.acl_idField, this.initiator_group_idField, this.initiator_group_nameField, 
           this.chap_user_idField, this.chap_user_nameField, this.apply_toField), 
-        Tuple.Create (this.lunField, this.access_protocolField, this.snaplunsField, 
+        Tuple.Create (this.lunField, this.access_protocolField, ListCountHash(this.snaplunsField), 
           this.pe_idField, this.pe_nameField, 
           this.pe_lunField, this.vol_idField), 
         Tuple.Create (this.vol_nameField, 
