@@ -190,11 +190,11 @@ namespace PelreRix.WS.V1
 
         /// <summary>
         /// Reads the backing fields, so hashing never throws on unpopulated fields, unlike Equals.
-        /// The list is passed by reference, so its hash depends on how the list type hashes.
+        /// The list adds its element count, so equal lists hash alike.
         /// </summary>
         public override int GetHashCode()
         {
-            return new { nameField, member_gidField, ctrlr_a_support_ipField, ctrlr_b_support_ipField, nic_listField }.GetHashCode();
+            return new { nameField, member_gidField, ctrlr_a_support_ipField, ctrlr_b_support_ipField, nic_listField = ListCountHash(nic_listField) }.GetHashCode();
         }
 
         public override string ToString()
