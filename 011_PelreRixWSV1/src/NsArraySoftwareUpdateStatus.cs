@@ -186,7 +186,7 @@ namespace PelreRix.WS.V1
 
         public override int GetHashCode()
         {
-            return new { array_nameField, errorField, ctrlr_error_maskField, ctrlr_a_errsField, ctrlr_b_errsField }.GetHashCode();
+            return new { array_nameField, errorField, ctrlr_error_maskField, ctrlr_a_errsField = ListCountHash(ctrlr_a_errsField), ctrlr_b_errsField = ListCountHash(ctrlr_b_errsField) }.GetHashCode();
         }
 
         public override string ToString()
