@@ -274,7 +274,7 @@ namespace PelreRix.WS.V1
         {
             // The eight fields follow the field order. Changing field order here
             // changes hash values but not equality.
-            return new { nameField, versionField, serialField, modelField, zconf_ipaddrsField, statusField, count_of_fc_portsField, all_flashField }.GetHashCode();
+            return new { nameField, versionField, serialField, modelField, zconf_ipaddrsField = ListCountHash(zconf_ipaddrsField), statusField, count_of_fc_portsField, all_flashField }.GetHashCode();
         }
 
         public override string ToString()
