@@ -158,8 +158,7 @@ namespace PelreRix.WS.V1 {
 			if(!this.CompareBaseTypes(this.Name, that.Name))
 				return false;
 
-			// The list is compared by CompareListType rather than by reference, unlike the hash
-			// below.
+			// The list is compared by CompareListType rather than by reference.
 			if(!this.CompareListType<NsArraySummary>(this.DestinationArrays, that.DestinationArrays))
 				return false;
 
@@ -180,9 +179,9 @@ namespace PelreRix.WS.V1 {
 
 		public override int GetHashCode() {
 			// The hash reads raw fields and ignores populated state, while Equals reads through
-			// getters; the list contributes its reference hash, so two equal objects holding
-			// different list instances can hash differently.
-			return new {idField, nameField, destination_arraysField, bytes_migratedField, bytes_remainingField, start_timeField, estimated_completion_timeField}.GetHashCode();
+			// getters; the list contributes its element count, so two equal objects holding
+			// different list instances hash alike.
+			return new {idField, nameField, destination_arraysField = ListCountHash(destination_arraysField), bytes_migratedField, bytes_remainingField, start_timeField, estimated_completion_timeField}.GetHashCode();
 		}
 
 		public override System.String ToString() {
