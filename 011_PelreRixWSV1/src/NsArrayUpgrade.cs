@@ -173,9 +173,9 @@ namespace PelreRix.WS.V1 {
 		}
 
 		public override int GetHashCode() {
-			// Built from raw fields regardless of populated state; list fields hash by reference,
-			// so equal objects with separate list instances may hash apart.
-			return new {typeField, stateField, stageField, ctrlr_a_port_listField, ctrlr_b_port_listField, messagesField, metadataField}.GetHashCode();
+			// Built from raw fields regardless of populated state; list fields add their element
+			// count, so equal objects with separate list instances hash alike.
+			return new {typeField, stateField, stageField, ctrlr_a_port_listField, ctrlr_b_port_listField, messagesField = ListCountHash(messagesField), metadataField = ListCountHash(metadataField)}.GetHashCode();
 		}
 
 		public override System.String ToString() {
