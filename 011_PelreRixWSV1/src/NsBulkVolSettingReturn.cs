@@ -68,9 +68,9 @@ namespace PelreRix.WS.V1
         
         public override int GetHashCode()
         {
-            // The anonymous type hashes the List by its reference, not its contents. Two lists
-            // holding the same codes can therefore give different hashes.
-            return new { error_codesField }.GetHashCode();
+            // The List adds its element count, not its reference, so two lists holding the same
+            // codes hash alike.
+            return new { error_codesField = ListCountHash(error_codesField) }.GetHashCode();
         }
         
         public override String ToString()
