@@ -483,8 +483,8 @@ namespace PelreRix.WS.V1
     /// </summary>
     public override int GetHashCode()
     {
-        // The anonymous type combines the hash of each member; List<T> does not override
-        // GetHashCode, so the three list fields contribute their reference hashes.
+        // The anonymous type combines the hash of each member; the three list fields
+        // contribute their element counts.
         return (
             new
             {
@@ -496,9 +496,9 @@ namespace PelreRix.WS.V1
                 mgmt_netmaskField,
                 iscsi_automatic_connection_methodField,
                 iscsi_connection_rebalancingField,
-                route_listField,
-                subnet_listField,
-                array_listField
+                route_listField = ListCountHash(route_listField),
+                subnet_listField = ListCountHash(subnet_listField),
+                array_listField = ListCountHash(array_listField)
             }).GetHashCode();
     }
 
