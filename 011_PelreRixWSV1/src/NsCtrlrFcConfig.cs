@@ -147,16 +147,16 @@ namespace PelreRix.WS.V1
     }
 
     /// <summary>
-    /// Uses the backing fields, so it never throws on unpopulated lists; List&lt;T&gt; contributes
-    /// its reference hash.
+    /// Uses the backing fields, so it never throws on unpopulated lists; each list contributes
+    /// its element count.
     /// </summary>
     public override int GetHashCode()
     {
         return (
             new
             {
-                fc_port_listField,
-                fc_interface_listField
+                fc_port_listField = ListCountHash(fc_port_listField),
+                fc_interface_listField = ListCountHash(fc_interface_listField)
             }).GetHashCode();
     }
 
