@@ -310,12 +310,11 @@ namespace PelreRix.WS.V1
 
          /// <summary>
          /// Hashes the raw fields without the populated check, so it never throws. The list
-         /// contributes its reference hash, so two lists CompareListType treats as equal can still
-         /// hash differently, and Equals and GetHashCode may disagree.
+         /// contributes its element count, so two lists CompareListType treats as equal hash alike.
          /// </summary>
          public override int GetHashCode()
          {
-             return new { this.idField, this.nameField, this.version_currentField, this.count_of_membersField, this.management_ipField, this.discovery_ipField, this.iscsi_enabledField, this.fc_enabledField, this.array_member_listField }.GetHashCode();
+             return new { this.idField, this.nameField, this.version_currentField, this.count_of_membersField, this.management_ipField, this.discovery_ipField, this.iscsi_enabledField, this.fc_enabledField, array_member_listField = ListCountHash(this.array_member_listField) }.GetHashCode();
         }
 
          public override String ToString()
