@@ -83,12 +83,12 @@ namespace PelreRix.WS.V1
          }
 
          /// <summary>
-         /// Hashes the list reference only, so two lists that CompareListType treats as equal can
-         /// still hash differently.
+         /// Hashes the list's element count, so two lists that CompareListType treats as equal
+         /// hash alike.
          /// </summary>
          public override int GetHashCode()
          {
-             return new { this.discovered_group_listField }.GetHashCode();
+             return new { discovered_group_listField = ListCountHash(this.discovered_group_listField) }.GetHashCode();
         }
 
          public override String ToString()
