@@ -101,9 +101,9 @@ namespace PelreRix.WS.V1 {
         }
 
         public override int GetHashCode() {
-            // Hashes the list by reference, so two records whose lists have equal contents but are
-            // different instances can hash differently.
-            return new { this.array_listField, this.group_leader_arrayField, this.idField}.GetHashCode();
+            // Hashes the list by its element count, so two records whose lists have equal contents
+            // but are different instances hash alike.
+            return new { array_listField = ListCountHash(this.array_listField), this.group_leader_arrayField, this.idField}.GetHashCode();
         }
 
         public override string ToString() {
