@@ -814,8 +814,8 @@ namespace PelreRix.WS.V1
         /// <summary>
         /// The hash reads the backing fields directly, without IsPopulated checks, so it never
         /// throws MissingFieldException even when Equals would. The anonymous type combines the
-        /// per-field hashes. A List&lt;T&gt; hashes by reference, so its contents do not affect the
-        /// result. Any field added to Equals should also be added here, or the two will disagree on
+        /// per-field hashes. A List&lt;T&gt; adds its element count, not its reference. Any field
+        /// added to Equals should also be added here, or the two will disagree on
         /// which members matter.
         /// </summary>
         public override int GetHashCode()
@@ -823,35 +823,35 @@ namespace PelreRix.WS.V1
              // Member order in this anonymous object feeds the combined hash. Reordering it
              // changes hash values, which matters if hashes are stored or compared across builds.
              return new {
-				online_volsField,
-				online_snapsField,
-				active_partnersField,
-				dst_nat_partnersField,
-				src_throttlesField,
-				dst_throttlesField,
-				repl_objsField,
-				name_conflictsField,
-				name_conflicts_manual_resolveField,
-				serial_conflictsField,
-				app_uuid_conflictsField,
-				name_conflicts_and_ownersField,
-				limit_violationsField,
-				snap_retain_limit_violationsField,
-				network_error_listField,
-				auto_switchover_conflictsField,
-				error_listField,
-				alias_conflictsField,
-				online_fc_intfsField,
-				lun_conflictsField,
+				online_volsField = ListCountHash(online_volsField),
+				online_snapsField = ListCountHash(online_snapsField),
+				active_partnersField = ListCountHash(active_partnersField),
+				dst_nat_partnersField = ListCountHash(dst_nat_partnersField),
+				src_throttlesField = ListCountHash(src_throttlesField),
+				dst_throttlesField = ListCountHash(dst_throttlesField),
+				repl_objsField = ListCountHash(repl_objsField),
+				name_conflictsField = ListCountHash(name_conflictsField),
+				name_conflicts_manual_resolveField = ListCountHash(name_conflicts_manual_resolveField),
+				serial_conflictsField = ListCountHash(serial_conflictsField),
+				app_uuid_conflictsField = ListCountHash(app_uuid_conflictsField),
+				name_conflicts_and_ownersField = ListCountHash(name_conflicts_and_ownersField),
+				limit_violationsField = ListCountHash(limit_violationsField),
+				snap_retain_limit_violationsField = ListCountHash(snap_retain_limit_violationsField),
+				network_error_listField = ListCountHash(network_error_listField),
+				auto_switchover_conflictsField = ListCountHash(auto_switchover_conflictsField),
+				error_listField = ListCountHash(error_listField),
+				alias_conflictsField = ListCountHash(alias_conflictsField),
+				online_fc_intfsField = ListCountHash(online_fc_intfsField),
+				lun_conflictsField = ListCountHash(lun_conflictsField),
 				src_sidField,
 				src_group_nameField,
 				dst_group_nameField,
 				dst_group_swversionField,
-				htype_name_conflictsField,
-				host_type_conflictsField,
-				validation_errorField,
+				htype_name_conflictsField = ListCountHash(htype_name_conflictsField),
+				host_type_conflictsField = ListCountHash(host_type_conflictsField),
+				validation_errorField = ListCountHash(validation_errorField),
 				validation_error_msgField,
-				warning_listField
+				warning_listField = ListCountHash(warning_listField)
             }.GetHashCode();
         }
         
