@@ -143,7 +143,7 @@ namespace PelreRix.WS.V1{
         public override int GetHashCode() {
             // The hash is built from the raw fields, so it does not throw for unpopulated fields
             // the way Equals can.
-            return new { element_nameField, error_listField, messagesField }.GetHashCode();
+            return new { element_nameField, error_listField = ListCountHash(error_listField), messagesField = ListCountHash(messagesField) }.GetHashCode();
         }
 
         /// <summary>
