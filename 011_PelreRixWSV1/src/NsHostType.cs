@@ -195,7 +195,7 @@ namespace PelreRix.WS.V1{
         /// </summary>
         public override int GetHashCode() {
             // The hash uses the raw fields and never calls IsPopulated, so it does not throw.
-            return new { initiator_nameField, source_initiator_groupField, source_host_typeField, destination_initiator_groupField, destination_host_typeField }.GetHashCode();
+            return new { initiator_nameField, source_initiator_groupField = ListCountHash(source_initiator_groupField), source_host_typeField, destination_initiator_groupField = ListCountHash(destination_initiator_groupField), destination_host_typeField }.GetHashCode();
         }
 
         /// <summary>
