@@ -116,15 +116,14 @@ namespace PelreRix.WS.V1
         }
 
         /// <summary>
-        /// The list part of the hash is by reference, since List&lt;T&gt; keeps the default object
-        /// hash.
+        /// The list part of the hash is its element count, so equal lists hash alike.
         /// </summary>
         public override int GetHashCode()
         {
             var hash = new
             {
                 obj_typeField,
-                obj_owner_pair_listField 
+                obj_owner_pair_listField = ListCountHash(obj_owner_pair_listField) 
             };
             return hash.GetHashCode();
         }
