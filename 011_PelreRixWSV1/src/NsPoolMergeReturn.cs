@@ -1219,9 +1219,9 @@ namespace PelreRix.WS.V1
         public override int GetHashCode() 
         {
             return new { this.snapcoll_countField,
-                    this.array_listField,
+                    array_listField = ListCountHash(this.array_listField),
                     this.array_countField,
-                    this.unassigned_array_listField,
+                    unassigned_array_listField = ListCountHash(this.unassigned_array_listField),
                     this.all_flashField,
                     this.cache_capacityField,
                     this.capacityField,
@@ -1239,7 +1239,7 @@ namespace PelreRix.WS.V1
                     this.nameField,
                     this.pinnable_cache_capacityField,
                     this.pinned_cache_capacityField,
-                    this.pinned_vol_listField,
+                    pinned_vol_listField = ListCountHash(this.pinned_vol_listField),
                     this.savings_compressionField,
                     this.savings_dedupeField,
                     this.search_nameField,
@@ -1252,7 +1252,7 @@ namespace PelreRix.WS.V1
                     this.usage_validField,
                     this.vol_compression_ratioField,
                     this.vol_countField,
-                    this.vol_listField }.GetHashCode();     
+                    vol_listField = ListCountHash(this.vol_listField) }.GetHashCode();     
         }
 
         /// <summary>
