@@ -107,9 +107,9 @@ namespace PelreRix.WS.V1
 
         public override int GetHashCode()
         {
-            // The anonymous type hashes the List by reference, so two Equals-equal responses
-            // holding separate but identical lists can have different hash codes.
-            return new { dataField, messagesField }.GetHashCode();
+            // The List adds its element count, so two Equals-equal responses holding separate
+            // but identical lists hash alike.
+            return new { dataField, messagesField = ListCountHash(messagesField) }.GetHashCode();
         }
 
         public override String ToString()
