@@ -390,7 +390,7 @@ public class NsShelfCtrlr : GroupMgmtObject {
     /// throws on the same objects.
     /// </summary>
     public override int GetHashCode() {
-        var hash = new { exp_sas_addrField, ctrlr_sideField, enc_loc_idField, cached_serialField, ctrlr_sensor_last_runField, hw_mship_failureField, hw_master_stateField, sw_master_stateField, ctrlr_sensorsField, fan_overall_statusField, temp_overall_statusField, ctrlr_hw_modelField, port_infoField, extra_attributesField, ctrlr_attrset_listField, identify_statusField };
+        var hash = new { exp_sas_addrField, ctrlr_sideField, enc_loc_idField, cached_serialField, ctrlr_sensor_last_runField, hw_mship_failureField, hw_master_stateField, sw_master_stateField, ctrlr_sensorsField = ListCountHash(ctrlr_sensorsField), fan_overall_statusField, temp_overall_statusField, ctrlr_hw_modelField, port_infoField = ListCountHash(port_infoField), extra_attributesField = ListCountHash(extra_attributesField), ctrlr_attrset_listField = ListCountHash(ctrlr_attrset_listField), identify_statusField };
         return hash.GetHashCode();
     }
 
