@@ -115,9 +115,9 @@ namespace PelreRix.WS.V1 {
         }
 
         public override int GetHashCode() {
-            // The anonymous type hashes the metadata list by reference, so two equal instances
-            // holding different but equal lists can hash differently.
-            return new { vol_idField, snap_nameField, snap_descriptionField, cookieField, onlineField, writableField, app_uuidField, agent_typeField, metadataField }.GetHashCode();
+            // The metadata list adds its element count, so two equal instances holding different
+            // but equal lists hash alike.
+            return new { vol_idField, snap_nameField, snap_descriptionField, cookieField, onlineField, writableField, app_uuidField, agent_typeField, metadataField = ListCountHash(metadataField) }.GetHashCode();
         }
         
         public override string ToString() {
