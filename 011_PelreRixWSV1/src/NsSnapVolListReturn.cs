@@ -35,8 +35,8 @@ namespace PelreRix.WS.V1 {
         }
 
         public override int GetHashCode() {
-            // The list is hashed by reference, so equal instances may not share a hash code.
-            return new { snap_idsField }.GetHashCode();
+            // The list is hashed by its element count, so equal instances share a hash code.
+            return new { snap_idsField = ListCountHash(snap_idsField) }.GetHashCode();
         }
         
         public override string ToString() {
