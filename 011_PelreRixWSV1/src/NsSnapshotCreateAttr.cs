@@ -381,8 +381,8 @@ namespace PelreRix.WS.V1
         public override int GetHashCode()
         {    
             // The hash uses the raw fields and ignores populated state, and the anonymous type
-            // hashes the metadata list through that list object's own GetHashCode.
-            var hashObj = new {vol_idField, nameField, descriptionField, onlineField, writableField, agent_typeField, metadataField}; 
+            // hashes the metadata list by its element count.
+            var hashObj = new {vol_idField, nameField, descriptionField, onlineField, writableField, agent_typeField, metadataField = ListCountHash(metadataField)}; 
             return hashObj.GetHashCode();
         }
 
