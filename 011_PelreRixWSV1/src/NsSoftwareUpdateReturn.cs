@@ -45,9 +45,8 @@ namespace PelreRix.WS.V1 {
         }
 
         public override int GetHashCode() {
-            // Hashes the list by reference, so the hash may differ for instances that Equals calls
-            // equal.
-            return new { errorField, array_response_listField }.GetHashCode();
+            // Hashes the list by its element count, so instances that Equals calls equal hash alike.
+            return new { errorField, array_response_listField = ListCountHash(array_response_listField) }.GetHashCode();
         }
         
         public override string ToString() {
