@@ -183,8 +183,8 @@ namespace PelreRix.WS.V1
 #region "hashCode override"
         public override int GetHashCode() {
             // Hashes the raw fields, so it never throws for unpopulated fields. The list enters as
-            // its object reference.
-            return new { this.array_nameField, this.array_snField, this.modelField, this.blob_countField, this.blob_listField }.GetHashCode();
+            // its element count.
+            return new { this.array_nameField, this.array_snField, this.modelField, this.blob_countField, blob_listField = ListCountHash(this.blob_listField) }.GetHashCode();
         }
 #endregion
 
