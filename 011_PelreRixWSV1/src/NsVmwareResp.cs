@@ -253,11 +253,11 @@ namespace PelreRix.WS.V1
 
         /// <summary>
         /// An anonymous type hashes the raw fields, including unpopulated ones. For the list field
-        /// it uses the list's reference hash, so two objects equal by content can hash differently.
+        /// it uses the element count, so two objects equal by content hash alike.
         /// </summary>
         public override int GetHashCode()
         {
-            return new { vmware_errorField, vmware_error_messageField, conn_status_okField, conn_messageField, user_role_permission_okField, volcoll_has_vmField, num_vms_for_volcollField, warning_vm_tools_statusField }.GetHashCode();
+            return new { vmware_errorField, vmware_error_messageField, conn_status_okField, conn_messageField, user_role_permission_okField, volcoll_has_vmField, num_vms_for_volcollField, warning_vm_tools_statusField = ListCountHash(warning_vm_tools_statusField) }.GetHashCode();
         }
 
         public override string ToString()
