@@ -317,12 +317,12 @@ namespace PelreRix.WS.V1
         }
 
         /// <summary>
-        /// Hashes fields regardless of population. For the list it uses the reference hash, which
-        /// can disagree with content equality in Equals.
+        /// Hashes fields regardless of population. For the list it uses the element count, which
+        /// agrees with content equality in Equals.
         /// </summary>
         public override int GetHashCode()
         {
-            return new { root_vol_idField, root_vol_nameField, source_pool_idField, source_pool_nameField, dest_pool_idField, dest_pool_nameField, move_bytes_migratedField, move_bytes_remainingField, move_start_timeField, move_est_compl_timeField, array_listField }.GetHashCode();
+            return new { root_vol_idField, root_vol_nameField, source_pool_idField, source_pool_nameField, dest_pool_idField, dest_pool_nameField, move_bytes_migratedField, move_bytes_remainingField, move_start_timeField, move_est_compl_timeField, array_listField = ListCountHash(array_listField) }.GetHashCode();
         }
 
         public override string ToString()
