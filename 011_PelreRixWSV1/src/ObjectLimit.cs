@@ -287,7 +287,7 @@ namespace PelreRix.WS.V1
 		{
             // Builds the hash from raw fields without populated checks, so it cannot throw
             // MissingFieldException.
-            return new{idField, object_typeField, object_type_nameField, scope_typeField, scope_type_nameField, warning_thresholdField, max_limitField, object_countsField}.GetHashCode();
+            return new{idField, object_typeField, object_type_nameField, scope_typeField, scope_type_nameField, warning_thresholdField, max_limitField, object_countsField = ListCountHash(object_countsField)}.GetHashCode();
 		}
 		public override string ToString()
 		{
