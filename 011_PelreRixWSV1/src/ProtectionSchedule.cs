@@ -1042,7 +1042,7 @@ namespace PelreRix.WS.V1 {
 				this.skip_db_consistency_checkField, this.disable_appsyncField, this.schedule_typeField, this.activeField, this.creation_timeField,
 				this.last_modifiedField, this.last_mod_sched_timeField, this.last_replicated_snapcoll_nameField, this.last_replicated_snapcoll_idField, this.last_replicated_at_timeField,
 				this.last_snap_timeField, this.next_snap_timeField, this.next_repl_snap_timeField, this.snap_counterField, this.sched_owner_idField,
-				this.sched_owner_nameField, this.last_config_change_timeField, this.currently_replicating_snapcoll_nameField, this.vol_status_listField, this.sync_repl_vol_status_listField,
+				this.sched_owner_nameField, this.last_config_change_timeField, this.currently_replicating_snapcoll_nameField, vol_status_listField = ListCountHash(this.vol_status_listField), sync_repl_vol_status_listField = ListCountHash(this.sync_repl_vol_status_listField),
 				this.use_downstream_for_DRField }.GetHashCode();
         }
 
