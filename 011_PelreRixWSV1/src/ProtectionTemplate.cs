@@ -508,7 +508,7 @@ namespace PelreRix.WS.V1
          /// compares, in the same order. Keep both methods in step when a field is added.
          /// </summary>
          public override int GetHashCode() {
-            return new { this.idField, this.nameField, this.full_nameField, this.search_nameField, this.descriptionField, this.repl_priorityField, this.app_syncField, this.app_serverField, this.app_idField, this.app_cluster_nameField, this.app_service_nameField, this.vcenter_hostnameField, this.vcenter_usernameField, this.vcenter_passwordField, this.agent_hostnameField, this.agent_usernameField, this.agent_passwordField, this.creation_timeField, this.last_modifiedField, this.schedule_listField }.GetHashCode() ;
+            return new { this.idField, this.nameField, this.full_nameField, this.search_nameField, this.descriptionField, this.repl_priorityField, this.app_syncField, this.app_serverField, this.app_idField, this.app_cluster_nameField, this.app_service_nameField, this.vcenter_hostnameField, this.vcenter_usernameField, this.vcenter_passwordField, this.agent_hostnameField, this.agent_usernameField, this.agent_passwordField, this.creation_timeField, this.last_modifiedField, schedule_listField = ListCountHash(this.schedule_listField) }.GetHashCode() ;
             } 
 
       /// <summary>
