@@ -471,9 +471,8 @@ public static readonly string ACCESS_PROTOCOL = "access_protocol";
         /// field. An unpopulated field contributes whatever its field holds, null included.
         /// </summary>
         public override int GetHashCode() {
-            // The anonymous type combines member hashes in declaration order. List<T> does not
-            // override GetHashCode, so each list contributes its reference identity, not its
-            // contents.
+            // The anonymous type combines member hashes in declaration order. Each list
+            // contributes its element count, not its reference identity.
             return new {
                     idField,
                     nameField,
@@ -489,9 +488,9 @@ public static readonly string ACCESS_PROTOCOL = "access_protocol";
                     num_connectionsField,
                     num_iscsi_connectionsField,
                     num_fc_connectionsField,
-                    access_control_recordsField,
-                    iscsi_sessionsField,
-                    fc_sessionsField,
+                    access_control_recordsField = ListCountHash(access_control_recordsField),
+                    iscsi_sessionsField = ListCountHash(iscsi_sessionsField),
+                    fc_sessionsField = ListCountHash(fc_sessionsField),
                     access_protocolField,
             }.GetHashCode();
         }
