@@ -295,8 +295,8 @@ namespace PelreRix.WS.V1
                 nameField,
                 full_nameField,
                 descriptionField,
-                privilege_listField,
-                extended_privilege_listField,
+                privilege_listField = ListCountHash(privilege_listField),
+                extended_privilege_listField = ListCountHash(extended_privilege_listField),
                 creation_timeField,
                 last_modifiedField,
                 hiddenField
