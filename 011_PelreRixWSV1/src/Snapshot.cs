@@ -900,7 +900,7 @@ namespace PelreRix.WS.V1 {
 			// for unpopulated keys, unlike Equals. The anonymous type combines its members in
 			// declaration order. A new field must be added here as well as to Equals, or objects
 			// that compare equal could hash differently.
-			return new { idField, nameField, descriptionField, sizeField, vol_nameField, pool_nameField, vol_idField, snap_collection_nameField, snap_collection_idField, onlineField, writableField, offline_reasonField, expiry_timeField, expiry_afterField, origin_nameField, is_replicaField, is_unmanagedField, is_manually_managedField, replication_statusField, access_control_recordsField, serial_numberField, target_nameField, creation_timeField, last_modifiedField, schedule_nameField, schedule_idField, app_uuidField, metadataField, new_data_validField, new_data_compressed_bytesField, new_data_uncompressed_bytesField, agent_typeField, vpd_t10Field, vpd_ieee0Field, vpd_ieee1Field, forceField }.GetHashCode();
+			return new { idField, nameField, descriptionField, sizeField, vol_nameField, pool_nameField, vol_idField, snap_collection_nameField, snap_collection_idField, onlineField, writableField, offline_reasonField, expiry_timeField, expiry_afterField, origin_nameField, is_replicaField, is_unmanagedField, is_manually_managedField, replication_statusField, access_control_recordsField = ListCountHash(access_control_recordsField), serial_numberField, target_nameField, creation_timeField, last_modifiedField, schedule_nameField, schedule_idField, app_uuidField, metadataField = ListCountHash(metadataField), new_data_validField, new_data_compressed_bytesField, new_data_uncompressed_bytesField, agent_typeField, vpd_t10Field, vpd_ieee0Field, vpd_ieee1Field, forceField }.GetHashCode();
 		}
 
 		/* ToString()
