@@ -699,7 +699,7 @@ namespace PelreRix.WS.V1 {
 			// The hash reads the backing fields directly, not the properties, so it never throws
 			// for unset fields, while Equals goes through the getters and throws
 			// MissingFieldException when a compared field is unset on either side.
-			return new { idField, pool_idField, pool_nameField, app_category_idField, app_category_nameField, perf_policy_namesField, sample_rateField, volume_countField, deduped_volume_countField, volumesField, block_sizeField, dedupedField, encryptedField, usageField, vol_logical_usageField, snap_logical_usageField, vol_mapped_usageField, logical_dedupe_usageField, physical_dedupe_usageField, savings_compressionField, savings_dedupeField, savings_cloneField, compressed_usage_bytesField, uncompressed_usage_bytesField, compression_ratioField, dedupe_ratioField, clone_ratioField }.GetHashCode();
+			return new { idField, pool_idField, pool_nameField, app_category_idField, app_category_nameField, perf_policy_namesField = ListCountHash(perf_policy_namesField), sample_rateField, volume_countField, deduped_volume_countField, volumesField = ListCountHash(volumesField), block_sizeField, dedupedField, encryptedField, usageField, vol_logical_usageField, snap_logical_usageField, vol_mapped_usageField, logical_dedupe_usageField, physical_dedupe_usageField, savings_compressionField, savings_dedupeField, savings_cloneField, compressed_usage_bytesField, uncompressed_usage_bytesField, compression_ratioField, dedupe_ratioField, clone_ratioField }.GetHashCode();
 		}
 
 		/// <summary>
