@@ -493,13 +493,13 @@ namespace PelreRix.WS.V1
 
     /// <summary>
     /// Hashes the raw fields rather than the getters, so this does not throw on unpopulated fields.
-    /// The list fields contribute by reference, so two Stat objects that are equal by list contents
-    /// can still hash differently.
+    /// The list fields contribute their element counts, so two Stat objects that are equal by list
+    /// contents hash alike.
     /// </summary>
     public override int GetHashCode()
     {
        return new {
-            scopeField, domain_idField, set_idField, vol_idsField, sensorsField, startTimeField, endTimeField, intervalField, cumulativeField, pool_idField, array_nameField, sensor_dataField, sensor_cumulative_dataField, vol_idField
+            scopeField, domain_idField, set_idField, vol_idsField, sensorsField, startTimeField, endTimeField, intervalField, cumulativeField, pool_idField, array_nameField, sensor_dataField = ListCountHash(sensor_dataField), sensor_cumulative_dataField = ListCountHash(sensor_cumulative_dataField), vol_idField
         }.GetHashCode();
     }
 
