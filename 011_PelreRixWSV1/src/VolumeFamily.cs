@@ -236,13 +236,12 @@ namespace PelreRix.WS.V1
         }
 
         /// <summary>
-        /// Hashes the raw fields, so it does not check population. The list is hashed by reference,
-        /// so two objects that are equal under Equals can hash differently when their lists are
-        /// separate instances.
+        /// Hashes the raw fields, so it does not check population. The list is hashed by its element
+        /// count, so two objects that are equal under Equals hash alike.
         /// </summary>
         public override int GetHashCode()
         {
-            return new {idField, pool_idField, pool_nameField, blocksizeField, root_vol_nameField, volumesField, vol_usage_compressed_bytesField, snap_usage_compressed_bytesField}.GetHashCode();
+            return new {idField, pool_idField, pool_nameField, blocksizeField, root_vol_nameField, volumesField = ListCountHash(volumesField), vol_usage_compressed_bytesField, snap_usage_compressed_bytesField}.GetHashCode();
         }
 
         public override string ToString()
