@@ -213,12 +213,12 @@ namespace PelreRix.WS.V1
         }
 
         /// <summary>
-        /// Hashes the raw fields without population checks. The message list is hashed by
-        /// reference.
+        /// Hashes the raw fields without population checks. The message list is hashed by its
+        /// element count.
         /// </summary>
         public override int GetHashCode()
         {
-            return new {idField, usernameField, passwordField, hostField, portField, secure_modeField, auto_switchover_messagesField}.GetHashCode();
+            return new {idField, usernameField, passwordField, hostField, portField, secure_modeField, auto_switchover_messagesField = ListCountHash(auto_switchover_messagesField)}.GetHashCode();
         }
 
         public override string ToString()
