@@ -60,6 +60,10 @@ namespace PelreRixWSV1.Tests
 
             Assert.Equal(asup[0], asup[1]);
             Assert.Equal(asup[0].GetHashCode(), asup[1].GetHashCode());
+
+            var volumes = new[] { 1, 2 }.Select(i => new Volume { Name = "v1", Metadata = new List<NsKeyValue> { new NsKeyValue("k", "v") } }).ToList();
+            Assert.Equal(volumes[0], volumes[1]);
+            Assert.Equal(volumes[0].GetHashCode(), volumes[1].GetHashCode());
         }
     }
 }
