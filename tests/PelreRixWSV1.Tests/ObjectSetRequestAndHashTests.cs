@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Security;
@@ -10,16 +11,17 @@ namespace PelreRixWSV1.Tests
 {
     public class ObjectSetRequestAndHashTests
     {
-        static ObjectSetFactory Factory(ScriptedArray array)
+        static ObjectSetFactory Factory(ScriptedArray array, Action<IGroupMgmtClient> setUp = null)
         {
             var password = new SecureString();
             foreach (char c in "secret") password.AppendChar(c);
             var client = GroupMgmtClientFactory.Create();
             client.Login("127.0.0.1", "admin", password, "tests", array.Port);
+            if (setUp != null) setUp(client);
             return client.GetV1ObjectSetFactory();
         }
 
-        static ScriptedArray Array()
+        static ScriptedArray ListingArray()
         {
             return new ScriptedArray(r =>
                 r.Path == "/v1/tokens" ? Answer(201, "{\"data\":{\"id\":\"tok-s1\",\"session_token\":\"s1\",\"app_name\":\"tests\"}}")
@@ -30,7 +32,7 @@ namespace PelreRixWSV1.Tests
         [Fact]
         public void ListWithFieldsAndSearchFilterSendsTheFields()
         {
-            using (var array = Array())
+            using (var array = ListingArray())
             {
                 var volumes = Factory(array).GetVolumeObjectSet().GetObjectList(
                     new HashSet<string> { "name" }, new SearchFilter("pool_name", SingleOperator.EQUALS, "p1"));
@@ -43,12 +45,25 @@ namespace PelreRixWSV1.Tests
         [Fact]
         public void ValidateRbacPostsTheAction()
         {
-            using (var array = Array())
+            using (var array = ListingArray())
             {
                 Factory(array).GetRoleObjectSet().ValidateRbac(1, 2, null);
 
                 Assert.EndsWith("/actions/validate_rbac", array.Requests[1].Path);
                 Assert.Equal("{\"data\":{\"object_type\":1,\"op_type\":2}}", array.Requests[1].Body);
+            }
+        }
+
+        [Fact]
+        public void ErrorWithoutMessagesUnderDebugLogIsAServerException()
+        {
+            using (var array = new ScriptedArray(r =>
+                r.Path == "/v1/tokens" ? Answer(201, "{\"data\":{\"id\":\"tok-s1\",\"session_token\":\"s1\",\"app_name\":\"tests\"}}")
+                : Answer(404, "{}")))
+            {
+                var factory = Factory(array, client => client.SetLogDelegate(GroupMgmtClientLogType.Debug, null, (u, s, a) => { }));
+
+                Assert.Throws<GroupMgmtServerException>(() => factory.GetVolumeObjectSet().GetObject("v9"));
             }
         }
 
