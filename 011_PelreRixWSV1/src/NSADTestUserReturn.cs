@@ -151,21 +151,21 @@ namespace PelreRix.WS.V1
             this.roleField = roleField;
         }
         /// <summary>
-        /// Goes through the property getters, so comparing an object with an unpopulated field
-        /// throws MissingFieldException instead of returning false.
+        /// Reads the backing fields, so comparing an object with an unpopulated field does not
+        /// throw.
         /// </summary>
         public override bool Equals(object thatobject) {
             if(thatobject == null || this.GetType() != thatobject.GetType())
                 return false;
             NsADTestUserReturn thatobj = (NsADTestUserReturn)thatobject;
             {
-                if(!CompareBaseTypes(this.Username, thatobj.Username)) return false;
-                if(!CompareBaseTypes(this.PrimaryGroupName, thatobj.PrimaryGroupName)) return false;
-                if(!CompareBaseTypes(this.PrimaryGroupId, thatobj.PrimaryGroupId)) return false;
-                if(!CompareBaseTypes(this.GroupCount, thatobj.GroupCount)) return false;
+                if(!CompareBaseTypes(this.usernameField, thatobj.usernameField)) return false;
+                if(!CompareBaseTypes(this.primary_group_nameField, thatobj.primary_group_nameField)) return false;
+                if(!CompareBaseTypes(this.primary_group_idField, thatobj.primary_group_idField)) return false;
+                if(!CompareBaseTypes(this.group_countField, thatobj.group_countField)) return false;
                 // Lists are compared through CompareListType rather than by reference.
-                if(!CompareListType<string>(this.Groups, thatobj.Groups)) return false;
-                if(!CompareBaseTypes(this.Role, thatobj.Role)) return false;
+                if(!CompareListType<string>(this.groupsField, thatobj.groupsField)) return false;
+                if(!CompareBaseTypes(this.roleField, thatobj.roleField)) return false;
             }
             return true;
         }
