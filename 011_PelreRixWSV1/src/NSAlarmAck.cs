@@ -82,16 +82,16 @@ namespace PelreRix.WS.V1
             this.remind_every_unitField = remind_every_unitField;
         }
         /// <summary>
-        /// Uses the throwing getters, so all three fields must be populated on both sides.
+        /// Reads the backing fields, so an unpopulated field on either side does not throw.
         /// </summary>
         public override bool Equals(object thatobject) {
             if(thatobject == null || this.GetType() != thatobject.GetType())
                 return false;
             NsAlarmAck thatobj = (NsAlarmAck)thatobject;
             {
-                if(!CompareBaseTypes(this.Id, thatobj.Id)) return false;
-                if(!CompareBaseTypes(this.RemindEvery, thatobj.RemindEvery)) return false;
-                if(!CompareBaseTypes(this.RemindEveryUnit, thatobj.RemindEveryUnit)) return false;
+                if(!CompareBaseTypes(this.idField, thatobj.idField)) return false;
+                if(!CompareBaseTypes(this.remind_everyField, thatobj.remind_everyField)) return false;
+                if(!CompareBaseTypes(this.remind_every_unitField, thatobj.remind_every_unitField)) return false;
             }
             return true;
         }
