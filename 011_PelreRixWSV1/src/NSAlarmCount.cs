@@ -81,16 +81,16 @@ namespace PelreRix.WS.V1
             this.warningField = warningField;
         }
         /// <summary>
-        /// Throws MissingFieldException if any of the three fields was never populated.
+        /// Reads the backing fields, so a field that was never populated does not throw.
         /// </summary>
         public override bool Equals(object thatobject) {
             if(thatobject == null || this.GetType() != thatobject.GetType())
                 return false;
             NsAlarmCount thatobj = (NsAlarmCount)thatobject;
             {
-                if(!CompareBaseTypes(this.Category, thatobj.Category)) return false;
-                if(!CompareBaseTypes(this.Critical, thatobj.Critical)) return false;
-                if(!CompareBaseTypes(this.Warning, thatobj.Warning)) return false;
+                if(!CompareBaseTypes(this.categoryField, thatobj.categoryField)) return false;
+                if(!CompareBaseTypes(this.criticalField, thatobj.criticalField)) return false;
+                if(!CompareBaseTypes(this.warningField, thatobj.warningField)) return false;
             }
             return true;
         }
