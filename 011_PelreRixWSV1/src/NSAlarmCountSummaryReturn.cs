@@ -48,8 +48,8 @@ namespace PelreRix.WS.V1
                 return false;
             NsAlarmCountSummaryReturn thatobj = (NsAlarmCountSummaryReturn)thatobject;
             {
-                // Throws if either side has an unpopulated summary.
-                if(!CompareListType<NsAlarmCount>(this.AlarmSummary, thatobj.AlarmSummary)) return false;
+                // Reads the field, so an unpopulated summary on either side does not throw.
+                if(!CompareListType<NsAlarmCount>(this.alarm_summaryField, thatobj.alarm_summaryField)) return false;
             }
             return true;
         }
