@@ -81,23 +81,23 @@ namespace PelreRix.WS.V1
             this.remind_every_unitField = remind_every_unitField;
         }
         /// <summary>
-        /// All three getters run, so an unpopulated field on either object throws instead of
-        /// yielding false.
+        /// All three fields are read directly, so an unpopulated field on either object does not
+        /// throw.
         /// </summary>
         public override bool Equals(object thatobject) {
             if(thatobject == null || this.GetType() != thatobject.GetType())
                 return false;
             NsAlarmUpdateAttr thatobj = (NsAlarmUpdateAttr)thatobject;
             {
-                if(!CompareBaseTypes(this.Id, thatobj.Id)) return false;
-                if(!CompareBaseTypes(this.RemindEvery, thatobj.RemindEvery)) return false;
-                if(!CompareBaseTypes(this.RemindEveryUnit, thatobj.RemindEveryUnit)) return false;
+                if(!CompareBaseTypes(this.idField, thatobj.idField)) return false;
+                if(!CompareBaseTypes(this.remind_everyField, thatobj.remind_everyField)) return false;
+                if(!CompareBaseTypes(this.remind_every_unitField, thatobj.remind_every_unitField)) return false;
             }
             return true;
         }
         public override int GetHashCode() {
             int hashCode = 0;                        
-            // Reads raw fields, so the hash can be computed even when Equals would throw.
+            // Reads raw fields, so the hash can be computed for unpopulated fields.
             hashCode = new {idField, remind_everyField, remind_every_unitField }.GetHashCode();
             return hashCode;
         }
