@@ -186,22 +186,22 @@ namespace PelreRix.WS.V1
             this.timestampField = timestampField;
         }
         /// <summary>
-        /// Every getter runs in order, so the first unpopulated field throws MissingFieldException
-        /// before the later fields are compared.
+        /// Every field is compared in order from its backing field, so an unpopulated field does
+        /// not throw.
         /// </summary>
         public override bool Equals(object thatobject) {
             if(thatobject == null || this.GetType() != thatobject.GetType())
                 return false;
             NsAlertNotification thatobj = (NsAlertNotification)thatobject;
             {
-                if(!CompareBaseTypes(this.SequenceNumber, thatobj.SequenceNumber)) return false;
-                if(!CompareBaseTypes(this.NotificationType, thatobj.NotificationType)) return false;
-                if(!CompareBaseTypes(this.Activity, thatobj.Activity)) return false;
-                if(!CompareBaseTypes(this.EventTarget, thatobj.EventTarget)) return false;
-                if(!CompareBaseTypes(this.Category, thatobj.Category)) return false;
-                if(!CompareBaseTypes(this.Severity, thatobj.Severity)) return false;
-                if(!CompareBaseTypes(this.AlertType, thatobj.AlertType)) return false;
-                if(!CompareBaseTypes(this.Timestamp, thatobj.Timestamp)) return false;
+                if(!CompareBaseTypes(this.sequence_numberField, thatobj.sequence_numberField)) return false;
+                if(!CompareBaseTypes(this.notification_typeField, thatobj.notification_typeField)) return false;
+                if(!CompareBaseTypes(this.activityField, thatobj.activityField)) return false;
+                if(!CompareBaseTypes(this.event_targetField, thatobj.event_targetField)) return false;
+                if(!CompareBaseTypes(this.categoryField, thatobj.categoryField)) return false;
+                if(!CompareBaseTypes(this.severityField, thatobj.severityField)) return false;
+                if(!CompareBaseTypes(this.alert_typeField, thatobj.alert_typeField)) return false;
+                if(!CompareBaseTypes(this.timestampField, thatobj.timestampField)) return false;
             }
             return true;
         }
