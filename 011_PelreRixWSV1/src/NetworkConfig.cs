@@ -501,10 +501,8 @@ namespace PelreRix.WS.V1
         }
 
         /// <summary>
-        /// Compares through the public getters, not the fields. A field that is not populated on
-        /// either object therefore raises MissingFieldException instead of counting as unequal. The
-        /// checks stop at the first mismatch, so a later unpopulated field only throws when every
-        /// earlier field matched.
+        /// Compares the backing fields, not the public getters, so a field that is not populated on
+        /// either object does not throw. The checks stop at the first mismatch.
         /// </summary>
         public override bool Equals(object thatobject)
         {
@@ -517,84 +515,84 @@ namespace PelreRix.WS.V1
 
             NetworkConfig that = (NetworkConfig)thatobject;
 
-            if (!CompareBaseTypes(this.Id, that.Id))
+            if (!CompareBaseTypes(this.idField, that.idField))
             {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.Name, that.Name))
+            if (!CompareBaseTypes(this.nameField, that.nameField))
             {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.MgmtIp, that.MgmtIp))
+            if (!CompareBaseTypes(this.mgmt_ipField, that.mgmt_ipField))
             {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.SecondaryMgmtIp, that.SecondaryMgmtIp))
+            if (!CompareBaseTypes(this.secondary_mgmt_ipField, that.secondary_mgmt_ipField))
             {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.Role, that.Role))
+            if (!CompareBaseTypes(this.roleField, that.roleField))
             {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.IscsiAutomaticConnectionMethod, that.IscsiAutomaticConnectionMethod))
+            if (!CompareBaseTypes(this.iscsi_automatic_connection_methodField, that.iscsi_automatic_connection_methodField))
             {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.IscsiConnectionRebalancing, that.IscsiConnectionRebalancing))
+            if (!CompareBaseTypes(this.iscsi_connection_rebalancingField, that.iscsi_connection_rebalancingField))
             {
                 return false;
             }
 
             // List fields are compared with CompareListType rather than CompareBaseTypes, so two
             // separate list instances can still compare equal.
-            if (!CompareListType<NsRoute>(this.RouteList, that.RouteList))
+            if (!CompareListType<NsRoute>(this.route_listField, that.route_listField))
             {
                 return false;
             }
 
-            if (!CompareListType<NsSubnet>(this.SubnetList, that.SubnetList))
+            if (!CompareListType<NsSubnet>(this.subnet_listField, that.subnet_listField))
             {
                 return false;
             }
 
-            if (!CompareListType<NsArrayNet>(this.ArrayList, that.ArrayList))
+            if (!CompareListType<NsArrayNet>(this.array_listField, that.array_listField))
             {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.GroupLeaderArray, that.GroupLeaderArray))
+            if (!CompareBaseTypes(this.group_leader_arrayField, that.group_leader_arrayField))
             {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.CreationTime, that.CreationTime))
+            if (!CompareBaseTypes(this.creation_timeField, that.creation_timeField))
             {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.LastModified, that.LastModified))
+            if (!CompareBaseTypes(this.last_modifiedField, that.last_modifiedField))
             {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.ActiveSince, that.ActiveSince))
+            if (!CompareBaseTypes(this.active_sinceField, that.active_sinceField))
             {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.LastActive, that.LastActive))
+            if (!CompareBaseTypes(this.last_activeField, that.last_activeField))
             {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.IgnoreValidationMask, that.IgnoreValidationMask))
+            if (!CompareBaseTypes(this.ignore_validation_maskField, that.ignore_validation_maskField))
             {
                 return false;
             }
