@@ -502,10 +502,8 @@ namespace PelreRix.WS.V1
         }
         
         /// <summary>
-        /// Equals reads every value through its property getter, not the backing field, so if
-        /// either object has any field that was never populated, the comparison throws
-        /// MissingFieldException instead of returning false. Callers comparing partially read
-        /// objects must be ready for that exception.
+        /// Equals reads every value from its backing field, not the property getter, so a field
+        /// that was never populated on either object does not make the comparison throw.
         /// </summary>
         public override bool Equals(object thatobject)
         {
@@ -520,73 +518,73 @@ namespace PelreRix.WS.V1
             // CompareBaseTypes is used for strings, nullable booleans, nullable longs and nullable
             // enums alike. The fields are checked in the same sequence as their Order values, and
             // the method returns false at the first one that differs.
-            if (!this.CompareBaseTypes(Id, thatObj.Id))
+            if (!this.CompareBaseTypes(idField, thatObj.idField))
             {
                 return false;
             }
-            if (!this.CompareBaseTypes(ArrayNameOrSerial, thatObj.ArrayNameOrSerial))
+            if (!this.CompareBaseTypes(array_name_or_serialField, thatObj.array_name_or_serialField))
             {
                 return false;
             }
-            if (!this.CompareBaseTypes(PartialResponseOk, thatObj.PartialResponseOk))
+            if (!this.CompareBaseTypes(partial_response_okField, thatObj.partial_response_okField))
             {
                 return false;
             }
-            if (!this.CompareBaseTypes(ArrayId, thatObj.ArrayId))
+            if (!this.CompareBaseTypes(array_idField, thatObj.array_idField))
             {
                 return false;
             }
-            if (!this.CompareBaseTypes(ControllerName, thatObj.ControllerName))
+            if (!this.CompareBaseTypes(controller_nameField, thatObj.controller_nameField))
             {
                 return false;
             }
-            if (!this.CompareBaseTypes(ControllerId, thatObj.ControllerId))
+            if (!this.CompareBaseTypes(controller_idField, thatObj.controller_idField))
             {
                 return false;
             }
-            if (!this.CompareBaseTypes(Name, thatObj.Name))
+            if (!this.CompareBaseTypes(nameField, thatObj.nameField))
             {
                 return false;
             }
-            if (!this.CompareBaseTypes(Mac, thatObj.Mac))
+            if (!this.CompareBaseTypes(macField, thatObj.macField))
             {
                 return false;
             }
-            if (!this.CompareBaseTypes(IsPresent, thatObj.IsPresent))
+            if (!this.CompareBaseTypes(is_presentField, thatObj.is_presentField))
             {
                 return false;
             }
-            if (!this.CompareBaseTypes(LinkSpeed, thatObj.LinkSpeed))
+            if (!this.CompareBaseTypes(link_speedField, thatObj.link_speedField))
             {
                 return false;
             }
-            if (!this.CompareBaseTypes(LinkStatus, thatObj.LinkStatus))
+            if (!this.CompareBaseTypes(link_statusField, thatObj.link_statusField))
             {
                 return false;
             }
-            if (!this.CompareBaseTypes(Mtu, thatObj.Mtu))
+            if (!this.CompareBaseTypes(mtuField, thatObj.mtuField))
             {
                 return false;
             }
-            if (!this.CompareBaseTypes(Port, thatObj.Port))
+            if (!this.CompareBaseTypes(portField, thatObj.portField))
             {
                 return false;
             }
-            if (!this.CompareBaseTypes(Slot, thatObj.Slot))
+            if (!this.CompareBaseTypes(slotField, thatObj.slotField))
             {
                 return false;
             }
-            if (!this.CompareBaseTypes(MaxLinkSpeed, thatObj.MaxLinkSpeed))
+            if (!this.CompareBaseTypes(max_link_speedField, thatObj.max_link_speedField))
             {
                 return false;
             }
-            if (!this.CompareBaseTypes(NicType, thatObj.NicType))
+            if (!this.CompareBaseTypes(nic_typeField, thatObj.nic_typeField))
             {
                 return false;
             }
             // The address list goes through CompareListType rather than CompareBaseTypes, so its
             // items are compared by that helper and not by the reference of the List object.
-            if (!this.CompareListType<NsAssignedIP>(IpList, thatObj.IpList))
+            if (!this.CompareListType<NsAssignedIP>(ip_listField, thatObj.ip_listField))
             {
                 return false;
             }
