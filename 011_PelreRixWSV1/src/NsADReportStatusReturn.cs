@@ -128,18 +128,17 @@ namespace PelreRix.WS.V1
     #region Public method overrides
 
     /// <summary>
-    /// Reads through the getters, so any unpopulated flag on either side throws instead of
-    /// returning false.
+    /// Reads the backing fields, so an unpopulated flag on either side does not throw.
     /// </summary>
     public override bool  Equals (Object thatobject) 
     {
       if (thatobject == null || GetType () != thatobject.GetType ()) return false;
       NsADReportStatusReturn that = (NsADReportStatusReturn) thatobject;
-      if (CompareBaseTypes (this.Joined, that.Joined) == false) return false;
-      if (CompareBaseTypes (this.Enabled, that.Enabled) == false) return false;
-      if (CompareBaseTypes (this.LocalServiceStatus, that.LocalServiceStatus) == false) return false;
-      if (CompareBaseTypes (this.RemoteServiceStatus, that.RemoteServiceStatus) == false) return false;
-      if (CompareBaseTypes (this.TrustValid, that.TrustValid) == false) return false;
+      if (CompareBaseTypes (this.joinedField, that.joinedField) == false) return false;
+      if (CompareBaseTypes (this.enabledField, that.enabledField) == false) return false;
+      if (CompareBaseTypes (this.local_service_statusField, that.local_service_statusField) == false) return false;
+      if (CompareBaseTypes (this.remote_service_statusField, that.remote_service_statusField) == false) return false;
+      if (CompareBaseTypes (this.trust_validField, that.trust_validField) == false) return false;
       return true;
     }
 
