@@ -368,9 +368,8 @@ namespace PelreRix.WS.V1
     #region Public method overrides
 
     /// <summary>
-    /// Goes through the public getters, so comparing two records throws MissingFieldException when
-    /// either one has an unpopulated field. Records with different field sets are never simply
-    /// reported as unequal.
+    /// Reads the backing fields, so comparing two records does not throw when either one has an
+    /// unpopulated field.
     /// </summary>
     public override bool  Equals (Object thatobject) 
     {
@@ -378,30 +377,30 @@ namespace PelreRix.WS.V1
       // of its base class.
       if (thatobject == null || GetType () != thatobject.GetType ()) return false;
       NsAccessControlRecord that = (NsAccessControlRecord) thatobject;
-      if (CompareBaseTypes (this.Id, that.Id) == false) return false;
-      if (CompareBaseTypes (this.AclId, that.AclId) == false) return false;
-      if (CompareBaseTypes (this.InitiatorGroupId, that.InitiatorGroupId) == false) return false;
-      if (CompareBaseTypes (this.InitiatorGroupName, that.InitiatorGroupName) == false) return false;
-      if (CompareBaseTypes (this.ChapUserId, that.ChapUserId) == false) return false;
-      if (CompareBaseTypes (this.ChapUserName, that.ChapUserName) == false) return false;
-      if (CompareBaseTypes (this.ApplyTo, that.ApplyTo) == false) return false;
-      if (CompareBaseTypes (this.Lun, that.Lun) == false) return false;
-      if (CompareBaseTypes (this.AccessProtocol, that.AccessProtocol) == false) return false;
+      if (CompareBaseTypes (this.idField, that.idField) == false) return false;
+      if (CompareBaseTypes (this.acl_idField, that.acl_idField) == false) return false;
+      if (CompareBaseTypes (this.initiator_group_idField, that.initiator_group_idField) == false) return false;
+      if (CompareBaseTypes (this.initiator_group_nameField, that.initiator_group_nameField) == false) return false;
+      if (CompareBaseTypes (this.chap_user_idField, that.chap_user_idField) == false) return false;
+      if (CompareBaseTypes (this.chap_user_nameField, that.chap_user_nameField) == false) return false;
+      if (CompareBaseTypes (this.apply_toField, that.apply_toField) == false) return false;
+      if (CompareBaseTypes (this.lunField, that.lunField) == false) return false;
+      if (CompareBaseTypes (this.access_protocolField, that.access_protocolField) == false) return false;
       // Lists are compared through CompareListType, not by reference. How it treats element order
       // is decided in the base class.
-      if (CompareListType<NsSnapLunInfo> (this.Snapluns, that.Snapluns) == false) return false;
-      if (CompareBaseTypes (this.PeId, that.PeId) == false) return false;
-      if (CompareBaseTypes (this.PeName, that.PeName) == false) return false;
-      if (CompareBaseTypes (this.PeLun, that.PeLun) == false) return false;
-      if (CompareBaseTypes (this.VolId, that.VolId) == false) return false;
-      if (CompareBaseTypes (this.VolName, that.VolName) == false) return false;
-      if (CompareBaseTypes (this.SnapId, that.SnapId) == false) return false;
-      if (CompareBaseTypes (this.SnapName, that.SnapName) == false) return false;
+      if (CompareListType<NsSnapLunInfo> (this.snaplunsField, that.snaplunsField) == false) return false;
+      if (CompareBaseTypes (this.pe_idField, that.pe_idField) == false) return false;
+      if (CompareBaseTypes (this.pe_nameField, that.pe_nameField) == false) return false;
+      if (CompareBaseTypes (this.pe_lunField, that.pe_lunField) == false) return false;
+      if (CompareBaseTypes (this.vol_idField, that.vol_idField) == false) return false;
+      if (CompareBaseTypes (this.vol_nameField, that.vol_nameField) == false) return false;
+      if (CompareBaseTypes (this.snap_idField, that.snap_idField) == false) return false;
+      if (CompareBaseTypes (this.snap_nameField, that.snap_nameField) == false) return false;
       return true;
     }
 
     /// <summary>
-    /// Reads the fields directly, so it never throws on missing fields, unlike Equals. The 17
+    /// Reads the fields directly, so it never throws on missing fields, like Equals. The 17
     /// values are split into three nested tuples of 7, 7 and 3 to stay within Tuple.Create's limit
     /// of eight items. The list adds its element count, not its reference.
     /// </summary>
