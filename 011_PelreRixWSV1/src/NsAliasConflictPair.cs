@@ -118,17 +118,17 @@ namespace PelreRix.WS.V1
                 return false;
             }
             NsAliasConflictPair o = (NsAliasConflictPair)thatobject;
-            // Reads through the properties, so comparing objects where either side lacks a
-            // populated field throws MissingFieldException instead of returning false.
-            if (!CompareBaseTypes(this.InitiatorWwpn, o.InitiatorWwpn))
+            // Reads the backing fields, so comparing objects where either side lacks a populated
+            // field does not throw.
+            if (!CompareBaseTypes(this.initiator_wwpnField, o.initiator_wwpnField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.DstAliasName, o.DstAliasName))
+            if (!CompareBaseTypes(this.dst_alias_nameField, o.dst_alias_nameField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.SrcAliasName, o.SrcAliasName))
+            if (!CompareBaseTypes(this.src_alias_nameField, o.src_alias_nameField))
             {
                 return false;
             }
