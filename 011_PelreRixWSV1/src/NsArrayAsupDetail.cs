@@ -248,39 +248,38 @@ namespace PelreRix.WS.V1
                 return false;
             }
             NsArrayAsupDetail o = (NsArrayAsupDetail)thatobject;
-            // Property reads throw MissingFieldException if any field is unpopulated on either
-            // side.
-            if (!CompareBaseTypes(this.ArrayName, o.ArrayName))
+            // The backing fields are read, so an unpopulated field on either side does not throw.
+            if (!CompareBaseTypes(this.array_nameField, o.array_nameField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.AsupValidate, o.AsupValidate))
+            if (!CompareBaseTypes(this.asup_validateField, o.asup_validateField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.NameResolution, o.NameResolution))
+            if (!CompareBaseTypes(this.name_resolutionField, o.name_resolutionField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.PingfromMgmtip, o.PingfromMgmtip))
+            if (!CompareBaseTypes(this.pingfrom_mgmtipField, o.pingfrom_mgmtipField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.PingfromCtrlra, o.PingfromCtrlra))
+            if (!CompareBaseTypes(this.pingfrom_ctrlrAField, o.pingfrom_ctrlrAField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.PingfromCtrlrb, o.PingfromCtrlrb))
+            if (!CompareBaseTypes(this.pingfrom_ctrlrBField, o.pingfrom_ctrlrBField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.Heartbeat, o.Heartbeat))
+            if (!CompareBaseTypes(this.heartbeatField, o.heartbeatField))
             {
                 return false;
             }
             // The list goes through CompareListType, an element-wise comparison, not the reference
             // comparison CompareBaseTypes would give.
-            if (!this.CompareListType(this.Messages, o.Messages))
+            if (!this.CompareListType(this.messagesField, o.messagesField))
             {
                 return false;
             }
