@@ -455,9 +455,9 @@ namespace PelreRix.WS.V1
         #region Object Methods
 
 		/// <summary>
-		/// Compares through the public getters, so calling Equals on an object with any unpopulated
-		/// field throws MissingFieldException instead of returning false. Keep the order of the
-		/// checks in step with the property order if you add fields.
+		/// Compares the backing fields, so calling Equals on an object with any unpopulated field
+		/// does not throw. Keep the order of the checks in step with the property order if you add
+		/// fields.
 		/// </summary>
 		public override bool Equals(object thatobject) 
         {
@@ -468,62 +468,62 @@ namespace PelreRix.WS.V1
 
                         NsArrayDetail NsArrayDetailObj = (NsArrayDetail)thatobject;
 
-                        if (!CompareBaseTypes(this.Id, NsArrayDetailObj.Id))
+                        if (!CompareBaseTypes(this.idField, NsArrayDetailObj.idField))
 			{
 				return false;
 			}
 
-                        if (!CompareBaseTypes(this.ArrayId, NsArrayDetailObj.ArrayId))
+                        if (!CompareBaseTypes(this.array_idField, NsArrayDetailObj.array_idField))
 			{
 				return false;
 			}
 
-                        if (!CompareBaseTypes(this.Name, NsArrayDetailObj.Name))
+                        if (!CompareBaseTypes(this.nameField, NsArrayDetailObj.nameField))
 			{
 				return false;
 			}
 
-                        if (!CompareBaseTypes(this.ArrayName, NsArrayDetailObj.ArrayName))
+                        if (!CompareBaseTypes(this.array_nameField, NsArrayDetailObj.array_nameField))
 			{
 				return false;
 			}
 
-                        if (!CompareBaseTypes(this.EvacTime, NsArrayDetailObj.EvacTime))
+                        if (!CompareBaseTypes(this.evac_timeField, NsArrayDetailObj.evac_timeField))
 			{
 				return false;
 			}
 
-                        if (!CompareBaseTypes(this.EvacUsage, NsArrayDetailObj.EvacUsage))
+                        if (!CompareBaseTypes(this.evac_usageField, NsArrayDetailObj.evac_usageField))
 			{
 				return false;
 			}
 
-                        if (!CompareBaseTypes(this.UsableCapacity, NsArrayDetailObj.UsableCapacity))
+                        if (!CompareBaseTypes(this.usable_capacityField, NsArrayDetailObj.usable_capacityField))
 			{
 				return false;
 			}
 
-                        if (!CompareBaseTypes(this.Usage, NsArrayDetailObj.Usage))
+                        if (!CompareBaseTypes(this.usageField, NsArrayDetailObj.usageField))
 			{
 				return false;
 			}
 
-                        if (!CompareBaseTypes(this.VolUsageCompressedBytes, NsArrayDetailObj.VolUsageCompressedBytes))
+                        if (!CompareBaseTypes(this.vol_usage_compressed_bytesField, NsArrayDetailObj.vol_usage_compressed_bytesField))
 			{
 				return false;
 			}
 
-                        if (!CompareBaseTypes(this.SnapUsageCompressedBytes, NsArrayDetailObj.SnapUsageCompressedBytes))
+                        if (!CompareBaseTypes(this.snap_usage_compressed_bytesField, NsArrayDetailObj.snap_usage_compressed_bytesField))
 			{
 				return false;
 			}
 
-                        if (!CompareBaseTypes(this.UsageValid, NsArrayDetailObj.UsageValid))
+                        if (!CompareBaseTypes(this.usage_validField, NsArrayDetailObj.usage_validField))
 			{
 				return false;
 			}
 
-                        if (!CompareBaseTypes(this.Migrate, NsArrayDetailObj.Migrate))
+                        if (!CompareBaseTypes(this.migrateField, NsArrayDetailObj.migrateField))
 			{
 				return false;
 			}
