@@ -226,8 +226,8 @@ namespace PelreRix.WS.V1
         #region Object Methods
 
 		/// <summary>
-		/// Goes through the getters, so it throws MissingFieldException when any field on either
-		/// side is unpopulated. The controller configs are compared through CompareBaseTypes, whose
+		/// Reads the backing fields, so it does not throw when any field on either side is
+		/// unpopulated. The controller configs are compared through CompareBaseTypes, whose
 		/// handling depends on the base class.
 		/// </summary>
 		public override bool Equals(object thatobject) 
@@ -237,32 +237,32 @@ namespace PelreRix.WS.V1
 
                         NsArrayFcConfig NsArrayFcConfigObj = (NsArrayFcConfig)thatobject;
 
-                        if (!CompareBaseTypes(this.Name, NsArrayFcConfigObj.Name))
+                        if (!CompareBaseTypes(this.nameField, NsArrayFcConfigObj.nameField))
 			{
 				return false;
 			}
 
-                        if (!CompareBaseTypes(this.ArrayName, NsArrayFcConfigObj.ArrayName))
+                        if (!CompareBaseTypes(this.array_nameField, NsArrayFcConfigObj.array_nameField))
 			{
 				return false;
 			}
 
-                        if (!CompareBaseTypes(this.Id, NsArrayFcConfigObj.Id))
+                        if (!CompareBaseTypes(this.idField, NsArrayFcConfigObj.idField))
 			{
 				return false;
 			}
 
-                        if (!CompareBaseTypes(this.ArrayId, NsArrayFcConfigObj.ArrayId))
+                        if (!CompareBaseTypes(this.array_idField, NsArrayFcConfigObj.array_idField))
 			{
 				return false;
 			}
 
-                        if (!CompareBaseTypes(this.CtrlrAFcConfig, NsArrayFcConfigObj.CtrlrAFcConfig))
+                        if (!CompareBaseTypes(this.ctrlr_a_fc_configField, NsArrayFcConfigObj.ctrlr_a_fc_configField))
 			{
 				return false;
 			}
 
-                        if (!CompareBaseTypes(this.CtrlrBFcConfig, NsArrayFcConfigObj.CtrlrBFcConfig))
+                        if (!CompareBaseTypes(this.ctrlr_b_fc_configField, NsArrayFcConfigObj.ctrlr_b_fc_configField))
 			{
 				return false;
 			}
