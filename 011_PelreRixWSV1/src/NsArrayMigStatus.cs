@@ -173,8 +173,7 @@ namespace PelreRix.WS.V1
         #region Object Methods
 
 		/// <summary>
-		/// Throws MissingFieldException, rather than returning false, if either object has an
-		/// unpopulated field.
+		/// Reads the backing fields, so an unpopulated field on either object does not throw.
 		/// </summary>
 		public override bool Equals(object thatobject) 
         {
@@ -183,22 +182,22 @@ namespace PelreRix.WS.V1
 
                         NsArrayMigStatus NsArrayMigStatusObj = (NsArrayMigStatus)thatobject;
 
-                        if (!CompareBaseTypes(this.Id, NsArrayMigStatusObj.Id))
+                        if (!CompareBaseTypes(this.idField, NsArrayMigStatusObj.idField))
 			{
 				return false;
 			}
 
-                        if (!CompareBaseTypes(this.Name, NsArrayMigStatusObj.Name))
+                        if (!CompareBaseTypes(this.nameField, NsArrayMigStatusObj.nameField))
 			{
 				return false;
 			}
 
-                        if (!CompareBaseTypes(this.IsDataSource, NsArrayMigStatusObj.IsDataSource))
+                        if (!CompareBaseTypes(this.is_data_sourceField, NsArrayMigStatusObj.is_data_sourceField))
 			{
 				return false;
 			}
 
-                        if (!CompareBaseTypes(this.SpaceUtilization, NsArrayMigStatusObj.SpaceUtilization))
+                        if (!CompareBaseTypes(this.space_utilizationField, NsArrayMigStatusObj.space_utilizationField))
 			{
 				return false;
 			}
