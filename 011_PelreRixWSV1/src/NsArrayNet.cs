@@ -152,8 +152,8 @@ namespace PelreRix.WS.V1
         }
 
         /// <summary>
-        /// Equality goes through the public getters, so comparing two objects where either one has
-        /// an unpopulated field throws MissingFieldException instead of returning false.
+        /// Equality reads the backing fields, so comparing two objects where either one has an
+        /// unpopulated field does not throw.
         /// </summary>
         public override bool Equals(object thatobject)
         {
@@ -164,24 +164,24 @@ namespace PelreRix.WS.V1
                 return false;
             }
             NsArrayNet other = (NsArrayNet)thatobject;
-            if (!CompareBaseTypes(Name, other.Name))
+            if (!CompareBaseTypes(nameField, other.nameField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(MemberGid, other.MemberGid))
+            if (!CompareBaseTypes(member_gidField, other.member_gidField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(CtrlrASupportIp, other.CtrlrASupportIp))
+            if (!CompareBaseTypes(ctrlr_a_support_ipField, other.ctrlr_a_support_ipField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(CtrlrBSupportIp, other.CtrlrBSupportIp))
+            if (!CompareBaseTypes(ctrlr_b_support_ipField, other.ctrlr_b_support_ipField))
             {
                 return false;
             }
             // List contents are compared by the base helper, not by reference.
-            if (!CompareListType<NsNIC>(NicList, other.NicList))
+            if (!CompareListType<NsNIC>(nic_listField, other.nic_listField))
             {
                 return false;
             }
@@ -189,7 +189,7 @@ namespace PelreRix.WS.V1
         }
 
         /// <summary>
-        /// Reads the backing fields, so hashing never throws on unpopulated fields, unlike Equals.
+        /// Reads the backing fields, so hashing never throws on unpopulated fields.
         /// The list adds its element count, so equal lists hash alike.
         /// </summary>
         public override int GetHashCode()
