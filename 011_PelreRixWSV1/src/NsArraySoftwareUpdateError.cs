@@ -50,9 +50,8 @@ namespace PelreRix.WS.V1
                 return false;
             }
             NsArraySoftwareUpdateError other = (NsArraySoftwareUpdateError)thatobject;
-            // Reads through the getter, so an unpopulated error on either side throws instead of
-            // comparing unequal.
-            if (!CompareBaseTypes(Error, other.Error))
+            // Reads the field, so an unpopulated error on either side does not throw.
+            if (!CompareBaseTypes(errorField, other.errorField))
             {
                 return false;
             }
