@@ -149,8 +149,8 @@ namespace PelreRix.WS.V1
         }
 
         /// <summary>
-        /// Each check short-circuits in property order. An unpopulated field on either object
-        /// throws at the first getter that reaches it, before any later fields are compared.
+        /// Each check short-circuits in property order and reads the backing field, so an
+        /// unpopulated field on either object does not throw.
         /// </summary>
         public override bool Equals(object thatobject)
         {
@@ -159,25 +159,25 @@ namespace PelreRix.WS.V1
                 return false;
             }
             NsArraySoftwareUpdateStatus other = (NsArraySoftwareUpdateStatus)thatobject;
-            if (!CompareBaseTypes(ArrayName, other.ArrayName))
+            if (!CompareBaseTypes(array_nameField, other.array_nameField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(Error, other.Error))
+            if (!CompareBaseTypes(errorField, other.errorField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(CtrlrErrorMask, other.CtrlrErrorMask))
+            if (!CompareBaseTypes(ctrlr_error_maskField, other.ctrlr_error_maskField))
             {
                 return false;
             }
             // Compares the A and B lists separately, so errors moved from one controller to the
             // other make the objects unequal.
-            if (!CompareListType<NsArraySoftwareUpdateError>(CtrlrAErrs, other.CtrlrAErrs))
+            if (!CompareListType<NsArraySoftwareUpdateError>(ctrlr_a_errsField, other.ctrlr_a_errsField))
             {
                 return false;
             }
-            if (!CompareListType<NsArraySoftwareUpdateError>(CtrlrBErrs, other.CtrlrBErrs))
+            if (!CompareListType<NsArraySoftwareUpdateError>(ctrlr_b_errsField, other.ctrlr_b_errsField))
             {
                 return false;
             }
