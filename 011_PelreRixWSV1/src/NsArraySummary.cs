@@ -127,21 +127,20 @@ namespace PelreRix.WS.V1
                 return false;
             }
             NsArraySummary other = (NsArraySummary)thatobject;
-            // Reads through the getters, so comparing partially populated summaries throws
-            // MissingFieldException.
-            if (!CompareBaseTypes(Id, other.Id))
+            // Reads the backing fields, so comparing partially populated summaries does not throw.
+            if (!CompareBaseTypes(idField, other.idField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(ArrayId, other.ArrayId))
+            if (!CompareBaseTypes(array_idField, other.array_idField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(Name, other.Name))
+            if (!CompareBaseTypes(nameField, other.nameField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(ArrayName, other.ArrayName))
+            if (!CompareBaseTypes(array_nameField, other.array_nameField))
             {
                 return false;
             }
