@@ -220,8 +220,8 @@ namespace PelreRix.WS.V1
         }
 
         /// <summary>
-        /// Compares eight fields in property order. The first unpopulated field on either side
-        /// throws, so equality requires both objects to be fully populated.
+        /// Compares eight fields in property order from their backing fields, so an unpopulated
+        /// field on either side does not throw.
         /// </summary>
         public override bool Equals(object thatobject)
         {
@@ -230,40 +230,40 @@ namespace PelreRix.WS.V1
                 return false;
             }
             NsArraySummaryInfo other = (NsArraySummaryInfo)thatobject;
-            if (!CompareBaseTypes(Name, other.Name))
+            if (!CompareBaseTypes(nameField, other.nameField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(Version, other.Version))
+            if (!CompareBaseTypes(versionField, other.versionField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(Serial, other.Serial))
+            if (!CompareBaseTypes(serialField, other.serialField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(Model, other.Model))
+            if (!CompareBaseTypes(modelField, other.modelField))
             {
                 return false;
             }
             // The address list is compared by contents through the base helper. Whether element
             // order matters depends on that helper.
-            if (!CompareListType<NsZeroConfIPAddr>(ZconfIpaddrs, other.ZconfIpaddrs))
+            if (!CompareListType<NsZeroConfIPAddr>(zconf_ipaddrsField, other.zconf_ipaddrsField))
             {
                 return false;
             }
             // Nullable enums and booleans go through the same base comparison as strings. A null
             // on one side and a value on the other compares as not equal only if the helper treats
             // it so.
-            if (!CompareBaseTypes(Status, other.Status))
+            if (!CompareBaseTypes(statusField, other.statusField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(CountOfFcPorts, other.CountOfFcPorts))
+            if (!CompareBaseTypes(count_of_fc_portsField, other.count_of_fc_portsField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(AllFlash, other.AllFlash))
+            if (!CompareBaseTypes(all_flashField, other.all_flashField))
             {
                 return false;
             }
