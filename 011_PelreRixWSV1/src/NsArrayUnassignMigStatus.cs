@@ -140,8 +140,8 @@ namespace PelreRix.WS.V1 {
 		}
 
 		/// <summary>
-		/// Equality goes through the property getters, so comparing two objects where either lacks
-		/// a populated field throws MissingFieldException instead of returning false.
+		/// Equality reads the backing fields, so comparing two objects where either lacks a
+		/// populated field does not throw.
 		/// </summary>
 		public override bool Equals(Object thatobject) {
 			// Exact type match is required, so a subclass instance never equals a base instance
@@ -152,35 +152,35 @@ namespace PelreRix.WS.V1 {
 
 			NsArrayUnassignMigStatus that = (NsArrayUnassignMigStatus)thatobject;
 
-			if(!this.CompareBaseTypes(this.Id, that.Id))
+			if(!this.CompareBaseTypes(this.idField, that.idField))
 				return false;
 
-			if(!this.CompareBaseTypes(this.Name, that.Name))
+			if(!this.CompareBaseTypes(this.nameField, that.nameField))
 				return false;
 
 			// The list is compared by CompareListType rather than by reference.
-			if(!this.CompareListType<NsArraySummary>(this.DestinationArrays, that.DestinationArrays))
+			if(!this.CompareListType<NsArraySummary>(this.destination_arraysField, that.destination_arraysField))
 				return false;
 
-			if(!this.CompareBaseTypes(this.BytesMigrated, that.BytesMigrated))
+			if(!this.CompareBaseTypes(this.bytes_migratedField, that.bytes_migratedField))
 				return false;
 
-			if(!this.CompareBaseTypes(this.BytesRemaining, that.BytesRemaining))
+			if(!this.CompareBaseTypes(this.bytes_remainingField, that.bytes_remainingField))
 				return false;
 
-			if(!this.CompareBaseTypes(this.StartTime, that.StartTime))
+			if(!this.CompareBaseTypes(this.start_timeField, that.start_timeField))
 				return false;
 
-			if(!this.CompareBaseTypes(this.EstimatedCompletionTime, that.EstimatedCompletionTime))
+			if(!this.CompareBaseTypes(this.estimated_completion_timeField, that.estimated_completion_timeField))
 				return false;
 
 			return true;
 		}
 
 		public override int GetHashCode() {
-			// The hash reads raw fields and ignores populated state, while Equals reads through
-			// getters; the list contributes its element count, so two equal objects holding
-			// different list instances hash alike.
+			// The hash reads raw fields and ignores populated state, as Equals does; the list
+			// contributes its element count, so two equal objects holding different list instances
+			// hash alike.
 			return new {idField, nameField, destination_arraysField = ListCountHash(destination_arraysField), bytes_migratedField, bytes_remainingField, start_timeField, estimated_completion_timeField}.GetHashCode();
 		}
 
