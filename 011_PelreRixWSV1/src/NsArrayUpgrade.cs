@@ -136,8 +136,7 @@ namespace PelreRix.WS.V1 {
 		}
 
 		/// <summary>
-		/// Reads through getters, so an unpopulated field on either side throws rather than
-		/// yielding false.
+		/// Reads the backing fields, so an unpopulated field on either side does not throw.
 		/// </summary>
 		public override bool Equals(Object thatobject) {
 			if (thatobject == null || this.GetType() != thatobject.GetType()) {
@@ -146,27 +145,27 @@ namespace PelreRix.WS.V1 {
 
 			NsArrayUpgrade that = (NsArrayUpgrade)thatobject;
 
-			if(!this.CompareBaseTypes(this.Type, that.Type))
+			if(!this.CompareBaseTypes(this.typeField, that.typeField))
 				return false;
 
-			if(!this.CompareBaseTypes(this.State, that.State))
+			if(!this.CompareBaseTypes(this.stateField, that.stateField))
 				return false;
 
-			if(!this.CompareBaseTypes(this.Stage, that.Stage))
+			if(!this.CompareBaseTypes(this.stageField, that.stageField))
 				return false;
 
-			if(!this.CompareBaseTypes(this.CtrlrAPortList, that.CtrlrAPortList))
+			if(!this.CompareBaseTypes(this.ctrlr_a_port_listField, that.ctrlr_a_port_listField))
 				return false;
 
-			if(!this.CompareBaseTypes(this.CtrlrBPortList, that.CtrlrBPortList))
+			if(!this.CompareBaseTypes(this.ctrlr_b_port_listField, that.ctrlr_b_port_listField))
 				return false;
 
 			// Messages and metadata are compared through CompareListType, the scalars through
 			// CompareBaseTypes.
-			if(!this.CompareListType<NsErrorWithArguments>(this.Messages, that.Messages))
+			if(!this.CompareListType<NsErrorWithArguments>(this.messagesField, that.messagesField))
 				return false;
 
-			if(!this.CompareListType<NsKeyValue>(this.Metadata, that.Metadata))
+			if(!this.CompareListType<NsKeyValue>(this.metadataField, that.metadataField))
 				return false;
 
 			return true;
