@@ -54,8 +54,8 @@ namespace PelreRix.WS.V1 {
 		}
 
 		/// <summary>
-		/// Both getters run here, so equality throws if either object lacks a populated vlan_id or
-		/// ip.
+		/// Both fields are read directly, so equality does not throw if either object lacks a
+		/// populated vlan_id or ip.
 		/// </summary>
 		public override bool Equals(Object thatobject) {
 			if (thatobject == null || this.GetType() != thatobject.GetType()) {
@@ -64,17 +64,17 @@ namespace PelreRix.WS.V1 {
 
 			NsAssignedIP that = (NsAssignedIP)thatobject;
 
-			if(!this.CompareBaseTypes(this.VlanId, that.VlanId))
+			if(!this.CompareBaseTypes(this.vlan_idField, that.vlan_idField))
 				return false;
 
-			if(!this.CompareBaseTypes(this.Ip, that.Ip))
+			if(!this.CompareBaseTypes(this.ipField, that.ipField))
 				return false;
 
 			return true;
 		}
 
 		public override int GetHashCode() {
-			// Uses raw fields and ignores populated state, unlike Equals.
+			// Uses raw fields and ignores populated state, like Equals.
 			return new {vlan_idField, ipField}.GetHashCode();
 		}
 
