@@ -134,8 +134,8 @@ namespace PelreRix.WS.V1 {
 		}
 
 		/// <summary>
-		/// Comparison goes through the getters in declaration order and stops at the first
-		/// mismatch; an unpopulated field reached before a mismatch throws MissingFieldException.
+		/// Comparison reads the backing fields in declaration order and stops at the first
+		/// mismatch; an unpopulated field does not throw.
 		/// </summary>
 		public override bool Equals(Object thatobject) {
 			if (thatobject == null || this.GetType() != thatobject.GetType()) {
@@ -144,32 +144,32 @@ namespace PelreRix.WS.V1 {
 
 			NsAuditlogNotification that = (NsAuditlogNotification)thatobject;
 
-			if(!this.CompareBaseTypes(this.SequenceNumber, that.SequenceNumber))
+			if(!this.CompareBaseTypes(this.sequence_numberField, that.sequence_numberField))
 				return false;
 
-			if(!this.CompareBaseTypes(this.NotificationType, that.NotificationType))
+			if(!this.CompareBaseTypes(this.notification_typeField, that.notification_typeField))
 				return false;
 
-			if(!this.CompareBaseTypes(this.Activity, that.Activity))
+			if(!this.CompareBaseTypes(this.activityField, that.activityField))
 				return false;
 
-			if(!this.CompareBaseTypes(this.ObjectType, that.ObjectType))
+			if(!this.CompareBaseTypes(this.object_typeField, that.object_typeField))
 				return false;
 
-			if(!this.CompareBaseTypes(this.ObjectId, that.ObjectId))
+			if(!this.CompareBaseTypes(this.object_idField, that.object_idField))
 				return false;
 
-			if(!this.CompareBaseTypes(this.ObjectName, that.ObjectName))
+			if(!this.CompareBaseTypes(this.object_nameField, that.object_nameField))
 				return false;
 
-			if(!this.CompareBaseTypes(this.Timestamp, that.Timestamp))
+			if(!this.CompareBaseTypes(this.timestampField, that.timestampField))
 				return false;
 
 			return true;
 		}
 
 		public override int GetHashCode() {
-			// Hashes raw field values, including unpopulated ones, while Equals uses getters.
+			// Hashes raw field values, including unpopulated ones, as Equals compares them.
 			return new {sequence_numberField, notification_typeField, activityField, object_typeField, object_idField, object_nameField, timestampField}.GetHashCode();
 		}
 
