@@ -285,42 +285,41 @@ namespace PelreRix.WS.V1
                 return false;
             }
             NsAverageStats that = (NsAverageStats) thatobject;
-            // The comparison goes through the public getters, so it throws MissingFieldException
-            // if either side has a field that is not populated. It does not treat that field as
-            // unequal.
-            if (!(CompareBaseTypes( (Object) this.ReadIops , (Object) that.ReadIops))) 
+            // The comparison reads the backing fields, so it does not throw if either side has a
+            // field that is not populated.
+            if (!(CompareBaseTypes( (Object) this.read_iopsField , (Object) that.read_iopsField))) 
             { 
                 return false;
             }
-            if (!(CompareBaseTypes( (Object) this.ReadThroughput , (Object) that.ReadThroughput))) 
+            if (!(CompareBaseTypes( (Object) this.read_throughputField , (Object) that.read_throughputField))) 
             { 
                 return false;
             }
-            if (!(CompareBaseTypes( (Object) this.ReadLatency , (Object) that.ReadLatency))) 
+            if (!(CompareBaseTypes( (Object) this.read_latencyField , (Object) that.read_latencyField))) 
             { 
                 return false;
             }
-            if (!(CompareBaseTypes( (Object) this.WriteIops , (Object) that.WriteIops))) 
+            if (!(CompareBaseTypes( (Object) this.write_iopsField , (Object) that.write_iopsField))) 
             { 
                 return false;
             }
-            if (!(CompareBaseTypes( (Object) this.WriteThroughput , (Object) that.WriteThroughput))) 
+            if (!(CompareBaseTypes( (Object) this.write_throughputField , (Object) that.write_throughputField))) 
             { 
                 return false;
             }
-            if (!(CompareBaseTypes( (Object) this.WriteLatency , (Object) that.WriteLatency))) 
+            if (!(CompareBaseTypes( (Object) this.write_latencyField , (Object) that.write_latencyField))) 
             { 
                 return false;
             }
-            if (!(CompareBaseTypes( (Object) this.CombinedIops , (Object) that.CombinedIops))) 
+            if (!(CompareBaseTypes( (Object) this.combined_iopsField , (Object) that.combined_iopsField))) 
             { 
                 return false;
             }
-            if (!(CompareBaseTypes( (Object) this.CombinedThroughput , (Object) that.CombinedThroughput))) 
+            if (!(CompareBaseTypes( (Object) this.combined_throughputField , (Object) that.combined_throughputField))) 
             { 
                 return false;
             }
-            if (!(CompareBaseTypes( (Object) this.CombinedLatency , (Object) that.CombinedLatency))) 
+            if (!(CompareBaseTypes( (Object) this.combined_latencyField , (Object) that.combined_latencyField))) 
             { 
                 return false;
             }
