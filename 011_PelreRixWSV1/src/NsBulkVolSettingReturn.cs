@@ -58,8 +58,8 @@ namespace PelreRix.WS.V1
             }
             NsBulkVolSettingReturn that = (NsBulkVolSettingReturn) thatobject;
             // Lists are compared by CompareListType instead of the base-type comparison used for
-            // scalars. Going through the getter means an unpopulated list throws.
-            if (!(CompareListType(this.ErrorCodes, that.ErrorCodes))) 
+            // scalars. Reading the field means an unpopulated list does not throw.
+            if (!(CompareListType(this.error_codesField, that.error_codesField))) 
             { 
                 return false;
             }
