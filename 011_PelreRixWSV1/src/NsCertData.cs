@@ -199,29 +199,29 @@ namespace PelreRix.WS.V1
                 return false;
             }
             NsCertData that = (NsCertData) thatobject;
-            // All six fields are read through the getters, so any unpopulated field on either side
-            // throws out of Equals.
-            if (!(CompareBaseTypes( (Object) this.Description , (Object) that.Description))) 
+            // All six fields are read directly, so an unpopulated field on either side does not
+            // throw out of Equals.
+            if (!(CompareBaseTypes( (Object) this.descriptionField , (Object) that.descriptionField))) 
             { 
                 return false;
             }
-            if (!(CompareBaseTypes( (Object) this.Subject , (Object) that.Subject))) 
+            if (!(CompareBaseTypes( (Object) this.subjectField , (Object) that.subjectField))) 
             { 
                 return false;
             }
-            if (!(CompareBaseTypes( (Object) this.Dnslist , (Object) that.Dnslist))) 
+            if (!(CompareBaseTypes( (Object) this.dnslistField , (Object) that.dnslistField))) 
             { 
                 return false;
             }
-            if (!(CompareBaseTypes( (Object) this.Iplist , (Object) that.Iplist))) 
+            if (!(CompareBaseTypes( (Object) this.iplistField , (Object) that.iplistField))) 
             { 
                 return false;
             }
-            if (!(CompareBaseTypes( (Object) this.Trusted , (Object) that.Trusted))) 
+            if (!(CompareBaseTypes( (Object) this.trustedField , (Object) that.trustedField))) 
             { 
                 return false;
             }
-            if (!(CompareBaseTypes( (Object) this.PemText , (Object) that.PemText))) 
+            if (!(CompareBaseTypes( (Object) this.pem_textField , (Object) that.pem_textField))) 
             { 
                 return false;
             }
