@@ -426,51 +426,51 @@ namespace PelreRix.WS.V1
         }
 
         NsCompleteSetupNetconfig castobject = (NsCompleteSetupNetconfig)thatobject;
-        // Each comparison reads through the public getters, so Equals throws MissingFieldException
-        // if either object lacks any of the eleven fields, instead of returning false.
-        if (!this.CompareBaseTypes((object)Name, (object)castobject.Name))
+        // Each comparison reads the backing fields, so Equals does not throw if either object lacks
+        // any of the eleven fields.
+        if (!this.CompareBaseTypes((object)nameField, (object)castobject.nameField))
         {
              return false;
         }
-        if (!this.CompareBaseTypes(DiscoveryIp, castobject.DiscoveryIp))
+        if (!this.CompareBaseTypes(discovery_ipField, castobject.discovery_ipField))
         {
              return false;
         }
-        if (!this.CompareBaseTypes(DiscoveryNetmask, castobject.DiscoveryNetmask))
+        if (!this.CompareBaseTypes(discovery_netmaskField, castobject.discovery_netmaskField))
         {
              return false;
         }
-        if (!this.CompareBaseTypes(MgmtIp, castobject.MgmtIp))
+        if (!this.CompareBaseTypes(mgmt_ipField, castobject.mgmt_ipField))
         {
              return false;
         }
-        if (!this.CompareBaseTypes(SecondaryMgmtIp, castobject.SecondaryMgmtIp))
+        if (!this.CompareBaseTypes(secondary_mgmt_ipField, castobject.secondary_mgmt_ipField))
         {
              return false;
         }
-        if (!this.CompareBaseTypes(MgmtNetmask, castobject.MgmtNetmask))
+        if (!this.CompareBaseTypes(mgmt_netmaskField, castobject.mgmt_netmaskField))
         {
              return false;
         }
-        if (!this.CompareBaseTypes((object)IscsiAutomaticConnectionMethod, (object)castobject.IscsiAutomaticConnectionMethod))
+        if (!this.CompareBaseTypes((object)iscsi_automatic_connection_methodField, (object)castobject.iscsi_automatic_connection_methodField))
         {
              return false;
         }
-        if (!this.CompareBaseTypes((object)IscsiConnectionRebalancing, (object)castobject.IscsiConnectionRebalancing))
+        if (!this.CompareBaseTypes((object)iscsi_connection_rebalancingField, (object)castobject.iscsi_connection_rebalancingField))
         {
              return false;
         }
         // List fields go through CompareListType rather than CompareBaseTypes so their elements
         // are compared, not the list references.
-        if (!this.CompareListType<NsRoute>(RouteList, castobject.RouteList))
+        if (!this.CompareListType<NsRoute>(route_listField, castobject.route_listField))
         {
              return false;
         }
-        if (!this.CompareListType<NsSubnet>(SubnetList, castobject.SubnetList))
+        if (!this.CompareListType<NsSubnet>(subnet_listField, castobject.subnet_listField))
         {
              return false;
         }
-        if (!this.CompareListType<NsArrayNet>(ArrayList, castobject.ArrayList))
+        if (!this.CompareListType<NsArrayNet>(array_listField, castobject.array_listField))
         {
              return false;
         }
@@ -478,8 +478,7 @@ namespace PelreRix.WS.V1
     }
 
     /// <summary>
-    /// Reads the backing fields directly, so hashing never throws on unpopulated fields, unlike
-    /// Equals.
+    /// Reads the backing fields directly, so hashing never throws on unpopulated fields.
     /// </summary>
     public override int GetHashCode()
     {
