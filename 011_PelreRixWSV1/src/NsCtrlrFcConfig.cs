@@ -133,13 +133,12 @@ namespace PelreRix.WS.V1
         }
 
         NsCtrlrFcConfig castobject = (NsCtrlrFcConfig)thatobject;
-        // Getters are used, so Equals throws if either object lacks either list instead of
-        // returning false.
-        if (!this.CompareListType<NsFcPortInfo>(FcPortList, castobject.FcPortList))
+        // The backing fields are read, so Equals does not throw if either object lacks either list.
+        if (!this.CompareListType<NsFcPortInfo>(fc_port_listField, castobject.fc_port_listField))
         {
              return false;
         }
-        if (!this.CompareListType<NsFcInterfaceInfo>(FcInterfaceList, castobject.FcInterfaceList))
+        if (!this.CompareListType<NsFcInterfaceInfo>(fc_interface_listField, castobject.fc_interface_listField))
         {
              return false;
         }
