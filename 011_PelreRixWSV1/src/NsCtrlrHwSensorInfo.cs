@@ -254,31 +254,31 @@ namespace PelreRix.WS.V1
         }
 
         NsCtrlrHwSensorInfo castobject = (NsCtrlrHwSensorInfo)thatobject;
-        // Reading through the getters means Equals throws if either object lacks any of the six
-        // fields.
-        if (!this.CompareBaseTypes(Name, castobject.Name))
+        // Reading the backing fields means Equals does not throw if either object lacks any of the
+        // six fields.
+        if (!this.CompareBaseTypes(nameField, castobject.nameField))
         {
              return false;
         }
-        if (!this.CompareBaseTypes(DisplayName, castobject.DisplayName))
+        if (!this.CompareBaseTypes(display_nameField, castobject.display_nameField))
         {
              return false;
         }
-        if (!this.CompareBaseTypes(Location, castobject.Location))
+        if (!this.CompareBaseTypes(locationField, castobject.locationField))
         {
              return false;
         }
         // Nullables are cast to object so an unset value boxes to null and two unset values
         // compare as a match.
-        if (!this.CompareBaseTypes((object)CtrlrOwner, (object)castobject.CtrlrOwner))
+        if (!this.CompareBaseTypes((object)ctrlr_ownerField, (object)castobject.ctrlr_ownerField))
         {
              return false;
         }
-        if (!this.CompareBaseTypes((object)State, (object)castobject.State))
+        if (!this.CompareBaseTypes((object)stateField, (object)castobject.stateField))
         {
              return false;
         }
-        if (!this.CompareBaseTypes((object)CurrentReading, (object)castobject.CurrentReading))
+        if (!this.CompareBaseTypes((object)current_readingField, (object)castobject.current_readingField))
         {
              return false;
         }
