@@ -158,17 +158,18 @@ namespace PelreRix.WS.V1
         }
 
         NsCtrlrNvmeCard castobject = (NsCtrlrNvmeCard)thatobject;
-        // Getters are used, so Equals throws if either object lacks serial_number, size or state.
-        if (!this.CompareBaseTypes(SerialNumber, castobject.SerialNumber))
+        // The backing fields are read, so Equals does not throw if either object lacks
+        // serial_number, size or state.
+        if (!this.CompareBaseTypes(serial_numberField, castobject.serial_numberField))
         {
              return false;
         }
         // Cast to object so an unset size boxes to null and two unset sizes compare as a match.
-        if (!this.CompareBaseTypes((object)Size, (object)castobject.Size))
+        if (!this.CompareBaseTypes((object)sizeField, (object)castobject.sizeField))
         {
              return false;
         }
-        if (!this.CompareBaseTypes((object)State, (object)castobject.State))
+        if (!this.CompareBaseTypes((object)stateField, (object)castobject.stateField))
         {
              return false;
         }
