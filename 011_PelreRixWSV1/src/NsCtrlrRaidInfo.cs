@@ -174,9 +174,8 @@ namespace PelreRix.WS.V1
 
 
          /// <summary>
-         /// Compares through the public getters, so comparing an object that has an unpopulated
-         /// field throws MissingFieldException instead of returning false. The exact type check
-         /// means a subclass instance never equals a base instance.
+         /// Compares the backing fields, so comparing an object that has an unpopulated field does
+         /// not throw. The exact type check means a subclass instance never equals a base instance.
          /// </summary>
          public override Boolean Equals(Object thatobject)
          {
@@ -188,13 +187,11 @@ namespace PelreRix.WS.V1
              NsCtrlrRaidInfo thatobj = (NsCtrlrRaidInfo)thatobject;
         
              // Fields are compared in declaration order and the first mismatch returns at once.
-             // Later getters are not reached, so an unpopulated later field does not throw in that
-             // case.
-             if (!CompareBaseTypes(RaidId, thatobj.RaidId)) return false;
-             if (!CompareBaseTypes(RaidType, thatobj.RaidType)) return false;
-             if (!CompareBaseTypes(MaxCopies, thatobj.MaxCopies)) return false;
-             if (!CompareBaseTypes(CurCopies, thatobj.CurCopies)) return false;
-             if (!CompareBaseTypes(IsResyncing, thatobj.IsResyncing)) return false;
+             if (!CompareBaseTypes(raid_idField, thatobj.raid_idField)) return false;
+             if (!CompareBaseTypes(raid_typeField, thatobj.raid_typeField)) return false;
+             if (!CompareBaseTypes(max_copiesField, thatobj.max_copiesField)) return false;
+             if (!CompareBaseTypes(cur_copiesField, thatobj.cur_copiesField)) return false;
+             if (!CompareBaseTypes(is_resyncingField, thatobj.is_resyncingField)) return false;
 
              return true;
          }
