@@ -280,9 +280,8 @@ namespace PelreRix.WS.V1
 
 
          /// <summary>
-         /// Uses the getters, so an unpopulated field in either object throws MissingFieldException
-         /// rather than making the objects unequal. Scalars are checked before the list, and the
-         /// first mismatch stops the comparison.
+         /// Uses the backing fields, so an unpopulated field in either object does not throw.
+         /// Scalars are checked before the list, and the first mismatch stops the comparison.
          /// </summary>
          public override Boolean Equals(Object thatobject)
          {
@@ -293,17 +292,17 @@ namespace PelreRix.WS.V1
  
              NsDiscoveredGroupInfo thatobj = (NsDiscoveredGroupInfo)thatobject;
         
-             if (!CompareBaseTypes(Id, thatobj.Id)) return false;
-             if (!CompareBaseTypes(Name, thatobj.Name)) return false;
-             if (!CompareBaseTypes(VersionCurrent, thatobj.VersionCurrent)) return false;
-             if (!CompareBaseTypes(CountOfMembers, thatobj.CountOfMembers)) return false;
-             if (!CompareBaseTypes(ManagementIp, thatobj.ManagementIp)) return false;
-             if (!CompareBaseTypes(DiscoveryIp, thatobj.DiscoveryIp)) return false;
-             if (!CompareBaseTypes(IscsiEnabled, thatobj.IscsiEnabled)) return false;
-             if (!CompareBaseTypes(FcEnabled, thatobj.FcEnabled)) return false;
+             if (!CompareBaseTypes(idField, thatobj.idField)) return false;
+             if (!CompareBaseTypes(nameField, thatobj.nameField)) return false;
+             if (!CompareBaseTypes(version_currentField, thatobj.version_currentField)) return false;
+             if (!CompareBaseTypes(count_of_membersField, thatobj.count_of_membersField)) return false;
+             if (!CompareBaseTypes(management_ipField, thatobj.management_ipField)) return false;
+             if (!CompareBaseTypes(discovery_ipField, thatobj.discovery_ipField)) return false;
+             if (!CompareBaseTypes(iscsi_enabledField, thatobj.iscsi_enabledField)) return false;
+             if (!CompareBaseTypes(fc_enabledField, thatobj.fc_enabledField)) return false;
              // The member list goes through CompareListType rather than CompareBaseTypes, so its
              // contents are compared by that helper rather than by list reference.
-             if (!this.CompareListType(ArrayMemberList, thatobj.ArrayMemberList)) return false;
+             if (!this.CompareListType(array_member_listField, thatobj.array_member_listField)) return false;
 
              return true;
          }
