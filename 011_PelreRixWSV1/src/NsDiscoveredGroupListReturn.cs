@@ -65,7 +65,7 @@ namespace PelreRix.WS.V1
 
 
          /// <summary>
-         /// Throws if either side's list is unpopulated, because the getter is used. Otherwise the
+         /// Reads the backing field, so an unpopulated list on either side does not throw. The
          /// lists are compared through CompareListType.
          /// </summary>
          public override Boolean Equals(Object thatobject)
@@ -77,7 +77,7 @@ namespace PelreRix.WS.V1
  
              NsDiscoveredGroupListReturn thatobj = (NsDiscoveredGroupListReturn)thatobject;
         
-             if (!this.CompareListType(DiscoveredGroupList, thatobj.DiscoveredGroupList)) return false;
+             if (!this.CompareListType(discovered_group_listField, thatobj.discovered_group_listField)) return false;
 
              return true;
          }
