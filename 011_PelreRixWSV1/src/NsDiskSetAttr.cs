@@ -445,56 +445,55 @@ namespace PelreRix.WS.V1 {
 			// runtime type.
 			NsDiskSetAttr thatNsDiskSetAttr = ((NsDiskSetAttr)(thatobject));
 
-			// The comparisons go through the property getters, not the fields. If either object
-			// has a field that is not populated, Equals throws MissingFieldException instead of
-			// returning false.
-			if (! CompareBaseTypes(this.Driveset, thatNsDiskSetAttr.Driveset)) {
+			// The comparisons read the backing fields, not the property getters, so an unpopulated
+			// field on either object does not throw.
+			if (! CompareBaseTypes(this.drivesetField, thatNsDiskSetAttr.drivesetField)) {
 				return false;
 			}
-			if (! CompareBaseTypes(this.SwState, thatNsDiskSetAttr.SwState)) {
+			if (! CompareBaseTypes(this.sw_stateField, thatNsDiskSetAttr.sw_stateField)) {
 				return false;
 			}
-			if (! CompareBaseTypes(this.IsFlashShelf, thatNsDiskSetAttr.IsFlashShelf)) {
+			if (! CompareBaseTypes(this.is_flash_shelfField, thatNsDiskSetAttr.is_flash_shelfField)) {
 				return false;
 			}
-			if (! CompareBaseTypes(this.IsCapacityValid, thatNsDiskSetAttr.IsCapacityValid)) {
+			if (! CompareBaseTypes(this.is_capacity_validField, thatNsDiskSetAttr.is_capacity_validField)) {
 				return false;
 			}
-			if (! CompareBaseTypes(this.UsableCapacity, thatNsDiskSetAttr.UsableCapacity)) {
+			if (! CompareBaseTypes(this.usable_capacityField, thatNsDiskSetAttr.usable_capacityField)) {
 				return false;
 			}
-			if (! CompareBaseTypes(this.RawCapacity, thatNsDiskSetAttr.RawCapacity)) {
+			if (! CompareBaseTypes(this.raw_capacityField, thatNsDiskSetAttr.raw_capacityField)) {
 				return false;
 			}
-			if (! CompareBaseTypes(this.UsableCacheCapacity, thatNsDiskSetAttr.UsableCacheCapacity)) {
+			if (! CompareBaseTypes(this.usable_cache_capacityField, thatNsDiskSetAttr.usable_cache_capacityField)) {
 				return false;
 			}
-			if (! CompareBaseTypes(this.RawCacheCapacity, thatNsDiskSetAttr.RawCacheCapacity)) {
+			if (! CompareBaseTypes(this.raw_cache_capacityField, thatNsDiskSetAttr.raw_cache_capacityField)) {
 				return false;
 			}
-			if (! CompareBaseTypes(this.AveMbPs, thatNsDiskSetAttr.AveMbPs)) {
+			if (! CompareBaseTypes(this.ave_mb_psField, thatNsDiskSetAttr.ave_mb_psField)) {
 				return false;
 			}
-			if (! CompareBaseTypes(this.AveSegmentPs, thatNsDiskSetAttr.AveSegmentPs)) {
+			if (! CompareBaseTypes(this.ave_segment_psField, thatNsDiskSetAttr.ave_segment_psField)) {
 				return false;
 			}
-			if (! CompareBaseTypes(this.AveTtc, thatNsDiskSetAttr.AveTtc)) {
+			if (! CompareBaseTypes(this.ave_ttcField, thatNsDiskSetAttr.ave_ttcField)) {
 				return false;
 			}
-			if (! CompareBaseTypes(this.PctCompletion, thatNsDiskSetAttr.PctCompletion)) {
+			if (! CompareBaseTypes(this.pct_completionField, thatNsDiskSetAttr.pct_completionField)) {
 				return false;
 			}
-			if (! CompareBaseTypes(this.PauseState, thatNsDiskSetAttr.PauseState)) {
+			if (! CompareBaseTypes(this.pause_stateField, thatNsDiskSetAttr.pause_stateField)) {
 				return false;
 			}
 
 			// Reached only when all thirteen properties matched, in declaration order. The first
-			// mismatch returns early, so later getters are not evaluated.
+			// mismatch returns early.
 			return true;
 		}
 
 		/// <summary>
-		/// The hash reads the backing fields directly, so unlike Equals it never throws for
+		/// The hash reads the backing fields directly, so like Equals it never throws for
 		/// unpopulated fields. It covers the same thirteen values that Equals compares, in the same
 		/// order, so objects that are equal by value produce the same hash.
 		/// </summary>
