@@ -286,30 +286,30 @@ namespace PelreRix.WS.V1 {
 
 			NsDiskSmartAttribute thatNsDiskSmartAttribute = ((NsDiskSmartAttribute)(thatobject));
 
-			// The comparison reads through the getters, so a field that is unpopulated on either
-			// side makes Equals throw MissingFieldException rather than return false.
-			if (! CompareBaseTypes(this.Name, thatNsDiskSmartAttribute.Name)) {
+			// The comparison reads the backing fields, so a field that is unpopulated on either
+			// side does not make Equals throw.
+			if (! CompareBaseTypes(this.nameField, thatNsDiskSmartAttribute.nameField)) {
 				return false;
 			}
-			if (! CompareBaseTypes(this.SmartId, thatNsDiskSmartAttribute.SmartId)) {
+			if (! CompareBaseTypes(this.smart_idField, thatNsDiskSmartAttribute.smart_idField)) {
 				return false;
 			}
-			if (! CompareBaseTypes(this.CurValue, thatNsDiskSmartAttribute.CurValue)) {
+			if (! CompareBaseTypes(this.cur_valueField, thatNsDiskSmartAttribute.cur_valueField)) {
 				return false;
 			}
-			if (! CompareBaseTypes(this.WorstValue, thatNsDiskSmartAttribute.WorstValue)) {
+			if (! CompareBaseTypes(this.worst_valueField, thatNsDiskSmartAttribute.worst_valueField)) {
 				return false;
 			}
-			if (! CompareBaseTypes(this.Threshold, thatNsDiskSmartAttribute.Threshold)) {
+			if (! CompareBaseTypes(this.thresholdField, thatNsDiskSmartAttribute.thresholdField)) {
 				return false;
 			}
-			if (! CompareBaseTypes(this.Flags, thatNsDiskSmartAttribute.Flags)) {
+			if (! CompareBaseTypes(this.flagsField, thatNsDiskSmartAttribute.flagsField)) {
 				return false;
 			}
-			if (! CompareBaseTypes(this.RawValue, thatNsDiskSmartAttribute.RawValue)) {
+			if (! CompareBaseTypes(this.raw_valueField, thatNsDiskSmartAttribute.raw_valueField)) {
 				return false;
 			}
-			if (! CompareBaseTypes(this.LastUpdatedEpochSecs, thatNsDiskSmartAttribute.LastUpdatedEpochSecs)) {
+			if (! CompareBaseTypes(this.last_updated_epoch_secsField, thatNsDiskSmartAttribute.last_updated_epoch_secsField)) {
 				return false;
 			}
 
