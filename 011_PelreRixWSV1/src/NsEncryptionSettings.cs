@@ -151,8 +151,8 @@ namespace PelreRix.WS.V1 {
         protected Nullable<NsEncryptionKeyManager> encryption_key_managerField;
 
         /// <summary>
-        /// Compares through the public properties, so comparing a record with an unpopulated field
-        /// throws MissingFieldException instead of returning false.
+        /// Compares the backing fields, so comparing a record with an unpopulated field does not
+        /// throw.
         /// </summary>
         public override Boolean Equals(object thatobject){
             // Requires the exact runtime type, so a subclass instance never equals a base instance
@@ -161,30 +161,29 @@ namespace PelreRix.WS.V1 {
                 return false;
             }
             NsEncryptionSettings that = (NsEncryptionSettings)thatobject;
-            if (!CompareBaseTypes(this.MasterKeySet, that.MasterKeySet)){
+            if (!CompareBaseTypes(this.master_key_setField, that.master_key_setField)){
                 return false;
             }
-            if (!CompareBaseTypes(this.Mode, that.Mode)){
+            if (!CompareBaseTypes(this.modeField, that.modeField)){
                 return false;
             }
-            if (!CompareBaseTypes(this.Scope, that.Scope)){
+            if (!CompareBaseTypes(this.scopeField, that.scopeField)){
                 return false;
             }
-            if (!CompareBaseTypes(this.Cipher, that.Cipher)){
+            if (!CompareBaseTypes(this.cipherField, that.cipherField)){
                 return false;
             }
-            if (!CompareBaseTypes(this.EncryptionActive, that.EncryptionActive)){
+            if (!CompareBaseTypes(this.encryption_activeField, that.encryption_activeField)){
                 return false;
             }
-            if (!CompareBaseTypes(this.EncryptionKeyManager, that.EncryptionKeyManager)){
+            if (!CompareBaseTypes(this.encryption_key_managerField, that.encryption_key_managerField)){
                 return false;
             }
             return true;
         }
 
         /// <summary>
-        /// Hashes the raw fields without the populated check, so it never throws, unlike Equals,
-        /// which reads through the getters.
+        /// Hashes the raw fields without the populated check, so it never throws.
         /// </summary>
         public override int GetHashCode() {
             return new { this.master_key_setField, this.modeField, this.scopeField, this.cipherField, this.encryption_activeField, this.encryption_key_managerField}.GetHashCode();
