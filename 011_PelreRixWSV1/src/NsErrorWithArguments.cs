@@ -82,29 +82,28 @@ namespace PelreRix.WS.V1 {
         protected String textField;
 
         /// <summary>
-        /// Reading Code, Severity and Text through their getters throws if either side has one
-        /// unpopulated.
+        /// Reading Code, Severity and Text from their backing fields does not throw if either side
+        /// has one unpopulated.
         /// </summary>
         public override Boolean Equals(object thatobject){
             if(thatobject == null || GetType() != thatobject.GetType()) {
                 return false;
             }
             NsErrorWithArguments that = (NsErrorWithArguments)thatobject;
-            if (!CompareBaseTypes(this.Code, that.Code)){
+            if (!CompareBaseTypes(this.codeField, that.codeField)){
                 return false;
             }
-            if (!CompareBaseTypes(this.Severity, that.Severity)){
+            if (!CompareBaseTypes(this.severityField, that.severityField)){
                 return false;
             }
-            if (!CompareBaseTypes(this.Text, that.Text)){
+            if (!CompareBaseTypes(this.textField, that.textField)){
                 return false;
             }
             return true;
         }
 
         /// <summary>
-        /// Built from the raw fields, so it works on records with unpopulated fields, where Equals
-        /// throws.
+        /// Built from the raw fields, so it works on records with unpopulated fields.
         /// </summary>
         public override int GetHashCode() {
             return new { this.codeField, this.severityField, this.textField}.GetHashCode();
