@@ -44,7 +44,7 @@ namespace PelreRix.WS.V1 {
                 return false;
             }
             NsEulaReturn that = (NsEulaReturn)thatobject;
-            if (!CompareBaseTypes(this.Eula, that.Eula)){
+            if (!CompareBaseTypes(this.eulaField, that.eulaField)){
                 return false;
             }
             return true;
