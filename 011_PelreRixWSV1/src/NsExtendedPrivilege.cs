@@ -81,21 +81,21 @@ namespace PelreRix.WS.V1 {
         protected Nullable<bool> allowField;
 
         /// <summary>
-        /// All three getters are used, so an unpopulated field on either side throws instead of
-        /// giving false.
+        /// All three fields are read directly, so an unpopulated field on either side does not
+        /// throw.
         /// </summary>
         public override Boolean Equals(object thatobject){
             if(thatobject == null || GetType() != thatobject.GetType()) {
                 return false;
             }
             NsExtendedPrivilege that = (NsExtendedPrivilege)thatobject;
-            if (!CompareBaseTypes(this.ObjectType, that.ObjectType)){
+            if (!CompareBaseTypes(this.object_typeField, that.object_typeField)){
                 return false;
             }
-            if (!CompareBaseTypes(this.Operation, that.Operation)){
+            if (!CompareBaseTypes(this.operationField, that.operationField)){
                 return false;
             }
-            if (!CompareBaseTypes(this.Allow, that.Allow)){
+            if (!CompareBaseTypes(this.allowField, that.allowField)){
                 return false;
             }
             return true;
