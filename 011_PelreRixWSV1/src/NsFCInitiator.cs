@@ -103,8 +103,8 @@ namespace PelreRix.WS.V1 {
 
 
 		/// <summary>
-		/// Equality reads through the property getters, so comparing objects with an unpopulated
-		/// field throws MissingFieldException instead of returning false.
+		/// Equality reads the backing fields, so comparing objects with an unpopulated field does
+		/// not throw.
 		/// </summary>
 		public override bool Equals(object thatobject) {
 
@@ -117,19 +117,19 @@ namespace PelreRix.WS.V1 {
 			// safe because of the GetType check
 			NsFCInitiator that = (NsFCInitiator) thatobject;
 
-			if(!CompareBaseTypes(this.Id, that.Id)){
+			if(!CompareBaseTypes(this.idField, that.idField)){
 				return false;
 			}
 
-			if(!CompareBaseTypes(this.InitiatorId, that.InitiatorId)){
+			if(!CompareBaseTypes(this.initiator_idField, that.initiator_idField)){
 				return false;
 			}
 
-			if(!CompareBaseTypes(this.Wwpn, that.Wwpn)){
+			if(!CompareBaseTypes(this.wwpnField, that.wwpnField)){
 				return false;
 			}
 
-			if(!CompareBaseTypes(this.Alias, that.Alias)){
+			if(!CompareBaseTypes(this.aliasField, that.aliasField)){
 				return false;
 			}
 
@@ -138,7 +138,7 @@ namespace PelreRix.WS.V1 {
 
 		/// <summary>
 		/// Hashes the raw fields without checking whether they are populated, which keeps hashing
-		/// from throwing where Equals would.
+		/// from throwing.
 		/// </summary>
 		public override int GetHashCode() {
 			return new {
