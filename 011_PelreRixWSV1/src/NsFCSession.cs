@@ -548,53 +548,52 @@ namespace PelreRix.WS.V1
                 return false;
             }
 
-            // Every comparison below reads through the public getters. Equals therefore throws
-            // MissingFieldException if either object lacks any of the eighteen fields, so both
-            // sides must be fully populated before they are compared.
+            // Every comparison below reads the backing fields, so Equals does not throw if either
+            // object lacks any of the eighteen fields.
             NsFCSession that = (NsFCSession)thatobject;
 
             //Start of section that requires attention after schema update
 
-            if (!CompareBaseTypes(this.Id, that.Id)) return false;
+            if (!CompareBaseTypes(this.idField, that.idField)) return false;
 
             // The fields are compared in declaration order, and the method returns false at the
             // first mismatch.
-            if (!CompareBaseTypes(this.SessionId, that.SessionId)) return false;
+            if (!CompareBaseTypes(this.session_idField, that.session_idField)) return false;
 
-            if (!CompareBaseTypes(this.Alua, that.Alua)) return false;
+            if (!CompareBaseTypes(this.aluaField, that.aluaField)) return false;
 
-            if (!CompareBaseTypes(this.PrKey, that.PrKey)) return false;
+            if (!CompareBaseTypes(this.pr_keyField, that.pr_keyField)) return false;
 
-            if (!CompareBaseTypes(this.InitiatorAlias, that.InitiatorAlias)) return false;
+            if (!CompareBaseTypes(this.initiator_aliasField, that.initiator_aliasField)) return false;
 
-            if (!CompareBaseTypes(this.InitiatorWwpn, that.InitiatorWwpn)) return false;
+            if (!CompareBaseTypes(this.initiator_wwpnField, that.initiator_wwpnField)) return false;
 
-            if (!CompareBaseTypes(this.InitiatorWwnn, that.InitiatorWwnn)) return false;
+            if (!CompareBaseTypes(this.initiator_wwnnField, that.initiator_wwnnField)) return false;
 
-            if (!CompareBaseTypes(this.InitiatorSwitchName, that.InitiatorSwitchName)) return false;
+            if (!CompareBaseTypes(this.initiator_switch_nameField, that.initiator_switch_nameField)) return false;
 
-            if (!CompareBaseTypes(this.InitiatorSwitchPort, that.InitiatorSwitchPort)) return false;
+            if (!CompareBaseTypes(this.initiator_switch_portField, that.initiator_switch_portField)) return false;
 
-            if (!CompareBaseTypes(this.InitiatorSymbolicPortname, that.InitiatorSymbolicPortname)) return false;
+            if (!CompareBaseTypes(this.initiator_symbolic_portnameField, that.initiator_symbolic_portnameField)) return false;
 
-            if (!CompareBaseTypes(this.InitiatorSymbolicNodename, that.InitiatorSymbolicNodename)) return false;
+            if (!CompareBaseTypes(this.initiator_symbolic_nodenameField, that.initiator_symbolic_nodenameField)) return false;
 
-            if (!CompareBaseTypes(this.InitiatorFcid, that.InitiatorFcid)) return false;
+            if (!CompareBaseTypes(this.initiator_fcidField, that.initiator_fcidField)) return false;
 
-            if (!CompareBaseTypes(this.TargetPortArrayName, that.TargetPortArrayName)) return false;
+            if (!CompareBaseTypes(this.target_port_array_nameField, that.target_port_array_nameField)) return false;
 
-            if (!CompareBaseTypes(this.TargetPortCtrlrId, that.TargetPortCtrlrId)) return false;
+            if (!CompareBaseTypes(this.target_port_ctrlr_idField, that.target_port_ctrlr_idField)) return false;
 
-            if (!CompareBaseTypes(this.TargetPortInterfaceName, that.TargetPortInterfaceName)) return false;
+            if (!CompareBaseTypes(this.target_port_interface_nameField, that.target_port_interface_nameField)) return false;
 
-            if (!CompareBaseTypes(this.TargetWwnn, that.TargetWwnn)) return false;
+            if (!CompareBaseTypes(this.target_wwnnField, that.target_wwnnField)) return false;
 
-            if (!CompareBaseTypes(this.TargetWwpn, that.TargetWwpn)) return false;
+            if (!CompareBaseTypes(this.target_wwpnField, that.target_wwpnField)) return false;
 
             // Adding a field to the schema means adding a comparison here and a member to
             // GetHashCode. Otherwise two records that differ only in the new field would compare
             // equal.
-            if (!CompareBaseTypes(this.TargetFcid, that.TargetFcid)) return false;
+            if (!CompareBaseTypes(this.target_fcidField, that.target_fcidField)) return false;
             //End of section that requires attention after schema update
 
 
