@@ -86,15 +86,15 @@ namespace PelreRix.WS.V1 {
                 return false;
             }
             NsFcConfigRegenerateReturn that = (NsFcConfigRegenerateReturn)thatobject;
-            // Lists are compared with CompareListType rather than CompareBaseTypes; both list
-            // getters must be populated or this throws.
-            if (!CompareListType<NsArrayFcConfig>(this.ArrayList,that.ArrayList)){
+            // Lists are compared with CompareListType rather than CompareBaseTypes; the fields are
+            // read, so an unpopulated list does not throw.
+            if (!CompareListType<NsArrayFcConfig>(this.array_listField,that.array_listField)){
                 return false;
             }
-            if (!CompareBaseTypes(this.GroupLeaderArray, that.GroupLeaderArray)){
+            if (!CompareBaseTypes(this.group_leader_arrayField, that.group_leader_arrayField)){
                 return false;
             }
-            if (!CompareBaseTypes(this.Id, that.Id)){
+            if (!CompareBaseTypes(this.idField, that.idField)){
                 return false;
             }
             return true;
