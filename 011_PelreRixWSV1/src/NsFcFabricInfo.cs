@@ -163,40 +163,40 @@ namespace PelreRix.WS.V1 {
 
         /// <summary>
         /// The seven fields are checked in declaration order and the first mismatch returns false.
-        /// Any unpopulated field on either side makes this throw.
+        /// An unpopulated field on either side does not make this throw.
         /// </summary>
         public override Boolean Equals(object thatobject){
             if(thatobject == null || GetType() != thatobject.GetType()) {
                 return false;
             }
             NsFcFabricInfo that = (NsFcFabricInfo)thatobject;
-            if (!CompareBaseTypes(this.FabricSwitchName, that.FabricSwitchName)){
+            if (!CompareBaseTypes(this.fabric_switch_nameField, that.fabric_switch_nameField)){
                 return false;
             }
-            if (!CompareBaseTypes(this.FabricSwitchPort, that.FabricSwitchPort)){
+            if (!CompareBaseTypes(this.fabric_switch_portField, that.fabric_switch_portField)){
                 return false;
             }
-            if (!CompareBaseTypes(this.FabricSwitchWwnn, that.FabricSwitchWwnn)){
+            if (!CompareBaseTypes(this.fabric_switch_wwnnField, that.fabric_switch_wwnnField)){
                 return false;
             }
-            if (!CompareBaseTypes(this.FabricSwitchWwpn, that.FabricSwitchWwpn)){
+            if (!CompareBaseTypes(this.fabric_switch_wwpnField, that.fabric_switch_wwpnField)){
                 return false;
             }
-            if (!CompareBaseTypes(this.FabricWwn, that.FabricWwn)){
+            if (!CompareBaseTypes(this.fabric_wwnField, that.fabric_wwnField)){
                 return false;
             }
-            if (!CompareBaseTypes(this.FcId, that.FcId)){
+            if (!CompareBaseTypes(this.fc_idField, that.fc_idField)){
                 return false;
             }
-            if (!CompareBaseTypes(this.LoggedIn, that.LoggedIn)){
+            if (!CompareBaseTypes(this.logged_inField, that.logged_inField)){
                 return false;
             }
             return true;
         }
 
         /// <summary>
-        /// Hashes the raw fields, ignoring populated state, so two records equal under Equals give
-        /// equal hashes only while both have the same populated fields.
+        /// Hashes the raw fields, ignoring populated state as Equals does, so two records equal
+        /// under Equals give equal hashes.
         /// </summary>
         public override int GetHashCode() {
             return new { this.fabric_switch_nameField, this.fabric_switch_portField, this.fabric_switch_wwnnField, this.fabric_switch_wwpnField, this.fabric_wwnField, this.fc_idField, this.logged_inField}.GetHashCode();
