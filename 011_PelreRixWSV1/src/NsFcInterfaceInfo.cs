@@ -163,8 +163,8 @@ namespace PelreRix.WS.V1 {
 
 
 		/// <summary>
-		/// Equality goes through the getters, so any unpopulated field on either side makes this
-		/// throw MissingFieldException instead of returning false.
+		/// Equality reads the backing fields, so an unpopulated field on either side does not make
+		/// this throw.
 		/// </summary>
 		public override bool Equals(object thatobject) {
 
@@ -177,33 +177,33 @@ namespace PelreRix.WS.V1 {
 			// safe because of the GetType check
 			NsFcInterfaceInfo that = (NsFcInterfaceInfo) thatobject;
 
-			if(!CompareBaseTypes(this.Name, that.Name)){
+			if(!CompareBaseTypes(this.nameField, that.nameField)){
 				return false;
 			}
 
-			if(!CompareBaseTypes(this.Wwnn, that.Wwnn)){
+			if(!CompareBaseTypes(this.wwnnField, that.wwnnField)){
 				return false;
 			}
 
-			if(!CompareBaseTypes(this.Wwpn, that.Wwpn)){
+			if(!CompareBaseTypes(this.wwpnField, that.wwpnField)){
 				return false;
 			}
 
 			// Nullable values are compared through CompareBaseTypes, so a null online value has to
 			// be handled by that helper.
-			if(!CompareBaseTypes(this.Online, that.Online)){
+			if(!CompareBaseTypes(this.onlineField, that.onlineField)){
 				return false;
 			}
 
-			if(!CompareBaseTypes(this.BusLocation, that.BusLocation)){
+			if(!CompareBaseTypes(this.bus_locationField, that.bus_locationField)){
 				return false;
 			}
 
-			if(!CompareBaseTypes(this.Slot, that.Slot)){
+			if(!CompareBaseTypes(this.slotField, that.slotField)){
 				return false;
 			}
 
-			if(!CompareBaseTypes(this.Port, that.Port)){
+			if(!CompareBaseTypes(this.portField, that.portField)){
 				return false;
 			}
 
