@@ -59,7 +59,7 @@ namespace PelreRix.WS.V1 {
 
 
 		/// <summary>
-		/// Both getters run, so an unpopulated id or online value throws MissingFieldException.
+		/// Both fields are read directly, so an unpopulated id or online value does not throw.
 		/// </summary>
 		public override bool Equals(object thatobject) {
 
@@ -70,11 +70,11 @@ namespace PelreRix.WS.V1 {
 			// safe because of the GetType check
 			NsFcInterfaceUpdateInfo that = (NsFcInterfaceUpdateInfo) thatobject;
 
-			if(!CompareBaseTypes(this.Id, that.Id)){
+			if(!CompareBaseTypes(this.idField, that.idField)){
 				return false;
 			}
 
-			if(!CompareBaseTypes(this.Online, that.Online)){
+			if(!CompareBaseTypes(this.onlineField, that.onlineField)){
 				return false;
 			}
 
