@@ -102,8 +102,8 @@ namespace PelreRix.WS.V1 {
 
 
 		/// <summary>
-		/// Equality reads every property, so a single unpopulated field on either object makes this
-		/// throw instead of returning false.
+		/// Equality reads every backing field, so a single unpopulated field on either object does
+		/// not make this throw.
 		/// </summary>
 		public override bool Equals(object thatobject) {
 
@@ -115,19 +115,19 @@ namespace PelreRix.WS.V1 {
 			// safe because of the GetType check
 			NsFcLinkInfo that = (NsFcLinkInfo) thatobject;
 
-			if(!CompareBaseTypes(this.LinkSpeed, that.LinkSpeed)){
+			if(!CompareBaseTypes(this.link_speedField, that.link_speedField)){
 				return false;
 			}
 
-			if(!CompareBaseTypes(this.MaxLinkSpeed, that.MaxLinkSpeed)){
+			if(!CompareBaseTypes(this.max_link_speedField, that.max_link_speedField)){
 				return false;
 			}
 
-			if(!CompareBaseTypes(this.LinkStatus, that.LinkStatus)){
+			if(!CompareBaseTypes(this.link_statusField, that.link_statusField)){
 				return false;
 			}
 
-			if(!CompareBaseTypes(this.OperationalStatus, that.OperationalStatus)){
+			if(!CompareBaseTypes(this.operational_statusField, that.operational_statusField)){
 				return false;
 			}
 
@@ -136,7 +136,7 @@ namespace PelreRix.WS.V1 {
 
 		/// <summary>
 		/// Hashing reads the nullable enum fields directly with no populated checks, so it cannot
-		/// throw even where Equals would.
+		/// throw.
 		/// </summary>
 		public override int GetHashCode() {
 			return new {
