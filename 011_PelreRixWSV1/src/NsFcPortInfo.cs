@@ -101,8 +101,7 @@ namespace PelreRix.WS.V1 {
 
 
 		/// <summary>
-		/// Uses the getters, so unpopulated fields throw MissingFieldException instead of comparing
-		/// unequal.
+		/// Uses the backing fields, so unpopulated fields do not throw.
 		/// </summary>
 		public override bool Equals(object thatobject) {
 
@@ -113,19 +112,19 @@ namespace PelreRix.WS.V1 {
 			// safe because of the GetType check
 			NsFcPortInfo that = (NsFcPortInfo) thatobject;
 
-			if(!CompareBaseTypes(this.Name, that.Name)){
+			if(!CompareBaseTypes(this.nameField, that.nameField)){
 				return false;
 			}
 
-			if(!CompareBaseTypes(this.BusLocation, that.BusLocation)){
+			if(!CompareBaseTypes(this.bus_locationField, that.bus_locationField)){
 				return false;
 			}
 
-			if(!CompareBaseTypes(this.Port, that.Port)){
+			if(!CompareBaseTypes(this.portField, that.portField)){
 				return false;
 			}
 
-			if(!CompareBaseTypes(this.Slot, that.Slot)){
+			if(!CompareBaseTypes(this.slotField, that.slotField)){
 				return false;
 			}
 
