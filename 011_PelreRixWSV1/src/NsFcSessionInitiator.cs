@@ -191,8 +191,8 @@ namespace PelreRix.WS.V1
         }
 
         /// <summary>
-        /// Equality goes through the property getters, so comparing an object with any unpopulated
-        /// field throws MissingFieldException instead of returning false.
+        /// Equality reads the backing fields, so comparing an object with any unpopulated field
+        /// does not throw.
         /// </summary>
         public override bool Equals(object thatobject)
         {
@@ -205,35 +205,35 @@ namespace PelreRix.WS.V1
 
             NsFcSessionInitiator objNsFcSessionInitiator = (NsFcSessionInitiator)thatobject;
 
-            if (!CompareBaseTypes(this.InitiatorAlias, objNsFcSessionInitiator.InitiatorAlias))
+            if (!CompareBaseTypes(this.initiator_aliasField, objNsFcSessionInitiator.initiator_aliasField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.InitiatorWwpn, objNsFcSessionInitiator.InitiatorWwpn))
+            if (!CompareBaseTypes(this.initiator_wwpnField, objNsFcSessionInitiator.initiator_wwpnField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.InitiatorWwnn, objNsFcSessionInitiator.InitiatorWwnn))
+            if (!CompareBaseTypes(this.initiator_wwnnField, objNsFcSessionInitiator.initiator_wwnnField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.InitiatorSwitchName, objNsFcSessionInitiator.InitiatorSwitchName))
+            if (!CompareBaseTypes(this.initiator_switch_nameField, objNsFcSessionInitiator.initiator_switch_nameField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.InitiatorSwitchPort, objNsFcSessionInitiator.InitiatorSwitchPort))
+            if (!CompareBaseTypes(this.initiator_switch_portField, objNsFcSessionInitiator.initiator_switch_portField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.InitiatorSymbolicPortname, objNsFcSessionInitiator.InitiatorSymbolicPortname))
+            if (!CompareBaseTypes(this.initiator_symbolic_portnameField, objNsFcSessionInitiator.initiator_symbolic_portnameField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.InitiatorSymbolicNodename, objNsFcSessionInitiator.InitiatorSymbolicNodename))
+            if (!CompareBaseTypes(this.initiator_symbolic_nodenameField, objNsFcSessionInitiator.initiator_symbolic_nodenameField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.InitiatorFcid, objNsFcSessionInitiator.InitiatorFcid))
+            if (!CompareBaseTypes(this.initiator_fcidField, objNsFcSessionInitiator.initiator_fcidField))
             {
                 return false;
             }
@@ -242,7 +242,7 @@ namespace PelreRix.WS.V1
 
         /// <summary>
         /// The hash reads the backing fields directly and ignores populated state, so it never
-        /// throws even where Equals would.
+        /// throws.
         /// </summary>
         public override int GetHashCode()
         {
