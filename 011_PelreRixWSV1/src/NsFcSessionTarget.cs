@@ -144,8 +144,8 @@ namespace PelreRix.WS.V1
         }
 
         /// <summary>
-        /// Each comparison reads through a getter, so an unpopulated field on either side throws
-        /// MissingFieldException rather than giving a mismatch.
+        /// Each comparison reads a backing field, so an unpopulated field on either side does not
+        /// throw.
         /// </summary>
         public override bool Equals(object thatobject)
         {
@@ -156,27 +156,27 @@ namespace PelreRix.WS.V1
 
             NsFcSessionTarget objNsFcSessionTarget = (NsFcSessionTarget)thatobject;
 
-            if (!CompareBaseTypes(this.TargetPortArrayName, objNsFcSessionTarget.TargetPortArrayName))
+            if (!CompareBaseTypes(this.target_port_array_nameField, objNsFcSessionTarget.target_port_array_nameField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.TargetPortCtrlrName, objNsFcSessionTarget.TargetPortCtrlrName))
+            if (!CompareBaseTypes(this.target_port_ctrlr_nameField, objNsFcSessionTarget.target_port_ctrlr_nameField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.TargetPortInterfaceName, objNsFcSessionTarget.TargetPortInterfaceName))
+            if (!CompareBaseTypes(this.target_port_interface_nameField, objNsFcSessionTarget.target_port_interface_nameField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.TargetWwnn, objNsFcSessionTarget.TargetWwnn))
+            if (!CompareBaseTypes(this.target_wwnnField, objNsFcSessionTarget.target_wwnnField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.TargetWwpn, objNsFcSessionTarget.TargetWwpn))
+            if (!CompareBaseTypes(this.target_wwpnField, objNsFcSessionTarget.target_wwpnField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.TargetFcid, objNsFcSessionTarget.TargetFcid))
+            if (!CompareBaseTypes(this.target_fcidField, objNsFcSessionTarget.target_fcidField))
             {
                 return false;
             }
