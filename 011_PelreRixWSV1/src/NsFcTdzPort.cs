@@ -61,8 +61,8 @@ namespace PelreRix.WS.V1
         }
 
         /// <summary>
-        /// Throws MissingFieldException if either side has an unpopulated field, because the
-        /// getters are used.
+        /// Does not throw if either side has an unpopulated field, because the backing fields are
+        /// used.
         /// </summary>
         public override bool Equals(object thatobject)
         {
@@ -73,11 +73,11 @@ namespace PelreRix.WS.V1
 
             NsFcTdzPort objNsFcTdzPort = (NsFcTdzPort)thatobject;
 
-            if (!CompareBaseTypes(this.ArrayName, objNsFcTdzPort.ArrayName))
+            if (!CompareBaseTypes(this.array_nameField, objNsFcTdzPort.array_nameField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.FcName, objNsFcTdzPort.FcName))
+            if (!CompareBaseTypes(this.fc_nameField, objNsFcTdzPort.fc_nameField))
             {
                 return false;
             }
@@ -85,7 +85,7 @@ namespace PelreRix.WS.V1
         }
 
         /// <summary>
-        /// Uses the raw fields, so it never throws, unlike Equals.
+        /// Uses the raw fields, so it never throws.
         /// </summary>
         public override int GetHashCode()
         {
