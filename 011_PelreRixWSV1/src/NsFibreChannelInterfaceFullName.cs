@@ -82,8 +82,8 @@ namespace PelreRix.WS.V1
         }
 
         /// <summary>
-        /// Fields are compared through the getters in declaration order; the first unpopulated
-        /// field hit throws.
+        /// Fields are compared from their backing fields in declaration order; an unpopulated field
+        /// does not throw.
         /// </summary>
         public override bool Equals(object thatobject)
         {
@@ -94,15 +94,15 @@ namespace PelreRix.WS.V1
 
             NsFibreChannelInterfaceFullName objNsFibreChannelInterfaceFullName = (NsFibreChannelInterfaceFullName)thatobject;
 
-            if (!CompareBaseTypes(this.ArrayName, objNsFibreChannelInterfaceFullName.ArrayName))
+            if (!CompareBaseTypes(this.array_nameField, objNsFibreChannelInterfaceFullName.array_nameField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.CtrlrName, objNsFibreChannelInterfaceFullName.CtrlrName))
+            if (!CompareBaseTypes(this.ctrlr_nameField, objNsFibreChannelInterfaceFullName.ctrlr_nameField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.IntfName, objNsFibreChannelInterfaceFullName.IntfName))
+            if (!CompareBaseTypes(this.intf_nameField, objNsFibreChannelInterfaceFullName.intf_nameField))
             {
                 return false;
             }
@@ -111,8 +111,8 @@ namespace PelreRix.WS.V1
 
         public override int GetHashCode()
         {
-            // The hash covers the same three fields as Equals but reads them without the populated
-            // check.
+            // The hash covers the same three fields as Equals and, like it, reads them without the
+            // populated check.
             return new
             {
                 array_nameField,
