@@ -61,8 +61,7 @@ namespace PelreRix.WS.V1
         }
 
         /// <summary>
-        /// Uses the getters, so an unpopulated Name or PoolId makes this throw instead of returning
-        /// false.
+        /// Uses the backing fields, so an unpopulated Name or PoolId does not make this throw.
         /// </summary>
         public override bool Equals(object thatobject)
         {
@@ -73,11 +72,11 @@ namespace PelreRix.WS.V1
 
             NsFolderCreateAttr objNsFolderCreateAttr = (NsFolderCreateAttr)thatobject;
 
-            if (!CompareBaseTypes(this.Name, objNsFolderCreateAttr.Name))
+            if (!CompareBaseTypes(this.nameField, objNsFolderCreateAttr.nameField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.PoolId, objNsFolderCreateAttr.PoolId))
+            if (!CompareBaseTypes(this.pool_idField, objNsFolderCreateAttr.pool_idField))
             {
                 return false;
             }
