@@ -61,7 +61,7 @@ namespace PelreRix.WS.V1
         }
 
         /// <summary>
-        /// Throws MissingFieldException when Id or Fqn is unpopulated on either object.
+        /// Reads the backing fields, so an unpopulated Id or Fqn on either object does not throw.
         /// </summary>
         public override bool Equals(object thatobject)
         {
@@ -72,11 +72,11 @@ namespace PelreRix.WS.V1
 
             NsFolderSummary objNsFolderSummary = (NsFolderSummary)thatobject;
 
-            if (!CompareBaseTypes(this.Id, objNsFolderSummary.Id))
+            if (!CompareBaseTypes(this.idField, objNsFolderSummary.idField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.Fqn, objNsFolderSummary.Fqn))
+            if (!CompareBaseTypes(this.fqnField, objNsFolderSummary.fqnField))
             {
                 return false;
             }
