@@ -70,8 +70,8 @@ namespace PelreRix.WS.V1
             }
         }
         /// <summary>
-        /// Goes through the getters, so comparing objects where either side lacks a populated field
-        /// throws MissingFieldException instead of returning false.
+        /// Reads the backing fields, so comparing objects where either side lacks a populated field
+        /// does not throw.
         /// </summary>
         public override bool Equals(Object thatobject)
         {
@@ -81,12 +81,12 @@ namespace PelreRix.WS.V1
                 return false;
             NsFqdnOrIpAndPortObject thatnsfqdnoripandportobject = (NsFqdnOrIpAndPortObject)thatobject;
             // Compare string syslog_server
-            if (!CompareBaseTypes(this.SyslogServer, thatnsfqdnoripandportobject.SyslogServer))
+            if (!CompareBaseTypes(this.syslog_serverField, thatnsfqdnoripandportobject.syslog_serverField))
             {
                 return false;
             }
             // Compare long? syslog_port
-            if (!CompareBaseTypes(this.SyslogPort, thatnsfqdnoripandportobject.SyslogPort))
+            if (!CompareBaseTypes(this.syslog_portField, thatnsfqdnoripandportobject.syslog_portField))
             {
                 return false;
             }
