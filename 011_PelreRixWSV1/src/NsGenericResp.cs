@@ -114,9 +114,9 @@ namespace PelreRix.WS.V1
             }
         }
         /// <summary>
-        /// Each comparison reads through a getter, so any unpopulated field on either object makes
-        /// this throw MissingFieldException rather than return false. Fields are checked in
-        /// declaration order, and the first mismatch returns false without reading the rest.
+        /// Each comparison reads a backing field, so an unpopulated field on either object does not
+        /// make this throw. Fields are checked in declaration order, and the first mismatch returns
+        /// false without reading the rest.
         /// </summary>
         public override bool Equals(Object thatobject)
         {
@@ -126,30 +126,29 @@ namespace PelreRix.WS.V1
                 return false;
             NsGenericResp thatnsgenericresp = (NsGenericResp)thatobject;
             // Compare string generic_error
-            if (!CompareBaseTypes(this.GenericError, thatnsgenericresp.GenericError))
+            if (!CompareBaseTypes(this.generic_errorField, thatnsgenericresp.generic_errorField))
             {
                 return false;
             }
             // Compare string generic_error_message
-            if (!CompareBaseTypes(this.GenericErrorMessage, thatnsgenericresp.GenericErrorMessage))
+            if (!CompareBaseTypes(this.generic_error_messageField, thatnsgenericresp.generic_error_messageField))
             {
                 return false;
             }
             // Compare bool? conn_status_ok
-            if (!CompareBaseTypes(this.ConnStatusOk, thatnsgenericresp.ConnStatusOk))
+            if (!CompareBaseTypes(this.conn_status_okField, thatnsgenericresp.conn_status_okField))
             {
                 return false;
             }
             // Compare string conn_message
-            if (!CompareBaseTypes(this.ConnMessage, thatnsgenericresp.ConnMessage))
+            if (!CompareBaseTypes(this.conn_messageField, thatnsgenericresp.conn_messageField))
             {
                 return false;
             }
             return true;
         }
          /// <summary>
-         /// Hashes the raw fields without the populated checks, so it never throws even when Equals
-         /// would.
+         /// Hashes the raw fields without the populated checks, so it never throws.
          /// </summary>
          public override int GetHashCode()
         {
