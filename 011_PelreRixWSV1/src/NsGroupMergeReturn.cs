@@ -758,10 +758,9 @@ namespace PelreRix.WS.V1
         }
         
         /// <summary>
-        /// Equality compares all 29 members in declaration order. It reads them through the
-        /// properties, not the backing fields. So if either object has a member whose key
-        /// IsPopulated does not report, the getter throws MissingFieldException instead of this
-        /// method returning false. Callers comparing partial results must expect that exception.
+        /// Equality compares all 29 members in declaration order. It reads the backing fields, not
+        /// the properties, so a member whose key IsPopulated does not report does not make this
+        /// method throw.
         /// </summary>
         public override Boolean Equals(Object thatobject)
         {       
@@ -774,46 +773,45 @@ namespace PelreRix.WS.V1
             NsGroupMergeReturn x_nsgroupmergereturn = (NsGroupMergeReturn)thatobject;
             
             // Lists are compared with CompareListType and scalars with CompareBaseTypes, both from
-            // the base class. The first mismatch returns at once, so later getters are not called
-            // and cannot throw.
-            if (false == CompareListType<string>(OnlineVols, x_nsgroupmergereturn.OnlineVols)) return false;
-            if (false == CompareListType<NsVolAndSnapName>(OnlineSnaps, x_nsgroupmergereturn.OnlineSnaps)) return false;
-            if (false == CompareListType<string>(ActivePartners, x_nsgroupmergereturn.ActivePartners)) return false;
-            if (false == CompareListType<string>(DstNatPartners, x_nsgroupmergereturn.DstNatPartners)) return false;
-            if (false == CompareListType<string>(SrcThrottles, x_nsgroupmergereturn.SrcThrottles)) return false;
-            if (false == CompareListType<string>(DstThrottles, x_nsgroupmergereturn.DstThrottles)) return false;
-            if (false == CompareListType<NsReplPairListWithObjectType>(ReplObjs, x_nsgroupmergereturn.ReplObjs)) return false;
-            if (false == CompareListType<NsObjectNameListWithType>(NameConflicts, x_nsgroupmergereturn.NameConflicts)) return false;
-            if (false == CompareListType<NsObjectNameListWithType>(NameConflictsManualResolve, x_nsgroupmergereturn.NameConflictsManualResolve)) return false;
-            if (false == CompareListType<NsObjectNameListWithType>(SerialConflicts, x_nsgroupmergereturn.SerialConflicts)) return false;
-            if (false == CompareListType<NsObjectNameListWithType>(AppUuidConflicts, x_nsgroupmergereturn.AppUuidConflicts)) return false;
-            if (false == CompareListType<NsObjectOwnerPairWithType>(NameConflictsAndOwners, x_nsgroupmergereturn.NameConflictsAndOwners)) return false;
-            if (false == CompareListType<NsObjectLimit>(LimitViolations, x_nsgroupmergereturn.LimitViolations)) return false;
-            if (false == CompareListType<NsSnapRetainLimit>(SnapRetainLimitViolations, x_nsgroupmergereturn.SnapRetainLimitViolations)) return false;
-            if (false == CompareListType<NsErrorWithArguments>(NetworkErrorList, x_nsgroupmergereturn.NetworkErrorList)) return false;
-            if (false == CompareListType<NsErrorWithArguments>(AutoSwitchoverConflicts, x_nsgroupmergereturn.AutoSwitchoverConflicts)) return false;
-            if (false == CompareListType<NsErrorWithArguments>(ErrorList, x_nsgroupmergereturn.ErrorList)) return false;
-            if (false == CompareListType<NsAliasConflictPair>(AliasConflicts, x_nsgroupmergereturn.AliasConflicts)) return false;
-            if (false == CompareListType<NsFibreChannelInterfaceFullName>(OnlineFcIntfs, x_nsgroupmergereturn.OnlineFcIntfs)) return false;
-            if (false == CompareListType<NsLunConflictPair>(LunConflicts, x_nsgroupmergereturn.LunConflicts)) return false;
+            // the base class. The first mismatch returns at once.
+            if (false == CompareListType<string>(online_volsField, x_nsgroupmergereturn.online_volsField)) return false;
+            if (false == CompareListType<NsVolAndSnapName>(online_snapsField, x_nsgroupmergereturn.online_snapsField)) return false;
+            if (false == CompareListType<string>(active_partnersField, x_nsgroupmergereturn.active_partnersField)) return false;
+            if (false == CompareListType<string>(dst_nat_partnersField, x_nsgroupmergereturn.dst_nat_partnersField)) return false;
+            if (false == CompareListType<string>(src_throttlesField, x_nsgroupmergereturn.src_throttlesField)) return false;
+            if (false == CompareListType<string>(dst_throttlesField, x_nsgroupmergereturn.dst_throttlesField)) return false;
+            if (false == CompareListType<NsReplPairListWithObjectType>(repl_objsField, x_nsgroupmergereturn.repl_objsField)) return false;
+            if (false == CompareListType<NsObjectNameListWithType>(name_conflictsField, x_nsgroupmergereturn.name_conflictsField)) return false;
+            if (false == CompareListType<NsObjectNameListWithType>(name_conflicts_manual_resolveField, x_nsgroupmergereturn.name_conflicts_manual_resolveField)) return false;
+            if (false == CompareListType<NsObjectNameListWithType>(serial_conflictsField, x_nsgroupmergereturn.serial_conflictsField)) return false;
+            if (false == CompareListType<NsObjectNameListWithType>(app_uuid_conflictsField, x_nsgroupmergereturn.app_uuid_conflictsField)) return false;
+            if (false == CompareListType<NsObjectOwnerPairWithType>(name_conflicts_and_ownersField, x_nsgroupmergereturn.name_conflicts_and_ownersField)) return false;
+            if (false == CompareListType<NsObjectLimit>(limit_violationsField, x_nsgroupmergereturn.limit_violationsField)) return false;
+            if (false == CompareListType<NsSnapRetainLimit>(snap_retain_limit_violationsField, x_nsgroupmergereturn.snap_retain_limit_violationsField)) return false;
+            if (false == CompareListType<NsErrorWithArguments>(network_error_listField, x_nsgroupmergereturn.network_error_listField)) return false;
+            if (false == CompareListType<NsErrorWithArguments>(auto_switchover_conflictsField, x_nsgroupmergereturn.auto_switchover_conflictsField)) return false;
+            if (false == CompareListType<NsErrorWithArguments>(error_listField, x_nsgroupmergereturn.error_listField)) return false;
+            if (false == CompareListType<NsAliasConflictPair>(alias_conflictsField, x_nsgroupmergereturn.alias_conflictsField)) return false;
+            if (false == CompareListType<NsFibreChannelInterfaceFullName>(online_fc_intfsField, x_nsgroupmergereturn.online_fc_intfsField)) return false;
+            if (false == CompareListType<NsLunConflictPair>(lun_conflictsField, x_nsgroupmergereturn.lun_conflictsField)) return false;
             // The four group strings and ValidationErrorMsg are the only scalar members. They use
             // CompareBaseTypes instead of the list comparer.
-            if (false == CompareBaseTypes(SrcSid, x_nsgroupmergereturn.SrcSid)) return false;
-            if (false == CompareBaseTypes(SrcGroupName, x_nsgroupmergereturn.SrcGroupName)) return false;
-            if (false == CompareBaseTypes(DstGroupName, x_nsgroupmergereturn.DstGroupName)) return false;
-            if (false == CompareBaseTypes(DstGroupSwversion, x_nsgroupmergereturn.DstGroupSwversion)) return false;
-            if (false == CompareListType<string>(HtypeNameConflicts, x_nsgroupmergereturn.HtypeNameConflicts)) return false;
-            if (false == CompareListType<NsHostType>(HostTypeConflicts, x_nsgroupmergereturn.HostTypeConflicts)) return false;
-            if (false == CompareListType<NsErrorWithArguments>(ValidationError, x_nsgroupmergereturn.ValidationError)) return false;
-            if (false == CompareBaseTypes(ValidationErrorMsg, x_nsgroupmergereturn.ValidationErrorMsg)) return false;
-            if (false == CompareListType<string>(WarningList, x_nsgroupmergereturn.WarningList)) return false;
+            if (false == CompareBaseTypes(src_sidField, x_nsgroupmergereturn.src_sidField)) return false;
+            if (false == CompareBaseTypes(src_group_nameField, x_nsgroupmergereturn.src_group_nameField)) return false;
+            if (false == CompareBaseTypes(dst_group_nameField, x_nsgroupmergereturn.dst_group_nameField)) return false;
+            if (false == CompareBaseTypes(dst_group_swversionField, x_nsgroupmergereturn.dst_group_swversionField)) return false;
+            if (false == CompareListType<string>(htype_name_conflictsField, x_nsgroupmergereturn.htype_name_conflictsField)) return false;
+            if (false == CompareListType<NsHostType>(host_type_conflictsField, x_nsgroupmergereturn.host_type_conflictsField)) return false;
+            if (false == CompareListType<NsErrorWithArguments>(validation_errorField, x_nsgroupmergereturn.validation_errorField)) return false;
+            if (false == CompareBaseTypes(validation_error_msgField, x_nsgroupmergereturn.validation_error_msgField)) return false;
+            if (false == CompareListType<string>(warning_listField, x_nsgroupmergereturn.warning_listField)) return false;
             
             return true;
         }
         
         /// <summary>
         /// The hash reads the backing fields directly, without IsPopulated checks, so it never
-        /// throws MissingFieldException even when Equals would. The anonymous type combines the
+        /// throws MissingFieldException. The anonymous type combines the
         /// per-field hashes. A List&lt;T&gt; adds its element count, not its reference. Any field
         /// added to Equals should also be added here, or the two will disagree on
         /// which members matter.
