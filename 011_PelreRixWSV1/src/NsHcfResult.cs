@@ -119,18 +119,18 @@ namespace PelreRix.WS.V1{
 
             NsHcfResult that = (NsHcfResult) thatobject;
 
-            // Equals reads through the getters, so both objects need every field populated.
-            // Otherwise a MissingFieldException escapes from Equals.
-            if (!CompareBaseTypes(this.ElementName, that.ElementName)) {
+            // Equals reads the backing fields, so an unpopulated field on either object does not
+            // throw.
+            if (!CompareBaseTypes(this.element_nameField, that.element_nameField)) {
                 return false;
             }
 
             // Both lists go through CompareListType rather than CompareBaseTypes.
-            if (!CompareListType(this.ErrorList, that.ErrorList)) {
+            if (!CompareListType(this.error_listField, that.error_listField)) {
                 return false;
             }
 
-            if (!CompareListType(this.Messages, that.Messages)) {
+            if (!CompareListType(this.messagesField, that.messagesField)) {
                 return false;
             }
 
@@ -141,8 +141,7 @@ namespace PelreRix.WS.V1{
         /// HashCode()
         /// </summary>
         public override int GetHashCode() {
-            // The hash is built from the raw fields, so it does not throw for unpopulated fields
-            // the way Equals can.
+            // The hash is built from the raw fields, so it does not throw for unpopulated fields.
             return new { element_nameField, error_listField = ListCountHash(error_listField), messagesField = ListCountHash(messagesField) }.GetHashCode();
         }
 
