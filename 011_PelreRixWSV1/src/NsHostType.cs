@@ -164,26 +164,26 @@ namespace PelreRix.WS.V1{
 
             NsHostType that = (NsHostType) thatobject;
 
-            // All five getters run here, so every field must be populated on both sides or Equals
-            // throws MissingFieldException. The source and destination group lists use
-            // CompareListType. The names and host types use CompareBaseTypes.
-            if (!CompareBaseTypes(this.InitiatorName, that.InitiatorName)) {
+            // All five backing fields are read here, so an unpopulated field on either side does
+            // not make Equals throw. The source and destination group lists use CompareListType.
+            // The names and host types use CompareBaseTypes.
+            if (!CompareBaseTypes(this.initiator_nameField, that.initiator_nameField)) {
                 return false;
             }
 
-            if (!CompareListType(this.SourceInitiatorGroup, that.SourceInitiatorGroup)) {
+            if (!CompareListType(this.source_initiator_groupField, that.source_initiator_groupField)) {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.SourceHostType, that.SourceHostType)) {
+            if (!CompareBaseTypes(this.source_host_typeField, that.source_host_typeField)) {
                 return false;
             }
 
-            if (!CompareListType(this.DestinationInitiatorGroup, that.DestinationInitiatorGroup)) {
+            if (!CompareListType(this.destination_initiator_groupField, that.destination_initiator_groupField)) {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.DestinationHostType, that.DestinationHostType)) {
+            if (!CompareBaseTypes(this.destination_host_typeField, that.destination_host_typeField)) {
                 return false;
             }
 
