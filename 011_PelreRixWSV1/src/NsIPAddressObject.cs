@@ -69,8 +69,9 @@ namespace PelreRix.WS.V1{
 
             NsIPAddressObject that = (NsIPAddressObject) thatobject;
 
-            // The getter runs for both objects, so an unpopulated ip_addr makes Equals throw.
-            if (!CompareBaseTypes(this.IpAddr, that.IpAddr)) {
+            // The field is read for both objects, so an unpopulated ip_addr does not make Equals
+            // throw.
+            if (!CompareBaseTypes(this.ip_addrField, that.ip_addrField)) {
                 return false;
             }
 
