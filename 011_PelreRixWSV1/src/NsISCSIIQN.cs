@@ -68,9 +68,8 @@ namespace PelreRix.WS.V1{
 
             NsISCSIIQN that = (NsISCSIIQN) thatobject;
 
-            // The getter runs on both sides, so an unpopulated name makes Equals throw
-            // MissingFieldException.
-            if (!CompareBaseTypes(this.Name, that.Name)) {
+            // The field is read on both sides, so an unpopulated name does not make Equals throw.
+            if (!CompareBaseTypes(this.nameField, that.nameField)) {
                 return false;
             }
 
