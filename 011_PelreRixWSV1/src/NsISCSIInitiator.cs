@@ -160,26 +160,26 @@ namespace PelreRix.WS.V1{
 
             NsISCSIInitiator that = (NsISCSIInitiator) thatobject;
 
-            // Each of the five getters runs on both objects, so all fields must be populated or
-            // Equals throws. Comparison stops at the first mismatch, in the order id,
+            // Each of the five fields is read on both objects, so an unpopulated field does not
+            // make Equals throw. Comparison stops at the first mismatch, in the order id,
             // initiator_id, label, iqn, ip_address.
-            if (!CompareBaseTypes(this.Id, that.Id)) {
+            if (!CompareBaseTypes(this.idField, that.idField)) {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.InitiatorId, that.InitiatorId)) {
+            if (!CompareBaseTypes(this.initiator_idField, that.initiator_idField)) {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.Label, that.Label)) {
+            if (!CompareBaseTypes(this.labelField, that.labelField)) {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.Iqn, that.Iqn)) {
+            if (!CompareBaseTypes(this.iqnField, that.iqnField)) {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.IpAddress, that.IpAddress)) {
+            if (!CompareBaseTypes(this.ip_addressField, that.ip_addressField)) {
                 return false;
             }
 
