@@ -159,9 +159,9 @@ namespace PelreRix.WS.V1 {
         }
 
         /// <summary>
-        /// Fields are compared through the public getters, not the backing fields. If any field is
-        /// unset on either side, Equals throws MissingFieldException instead of returning false.
-        /// The exact GetType test means a subclass instance never equals a base instance.
+        /// Fields are compared through the backing fields, not the public getters, so an unset
+        /// field on either side does not make Equals throw. The exact GetType test means a subclass
+        /// instance never equals a base instance.
         /// </summary>
         public override bool Equals(object thatobject) {
             // Test to exit as soon as possible
@@ -170,25 +170,23 @@ namespace PelreRix.WS.V1 {
             // Cast to access the object
             NsISCSISession thatNsISCSISession = (NsISCSISession)thatobject;
             // Checking for the object fields
-            if (!CompareBaseTypes(Id, thatNsISCSISession.Id)) { return false; }
-            // The checks run in field order and stop at the first difference, so an unset later
-            // field only throws when all earlier fields match.
-            if (!CompareBaseTypes(SessionId, thatNsISCSISession.SessionId)) { return false; }
-            if (!CompareBaseTypes(InitiatorName, thatNsISCSISession.InitiatorName)) { return false; }
-            if (!CompareBaseTypes(NumConnections, thatNsISCSISession.NumConnections)) { return false; }
-            if (!CompareBaseTypes(PrKey, thatNsISCSISession.PrKey)) { return false; }
-            if (!CompareBaseTypes(InitiatorIpAddr, thatNsISCSISession.InitiatorIpAddr)) { return false; }
-            if (!CompareBaseTypes(TargetIpAddr, thatNsISCSISession.TargetIpAddr)) { return false; }
-            if (!CompareBaseTypes(HeaderDigestEnabled, thatNsISCSISession.HeaderDigestEnabled)) { return false; }
-            if (!CompareBaseTypes(DataDigestEnabled, thatNsISCSISession.DataDigestEnabled)) { return false; }
+            if (!CompareBaseTypes(idField, thatNsISCSISession.idField)) { return false; }
+            // The checks run in field order and stop at the first difference.
+            if (!CompareBaseTypes(session_idField, thatNsISCSISession.session_idField)) { return false; }
+            if (!CompareBaseTypes(initiator_nameField, thatNsISCSISession.initiator_nameField)) { return false; }
+            if (!CompareBaseTypes(num_connectionsField, thatNsISCSISession.num_connectionsField)) { return false; }
+            if (!CompareBaseTypes(pr_keyField, thatNsISCSISession.pr_keyField)) { return false; }
+            if (!CompareBaseTypes(initiator_ip_addrField, thatNsISCSISession.initiator_ip_addrField)) { return false; }
+            if (!CompareBaseTypes(target_ip_addrField, thatNsISCSISession.target_ip_addrField)) { return false; }
+            if (!CompareBaseTypes(header_digest_enabledField, thatNsISCSISession.header_digest_enabledField)) { return false; }
+            if (!CompareBaseTypes(data_digest_enabledField, thatNsISCSISession.data_digest_enabledField)) { return false; }
 
             return true;
         }
 
         /// <summary>
-        /// The hash is built from the raw backing fields, so it never throws for unset fields,
-        /// unlike Equals. Objects that compare equal have equal field values, so their hashes
-        /// agree.
+        /// The hash is built from the raw backing fields, so it never throws for unset fields.
+        /// Objects that compare equal have equal field values, so their hashes agree.
         /// </summary>
         public override int GetHashCode() {
             return new { idField, session_idField, initiator_nameField, num_connectionsField, pr_keyField, initiator_ip_addrField, target_ip_addrField, header_digest_enabledField, data_digest_enabledField }.GetHashCode();
