@@ -141,21 +141,22 @@ namespace PelreRix.WS.V1{
 
             NsIopsMbpsStats that = (NsIopsMbpsStats) thatobject;
 
-            // All four statistics are read through the getters, so each must be populated on both
-            // objects or Equals throws. Each one uses CompareBaseTypes on the nullable long.
-            if (!CompareBaseTypes(this.AvgIops, that.AvgIops)) {
+            // All four statistics are read from their fields, so an unpopulated one on either
+            // object does not make Equals throw. Each one uses CompareBaseTypes on the nullable
+            // long.
+            if (!CompareBaseTypes(this.avg_iopsField, that.avg_iopsField)) {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.MaxIops, that.MaxIops)) {
+            if (!CompareBaseTypes(this.max_iopsField, that.max_iopsField)) {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.AvgMbps, that.AvgMbps)) {
+            if (!CompareBaseTypes(this.avg_mbpsField, that.avg_mbpsField)) {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.MaxMbps, that.MaxMbps)) {
+            if (!CompareBaseTypes(this.max_mbpsField, that.max_mbpsField)) {
                 return false;
             }
 
