@@ -50,8 +50,8 @@ namespace PelreRix.WS.V1 {
         }
 
         /// <summary>
-        /// Comparison goes through the getters, so it throws MissingFieldException if either object
-        /// has Key or Value unset.
+        /// Comparison reads the backing fields, so it does not throw if either object has Key or
+        /// Value unset.
         /// </summary>
         public override bool Equals(object thatobject) {
             // Test to exit as soon as possible
@@ -60,8 +60,8 @@ namespace PelreRix.WS.V1 {
             // Cast to access the object
             NsKeyValue thatNsKeyValue = (NsKeyValue)thatobject;
             // Checking for the object fields
-            if (!CompareBaseTypes(Key, thatNsKeyValue.Key)) { return false; }
-            if (!CompareBaseTypes(Value, thatNsKeyValue.Value)) { return false; }
+            if (!CompareBaseTypes(keyField, thatNsKeyValue.keyField)) { return false; }
+            if (!CompareBaseTypes(valueField, thatNsKeyValue.valueField)) { return false; }
 
             return true;
         }
