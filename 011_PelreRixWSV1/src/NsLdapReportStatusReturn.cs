@@ -81,8 +81,8 @@ namespace PelreRix.WS.V1 {
         }
 
         /// <summary>
-        /// Every getter is called, so an unset field on either side makes Equals throw
-        /// MissingFieldException.
+        /// Every backing field is read, so an unset field on either side does not make Equals
+        /// throw.
         /// </summary>
         public override bool Equals(object thatobject) {
             // Test to exit as soon as possible
@@ -91,12 +91,11 @@ namespace PelreRix.WS.V1 {
             // Cast to access the object
             NsLdapReportStatusReturn thatNsLdapReportStatusReturn = (NsLdapReportStatusReturn)thatobject;
             // Checking for the object fields
-            if (!CompareBaseTypes(Enabled, thatNsLdapReportStatusReturn.Enabled)) { return false; }
-            // The checks stop at the first mismatch, so later unset fields are not reached if an
-            // earlier field differs.
-            if (!CompareBaseTypes(LocalServiceStatusGood, thatNsLdapReportStatusReturn.LocalServiceStatusGood)) { return false; }
-            if (!CompareBaseTypes(RemoteServiceStatusGood, thatNsLdapReportStatusReturn.RemoteServiceStatusGood)) { return false; }
-            if (!CompareBaseTypes(RemoteServiceStatus, thatNsLdapReportStatusReturn.RemoteServiceStatus)) { return false; }
+            if (!CompareBaseTypes(enabledField, thatNsLdapReportStatusReturn.enabledField)) { return false; }
+            // The checks stop at the first mismatch.
+            if (!CompareBaseTypes(local_service_status_goodField, thatNsLdapReportStatusReturn.local_service_status_goodField)) { return false; }
+            if (!CompareBaseTypes(remote_service_status_goodField, thatNsLdapReportStatusReturn.remote_service_status_goodField)) { return false; }
+            if (!CompareBaseTypes(remote_service_statusField, thatNsLdapReportStatusReturn.remote_service_statusField)) { return false; }
 
             return true;
         }
