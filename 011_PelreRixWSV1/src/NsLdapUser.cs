@@ -118,8 +118,8 @@ namespace PelreRix.WS.V1 {
         }
 
         /// <summary>
-        /// Each field is read through its getter, so an unset field on either object throws
-        /// MissingFieldException.
+        /// Each field is read from its backing field, so an unset field on either object does not
+        /// throw.
         /// </summary>
         public override bool Equals(object thatobject) {
             // Test to exit as soon as possible
@@ -128,14 +128,14 @@ namespace PelreRix.WS.V1 {
             // Cast to access the object
             NsLdapUser thatNsLdapUser = (NsLdapUser)thatobject;
             // Checking for the object fields
-            if (CompareBaseTypes(this.User, thatNsLdapUser.User) == false) { return false; }
-            if (CompareBaseTypes(PrimaryGroupName, thatNsLdapUser.PrimaryGroupName) == false) { return false; }
-            if (CompareBaseTypes(PrimaryGroupId, thatNsLdapUser.PrimaryGroupId) == false) { return false; }
-            if (CompareBaseTypes(GroupCount, thatNsLdapUser.GroupCount) == false) { return false; }
+            if (CompareBaseTypes(this.userField, thatNsLdapUser.userField) == false) { return false; }
+            if (CompareBaseTypes(primary_group_nameField, thatNsLdapUser.primary_group_nameField) == false) { return false; }
+            if (CompareBaseTypes(primary_group_idField, thatNsLdapUser.primary_group_idField) == false) { return false; }
+            if (CompareBaseTypes(group_countField, thatNsLdapUser.group_countField) == false) { return false; }
             // Groups are compared with CompareListType rather than CompareBaseTypes, because the
             // field is a list.
-            if (CompareListType<string>(Groups, thatNsLdapUser.Groups) == false) { return false; }
-            if (CompareBaseTypes(this.Role, thatNsLdapUser.Role) == false) { return false; }
+            if (CompareListType<string>(groupsField, thatNsLdapUser.groupsField) == false) { return false; }
+            if (CompareBaseTypes(this.roleField, thatNsLdapUser.roleField) == false) { return false; }
 
             return true;
         }
