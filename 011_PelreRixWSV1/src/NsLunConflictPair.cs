@@ -350,40 +350,40 @@ namespace PelreRix.WS.V1 {
                 return false;
 
             NsLunConflictPair that = (NsLunConflictPair)thatobject;
-            // The comparisons go through the checked properties, not the fields. If any field on
-            // either side is unpopulated, MissingFieldException is thrown instead of false being
-            // returned. Comparison stops at the first mismatch, in declaration order.
-            if (!CompareBaseTypes(InitiatorWwpn, that.InitiatorWwpn))
+            // The comparisons read the fields, not the checked properties, so an unpopulated field
+            // on either side does not throw. Comparison stops at the first mismatch, in declaration
+            // order.
+            if (!CompareBaseTypes(initiator_wwpnField, that.initiator_wwpnField))
                 return false;
 
-            if (!CompareBaseTypes(InitiatorAlias, that.InitiatorAlias))
+            if (!CompareBaseTypes(initiator_aliasField, that.initiator_aliasField))
                 return false;
 
-            if (!CompareBaseTypes(DstIgrpName, that.DstIgrpName))
+            if (!CompareBaseTypes(dst_igrp_nameField, that.dst_igrp_nameField))
                 return false;
 
-            if (!CompareBaseTypes(DstVolName, that.DstVolName))
+            if (!CompareBaseTypes(dst_vol_nameField, that.dst_vol_nameField))
                 return false;
 
-            if (!CompareBaseTypes(DstSnapName, that.DstSnapName))
+            if (!CompareBaseTypes(dst_snap_nameField, that.dst_snap_nameField))
                 return false;
 
-            if (!CompareBaseTypes(DstPeName, that.DstPeName))
+            if (!CompareBaseTypes(dst_pe_nameField, that.dst_pe_nameField))
                 return false;
 
-            if (!CompareBaseTypes(DstLun, that.DstLun))
+            if (!CompareBaseTypes(dst_lunField, that.dst_lunField))
                 return false;
 
-            if (!CompareBaseTypes(SrcIgrpName, that.SrcIgrpName))
+            if (!CompareBaseTypes(src_igrp_nameField, that.src_igrp_nameField))
                 return false;
 
-            if (!CompareBaseTypes(SrcVolName, that.SrcVolName))
+            if (!CompareBaseTypes(src_vol_nameField, that.src_vol_nameField))
                 return false;
 
-            if (!CompareBaseTypes(SrcSnapName, that.SrcSnapName))
+            if (!CompareBaseTypes(src_snap_nameField, that.src_snap_nameField))
                 return false;
 
-            if (!CompareBaseTypes(SrcLun, that.SrcLun))
+            if (!CompareBaseTypes(src_lunField, that.src_lunField))
                 return false;
 
 
