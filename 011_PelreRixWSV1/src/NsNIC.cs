@@ -159,23 +159,22 @@ namespace PelreRix.WS.V1 {
         /// </summary>
         /// <returns>'true' if equal, else 'false'</returns>
         public override bool Equals(object thatobject) {
-            // The exact runtime type must match. The four properties are then compared in
-            // declaration order through their checked getters, so an unpopulated field throws
-            // rather than comparing unequal.
+            // The exact runtime type must match. The four fields are then compared in declaration
+            // order from their backing fields, so an unpopulated field does not throw.
             if ((thatobject == null) || (GetType() != thatobject.GetType()))
                 return false;
 
             NsNIC that = (NsNIC)thatobject;
-            if (!CompareBaseTypes(Name, that.Name))
+            if (!CompareBaseTypes(nameField, that.nameField))
                 return false;
 
-            if (!CompareBaseTypes(SubnetLabel, that.SubnetLabel))
+            if (!CompareBaseTypes(subnet_labelField, that.subnet_labelField))
                 return false;
 
-            if (!CompareBaseTypes(DataIp, that.DataIp))
+            if (!CompareBaseTypes(data_ipField, that.data_ipField))
                 return false;
 
-            if (!CompareBaseTypes(Tagged, that.Tagged))
+            if (!CompareBaseTypes(taggedField, that.taggedField))
                 return false;
 
 
@@ -184,7 +183,7 @@ namespace PelreRix.WS.V1 {
 
         /// <summary>
         /// Reads the fields directly, with no populated check, so hashing never throws
-        /// MissingFieldException even though Equals can.
+        /// MissingFieldException.
         /// </summary>
         public override int GetHashCode() {
             return new {
