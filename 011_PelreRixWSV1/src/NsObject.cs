@@ -69,13 +69,13 @@ namespace PelreRix.WS.V1 {
         /// </summary>
         /// <returns>'true' if equal, else 'false'</returns>
         public override bool Equals(object thatobject) {
-            // Requires the exact same runtime type. Id is read through the checked getter on both
-            // sides, so an unpopulated id on either side throws.
+            // Requires the exact same runtime type. Id is read from the backing field on both
+            // sides, so an unpopulated id on either side does not throw.
             if ((thatobject == null) || (GetType() != thatobject.GetType()))
                 return false;
 
             NsObject that = (NsObject)thatobject;
-            if (!CompareBaseTypes(Id, that.Id))
+            if (!CompareBaseTypes(idField, that.idField))
                 return false;
 
 
