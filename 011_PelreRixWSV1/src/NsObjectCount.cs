@@ -152,23 +152,22 @@ namespace PelreRix.WS.V1 {
         /// </summary>
         /// <returns>'true' if equal, else 'false'</returns>
         public override bool Equals(object thatobject) {
-            // Exact type match first, then scope, count, max limit and warning threshold through
-            // their checked getters. Any of these that is unpopulated on either side throws
-            // instead of returning false.
+            // Exact type match first, then scope, count, max limit and warning threshold from their
+            // backing fields, so one that is unpopulated on either side does not throw.
             if ((thatobject == null) || (GetType() != thatobject.GetType()))
                 return false;
 
             NsObjectCount that = (NsObjectCount)thatobject;
-            if (!CompareBaseTypes(ScopeName, that.ScopeName))
+            if (!CompareBaseTypes(scope_nameField, that.scope_nameField))
                 return false;
 
-            if (!CompareBaseTypes(ObjectCount, that.ObjectCount))
+            if (!CompareBaseTypes(object_countField, that.object_countField))
                 return false;
 
-            if (!CompareBaseTypes(MaxLimitOverride, that.MaxLimitOverride))
+            if (!CompareBaseTypes(max_limit_overrideField, that.max_limit_overrideField))
                 return false;
 
-            if (!CompareBaseTypes(WarningThresholdOverride, that.WarningThresholdOverride))
+            if (!CompareBaseTypes(warning_threshold_overrideField, that.warning_threshold_overrideField))
                 return false;
 
 
