@@ -95,16 +95,16 @@ namespace PelreRix.WS.V1 {
         /// </summary>
         /// <returns>'true' if equal, else 'false'</returns>
         public override bool Equals(object thatobject) {
-            // Exact type match, then Key and Id through their checked getters, so an unpopulated
-            // side throws rather than comparing unequal.
+            // Exact type match, then Key and Id from their backing fields, so an unpopulated side
+            // does not throw.
             if ((thatobject == null) || (GetType() != thatobject.GetType()))
                 return false;
 
             NsObjectIDKV that = (NsObjectIDKV)thatobject;
-            if (!CompareBaseTypes(Key, that.Key))
+            if (!CompareBaseTypes(keyField, that.keyField))
                 return false;
 
-            if (!CompareBaseTypes(Id, that.Id))
+            if (!CompareBaseTypes(idField, that.idField))
                 return false;
 
 
