@@ -129,18 +129,17 @@ namespace PelreRix.WS.V1
             }
             NsObjectLimit tp = ((NsObjectLimit)thatobject);
 
-            // Compares through the property getters, so Equals throws MissingFieldException when
-            // either side has an unpopulated field. Callers comparing partly filled objects must
-            // expect that.
-            if (!CompareBaseTypes(this.ObjType, tp.ObjType))
+            // Compares the backing fields, so Equals does not throw when either side has an
+            // unpopulated field.
+            if (!CompareBaseTypes(this.obj_typeField, tp.obj_typeField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.ObjLimit, tp.ObjLimit))
+            if (!CompareBaseTypes(this.obj_limitField, tp.obj_limitField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.ObjNum, tp.ObjNum))
+            if (!CompareBaseTypes(this.obj_numField, tp.obj_numField))
             {
                 return false;
             }
