@@ -100,13 +100,13 @@ namespace PelreRix.WS.V1
             }
             NsObjectNameListWithType tp = ((NsObjectNameListWithType)thatobject);
 
-            if (!CompareBaseTypes(this.ObjType, tp.ObjType))
+            if (!CompareBaseTypes(this.obj_typeField, tp.obj_typeField))
             {
                 return false;
             }
-            // The list is compared through its getter, so Equals throws if either side lacks
+            // The list is compared through its field, so Equals does not throw if either side lacks
             // obj_name_list. List content is compared by the base helper, not by reference.
-            if (!CompareListType<string>(this.ObjNameList, tp.ObjNameList))
+            if (!CompareListType<string>(this.obj_name_listField, tp.obj_name_listField))
             {
                 return false;
             }
