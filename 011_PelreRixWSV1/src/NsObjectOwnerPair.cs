@@ -130,17 +130,17 @@ namespace PelreRix.WS.V1
             }
             NsObjectOwnerPair tp = ((NsObjectOwnerPair)thatobject);
 
-            // Each getter call may throw MissingFieldException, so all three fields must be
-            // populated on both objects for Equals to return normally.
-            if (!CompareBaseTypes(this.ObjName, tp.ObjName))
+            // Each field is read directly, so Equals does not throw when a field is not populated
+            // on either object.
+            if (!CompareBaseTypes(this.obj_nameField, tp.obj_nameField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.SrcOwner, tp.SrcOwner))
+            if (!CompareBaseTypes(this.src_ownerField, tp.src_ownerField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.DstOwner, tp.DstOwner))
+            if (!CompareBaseTypes(this.dst_ownerField, tp.dst_ownerField))
             {
                 return false;
             }
@@ -150,7 +150,7 @@ namespace PelreRix.WS.V1
 
         /// <summary>
         /// Uses the raw fields so hashing never throws. Equal strings hash equally, which keeps
-        /// this consistent with a value comparison of populated fields.
+        /// this consistent with a value comparison of the fields.
         /// </summary>
         public override int GetHashCode()
         {
