@@ -101,13 +101,13 @@ namespace PelreRix.WS.V1
             }
             NsObjectOwnerPairWithType tp = ((NsObjectOwnerPairWithType)thatobject);
 
-            if (!CompareBaseTypes(this.ObjType, tp.ObjType))
+            if (!CompareBaseTypes(this.obj_typeField, tp.obj_typeField))
             {
                 return false;
             }
-            // The list comparison uses each pair's own Equals, which in turn reads pair getters
-            // and can throw on unpopulated pair fields.
-            if (!CompareListType<NsObjectOwnerPair>(this.ObjOwnerPairList, tp.ObjOwnerPairList))
+            // The list comparison uses each pair's own Equals, which reads the pair fields and does
+            // not throw on unpopulated ones.
+            if (!CompareListType<NsObjectOwnerPair>(this.obj_owner_pair_listField, tp.obj_owner_pair_listField))
             {
                 return false;
             }
