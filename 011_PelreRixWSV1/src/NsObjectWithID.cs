@@ -71,8 +71,8 @@ namespace PelreRix.WS.V1
             }
             NsObjectWithID tp = ((NsObjectWithID)thatobject);
 
-            // Goes through the getter, so it throws if either id is unpopulated.
-            if (!CompareBaseTypes(this.Id, tp.Id))
+            // Reads the field, so it does not throw if either id is unpopulated.
+            if (!CompareBaseTypes(this.idField, tp.idField))
             {
                 return false;
             }
