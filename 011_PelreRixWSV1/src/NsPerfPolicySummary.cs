@@ -71,8 +71,8 @@ namespace PelreRix.WS.V1
             }
             NsPerfPolicySummary tp = ((NsPerfPolicySummary)thatobject);
 
-            // Reads through the getter, so an unpopulated name on either side throws.
-            if (!CompareBaseTypes(this.Name, tp.Name))
+            // Reads the field, so an unpopulated name on either side does not throw.
+            if (!CompareBaseTypes(this.nameField, tp.nameField))
             {
                 return false;
             }
