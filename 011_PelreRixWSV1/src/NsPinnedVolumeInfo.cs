@@ -130,17 +130,17 @@ namespace PelreRix.WS.V1
             }
             NsPinnedVolumeInfo tp = ((NsPinnedVolumeInfo)thatobject);
 
-            // All three getters are read, so every field must be populated on both sides or Equals
-            // throws.
-            if (!CompareBaseTypes(this.Id, tp.Id))
+            // All three fields are read directly, so an unpopulated field on either side does not
+            // make Equals throw.
+            if (!CompareBaseTypes(this.idField, tp.idField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.Name, tp.Name))
+            if (!CompareBaseTypes(this.nameField, tp.nameField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.SizePinnedCacheBytes, tp.SizePinnedCacheBytes))
+            if (!CompareBaseTypes(this.size_pinned_cache_bytesField, tp.size_pinned_cache_bytesField))
             {
                 return false;
             }
