@@ -1048,9 +1048,9 @@ namespace PelreRix.WS.V1
         }
 
         /// <summary>
-        /// Compares through the public getters, so Equals throws MissingFieldException if any field
-        /// is unpopulated on either object. Returns false for null and for any other runtime type,
-        /// including subclasses.
+        /// Compares the backing fields, so Equals does not throw if any field is unpopulated on
+        /// either object. Returns false for null and for any other runtime type, including
+        /// subclasses.
         /// </summary>
         public override bool Equals(Object thatobject) 
         {
@@ -1064,147 +1064,147 @@ namespace PelreRix.WS.V1
             // The cast cannot fail, because the types matched on the line above.
             NsPoolMergeReturn thatobj = (NsPoolMergeReturn)thatobject;
             // Fields are compared in declaration order, and the first mismatch returns false
-            // without evaluating the remaining getters.
-            if (!CompareBaseTypes(this.SnapcollCount, thatobj.SnapcollCount)) 
+            // without evaluating the remaining fields.
+            if (!CompareBaseTypes(this.snapcoll_countField, thatobj.snapcoll_countField)) 
             {
                 return false;
             }
             // Lists go through CompareListType, while scalars and strings go through
             // CompareBaseTypes. A new list field must use CompareListType.
-            if (!this.CompareListType(this.ArrayList, thatobj.ArrayList))
+            if (!this.CompareListType(this.array_listField, thatobj.array_listField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.ArrayCount, thatobj.ArrayCount)) 
+            if (!CompareBaseTypes(this.array_countField, thatobj.array_countField)) 
             {
                 return false;
             }
-            if (!this.CompareListType(this.UnassignedArrayList, thatobj.UnassignedArrayList))
+            if (!this.CompareListType(this.unassigned_array_listField, thatobj.unassigned_array_listField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.AllFlash, thatobj.AllFlash)) 
+            if (!CompareBaseTypes(this.all_flashField, thatobj.all_flashField)) 
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.CacheCapacity, thatobj.CacheCapacity)) 
+            if (!CompareBaseTypes(this.cache_capacityField, thatobj.cache_capacityField)) 
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.Capacity, thatobj.Capacity)) 
+            if (!CompareBaseTypes(this.capacityField, thatobj.capacityField)) 
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.CompressedSnapUsageBytes, thatobj.CompressedSnapUsageBytes)) 
+            if (!CompareBaseTypes(this.compressed_snap_usage_bytesField, thatobj.compressed_snap_usage_bytesField)) 
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.CompressedVolUsageBytes, thatobj.CompressedVolUsageBytes)) 
+            if (!CompareBaseTypes(this.compressed_vol_usage_bytesField, thatobj.compressed_vol_usage_bytesField)) 
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.CompressionRatio, thatobj.CompressionRatio)) 
+            if (!CompareBaseTypes(this.compression_ratioField, thatobj.compression_ratioField)) 
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.CreationTime, thatobj.CreationTime)) 
+            if (!CompareBaseTypes(this.creation_timeField, thatobj.creation_timeField)) 
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.DedupeRatio, thatobj.DedupeRatio)) 
+            if (!CompareBaseTypes(this.dedupe_ratioField, thatobj.dedupe_ratioField)) 
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.Description, thatobj.Description)) 
+            if (!CompareBaseTypes(this.descriptionField, thatobj.descriptionField)) 
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.FreeSpace, thatobj.FreeSpace)) 
+            if (!CompareBaseTypes(this.free_spaceField, thatobj.free_spaceField)) 
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.FullName, thatobj.FullName)) 
+            if (!CompareBaseTypes(this.full_nameField, thatobj.full_nameField)) 
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.Id, thatobj.Id)) 
+            if (!CompareBaseTypes(this.idField, thatobj.idField)) 
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.DedupeEnabled, thatobj.DedupeEnabled)) 
+            if (!CompareBaseTypes(this.dedupe_enabledField, thatobj.dedupe_enabledField)) 
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.LastModified, thatobj.LastModified)) 
+            if (!CompareBaseTypes(this.last_modifiedField, thatobj.last_modifiedField)) 
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.Name, thatobj.Name)) 
+            if (!CompareBaseTypes(this.nameField, thatobj.nameField)) 
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.PinnableCacheCapacity, thatobj.PinnableCacheCapacity)) 
+            if (!CompareBaseTypes(this.pinnable_cache_capacityField, thatobj.pinnable_cache_capacityField)) 
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.PinnedCacheCapacity, thatobj.PinnedCacheCapacity)) 
+            if (!CompareBaseTypes(this.pinned_cache_capacityField, thatobj.pinned_cache_capacityField)) 
             {
                 return false;
             }
-            if (!this.CompareListType(this.PinnedVolList, thatobj.PinnedVolList))
+            if (!this.CompareListType(this.pinned_vol_listField, thatobj.pinned_vol_listField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.SavingsCompression, thatobj.SavingsCompression)) 
+            if (!CompareBaseTypes(this.savings_compressionField, thatobj.savings_compressionField)) 
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.SavingsDedupe, thatobj.SavingsDedupe)) 
+            if (!CompareBaseTypes(this.savings_dedupeField, thatobj.savings_dedupeField)) 
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.SearchName, thatobj.SearchName)) 
+            if (!CompareBaseTypes(this.search_nameField, thatobj.search_nameField)) 
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.SnapCompressionRatio, thatobj.SnapCompressionRatio)) 
+            if (!CompareBaseTypes(this.snap_compression_ratioField, thatobj.snap_compression_ratioField)) 
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.SnapCount, thatobj.SnapCount)) 
+            if (!CompareBaseTypes(this.snap_countField, thatobj.snap_countField)) 
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.UncompressedSnapUsageBytes, thatobj.UncompressedSnapUsageBytes)) 
+            if (!CompareBaseTypes(this.uncompressed_snap_usage_bytesField, thatobj.uncompressed_snap_usage_bytesField)) 
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.UncompressedVolUsageBytes, thatobj.UncompressedVolUsageBytes)) 
+            if (!CompareBaseTypes(this.uncompressed_vol_usage_bytesField, thatobj.uncompressed_vol_usage_bytesField)) 
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.UnusedReserve, thatobj.UnusedReserve)) 
+            if (!CompareBaseTypes(this.unused_reserveField, thatobj.unused_reserveField)) 
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.Usage, thatobj.Usage)) 
+            if (!CompareBaseTypes(this.usageField, thatobj.usageField)) 
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.UsageValid, thatobj.UsageValid)) 
+            if (!CompareBaseTypes(this.usage_validField, thatobj.usage_validField)) 
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.VolCompressionRatio, thatobj.VolCompressionRatio)) 
+            if (!CompareBaseTypes(this.vol_compression_ratioField, thatobj.vol_compression_ratioField)) 
             {
                 return false;
             }
-            if (!CompareBaseTypes(this.VolCount, thatobj.VolCount)) 
+            if (!CompareBaseTypes(this.vol_countField, thatobj.vol_countField)) 
             {
                 return false;
             }
             // Reached only after all 35 fields have matched.
-            if (!this.CompareListType(this.VolList, thatobj.VolList))
+            if (!this.CompareListType(this.vol_listField, thatobj.vol_listField))
             {
                 return false;
             }
@@ -1212,9 +1212,8 @@ namespace PelreRix.WS.V1
         }
 
         /// <summary>
-        /// Reads the backing fields, not the getters, so this never throws MissingFieldException,
-        /// unlike Equals. The values stay in the same order as the field
-        /// declarations.
+        /// Reads the backing fields, not the getters, so this never throws MissingFieldException.
+        /// The values stay in the same order as the field declarations.
         /// </summary>
         public override int GetHashCode() 
         {
