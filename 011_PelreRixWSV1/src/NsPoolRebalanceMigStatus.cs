@@ -146,8 +146,9 @@ public class NsPoolRebalanceMigStatus : PelreRix.WS.GroupMgmtObject {
 	public static readonly System.String ARRAY_DATA_MIGRATION_STATUS = "array_data_migration_status";
 
 	/// <summary>
-	/// The comparison reads through the properties, so it throws if either object lacks a populated
-	/// key. Fields are compared in declaration order and the first mismatch returns false.
+	/// The comparison reads the backing fields, so it does not throw if either object lacks a
+	/// populated key. Fields are compared in declaration order and the first mismatch returns
+	/// false.
 	/// </summary>
 	public override bool Equals (Object thatobject)
 	{
@@ -160,27 +161,26 @@ public class NsPoolRebalanceMigStatus : PelreRix.WS.GroupMgmtObject {
 	    // Safe because of the getClass check above
 	    NsPoolRebalanceMigStatus thisobject = (NsPoolRebalanceMigStatus)thatobject;
 
-	    if (!CompareBaseTypes(this.Id, thisobject.Id))
+	    if (!CompareBaseTypes(this.idField, thisobject.idField))
 	        return false;
 
-	    if (!CompareBaseTypes(this.Name, thisobject.Name))
+	    if (!CompareBaseTypes(this.nameField, thisobject.nameField))
 	        return false;
 
-	    if (!CompareBaseTypes(this.PoolAvgSpaceUtilization, thisobject.PoolAvgSpaceUtilization))
+	    if (!CompareBaseTypes(this.pool_avg_space_utilizationField, thisobject.pool_avg_space_utilizationField))
 	        return false;
 
 	   /*
 	    * Compare Lists
 	    */
-	    if(!CompareListType<NsArrayMigStatus>(this.ArrayDataMigrationStatus, thisobject.ArrayDataMigrationStatus))
+	    if(!CompareListType<NsArrayMigStatus>(this.array_data_migration_statusField, thisobject.array_data_migration_statusField))
 	    	return false;
 		
 	    return true;
 	}
 
 	/// <summary>
-	/// The hash reads the raw fields and ignores the populated state. Two objects that Equals would
-	/// reject can therefore still hash alike.
+	/// The hash reads the raw fields and, like Equals, ignores the populated state.
 	/// </summary>
 	public override Int32 GetHashCode ()
 	{
