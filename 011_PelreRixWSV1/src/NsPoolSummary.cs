@@ -84,8 +84,7 @@ public class NsPoolSummary : PelreRix.WS.GroupMgmtObject {
 	public static readonly System.String NAME = "name";
 
 	/// <summary>
-	/// Equals uses the throwing getters, so both objects need Id and Name populated before
-	/// comparing.
+	/// Equals reads the backing fields, so an unpopulated Id or Name does not make it throw.
 	/// </summary>
 	public override bool Equals (Object thatobject)
 	{
@@ -98,10 +97,10 @@ public class NsPoolSummary : PelreRix.WS.GroupMgmtObject {
 	    // Safe because of the getClass check above
 	    NsPoolSummary thisobject = (NsPoolSummary)thatobject;
 
-	    if (!CompareBaseTypes(this.Id, thisobject.Id))
+	    if (!CompareBaseTypes(this.idField, thisobject.idField))
 	        return false;
 
-	    if (!CompareBaseTypes(this.Name, thisobject.Name))
+	    if (!CompareBaseTypes(this.nameField, thisobject.nameField))
 	        return false;
 
 		
