@@ -84,8 +84,8 @@ public class NsPrivilege : PelreRix.WS.GroupMgmtObject {
 	public static readonly System.String OPERATIONS = "operations";
 
 	/// <summary>
-	/// The throwing getters are used here, so an unpopulated key on either side throws instead of
-	/// returning false. The lists are compared with CompareListType.
+	/// The backing fields are read here, so an unpopulated key on either side does not throw. The
+	/// lists are compared with CompareListType.
 	/// </summary>
 	public override bool Equals (Object thatobject)
 	{
@@ -98,13 +98,13 @@ public class NsPrivilege : PelreRix.WS.GroupMgmtObject {
 	    // Safe because of the getClass check above
 	    NsPrivilege thisobject = (NsPrivilege)thatobject;
 
-	    if (!CompareBaseTypes(this.ObjectType, thisobject.ObjectType))
+	    if (!CompareBaseTypes(this.object_typeField, thisobject.object_typeField))
 	        return false;
 
 	   /*
 	    * Compare Lists
 	    */
-	    if(!CompareListType<System.String>(this.Operations, thisobject.Operations))
+	    if(!CompareListType<System.String>(this.operationsField, thisobject.operationsField))
 	    	return false;
 		
 	    return true;
