@@ -83,7 +83,8 @@ public class NsReapJobsReturn : PelreRix.WS.GroupMgmtObject {
 	public static readonly System.String REMAINING = "remaining";
 
 	/// <summary>
-	/// Reaped and Remaining are read through their getters, so an unpopulated key throws here.
+	/// Reaped and Remaining are read from their backing fields, so an unpopulated key does not
+	/// throw here.
 	/// </summary>
 	public override bool Equals (Object thatobject)
 	{
@@ -96,10 +97,10 @@ public class NsReapJobsReturn : PelreRix.WS.GroupMgmtObject {
 	    // Safe because of the getClass check above
 	    NsReapJobsReturn thisobject = (NsReapJobsReturn)thatobject;
 
-	    if (!CompareBaseTypes(this.Reaped, thisobject.Reaped))
+	    if (!CompareBaseTypes(this.reapedField, thisobject.reapedField))
 	        return false;
 
-	    if (!CompareBaseTypes(this.Remaining, thisobject.Remaining))
+	    if (!CompareBaseTypes(this.remainingField, thisobject.remainingField))
 	        return false;
 
 		
