@@ -84,8 +84,7 @@ public class NsReplPair : PelreRix.WS.GroupMgmtObject {
 	public static readonly System.String DST_NAME = "dst_name";
 
 	/// <summary>
-	/// The throwing getters are used, so an unpopulated name on either side throws instead of
-	/// returning false.
+	/// The backing fields are read, so an unpopulated name on either side does not throw.
 	/// </summary>
 	public override bool Equals (Object thatobject)
 	{
@@ -98,10 +97,10 @@ public class NsReplPair : PelreRix.WS.GroupMgmtObject {
 	    // Safe because of the getClass check above
 	    NsReplPair thisobject = (NsReplPair)thatobject;
 
-	    if (!CompareBaseTypes(this.SrcName, thisobject.SrcName))
+	    if (!CompareBaseTypes(this.src_nameField, thisobject.src_nameField))
 	        return false;
 
-	    if (!CompareBaseTypes(this.DstName, thisobject.DstName))
+	    if (!CompareBaseTypes(this.dst_nameField, thisobject.dst_nameField))
 	        return false;
 
 		
