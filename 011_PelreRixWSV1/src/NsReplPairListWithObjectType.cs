@@ -88,8 +88,8 @@ public class NsReplPairListWithObjectType : PelreRix.WS.GroupMgmtObject {
 	public static readonly System.String REPL_LIST = "repl_list";
 
 	/// <summary>
-	/// The object type is compared first, then the pair list through CompareListType. Both go
-	/// through throwing getters.
+	/// The object type is compared first, then the pair list through CompareListType. Both are read
+	/// from their backing fields, so neither throws when unpopulated.
 	/// </summary>
 	public override bool Equals (Object thatobject)
 	{
@@ -102,13 +102,13 @@ public class NsReplPairListWithObjectType : PelreRix.WS.GroupMgmtObject {
 	    // Safe because of the getClass check above
 	    NsReplPairListWithObjectType thisobject = (NsReplPairListWithObjectType)thatobject;
 
-	    if (!CompareBaseTypes(this.ObjType, thisobject.ObjType))
+	    if (!CompareBaseTypes(this.obj_typeField, thisobject.obj_typeField))
 	        return false;
 
 	   /*
 	    * Compare Lists
 	    */
-	    if(!CompareListType<NsReplPair>(this.ReplList, thisobject.ReplList))
+	    if(!CompareListType<NsReplPair>(this.repl_listField, thisobject.repl_listField))
 	    	return false;
 		
 	    return true;
