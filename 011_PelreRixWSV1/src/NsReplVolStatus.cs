@@ -187,8 +187,8 @@ namespace PelreRix.WS.V1
         #region Comparison
 
         /// <summary>
-        /// Equality reads through the public getters, so comparing an instance that has an
-        /// unpopulated field throws MissingFieldException instead of returning false.
+        /// Equality reads the backing fields, so comparing an instance that has an unpopulated
+        /// field does not throw.
         /// </summary>
         public override bool Equals(Object thatobject)
         {
@@ -200,17 +200,17 @@ namespace PelreRix.WS.V1
             if (this.GetType() == thatobject.GetType())
             {
                 NsReplVolStatus that = (NsReplVolStatus)thatobject;
-                if (!this.CompareBaseTypes(this.Name, that.Name))
+                if (!this.CompareBaseTypes(this.nameField, that.nameField))
                     return false;
-                if (!this.CompareBaseTypes(this.SnapName, that.SnapName))
+                if (!this.CompareBaseTypes(this.snap_nameField, that.snap_nameField))
                     return false;
-                if (!this.CompareBaseTypes(this.Status, that.Status))
+                if (!this.CompareBaseTypes(this.statusField, that.statusField))
                     return false;
-                if (!this.CompareBaseTypes(this.InternalStatus, that.InternalStatus))
+                if (!this.CompareBaseTypes(this.internal_statusField, that.internal_statusField))
                     return false;
-                if (!this.CompareBaseTypes(this.ReplBytesDone, that.ReplBytesDone))
+                if (!this.CompareBaseTypes(this.repl_bytes_doneField, that.repl_bytes_doneField))
                     return false;
-                if (!this.CompareBaseTypes(this.ReplBytesTotal, that.ReplBytesTotal))
+                if (!this.CompareBaseTypes(this.repl_bytes_totalField, that.repl_bytes_totalField))
                     return false;
 
                 return true;
@@ -224,7 +224,7 @@ namespace PelreRix.WS.V1
         public override int GetHashCode()
         {
             // The hash is built from the raw fields through an anonymous type, so it never throws
-            // on unpopulated fields, unlike Equals.
+            // on unpopulated fields.
             return new { nameField, snap_nameField, statusField, internal_statusField, repl_bytes_doneField, repl_bytes_totalField }.GetHashCode();
         }
 
