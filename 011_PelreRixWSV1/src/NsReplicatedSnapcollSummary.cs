@@ -166,8 +166,8 @@ public class NsReplicatedSnapcollSummary : PelreRix.WS.GroupMgmtObject {
 	public static readonly System.String VOL_IDS = "vol_ids";
 
 	/// <summary>
-	/// The four scalar fields are compared first, then the list. Every read goes through a throwing
-	/// getter, so all five keys must be populated on both objects.
+	/// The four scalar fields are compared first, then the list. Every read is of a backing field,
+	/// so an unpopulated key on either object does not throw.
 	/// </summary>
 	public override bool Equals (Object thatobject)
 	{
@@ -180,22 +180,22 @@ public class NsReplicatedSnapcollSummary : PelreRix.WS.GroupMgmtObject {
 	    // Safe because of the getClass check above
 	    NsReplicatedSnapcollSummary thisobject = (NsReplicatedSnapcollSummary)thatobject;
 
-	    if (!CompareBaseTypes(this.SnapcollId, thisobject.SnapcollId))
+	    if (!CompareBaseTypes(this.snapcoll_idField, thisobject.snapcoll_idField))
 	        return false;
 
-	    if (!CompareBaseTypes(this.SnapcollName, thisobject.SnapcollName))
+	    if (!CompareBaseTypes(this.snapcoll_nameField, thisobject.snapcoll_nameField))
 	        return false;
 
-	    if (!CompareBaseTypes(this.SnapcollCreationTime, thisobject.SnapcollCreationTime))
+	    if (!CompareBaseTypes(this.snapcoll_creation_timeField, thisobject.snapcoll_creation_timeField))
 	        return false;
 
-	    if (!CompareBaseTypes(this.DownstreamPartnerName, thisobject.DownstreamPartnerName))
+	    if (!CompareBaseTypes(this.downstream_partner_nameField, thisobject.downstream_partner_nameField))
 	        return false;
 
 	   /*
 	    * Compare Lists
 	    */
-	    if(!CompareListType<System.String>(this.VolIds, thisobject.VolIds))
+	    if(!CompareListType<System.String>(this.vol_idsField, thisobject.vol_idsField))
 	    	return false;
 		
 	    return true;
