@@ -122,11 +122,11 @@ namespace PelreRix.WS.V1
                 NsRequest that = (NsRequest)thatobject;
                 // The payload is compared through CompareBaseTypes, so nested NsObject equality
                 // depends on that helper.
-                if (!this.CompareBaseTypes(this.Data, that.Data))
+                if (!this.CompareBaseTypes(this.dataField, that.dataField))
                     return false;
-                if (!this.CompareBaseTypes(this.Method, that.Method))
+                if (!this.CompareBaseTypes(this.methodField, that.methodField))
                     return false;
-                if (!this.CompareBaseTypes(this.Path, that.Path))
+                if (!this.CompareBaseTypes(this.pathField, that.pathField))
                     return false;
 
                 return true;
