@@ -90,11 +90,11 @@ namespace PelreRix.WS.V1
             if (this.GetType() == thatobject.GetType())
             {
                 NsResponse that = (NsResponse)thatobject;
-                if (!this.CompareBaseTypes(this.Data, that.Data))
+                if (!this.CompareBaseTypes(this.dataField, that.dataField))
                     return false;
                 // Messages are compared with the list-aware helper instead of the base-type
                 // comparison used for the payload.
-                if (!this.CompareListType(this.Messages, that.Messages))
+                if (!this.CompareListType(this.messagesField, that.messagesField))
                     return false;
 
                 return true;
