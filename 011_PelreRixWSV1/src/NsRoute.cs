@@ -116,13 +116,13 @@ namespace PelreRix.WS.V1
             if (this.GetType() == thatobject.GetType())
             {
                 NsRoute that = (NsRoute)thatobject;
-                // The fields are compared in declaration order, and the first unpopulated field
-                // throws MissingFieldException from its getter.
-                if (!this.CompareBaseTypes(this.TgtNetwork, that.TgtNetwork))
+                // The fields are compared in declaration order, and an unpopulated field does not
+                // throw.
+                if (!this.CompareBaseTypes(this.tgt_networkField, that.tgt_networkField))
                     return false;
-                if (!this.CompareBaseTypes(this.TgtNetmask, that.TgtNetmask))
+                if (!this.CompareBaseTypes(this.tgt_netmaskField, that.tgt_netmaskField))
                     return false;
-                if (!this.CompareBaseTypes(this.Gateway, that.Gateway))
+                if (!this.CompareBaseTypes(this.gatewayField, that.gatewayField))
                     return false;
 
                 return true;
