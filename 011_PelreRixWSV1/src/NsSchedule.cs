@@ -596,9 +596,8 @@ namespace PelreRix.WS.V1
         }
         
         /// <summary>
-        /// Equals compares fields through the public getters, not the backing fields. If either
-        /// record has any of the 21 fields unset, the comparison throws MissingFieldException
-        /// instead of returning false. Both sides must be fully populated before comparing.
+        /// Equals compares the backing fields, not the public getters, so a record with any of the
+        /// 21 fields unset does not make the comparison throw.
         /// </summary>
         public override bool Equals(object thatobject)
         {
@@ -614,114 +613,113 @@ namespace PelreRix.WS.V1
                 return false;
             }
 
-            // The checks run in declaration order and return at the first mismatch. A getter that
-            // throws on a later field is reached only if every earlier field compared equal.
+            // The checks run in declaration order and return at the first mismatch.
             NsSchedule that = (NsSchedule)thatobject;	
             
             
             // Each field is compared with CompareBaseTypes. Any change in how that helper treats
             // nulls or values changes the equality of the whole record.
-            if(!CompareBaseTypes(this.Id, that.Id)) 
+            if(!CompareBaseTypes(this.idField, that.idField)) 
             {
                 return false;
             }
             
-            if(!CompareBaseTypes(this.ScheduleId, that.ScheduleId)) 
+            if(!CompareBaseTypes(this.schedule_idField, that.schedule_idField)) 
             {
                 return false;
             }
             
-            if(!CompareBaseTypes(this.Name, that.Name)) 
+            if(!CompareBaseTypes(this.nameField, that.nameField)) 
             {
                 return false;
             }
             
-            if(!CompareBaseTypes(this.ScheduleName, that.ScheduleName)) 
+            if(!CompareBaseTypes(this.schedule_nameField, that.schedule_nameField)) 
             {
                 return false;
             }
             
-            if(!CompareBaseTypes(this.Period, that.Period)) 
+            if(!CompareBaseTypes(this.periodField, that.periodField)) 
             {
                 return false;
             }
             
-            if(!CompareBaseTypes(this.PeriodUnit, that.PeriodUnit)) 
+            if(!CompareBaseTypes(this.period_unitField, that.period_unitField)) 
             {
                 return false;
             }
             
-            if(!CompareBaseTypes(this.AtTime, that.AtTime)) 
+            if(!CompareBaseTypes(this.at_timeField, that.at_timeField)) 
             {
                 return false;
             }
             
-            if(!CompareBaseTypes(this.UntilTime, that.UntilTime)) 
+            if(!CompareBaseTypes(this.until_timeField, that.until_timeField)) 
             {
                 return false;
             }
             
-            if(!CompareBaseTypes(this.Days, that.Days)) 
+            if(!CompareBaseTypes(this.daysField, that.daysField)) 
             {
                 return false;
             }
             
-            if(!CompareBaseTypes(this.NumRetain, that.NumRetain)) 
+            if(!CompareBaseTypes(this.num_retainField, that.num_retainField)) 
             {
                 return false;
             }
             
-            if(!CompareBaseTypes(this.DownstreamPartner, that.DownstreamPartner)) 
+            if(!CompareBaseTypes(this.downstream_partnerField, that.downstream_partnerField)) 
             {
                 return false;
             }
             
-            if(!CompareBaseTypes(this.DownstreamPartnerId, that.DownstreamPartnerId)) 
+            if(!CompareBaseTypes(this.downstream_partner_idField, that.downstream_partner_idField)) 
             {
                 return false;
             }
             
-            if(!CompareBaseTypes(this.DownstreamPartnerName, that.DownstreamPartnerName)) 
+            if(!CompareBaseTypes(this.downstream_partner_nameField, that.downstream_partner_nameField)) 
             {
                 return false;
             }
             
-            if(!CompareBaseTypes(this.ReplicateEvery, that.ReplicateEvery)) 
+            if(!CompareBaseTypes(this.replicate_everyField, that.replicate_everyField)) 
             {
                 return false;
             }
             
-            if(!CompareBaseTypes(this.NumRetainReplica, that.NumRetainReplica)) 
+            if(!CompareBaseTypes(this.num_retain_replicaField, that.num_retain_replicaField)) 
             {
                 return false;
             }
             
-            if(!CompareBaseTypes(this.ReplAlertThres, that.ReplAlertThres)) 
+            if(!CompareBaseTypes(this.repl_alert_thresField, that.repl_alert_thresField)) 
             {
                 return false;
             }
             
-            if(!CompareBaseTypes(this.SnapVerify, that.SnapVerify)) 
+            if(!CompareBaseTypes(this.snap_verifyField, that.snap_verifyField)) 
             {
                 return false;
             }
             
-            if(!CompareBaseTypes(this.SkipDbConsistencyCheck, that.SkipDbConsistencyCheck)) 
+            if(!CompareBaseTypes(this.skip_db_consistency_checkField, that.skip_db_consistency_checkField)) 
             {
                 return false;
             }
             
-            if(!CompareBaseTypes(this.DisableAppsync, that.DisableAppsync)) 
+            if(!CompareBaseTypes(this.disable_appsyncField, that.disable_appsyncField)) 
             {
                 return false;
             }
             
-            if(!CompareBaseTypes(this.ScheduleType, that.ScheduleType)) 
+            if(!CompareBaseTypes(this.schedule_typeField, that.schedule_typeField)) 
             {
                 return false;
             }
             
-            if(!CompareBaseTypes(this.Active, that.Active)) 
+            if(!CompareBaseTypes(this.activeField, that.activeField)) 
             {
                 return false;
             }
@@ -732,8 +730,8 @@ namespace PelreRix.WS.V1
 
         /// <summary>
         /// The hash is built from the backing fields and not from the getters, so it never throws
-        /// for unset fields, unlike Equals. The hash changes whenever any field changes. A record
-        /// must not be mutated while it is a key in a hash-based collection.
+        /// for unset fields. The hash changes whenever any field changes. A record must not be
+        /// mutated while it is a key in a hash-based collection.
         /// </summary>
         public override int GetHashCode()
 		{
