@@ -211,8 +211,8 @@ namespace PelreRix.WS.V1
 
 
         /// <summary>
-        /// Compares through the public getters, so if either object has an unpopulated field,
-        /// Equals throws MissingFieldException instead of returning false.
+        /// Compares the backing fields, so if either object has an unpopulated field, Equals does
+        /// not throw.
         /// </summary>
         public override bool Equals(object thatobject)
         {
@@ -225,32 +225,32 @@ namespace PelreRix.WS.V1
 
 		    NsSensorCumulativeData that = (NsSensorCumulativeData) thatobject;
 
-			if(!CompareBaseTypes(this.Name, that.Name))
+			if(!CompareBaseTypes(this.nameField, that.nameField))
 				return false;
 		
-			if(!CompareBaseTypes(this.Index, that.Index))
+			if(!CompareBaseTypes(this.indexField, that.indexField))
 				return false;
 		
-			if(!CompareBaseTypes(this.Msec, that.Msec))
+			if(!CompareBaseTypes(this.msecField, that.msecField))
 				return false;
 		
-			if(!CompareBaseTypes(this.PrevUnavail, that.PrevUnavail))
+			if(!CompareBaseTypes(this.prev_unavailField, that.prev_unavailField))
 				return false;
 		
-			if(!CompareBaseTypes(this.CurrUnavail, that.CurrUnavail))
+			if(!CompareBaseTypes(this.curr_unavailField, that.curr_unavailField))
 				return false;
 		
-			if(!CompareBaseTypes(this.Curr, that.Curr))
+			if(!CompareBaseTypes(this.currField, that.currField))
 				return false;
 		
-			if(!CompareBaseTypes(this.Prev, that.Prev))
+			if(!CompareBaseTypes(this.prevField, that.prevField))
 				return false;
 		return true;
 		}
 		
 		/// <summary>
 		/// Hashes the raw backing fields without checking IsPopulated, so it never throws for an
-		/// unpopulated field, unlike Equals.
+		/// unpopulated field.
 		/// </summary>
 		public override int GetHashCode()
         {
