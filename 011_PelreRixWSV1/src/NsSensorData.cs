@@ -90,12 +90,12 @@ namespace PelreRix.WS.V1
 
 		    NsSensorData that = (NsSensorData) thatobject;
 
-			if(!CompareBaseTypes(this.Sensor, that.Sensor))
+			if(!CompareBaseTypes(this.sensorField, that.sensorField))
 				return false;
 		
 			// Samples are compared with CompareListType rather than CompareBaseTypes, since
 			// List<T> does not override Equals.
-			if(!CompareListType<long?>(this.Samples, that.Samples))
+			if(!CompareListType<long?>(this.samplesField, that.samplesField))
 				return false;
 		return true;
 		}
