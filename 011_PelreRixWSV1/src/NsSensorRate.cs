@@ -77,8 +77,8 @@ namespace PelreRix.WS.V1
 
 
         /// <summary>
-        /// Getter access means comparing two objects with an unpopulated name or rate throws
-        /// MissingFieldException instead of returning false.
+        /// Field access means comparing two objects with an unpopulated name or rate does not
+        /// throw.
         /// </summary>
         public override bool Equals(object thatobject)
         {
@@ -89,10 +89,10 @@ namespace PelreRix.WS.V1
 
 		    NsSensorRate that = (NsSensorRate) thatobject;
 
-			if(!CompareBaseTypes(this.Name, that.Name))
+			if(!CompareBaseTypes(this.nameField, that.nameField))
 				return false;
 		
-			if(!CompareBaseTypes(this.Rate, that.Rate))
+			if(!CompareBaseTypes(this.rateField, that.rateField))
 				return false;
 		return true;
 		}
