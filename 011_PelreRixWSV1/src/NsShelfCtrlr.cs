@@ -337,8 +337,8 @@ public class NsShelfCtrlr : GroupMgmtObject {
 
 
     /// <summary>
-    /// Equality reads through the properties, not the fields. If any field is unpopulated on either
-    /// object, MissingFieldException propagates instead of false being returned.
+    /// Equality reads the fields, not the properties, so an unpopulated field on either object does
+    /// not throw.
     /// </summary>
     public  override bool Equals(object thatobject) {
         // The exact runtime type must match, so an instance of a subclass never equals a base
@@ -347,47 +347,46 @@ public class NsShelfCtrlr : GroupMgmtObject {
             return false;
         }
         NsShelfCtrlr tempNsShelfCtrlr = (NsShelfCtrlr)thatobject;
-        if (!CompareBaseTypes(this.ExpSasAddr, tempNsShelfCtrlr.ExpSasAddr))
+        if (!CompareBaseTypes(this.exp_sas_addrField, tempNsShelfCtrlr.exp_sas_addrField))
             return false;
-        if (!CompareBaseTypes(this.CtrlrSide, tempNsShelfCtrlr.CtrlrSide))
+        if (!CompareBaseTypes(this.ctrlr_sideField, tempNsShelfCtrlr.ctrlr_sideField))
             return false;
-        if (!CompareBaseTypes(this.EncLocId, tempNsShelfCtrlr.EncLocId))
+        if (!CompareBaseTypes(this.enc_loc_idField, tempNsShelfCtrlr.enc_loc_idField))
             return false;
-        if (!CompareBaseTypes(this.CachedSerial, tempNsShelfCtrlr.CachedSerial))
+        if (!CompareBaseTypes(this.cached_serialField, tempNsShelfCtrlr.cached_serialField))
             return false;
-        if (!CompareBaseTypes(this.CtrlrSensorLastRun, tempNsShelfCtrlr.CtrlrSensorLastRun))
+        if (!CompareBaseTypes(this.ctrlr_sensor_last_runField, tempNsShelfCtrlr.ctrlr_sensor_last_runField))
             return false;
-        if (!CompareBaseTypes(this.HwMshipFailure, tempNsShelfCtrlr.HwMshipFailure))
+        if (!CompareBaseTypes(this.hw_mship_failureField, tempNsShelfCtrlr.hw_mship_failureField))
             return false;
-        if (!CompareBaseTypes(this.HwMasterState, tempNsShelfCtrlr.HwMasterState))
+        if (!CompareBaseTypes(this.hw_master_stateField, tempNsShelfCtrlr.hw_master_stateField))
             return false;
-        if (!CompareBaseTypes(this.SwMasterState, tempNsShelfCtrlr.SwMasterState))
+        if (!CompareBaseTypes(this.sw_master_stateField, tempNsShelfCtrlr.sw_master_stateField))
             return false;
         // List-valued members go through CompareListType, while scalars and nullable enums use
         // CompareBaseTypes.
-        if (!CompareListType(this.CtrlrSensors, tempNsShelfCtrlr.CtrlrSensors))
+        if (!CompareListType(this.ctrlr_sensorsField, tempNsShelfCtrlr.ctrlr_sensorsField))
             return false;
-        if (!CompareBaseTypes(this.FanOverallStatus, tempNsShelfCtrlr.FanOverallStatus))
+        if (!CompareBaseTypes(this.fan_overall_statusField, tempNsShelfCtrlr.fan_overall_statusField))
             return false;
-        if (!CompareBaseTypes(this.TempOverallStatus, tempNsShelfCtrlr.TempOverallStatus))
+        if (!CompareBaseTypes(this.temp_overall_statusField, tempNsShelfCtrlr.temp_overall_statusField))
             return false;
-        if (!CompareBaseTypes(this.CtrlrHwModel, tempNsShelfCtrlr.CtrlrHwModel))
+        if (!CompareBaseTypes(this.ctrlr_hw_modelField, tempNsShelfCtrlr.ctrlr_hw_modelField))
             return false;
-        if (!CompareListType(this.PortInfo, tempNsShelfCtrlr.PortInfo))
+        if (!CompareListType(this.port_infoField, tempNsShelfCtrlr.port_infoField))
             return false;
-        if (!CompareListType(this.ExtraAttributes, tempNsShelfCtrlr.ExtraAttributes))
+        if (!CompareListType(this.extra_attributesField, tempNsShelfCtrlr.extra_attributesField))
             return false;
-        if (!CompareListType(this.CtrlrAttrsetList, tempNsShelfCtrlr.CtrlrAttrsetList))
+        if (!CompareListType(this.ctrlr_attrset_listField, tempNsShelfCtrlr.ctrlr_attrset_listField))
             return false;
-        if (!CompareBaseTypes(this.IdentifyStatus, tempNsShelfCtrlr.IdentifyStatus))
+        if (!CompareBaseTypes(this.identify_statusField, tempNsShelfCtrlr.identify_statusField))
             return false;
         return true;
     }
 
 
     /// <summary>
-    /// The hash reads the raw fields, so it works on unpopulated objects. Equals, by contrast,
-    /// throws on the same objects.
+    /// The hash reads the raw fields, so it works on unpopulated objects, as Equals does.
     /// </summary>
     public override int GetHashCode() {
         var hash = new { exp_sas_addrField, ctrlr_sideField, enc_loc_idField, cached_serialField, ctrlr_sensor_last_runField, hw_mship_failureField, hw_master_stateField, sw_master_stateField, ctrlr_sensorsField = ListCountHash(ctrlr_sensorsField), fan_overall_statusField, temp_overall_statusField, ctrlr_hw_modelField, port_infoField = ListCountHash(port_infoField), extra_attributesField = ListCountHash(extra_attributesField), ctrlr_attrset_listField = ListCountHash(ctrlr_attrset_listField), identify_statusField };
