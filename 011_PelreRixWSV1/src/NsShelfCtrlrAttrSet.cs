@@ -146,25 +146,25 @@ public class NsShelfCtrlrAttrSet : GroupMgmtObject {
 
 
     /// <summary>
-    /// The properties are read here, so an unpopulated field on either side throws
-    /// MissingFieldException. A type mismatch or a null argument returns false first.
+    /// The fields are read here, so an unpopulated field on either side does not throw. A type
+    /// mismatch or a null argument returns false first.
     /// </summary>
     public  override bool Equals(object thatobject) {
         if (thatobject == null || this.GetType() != thatobject.GetType()) {
             return false;
         }
         NsShelfCtrlrAttrSet tempNsShelfCtrlrAttrSet = (NsShelfCtrlrAttrSet)thatobject;
-        if (!CompareBaseTypes(this.SessionSerial, tempNsShelfCtrlrAttrSet.SessionSerial))
+        if (!CompareBaseTypes(this.session_serialField, tempNsShelfCtrlrAttrSet.session_serialField))
             return false;
-        if (!CompareBaseTypes(this.CachedSerial, tempNsShelfCtrlrAttrSet.CachedSerial))
+        if (!CompareBaseTypes(this.cached_serialField, tempNsShelfCtrlrAttrSet.cached_serialField))
             return false;
-        if (!CompareBaseTypes(this.HwState, tempNsShelfCtrlrAttrSet.HwState))
+        if (!CompareBaseTypes(this.hw_stateField, tempNsShelfCtrlrAttrSet.hw_stateField))
             return false;
-        if (!CompareBaseTypes(this.SwType, tempNsShelfCtrlrAttrSet.SwType))
+        if (!CompareBaseTypes(this.sw_typeField, tempNsShelfCtrlrAttrSet.sw_typeField))
             return false;
-        if (!CompareBaseTypes(this.DiskSerials, tempNsShelfCtrlrAttrSet.DiskSerials))
+        if (!CompareBaseTypes(this.disk_serialsField, tempNsShelfCtrlrAttrSet.disk_serialsField))
             return false;
-        if (!CompareBaseTypes(this.DiskTypes, tempNsShelfCtrlrAttrSet.DiskTypes))
+        if (!CompareBaseTypes(this.disk_typesField, tempNsShelfCtrlrAttrSet.disk_typesField))
             return false;
         return true;
     }
