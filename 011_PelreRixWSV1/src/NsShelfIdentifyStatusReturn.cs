@@ -46,15 +46,14 @@ public class NsShelfIdentifyStatusReturn : GroupMgmtObject {
 
 
     /// <summary>
-    /// Reading Enabled through the property means an unpopulated object throws here rather than
-    /// comparing unequal.
+    /// Reading the enabled field directly means an unpopulated object does not throw here.
     /// </summary>
     public  override bool Equals(object thatobject) {
         if (thatobject == null || this.GetType() != thatobject.GetType()) {
             return false;
         }
         NsShelfIdentifyStatusReturn tempNsShelfIdentifyStatusReturn = (NsShelfIdentifyStatusReturn)thatobject;
-        if (!CompareBaseTypes(this.Enabled, tempNsShelfIdentifyStatusReturn.Enabled))
+        if (!CompareBaseTypes(this.enabledField, tempNsShelfIdentifyStatusReturn.enabledField))
             return false;
         return true;
     }
