@@ -217,43 +217,43 @@ namespace PelreRix.WS.V1
             NsShelfPortInfo thatobj = (NsShelfPortInfo)thatobject;
 
             // Check base types for equality
-            if ( !CompareBaseTypes(thisobj.PortIdx, thatobj.PortIdx))
+            if ( !CompareBaseTypes(thisobj.port_idxField, thatobj.port_idxField))
 			{
                 return false;
 			}
-            if ( !CompareBaseTypes(thisobj.PortName, thatobj.PortName))
+            if ( !CompareBaseTypes(thisobj.port_nameField, thatobj.port_nameField))
 			{
                 return false;
 			}
-            if ( !CompareBaseTypes(thisobj.PortType, thatobj.PortType))
+            if ( !CompareBaseTypes(thisobj.port_typeField, thatobj.port_typeField))
 			{
                 return false;
 			}
-            if ( !CompareBaseTypes(thisobj.PortStatus, thatobj.PortStatus))
+            if ( !CompareBaseTypes(thisobj.port_statusField, thatobj.port_statusField))
 			{
                 return false;
 			}
-            if ( !CompareBaseTypes(thisobj.PortErrors, thatobj.PortErrors))
+            if ( !CompareBaseTypes(thisobj.port_errorsField, thatobj.port_errorsField))
 			{
                 return false;
 			}
-            if ( !CompareBaseTypes(thisobj.RemoteSasAddr, thatobj.RemoteSasAddr))
+            if ( !CompareBaseTypes(thisobj.remote_sas_addrField, thatobj.remote_sas_addrField))
 			{
                 return false;
 			}
-            if ( !CompareBaseTypes(thisobj.RemoteSasPhyId, thatobj.RemoteSasPhyId))
+            if ( !CompareBaseTypes(thisobj.remote_sas_phy_idField, thatobj.remote_sas_phy_idField))
 			{
                 return false;
 			}
-            if ( !CompareBaseTypes(thisobj.RemoteSasDomain, thatobj.RemoteSasDomain))
+            if ( !CompareBaseTypes(thisobj.remote_sas_domainField, thatobj.remote_sas_domainField))
 			{
                 return false;
 			}
-            if ( !CompareBaseTypes(thisobj.RemoteLocId, thatobj.RemoteLocId))
+            if ( !CompareBaseTypes(thisobj.remote_loc_idField, thatobj.remote_loc_idField))
 			{
                 return false;
 			}
-            if ( !CompareBaseTypes(thisobj.RemotePortId, thatobj.RemotePortId))
+            if ( !CompareBaseTypes(thisobj.remote_port_idField, thatobj.remote_port_idField))
 			{
                 return false;
 			}
