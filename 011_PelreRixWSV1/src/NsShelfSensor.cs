@@ -160,31 +160,31 @@ namespace PelreRix.WS.V1
             NsShelfSensor thatobj = (NsShelfSensor)thatobject;
 
             // Check base types for equality
-            if ( !CompareBaseTypes(thisobj.Type, thatobj.Type))
+            if ( !CompareBaseTypes(thisobj.typeField, thatobj.typeField))
 			{
                 return false;
 			}
-            if ( !CompareBaseTypes(thisobj.Name, thatobj.Name))
+            if ( !CompareBaseTypes(thisobj.nameField, thatobj.nameField))
 			{
                 return false;
 			}
-            if ( !CompareBaseTypes(thisobj.DisplayName, thatobj.DisplayName))
+            if ( !CompareBaseTypes(thisobj.display_nameField, thatobj.display_nameField))
 			{
                 return false;
 			}
-            if ( !CompareBaseTypes(thisobj.Location, thatobj.Location))
+            if ( !CompareBaseTypes(thisobj.locationField, thatobj.locationField))
 			{
                 return false;
 			}
-            if ( !CompareBaseTypes(thisobj.Cid, thatobj.Cid))
+            if ( !CompareBaseTypes(thisobj.cidField, thatobj.cidField))
 			{
                 return false;
 			}
-            if ( !CompareBaseTypes(thisobj.Value, thatobj.Value))
+            if ( !CompareBaseTypes(thisobj.valueField, thatobj.valueField))
 			{
                 return false;
 			}
-            if ( !CompareBaseTypes(thisobj.Status, thatobj.Status))
+            if ( !CompareBaseTypes(thisobj.statusField, thatobj.statusField))
 			{
                 return false;
 			}
