@@ -83,15 +83,15 @@ namespace PelreRix.WS.V1
             NsSnapLunInfo thatobj = (NsSnapLunInfo)thatobject;
 
             // Check base types for equality
-            if ( !CompareBaseTypes(thisobj.Id, thatobj.Id))
+            if ( !CompareBaseTypes(thisobj.idField, thatobj.idField))
 			{
                 return false;
 			}
-            if ( !CompareBaseTypes(thisobj.Name, thatobj.Name))
+            if ( !CompareBaseTypes(thisobj.nameField, thatobj.nameField))
 			{
                 return false;
 			}
-            if ( !CompareBaseTypes(thisobj.Lun, thatobj.Lun))
+            if ( !CompareBaseTypes(thisobj.lunField, thatobj.lunField))
 			{
                 return false;
 			}
