@@ -168,19 +168,19 @@ namespace PelreRix.WS.V1
 
             NsSnapRetainLimit thisobject = (NsSnapRetainLimit)thatobject;
             
-            // The comparison reads through the public getters, so it throws MissingFieldException
-            // when a field is not populated on either object.
-            if (!CompareBaseTypes(this.ObjType, thisobject.ObjType))
+            // The comparison reads the backing fields, so it does not throw when a field is not
+            // populated on either object.
+            if (!CompareBaseTypes(this.obj_typeField, thisobject.obj_typeField))
             {
                 return false;   
             }
             
-            if (!CompareBaseTypes(this.RetainLimit, thisobject.RetainLimit))
+            if (!CompareBaseTypes(this.retain_limitField, thisobject.retain_limitField))
             {
                 return false;   
             }
             
-            if (!CompareBaseTypes(this.RetainNum, thisobject.RetainNum))
+            if (!CompareBaseTypes(this.retain_numField, thisobject.retain_numField))
             {
                 return false;   
             }
@@ -195,7 +195,7 @@ namespace PelreRix.WS.V1
         public override int GetHashCode()
         {    
             // The hash reads the backing fields directly and skips the populated checks, so it
-            // works even on objects that Equals would throw on.
+            // works on unpopulated objects.
             var hashObj = new {obj_typeField, retain_limitField, retain_numField}; 
             return hashObj.GetHashCode();
         }
