@@ -45,15 +45,15 @@ namespace PelreRix.WS.V1 {
         }
 
         /// <summary>
-        /// Equality reads through the getters, so comparing an instance with any unpopulated field
-        /// throws MissingFieldException instead of returning false.
+        /// Equality reads the backing fields, so comparing an instance with any unpopulated field
+        /// does not throw.
         /// </summary>
         public override bool Equals(Object thatobject) {
             if (thatobject == null || this.GetType() != thatobject.GetType()) return false;
             NsSnapSummary thatinstance = (NsSnapSummary)thatobject;
-            if (!CompareBaseTypes(this.SnapId, thatinstance.SnapId)) return false;
-            if (!CompareBaseTypes(this.SnapName, thatinstance.SnapName)) return false;
-            if (!CompareBaseTypes(this.SnapCreationTime, thatinstance.SnapCreationTime)) return false;
+            if (!CompareBaseTypes(this.snap_idField, thatinstance.snap_idField)) return false;
+            if (!CompareBaseTypes(this.snap_nameField, thatinstance.snap_nameField)) return false;
+            if (!CompareBaseTypes(this.snap_creation_timeField, thatinstance.snap_creation_timeField)) return false;
             return true;
         }
 
