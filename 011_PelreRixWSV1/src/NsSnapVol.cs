@@ -97,20 +97,20 @@ namespace PelreRix.WS.V1 {
 
         /// <summary>
         /// Scalars compare through CompareBaseTypes and the metadata list through CompareListType;
-        /// all go through the getters, so any unpopulated field makes this throw.
+        /// all read the backing fields, so an unpopulated field does not make this throw.
         /// </summary>
         public override bool Equals(Object thatobject) {
             if (thatobject == null || this.GetType() != thatobject.GetType()) return false;
             NsSnapVol thatinstance = (NsSnapVol)thatobject;
-            if (!CompareBaseTypes(this.VolId, thatinstance.VolId)) return false;
-            if (!CompareBaseTypes(this.SnapName, thatinstance.SnapName)) return false;
-            if (!CompareBaseTypes(this.SnapDescription, thatinstance.SnapDescription)) return false;
-            if (!CompareBaseTypes(this.Cookie, thatinstance.Cookie)) return false;
-            if (!CompareBaseTypes(this.Online, thatinstance.Online)) return false;
-            if (!CompareBaseTypes(this.Writable, thatinstance.Writable)) return false;
-            if (!CompareBaseTypes(this.AppUuid, thatinstance.AppUuid)) return false;
-            if (!CompareBaseTypes(this.AgentType, thatinstance.AgentType)) return false;
-            if (!this.CompareListType<NsKeyValue>(this.Metadata, thatinstance.Metadata)) return false;
+            if (!CompareBaseTypes(this.vol_idField, thatinstance.vol_idField)) return false;
+            if (!CompareBaseTypes(this.snap_nameField, thatinstance.snap_nameField)) return false;
+            if (!CompareBaseTypes(this.snap_descriptionField, thatinstance.snap_descriptionField)) return false;
+            if (!CompareBaseTypes(this.cookieField, thatinstance.cookieField)) return false;
+            if (!CompareBaseTypes(this.onlineField, thatinstance.onlineField)) return false;
+            if (!CompareBaseTypes(this.writableField, thatinstance.writableField)) return false;
+            if (!CompareBaseTypes(this.app_uuidField, thatinstance.app_uuidField)) return false;
+            if (!CompareBaseTypes(this.agent_typeField, thatinstance.agent_typeField)) return false;
+            if (!this.CompareListType<NsKeyValue>(this.metadataField, thatinstance.metadataField)) return false;
             return true;
         }
 
