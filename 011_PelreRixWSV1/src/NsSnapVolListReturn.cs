@@ -29,8 +29,8 @@ namespace PelreRix.WS.V1 {
         public override bool Equals(Object thatobject) {
             if (thatobject == null || this.GetType() != thatobject.GetType()) return false;
             NsSnapVolListReturn thatinstance = (NsSnapVolListReturn)thatobject;
-            // List equality goes through the getter and throws if either side lacks snap_ids.
-            if (!this.CompareListType<NsObjectIDKV>(this.SnapIds, thatinstance.SnapIds)) return false;
+            // List equality reads the field and does not throw if either side lacks snap_ids.
+            if (!this.CompareListType<NsObjectIDKV>(this.snap_idsField, thatinstance.snap_idsField)) return false;
             return true;
         }
 
