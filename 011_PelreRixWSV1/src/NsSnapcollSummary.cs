@@ -84,15 +84,15 @@ namespace PelreRix.WS.V1
             NsSnapcollSummary thatobj = (NsSnapcollSummary)thatobject;
 
             // Check base types for equality
-            if ( !CompareBaseTypes(thisobj.SnapcollId, thatobj.SnapcollId))
+            if ( !CompareBaseTypes(thisobj.snapcoll_idField, thatobj.snapcoll_idField))
 			{
                 return false;
 			}
-            if ( !CompareBaseTypes(thisobj.SnapcollName, thatobj.SnapcollName))
+            if ( !CompareBaseTypes(thisobj.snapcoll_nameField, thatobj.snapcoll_nameField))
 			{
                 return false;
 			}
-            if ( !CompareBaseTypes(thisobj.SnapcollCreationTime, thatobj.SnapcollCreationTime))
+            if ( !CompareBaseTypes(thisobj.snapcoll_creation_timeField, thatobj.snapcoll_creation_timeField))
 			{
                 return false;
 			}
