@@ -332,41 +332,41 @@ namespace PelreRix.WS.V1
 
             NsSnapshotCreateAttr thisobject = (NsSnapshotCreateAttr)thatobject;
             
-            // Each comparison goes through a getter, so Equals throws when either object lacks a
-            // populated field, not only the first one.
-            if (!CompareBaseTypes(this.VolId, thisobject.VolId))
+            // Each comparison reads a backing field, so Equals does not throw when either object
+            // lacks a populated field.
+            if (!CompareBaseTypes(this.vol_idField, thisobject.vol_idField))
             {
                 return false;   
             }
             
-            if (!CompareBaseTypes(this.Name, thisobject.Name))
+            if (!CompareBaseTypes(this.nameField, thisobject.nameField))
             {
                 return false;   
             }
             
-            if (!CompareBaseTypes(this.Description, thisobject.Description))
+            if (!CompareBaseTypes(this.descriptionField, thisobject.descriptionField))
             {
                 return false;   
             }
             
-            if (!CompareBaseTypes(this.Online, thisobject.Online))
+            if (!CompareBaseTypes(this.onlineField, thisobject.onlineField))
             {
                 return false;   
             }
             
-            if (!CompareBaseTypes(this.Writable, thisobject.Writable))
+            if (!CompareBaseTypes(this.writableField, thisobject.writableField))
             {
                 return false;   
             }
             
-            if (!CompareBaseTypes(this.AgentType, thisobject.AgentType))
+            if (!CompareBaseTypes(this.agent_typeField, thisobject.agent_typeField))
             {
                 return false;   
             }
             
             // Metadata is compared through the list helper, while the other fields go through the
             // base-type helper.
-            if (!CompareListType(this.Metadata, thisobject.Metadata))
+            if (!CompareListType(this.metadataField, thisobject.metadataField))
             {
                 return false;   
             }
