@@ -479,60 +479,60 @@ namespace PelreRix.WS.V1
 
             NsSnapshotFromSnapshotCollections thisobject = (NsSnapshotFromSnapshotCollections)thatobject;
             
-            // Comparing through the getters means Equals throws MissingFieldException when any of
-            // the eleven fields is not populated on either side.
-            if (!CompareBaseTypes(this.Id, thisobject.Id))
+            // Comparing the backing fields means Equals does not throw when any of the eleven
+            // fields is not populated on either side.
+            if (!CompareBaseTypes(this.idField, thisobject.idField))
             {
                 return false;   
             }
             
-            if (!CompareBaseTypes(this.SnapcollId, thisobject.SnapcollId))
+            if (!CompareBaseTypes(this.snapcoll_idField, thisobject.snapcoll_idField))
             {
                 return false;   
             }
             
-            if (!CompareBaseTypes(this.Name, thisobject.Name))
+            if (!CompareBaseTypes(this.nameField, thisobject.nameField))
             {
                 return false;   
             }
             
-            if (!CompareBaseTypes(this.SnapcollName, thisobject.SnapcollName))
+            if (!CompareBaseTypes(this.snapcoll_nameField, thisobject.snapcoll_nameField))
             {
                 return false;   
             }
             
-            if (!CompareBaseTypes(this.VolId, thisobject.VolId))
+            if (!CompareBaseTypes(this.vol_idField, thisobject.vol_idField))
             {
                 return false;   
             }
             
-            if (!CompareBaseTypes(this.VolName, thisobject.VolName))
+            if (!CompareBaseTypes(this.vol_nameField, thisobject.vol_nameField))
             {
                 return false;   
             }
             
-            if (!CompareBaseTypes(this.SnapId, thisobject.SnapId))
+            if (!CompareBaseTypes(this.snap_idField, thisobject.snap_idField))
             {
                 return false;   
             }
             
-            if (!CompareBaseTypes(this.SnapName, thisobject.SnapName))
+            if (!CompareBaseTypes(this.snap_nameField, thisobject.snap_nameField))
             {
                 return false;   
             }
             
-            if (!CompareBaseTypes(this.ScheduleId, thisobject.ScheduleId))
+            if (!CompareBaseTypes(this.schedule_idField, thisobject.schedule_idField))
             {
                 return false;   
             }
             
-            if (!CompareBaseTypes(this.ScheduleName, thisobject.ScheduleName))
+            if (!CompareBaseTypes(this.schedule_nameField, thisobject.schedule_nameField))
             {
                 return false;   
             }
             
             // The expiry time is compared last, after all ten string fields.
-            if (!CompareBaseTypes(this.ExpiryTime, thisobject.ExpiryTime))
+            if (!CompareBaseTypes(this.expiry_timeField, thisobject.expiry_timeField))
             {
                 return false;   
             }
@@ -546,8 +546,8 @@ namespace PelreRix.WS.V1
         /// </summary>
         public override int GetHashCode()
         {    
-            // The hash covers the same eleven fields as Equals but reads them raw, so it ignores
-            // populated state and never throws.
+            // The hash covers the same eleven fields as Equals and, like it, reads them raw, so it
+            // ignores populated state and never throws.
             var hashObj = new {idField, snapcoll_idField, nameField, snapcoll_nameField, vol_idField, vol_nameField, snap_idField, snap_nameField, schedule_idField, schedule_nameField, expiry_timeField}; 
             return hashObj.GetHashCode();
         }
