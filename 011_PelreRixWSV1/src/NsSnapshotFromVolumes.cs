@@ -198,24 +198,24 @@ namespace PelreRix.WS.V1
 
             NsSnapshotFromVolumes thisobject = (NsSnapshotFromVolumes)thatobject;
             
-            // The getters used here throw when a field is not populated on either object, so
-            // Equals can raise MissingFieldException.
-            if (!CompareBaseTypes(this.Id, thisobject.Id))
+            // The backing fields are read here, so a field that is not populated on either object
+            // does not make Equals raise MissingFieldException.
+            if (!CompareBaseTypes(this.idField, thisobject.idField))
             {
                 return false;   
             }
             
-            if (!CompareBaseTypes(this.SnapId, thisobject.SnapId))
+            if (!CompareBaseTypes(this.snap_idField, thisobject.snap_idField))
             {
                 return false;   
             }
             
-            if (!CompareBaseTypes(this.Name, thisobject.Name))
+            if (!CompareBaseTypes(this.nameField, thisobject.nameField))
             {
                 return false;   
             }
             
-            if (!CompareBaseTypes(this.SnapName, thisobject.SnapName))
+            if (!CompareBaseTypes(this.snap_nameField, thisobject.snap_nameField))
             {
                 return false;   
             }
@@ -229,8 +229,7 @@ namespace PelreRix.WS.V1
         /// </summary>
         public override int GetHashCode()
         {    
-            // The hash reads the raw fields and never throws, unlike Equals on partly populated
-            // objects.
+            // The hash reads the raw fields and never throws.
             var hashObj = new {idField, snap_idField, nameField, snap_nameField}; 
             return hashObj.GetHashCode();
         }
