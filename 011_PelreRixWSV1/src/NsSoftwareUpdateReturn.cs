@@ -37,10 +37,10 @@ namespace PelreRix.WS.V1 {
         public override bool Equals(Object thatobject) {
             if (thatobject == null || this.GetType() != thatobject.GetType()) return false;
             NsSoftwareUpdateReturn thatinstance = (NsSoftwareUpdateReturn)thatobject;
-            if (!CompareBaseTypes(this.Error, thatinstance.Error)) return false;
-            // Compares the per-array statuses with CompareListType after the error text; both
-            // reads throw when unpopulated.
-            if (!this.CompareListType<NsArraySoftwareUpdateStatus>(this.ArrayResponseList, thatinstance.ArrayResponseList)) return false;
+            if (!CompareBaseTypes(this.errorField, thatinstance.errorField)) return false;
+            // Compares the per-array statuses with CompareListType after the error text; neither
+            // read throws when unpopulated.
+            if (!this.CompareListType<NsArraySoftwareUpdateStatus>(this.array_response_listField, thatinstance.array_response_listField)) return false;
             return true;
         }
 
