@@ -42,21 +42,20 @@ namespace PelreRix.WS.V1 {
         }
 
         /// <summary>
-        /// Compares name, type and key in that order through the getters; an unpopulated field on
-        /// either side throws.
+        /// Compares name, type and key in that order through the backing fields; an unpopulated
+        /// field on either side does not throw.
         /// </summary>
         public override bool Equals(Object thatobject) {
             if (thatobject == null || this.GetType() != thatobject.GetType()) return false;
             NsSshKey thatinstance = (NsSshKey)thatobject;
-            if (!CompareBaseTypes(this.KeyName, thatinstance.KeyName)) return false;
-            if (!CompareBaseTypes(this.KeyType, thatinstance.KeyType)) return false;
-            if (!CompareBaseTypes(this.Key, thatinstance.Key)) return false;
+            if (!CompareBaseTypes(this.key_nameField, thatinstance.key_nameField)) return false;
+            if (!CompareBaseTypes(this.key_typeField, thatinstance.key_typeField)) return false;
+            if (!CompareBaseTypes(this.keyField, thatinstance.keyField)) return false;
             return true;
         }
 
         public override int GetHashCode() {
-            // Hashes the three raw strings by value, consistent with Equals for populated
-            // instances.
+            // Hashes the three raw strings by value, consistent with Equals.
             return new { key_nameField, key_typeField, keyField }.GetHashCode();
         }
         
