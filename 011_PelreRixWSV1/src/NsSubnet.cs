@@ -308,8 +308,8 @@ namespace PelreRix.WS.V1
 #region "equals override"
         /// <summary>
         /// Equal only for the same runtime type, so a subclass instance never equals an NsSubnet.
-        /// All twelve fields are read through the getters, so an unpopulated field on either side
-        /// throws MissingFieldException instead of returning false.
+        /// All twelve fields are read from their backing fields, so an unpopulated field on either
+        /// side does not throw.
         /// </summary>
         public override bool Equals(object thatobject) {
             if (thatobject == null || !this.GetType().Equals(thatobject.GetType()))
@@ -318,40 +318,40 @@ namespace PelreRix.WS.V1
             // This cast cannot fail after the exact type check above.
             NsSubnet that = (NsSubnet) thatobject;
 
-            if (!CompareBaseTypes(this.Label, that.Label)) {
+            if (!CompareBaseTypes(this.labelField, that.labelField)) {
                 return false;
             }
-            if (!CompareBaseTypes(this.Network, that.Network)) {
+            if (!CompareBaseTypes(this.networkField, that.networkField)) {
                 return false;
             }
-            if (!CompareBaseTypes(this.Netmask, that.Netmask)) {
+            if (!CompareBaseTypes(this.netmaskField, that.netmaskField)) {
                 return false;
             }
-            if (!CompareBaseTypes(this.NetzoneType, that.NetzoneType)) {
+            if (!CompareBaseTypes(this.netzone_typeField, that.netzone_typeField)) {
                 return false;
             }
-            if (!CompareBaseTypes(this.Type, that.Type)) {
+            if (!CompareBaseTypes(this.typeField, that.typeField)) {
                 return false;
             }
-            if (!CompareBaseTypes(this.AllowIscsi, that.AllowIscsi)) {
+            if (!CompareBaseTypes(this.allow_iscsiField, that.allow_iscsiField)) {
                 return false;
             }
-            if (!CompareBaseTypes(this.AllowGroup, that.AllowGroup)) {
+            if (!CompareBaseTypes(this.allow_groupField, that.allow_groupField)) {
                 return false;
             }
-            if (!CompareBaseTypes(this.DiscoveryIp, that.DiscoveryIp)) {
+            if (!CompareBaseTypes(this.discovery_ipField, that.discovery_ipField)) {
                 return false;
             }
-            if (!CompareBaseTypes(this.Mtu, that.Mtu)) {
+            if (!CompareBaseTypes(this.mtuField, that.mtuField)) {
                 return false;
             }
-            if (!CompareBaseTypes(this.VlanId, that.VlanId)) {
+            if (!CompareBaseTypes(this.vlan_idField, that.vlan_idField)) {
                 return false;
             }
-            if (!CompareBaseTypes(this.Failover, that.Failover)) {
+            if (!CompareBaseTypes(this.failoverField, that.failoverField)) {
                 return false;
             }
-            if (!CompareBaseTypes(this.FailoverEnableTime, that.FailoverEnableTime)) {
+            if (!CompareBaseTypes(this.failover_enable_timeField, that.failover_enable_timeField)) {
                 return false;
             }
             return true;
