@@ -152,9 +152,9 @@ namespace PelreRix.WS.V1
 
 #region "equals override"
         /// <summary>
-        /// Equal only for the same runtime type. The getters are used, so an unpopulated field on
-        /// either side throws MissingFieldException. The lists are compared by CompareListType
-        /// rather than CompareBaseTypes.
+        /// Equal only for the same runtime type. The backing fields are used, so an unpopulated
+        /// field on either side does not throw. The lists are compared by CompareListType rather
+        /// than CompareBaseTypes.
         /// </summary>
         public override bool Equals(object thatobject) {
             if (thatobject == null || !this.GetType().Equals(thatobject.GetType()))
@@ -162,19 +162,19 @@ namespace PelreRix.WS.V1
 
             NsSupportPasswordArray that = (NsSupportPasswordArray) thatobject;
 
-            if (!CompareBaseTypes(this.ArrayName, that.ArrayName)) {
+            if (!CompareBaseTypes(this.array_nameField, that.array_nameField)) {
                 return false;
             }
-            if (!CompareBaseTypes(this.ArraySn, that.ArraySn)) {
+            if (!CompareBaseTypes(this.array_snField, that.array_snField)) {
                 return false;
             }
-            if (!CompareBaseTypes(this.Model, that.Model)) {
+            if (!CompareBaseTypes(this.modelField, that.modelField)) {
                 return false;
             }
-            if (!CompareBaseTypes(this.BlobCount, that.BlobCount)) {
+            if (!CompareBaseTypes(this.blob_countField, that.blob_countField)) {
                 return false;
             }
-            if (!CompareListType<NsSupportPasswordObject>(this.BlobList, that.BlobList)) {
+            if (!CompareListType<NsSupportPasswordObject>(this.blob_listField, that.blob_listField)) {
                 return false;
             }
             return true;
