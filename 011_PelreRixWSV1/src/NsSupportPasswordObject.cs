@@ -76,8 +76,8 @@ namespace PelreRix.WS.V1
 
 #region "equals override"
         /// <summary>
-        /// Equal only for the same runtime type. Both fields are read through the getters, so an
-        /// unpopulated one throws instead of returning false.
+        /// Equal only for the same runtime type. Both fields are read directly, so an unpopulated
+        /// one does not throw.
         /// </summary>
         public override bool Equals(object thatobject) {
             if (thatobject == null || !this.GetType().Equals(thatobject.GetType()))
@@ -85,10 +85,10 @@ namespace PelreRix.WS.V1
 
             NsSupportPasswordObject that = (NsSupportPasswordObject) thatobject;
 
-            if (!CompareBaseTypes(this.Username, that.Username)) {
+            if (!CompareBaseTypes(this.usernameField, that.usernameField)) {
                 return false;
             }
-            if (!CompareBaseTypes(this.Blob, that.Blob)) {
+            if (!CompareBaseTypes(this.blobField, that.blobField)) {
                 return false;
             }
             return true;
