@@ -106,8 +106,8 @@ namespace PelreRix.WS.V1
 
 #region "equals override"
         /// <summary>
-        /// Equal only for the same runtime type. All three fields are read through the getters, so
-        /// an unpopulated field throws MissingFieldException.
+        /// Equal only for the same runtime type. All three fields are read directly, so an
+        /// unpopulated field does not throw.
         /// </summary>
         public override bool Equals(object thatobject) {
             if (thatobject == null || !this.GetType().Equals(thatobject.GetType()))
@@ -115,13 +115,13 @@ namespace PelreRix.WS.V1
 
             NsSyncReplVolStatus that = (NsSyncReplVolStatus) thatobject;
 
-            if (!CompareBaseTypes(this.ResyncActive, that.ResyncActive)) {
+            if (!CompareBaseTypes(this.resync_activeField, that.resync_activeField)) {
                 return false;
             }
-            if (!CompareBaseTypes(this.ResyncBytesDone, that.ResyncBytesDone)) {
+            if (!CompareBaseTypes(this.resync_bytes_doneField, that.resync_bytes_doneField)) {
                 return false;
             }
-            if (!CompareBaseTypes(this.ResyncBytesTotal, that.ResyncBytesTotal)) {
+            if (!CompareBaseTypes(this.resync_bytes_totalField, that.resync_bytes_totalField)) {
                 return false;
             }
             return true;
