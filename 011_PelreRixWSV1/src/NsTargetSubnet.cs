@@ -84,7 +84,7 @@ namespace PelreRix.WS.V1
 #region "equals override"
         /// <summary>
         /// Both id and label must match, so two objects with the same id but different labels are
-        /// unequal. An unpopulated field throws MissingFieldException.
+        /// unequal. An unpopulated field does not throw.
         /// </summary>
         public override bool Equals(object thatobject) {
             if (thatobject == null || !this.GetType().Equals(thatobject.GetType()))
@@ -92,10 +92,10 @@ namespace PelreRix.WS.V1
 
             NsTargetSubnet that = (NsTargetSubnet) thatobject;
 
-            if (!CompareBaseTypes(this.Id, that.Id)) {
+            if (!CompareBaseTypes(this.idField, that.idField)) {
                 return false;
             }
-            if (!CompareBaseTypes(this.Label, that.Label)) {
+            if (!CompareBaseTypes(this.labelField, that.labelField)) {
                 return false;
             }
             return true;
