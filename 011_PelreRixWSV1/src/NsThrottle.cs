@@ -300,8 +300,8 @@ namespace PelreRix.WS.V1
         }
 
         /// <summary>
-        /// Each comparison goes through a property getter, so comparing two objects where either
-        /// has an unset field throws MissingFieldException instead of returning false.
+        /// Each comparison reads a backing field, so comparing two objects where either has an
+        /// unset field does not throw.
         /// </summary>
         public override bool Equals(Object thatobject) {
             if (thatobject == null) {
@@ -315,55 +315,55 @@ namespace PelreRix.WS.V1
 
             NsThrottle thatnsthrottle = (NsThrottle)thatobject;
 
-            if (!CompareBaseTypes(Id, thatnsthrottle.Id)) {
+            if (!CompareBaseTypes(idField, thatnsthrottle.idField)) {
                 return false;
             }
 
-            if (!CompareBaseTypes(Name, thatnsthrottle.Name)) {
+            if (!CompareBaseTypes(nameField, thatnsthrottle.nameField)) {
                 return false;
             }
 
-            if (!CompareBaseTypes(Description, thatnsthrottle.Description)) {
+            if (!CompareBaseTypes(descriptionField, thatnsthrottle.descriptionField)) {
                 return false;
             }
 
-            if (!CompareBaseTypes(CreationTime, thatnsthrottle.CreationTime)) {
+            if (!CompareBaseTypes(creation_timeField, thatnsthrottle.creation_timeField)) {
                 return false;
             }
 
-            if (!CompareBaseTypes(LastModified, thatnsthrottle.LastModified)) {
+            if (!CompareBaseTypes(last_modifiedField, thatnsthrottle.last_modifiedField)) {
                 return false;
             }
 
-            if (!CompareBaseTypes(ThrPartnerId, thatnsthrottle.ThrPartnerId)) {
+            if (!CompareBaseTypes(thr_partner_idField, thatnsthrottle.thr_partner_idField)) {
                 return false;
             }
 
-            if (!CompareBaseTypes(ThrDayMask, thatnsthrottle.ThrDayMask)) {
+            if (!CompareBaseTypes(thr_day_maskField, thatnsthrottle.thr_day_maskField)) {
                 return false;
             }
 
-            if (!CompareBaseTypes(Days, thatnsthrottle.Days)) {
+            if (!CompareBaseTypes(daysField, thatnsthrottle.daysField)) {
                 return false;
             }
 
-            if (!CompareBaseTypes(ThrAtTime, thatnsthrottle.ThrAtTime)) {
+            if (!CompareBaseTypes(thr_at_timeField, thatnsthrottle.thr_at_timeField)) {
                 return false;
             }
 
-            if (!CompareBaseTypes(ThrUntilTime, thatnsthrottle.ThrUntilTime)) {
+            if (!CompareBaseTypes(thr_until_timeField, thatnsthrottle.thr_until_timeField)) {
                 return false;
             }
 
-            if (!CompareBaseTypes(ThrBandwidth, thatnsthrottle.ThrBandwidth)) {
+            if (!CompareBaseTypes(thr_bandwidthField, thatnsthrottle.thr_bandwidthField)) {
                 return false;
             }
 
-            if (!CompareBaseTypes(ThrBandwidthKbps, thatnsthrottle.ThrBandwidthKbps)) {
+            if (!CompareBaseTypes(thr_bandwidth_kbpsField, thatnsthrottle.thr_bandwidth_kbpsField)) {
                 return false;
             }
 
-            if (!CompareBaseTypes(ThrBandwidthLimitKbps, thatnsthrottle.ThrBandwidthLimitKbps)) {
+            if (!CompareBaseTypes(thr_bandwidth_limit_kbpsField, thatnsthrottle.thr_bandwidth_limit_kbpsField)) {
                 return false;
             }
 
