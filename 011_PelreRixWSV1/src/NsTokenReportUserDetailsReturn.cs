@@ -211,8 +211,7 @@ namespace PelreRix.WS.V1
         }
 
         /// <summary>
-        /// The properties are compared through their getters, so an unset field on either side
-        /// throws instead of returning false.
+        /// The backing fields are compared, so an unset field on either side does not throw.
         /// </summary>
         public override bool Equals(Object thatobject) {
             if (thatobject == null) {
@@ -225,41 +224,41 @@ namespace PelreRix.WS.V1
 
             NsTokenReportUserDetailsReturn thatnstokenreportuserdetailsreturn = (NsTokenReportUserDetailsReturn)thatobject;
 
-            if (!CompareBaseTypes(UserName, thatnstokenreportuserdetailsreturn.UserName)) {
+            if (!CompareBaseTypes(user_nameField, thatnstokenreportuserdetailsreturn.user_nameField)) {
                 return false;
             }
 
-            if (!CompareBaseTypes(PrimaryGroupId, thatnstokenreportuserdetailsreturn.PrimaryGroupId)) {
+            if (!CompareBaseTypes(primary_group_idField, thatnstokenreportuserdetailsreturn.primary_group_idField)) {
                 return false;
             }
 
-            if (!CompareBaseTypes(PrimaryGroupName, thatnstokenreportuserdetailsreturn.PrimaryGroupName)) {
+            if (!CompareBaseTypes(primary_group_nameField, thatnstokenreportuserdetailsreturn.primary_group_nameField)) {
                 return false;
             }
 
-            if (!CompareBaseTypes(GroupCount, thatnstokenreportuserdetailsreturn.GroupCount)) {
+            if (!CompareBaseTypes(group_countField, thatnstokenreportuserdetailsreturn.group_countField)) {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.Role, thatnstokenreportuserdetailsreturn.Role)) {
+            if (!CompareBaseTypes(this.roleField, thatnstokenreportuserdetailsreturn.roleField)) {
                 return false;
             }
 
-            if (!CompareBaseTypes(InactivityTimeout, thatnstokenreportuserdetailsreturn.InactivityTimeout)) {
+            if (!CompareBaseTypes(inactivity_timeoutField, thatnstokenreportuserdetailsreturn.inactivity_timeoutField)) {
                 return false;
             }
 
-            if (!CompareBaseTypes(UserId, thatnstokenreportuserdetailsreturn.UserId)) {
+            if (!CompareBaseTypes(user_idField, thatnstokenreportuserdetailsreturn.user_idField)) {
                 return false;
             }
 
-            if (!CompareBaseTypes(DomainType, thatnstokenreportuserdetailsreturn.DomainType)) {
+            if (!CompareBaseTypes(domain_typeField, thatnstokenreportuserdetailsreturn.domain_typeField)) {
                 return false;
             }
 
             // Groups is the only member compared as a list. All other members are compared as
             // single values.
-            if (!CompareListType(Groups, thatnstokenreportuserdetailsreturn.Groups)) {
+            if (!CompareListType(groupsField, thatnstokenreportuserdetailsreturn.groupsField)) {
                 return false;
             }
 
