@@ -73,8 +73,8 @@ namespace PelreRix.WS.V1
         }
 
         /// <summary>
-        /// This comparison goes through the getters, so it throws if Id or AuthLock is unset on
-        /// either object.
+        /// This comparison reads the backing fields, so it does not throw if Id or AuthLock is
+        /// unset on either object.
         /// </summary>
         public override bool Equals(Object thatobject) {
             if (thatobject == null) {
@@ -86,11 +86,11 @@ namespace PelreRix.WS.V1
 
             NsUserLockStatus thatnsuserlockstatus = (NsUserLockStatus)thatobject;
 
-            if (!CompareBaseTypes(Id, thatnsuserlockstatus.Id)) {
+            if (!CompareBaseTypes(idField, thatnsuserlockstatus.idField)) {
                 return false;
             }
 
-            if (!CompareBaseTypes(AuthLock, thatnsuserlockstatus.AuthLock)) {
+            if (!CompareBaseTypes(auth_lockField, thatnsuserlockstatus.auth_lockField)) {
                 return false;
             }
 
