@@ -203,8 +203,8 @@ namespace PelreRix.WS.V1
         #region Object.Equals()/Object.GetHashCode/Object.ToString() Overrides
 
         /// <summary>
-        /// Equality goes through the public getters. Comparing against an object that lacks a
-        /// populated field therefore throws MissingFieldException instead of returning false.
+        /// Equality reads the backing fields, so comparing against an object that lacks a populated
+        /// field does not throw.
         /// </summary>
         public override bool Equals(object thatobject)
         {
@@ -214,37 +214,37 @@ namespace PelreRix.WS.V1
                 return false;
 
             NsVmwareResp other = (NsVmwareResp)thatobject;
-            if (!CompareBaseTypes(VmwareError, other.VmwareError))
+            if (!CompareBaseTypes(vmware_errorField, other.vmware_errorField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(VmwareErrorMessage, other.VmwareErrorMessage))
+            if (!CompareBaseTypes(vmware_error_messageField, other.vmware_error_messageField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(ConnStatusOk, other.ConnStatusOk))
+            if (!CompareBaseTypes(conn_status_okField, other.conn_status_okField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(ConnMessage, other.ConnMessage))
+            if (!CompareBaseTypes(conn_messageField, other.conn_messageField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(UserRolePermissionOk, other.UserRolePermissionOk))
+            if (!CompareBaseTypes(user_role_permission_okField, other.user_role_permission_okField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(VolcollHasVm, other.VolcollHasVm))
+            if (!CompareBaseTypes(volcoll_has_vmField, other.volcoll_has_vmField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(NumVmsForVolcoll, other.NumVmsForVolcoll))
+            if (!CompareBaseTypes(num_vms_for_volcollField, other.num_vms_for_volcollField))
             {
                 return false;
             }
             // Lists are compared with CompareListType, since reference equality would treat equal
             // contents as different.
-            if (!CompareListType(WarningVmToolsStatus, other.WarningVmToolsStatus))
+            if (!CompareListType(warning_vm_tools_statusField, other.warning_vm_tools_statusField))
             {
                 return false;
             }
