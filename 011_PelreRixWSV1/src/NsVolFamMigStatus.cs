@@ -259,8 +259,8 @@ namespace PelreRix.WS.V1
         #region Object.Equals()/Object.GetHashCode/Object.ToString() Overrides
 
         /// <summary>
-        /// Every getter is called. If either object lacks any populated field, Equals throws
-        /// MissingFieldException.
+        /// Every backing field is read, so an unpopulated field on either object does not make
+        /// Equals throw.
         /// </summary>
         public override bool Equals(object thatobject)
         {
@@ -268,48 +268,48 @@ namespace PelreRix.WS.V1
                 return false;
 
             NsVolFamMigStatus other = (NsVolFamMigStatus)thatobject;
-            if (!CompareBaseTypes(RootVolId, other.RootVolId))
+            if (!CompareBaseTypes(root_vol_idField, other.root_vol_idField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(RootVolName, other.RootVolName))
+            if (!CompareBaseTypes(root_vol_nameField, other.root_vol_nameField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(SourcePoolId, other.SourcePoolId))
+            if (!CompareBaseTypes(source_pool_idField, other.source_pool_idField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(SourcePoolName, other.SourcePoolName))
+            if (!CompareBaseTypes(source_pool_nameField, other.source_pool_nameField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(DestPoolId, other.DestPoolId))
+            if (!CompareBaseTypes(dest_pool_idField, other.dest_pool_idField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(DestPoolName, other.DestPoolName))
+            if (!CompareBaseTypes(dest_pool_nameField, other.dest_pool_nameField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(MoveBytesMigrated, other.MoveBytesMigrated))
+            if (!CompareBaseTypes(move_bytes_migratedField, other.move_bytes_migratedField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(MoveBytesRemaining, other.MoveBytesRemaining))
+            if (!CompareBaseTypes(move_bytes_remainingField, other.move_bytes_remainingField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(MoveStartTime, other.MoveStartTime))
+            if (!CompareBaseTypes(move_start_timeField, other.move_start_timeField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(MoveEstComplTime, other.MoveEstComplTime))
+            if (!CompareBaseTypes(move_est_compl_timeField, other.move_est_compl_timeField))
             {
                 return false;
             }
             // Per-array entries are compared as lists rather than by reference.
-            if (!CompareListType(ArrayList, other.ArrayList))
+            if (!CompareListType(array_listField, other.array_listField))
             {
                 return false;
             }
