@@ -86,8 +86,8 @@ namespace PelreRix.WS.V1
         #region Object.Equals()/Object.GetHashCode/Object.ToString() Overrides
 
         /// <summary>
-        /// Reading through the getters makes Equals throw if any field is unpopulated on either
-        /// side.
+        /// Reading the backing fields means Equals does not throw if any field is unpopulated on
+        /// either side.
         /// </summary>
         public override bool Equals(object thatobject)
         {
@@ -95,15 +95,15 @@ namespace PelreRix.WS.V1
                 return false;
 
             NsVolumeBulkUpdateAttr other = (NsVolumeBulkUpdateAttr)thatobject;
-            if (!CompareBaseTypes(Id, other.Id))
+            if (!CompareBaseTypes(idField, other.idField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(FolderId, other.FolderId))
+            if (!CompareBaseTypes(folder_idField, other.folder_idField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(Online, other.Online))
+            if (!CompareBaseTypes(onlineField, other.onlineField))
             {
                 return false;
             }
