@@ -89,8 +89,8 @@ namespace PelreRix.WS.V1
 		#endregion
 		#region Override Methods
         /// <summary>
-        /// Reads through the properties, so comparing objects where either side lacks a populated
-        /// field throws MissingFieldException instead of returning false.
+        /// Reads the backing fields, so comparing objects where either side lacks a populated field
+        /// does not throw.
         /// </summary>
         public override bool Equals(object thatobject)
         {
@@ -103,11 +103,11 @@ namespace PelreRix.WS.V1
             // Cast thatobject to its type.
             NsVssResp _that = (NsVssResp)thatobject;
             // Compare all fields
-            if(!CompareBaseTypes(VssError,_that.VssError))
+            if(!CompareBaseTypes(vss_errorField,_that.vss_errorField))
             {
                 return false;
             }
-            if(!CompareBaseTypes(VssErrorMessage,_that.VssErrorMessage))
+            if(!CompareBaseTypes(vss_error_messageField,_that.vss_error_messageField))
             {
                 return false;
             }
@@ -115,8 +115,7 @@ namespace PelreRix.WS.V1
         }
 		public override int GetHashCode()
 		{
-            // Hashes the raw fields without the populated check, so hashing never throws, unlike
-            // Equals.
+            // Hashes the raw fields without the populated check, so hashing never throws.
             return new{vss_errorField, vss_error_messageField}.GetHashCode();
 		}
 		public override string ToString()
