@@ -137,8 +137,8 @@ namespace PelreRix.WS.V1
 		#endregion
 		#region Override Methods
         /// <summary>
-        /// Equals compares through the getters, so both objects must have all four fields populated
-        /// or the comparison throws MissingFieldException.
+        /// Equals compares the backing fields, so an object with any of the four fields unpopulated
+        /// does not make the comparison throw.
         /// </summary>
         public override bool Equals(object thatobject)
         {
@@ -150,21 +150,21 @@ namespace PelreRix.WS.V1
             // Cast thatobject to its type.
             NsWitnessTestResponse _that = (NsWitnessTestResponse)thatobject;
             // Compare all fields
-            if(!CompareBaseTypes(ArrayName,_that.ArrayName))
+            if(!CompareBaseTypes(array_nameField,_that.array_nameField))
             {
                 return false;
             }
             // Role is a nullable enum, so two nulls are passed here alike and handed to
             // CompareBaseTypes as boxed values.
-            if(!CompareBaseTypes(this.Role,_that.Role))
+            if(!CompareBaseTypes(this.roleField,_that.roleField))
             {
                 return false;
             }
-            if(!CompareBaseTypes(WitnessConnectivityState,_that.WitnessConnectivityState))
+            if(!CompareBaseTypes(witness_connectivity_stateField,_that.witness_connectivity_stateField))
             {
                 return false;
             }
-            if(!CompareBaseTypes(WitnessConnectivityMessage,_that.WitnessConnectivityMessage))
+            if(!CompareBaseTypes(witness_connectivity_messageField,_that.witness_connectivity_messageField))
             {
                 return false;
             }
@@ -173,7 +173,7 @@ namespace PelreRix.WS.V1
 		public override int GetHashCode()
 		{
             // The hash reads raw fields and skips the populated check, so an object can be hashed
-            // even when Equals on it would throw.
+            // even when fields are unpopulated.
             return new{array_nameField, roleField, witness_connectivity_stateField, witness_connectivity_messageField}.GetHashCode();
 		}
 		public override string ToString()
