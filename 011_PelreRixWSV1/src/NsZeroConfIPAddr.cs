@@ -111,8 +111,8 @@ namespace PelreRix.WS.V1
 		#endregion
 		#region Override Methods
         /// <summary>
-        /// All three fields are read through their getters, so an unpopulated field on either
-        /// object makes Equals throw MissingFieldException.
+        /// All three fields are read directly, so an unpopulated field on either object does not
+        /// make Equals throw.
         /// </summary>
         public override bool Equals(object thatobject)
         {
@@ -124,15 +124,15 @@ namespace PelreRix.WS.V1
             // Cast thatobject to its type.
             NsZeroConfIPAddr _that = (NsZeroConfIPAddr)thatobject;
             // Compare all fields
-            if(!CompareBaseTypes(Nic,_that.Nic))
+            if(!CompareBaseTypes(nicField,_that.nicField))
             {
                 return false;
             }
-            if(!CompareBaseTypes(LocalIpaddr,_that.LocalIpaddr))
+            if(!CompareBaseTypes(local_ipaddrField,_that.local_ipaddrField))
             {
                 return false;
             }
-            if(!CompareBaseTypes(RemoteIpaddr,_that.RemoteIpaddr))
+            if(!CompareBaseTypes(remote_ipaddrField,_that.remote_ipaddrField))
             {
                 return false;
             }
