@@ -232,8 +232,8 @@ namespace PelreRix.WS.V1
 		#endregion
 		#region Override Methods
         /// <summary>
-        /// Every comparison goes through a getter, so all eight fields must be populated on both
-        /// objects or MissingFieldException is thrown.
+        /// Every comparison reads a backing field, so an unpopulated field on either object does
+        /// not throw.
         /// </summary>
         public override bool Equals(object thatobject)
         {
@@ -245,39 +245,39 @@ namespace PelreRix.WS.V1
             // Cast thatobject to its type.
             ObjectLimit _that = (ObjectLimit)thatobject;
             // Compare all fields
-            if(!CompareBaseTypes(Id,_that.Id))
+            if(!CompareBaseTypes(idField,_that.idField))
             {
                 return false;
             }
             // Nullable Int64 values are compared as boxed objects by CompareBaseTypes; two nulls
             // are passed alike.
-            if(!CompareBaseTypes(this.ObjectType,_that.ObjectType))
+            if(!CompareBaseTypes(this.object_typeField,_that.object_typeField))
             {
                 return false;
             }
-            if(!CompareBaseTypes(ObjectTypeName,_that.ObjectTypeName))
+            if(!CompareBaseTypes(object_type_nameField,_that.object_type_nameField))
             {
                 return false;
             }
-            if(!CompareBaseTypes(this.ScopeType,_that.ScopeType))
+            if(!CompareBaseTypes(this.scope_typeField,_that.scope_typeField))
             {
                 return false;
             }
-            if(!CompareBaseTypes(ScopeTypeName,_that.ScopeTypeName))
+            if(!CompareBaseTypes(scope_type_nameField,_that.scope_type_nameField))
             {
                 return false;
             }
-            if(!CompareBaseTypes(this.WarningThreshold,_that.WarningThreshold))
+            if(!CompareBaseTypes(this.warning_thresholdField,_that.warning_thresholdField))
             {
                 return false;
             }
-            if(!CompareBaseTypes(this.MaxLimit,_that.MaxLimit))
+            if(!CompareBaseTypes(this.max_limitField,_that.max_limitField))
             {
                 return false;
             }
             // The count lists are compared with CompareListType, a separate helper from the one
             // used for scalars.
-            if(!CompareListType<NsObjectCount>(ObjectCounts,_that.ObjectCounts))
+            if(!CompareListType<NsObjectCount>(object_countsField,_that.object_countsField))
             {
                 return false;
             }
