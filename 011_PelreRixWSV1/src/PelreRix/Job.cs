@@ -445,8 +445,8 @@ public class Job : GroupMgmtObject {
 
     /// <summary>
     /// Equality needs the exact same runtime type, so a subclass instance never equals a Job.
-    /// Fields are compared through the public getters. If any field is unpopulated on either side,
-    /// Equals throws MissingFieldException instead of returning false.
+    /// Fields are compared through the backing fields, so an unpopulated field on either side does
+    /// not make Equals throw.
     /// </summary>
     public override bool Equals(object thatobject) {
        if ((thatobject == null) || (this.GetType() != thatobject.GetType())) {
@@ -456,60 +456,60 @@ public class Job : GroupMgmtObject {
        // Comparison stops at the first field that differs, in the same order the properties are
        // declared.
        Job tmp = (Job)thatobject;
-       if (!CompareBaseTypes(this.CompletionTime, tmp.CompletionTime)) {
+       if (!CompareBaseTypes(this.completion_timeField, tmp.completion_timeField)) {
           return false;
        }
-       if (!CompareBaseTypes(this.CreationTime, tmp.CreationTime)) {
+       if (!CompareBaseTypes(this.creation_timeField, tmp.creation_timeField)) {
           return false;
        }
-       if (!CompareBaseTypes(this.CurrentPhase, tmp.CurrentPhase)) {
+       if (!CompareBaseTypes(this.current_phaseField, tmp.current_phaseField)) {
           return false;
        }
-       if (!CompareBaseTypes(this.CurrentPhaseDescription, tmp.CurrentPhaseDescription)) {
+       if (!CompareBaseTypes(this.current_phase_descriptionField, tmp.current_phase_descriptionField)) {
           return false;
        }
-       if (!CompareBaseTypes(this.Description, tmp.Description)) {
+       if (!CompareBaseTypes(this.descriptionField, tmp.descriptionField)) {
           return false;
        }
-       if (!CompareBaseTypes(this.Id, tmp.Id)) {
+       if (!CompareBaseTypes(this.idField, tmp.idField)) {
           return false;
        }
-       if (!CompareBaseTypes(this.Name, tmp.Name)) {
+       if (!CompareBaseTypes(this.nameField, tmp.nameField)) {
           return false;
        }
-       if (!CompareBaseTypes(this.LastModified, tmp.LastModified)) {
+       if (!CompareBaseTypes(this.last_modifiedField, tmp.last_modifiedField)) {
           return false;
        }
-       if (!CompareBaseTypes(this.ObjectId, tmp.ObjectId)) {
+       if (!CompareBaseTypes(this.object_idField, tmp.object_idField)) {
           return false;
        }
-       if (!CompareBaseTypes(this.OpType, tmp.OpType)) {
+       if (!CompareBaseTypes(this.op_typeField, tmp.op_typeField)) {
           return false;
        }
-       if (!CompareBaseTypes(this.Type, tmp.Type)) {
+       if (!CompareBaseTypes(this.typeField, tmp.typeField)) {
           return false;
        }
-       if (!CompareBaseTypes(this.ParentJobId, tmp.ParentJobId)) {
+       if (!CompareBaseTypes(this.parent_job_idField, tmp.parent_job_idField)) {
           return false;
        }
-       if (!CompareBaseTypes(this.PercentComplete, tmp.PercentComplete)) {
+       if (!CompareBaseTypes(this.percent_completeField, tmp.percent_completeField)) {
           return false;
        }
        // Request and Response are compared with CompareBaseTypes like the scalar fields. Their
        // equality therefore follows whatever that helper does for these types.
-       if (!CompareBaseTypes(this.Request, tmp.Request)) {
+       if (!CompareBaseTypes(this.requestField, tmp.requestField)) {
           return false;
        }
-       if (!CompareBaseTypes(this.Response, tmp.Response)) {
+       if (!CompareBaseTypes(this.responseField, tmp.responseField)) {
           return false;
        }
-       if (!CompareBaseTypes(this.State, tmp.State)) {
+       if (!CompareBaseTypes(this.stateField, tmp.stateField)) {
           return false;
        }
-       if (!CompareBaseTypes(this.Result, tmp.Result)) {
+       if (!CompareBaseTypes(this.resultField, tmp.resultField)) {
           return false;
        }
-       if (!CompareBaseTypes(this.TotalPhases, tmp.TotalPhases)) {
+       if (!CompareBaseTypes(this.total_phasesField, tmp.total_phasesField)) {
           return false;
        }
        return true;
