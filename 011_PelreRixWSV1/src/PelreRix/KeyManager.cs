@@ -288,8 +288,8 @@ public class KeyManager : GroupMgmtObject {
     }
 
     /// <summary>
-    /// Equality needs the identical runtime type and compares every field through its getter. An
-    /// unpopulated field on either side throws MissingFieldException.
+    /// Equality needs the identical runtime type and compares every backing field. An unpopulated
+    /// field on either side does not throw.
     /// </summary>
     public override bool Equals(object thatobject) {
        if ((thatobject == null) || (this.GetType() != thatobject.GetType())) {
@@ -297,39 +297,39 @@ public class KeyManager : GroupMgmtObject {
        }
 
        KeyManager tmp = (KeyManager)thatobject;
-       if (!CompareBaseTypes(this.Id, tmp.Id)) {
+       if (!CompareBaseTypes(this.idField, tmp.idField)) {
           return false;
        }
-       if (!CompareBaseTypes(this.Name, tmp.Name)) {
+       if (!CompareBaseTypes(this.nameField, tmp.nameField)) {
           return false;
        }
-       if (!CompareBaseTypes(this.Description, tmp.Description)) {
+       if (!CompareBaseTypes(this.descriptionField, tmp.descriptionField)) {
           return false;
        }
-       if (!CompareBaseTypes(this.Hostname, tmp.Hostname)) {
+       if (!CompareBaseTypes(this.hostnameField, tmp.hostnameField)) {
           return false;
        }
-       if (!CompareBaseTypes(this.Port, tmp.Port)) {
+       if (!CompareBaseTypes(this.portField, tmp.portField)) {
           return false;
        }
-       if (!CompareBaseTypes(this.Protocol, tmp.Protocol)) {
+       if (!CompareBaseTypes(this.protocolField, tmp.protocolField)) {
           return false;
        }
-       if (!CompareBaseTypes(this.Username, tmp.Username)) {
+       if (!CompareBaseTypes(this.usernameField, tmp.usernameField)) {
           return false;
        }
        // The Password comparison means two entries that differ only in their credentials are not
        // equal.
-       if (!CompareBaseTypes(this.Password, tmp.Password)) {
+       if (!CompareBaseTypes(this.passwordField, tmp.passwordField)) {
           return false;
        }
-       if (!CompareBaseTypes(this.Active, tmp.Active)) {
+       if (!CompareBaseTypes(this.activeField, tmp.activeField)) {
           return false;
        }
-       if (!CompareBaseTypes(this.Status, tmp.Status)) {
+       if (!CompareBaseTypes(this.statusField, tmp.statusField)) {
           return false;
        }
-       if (!CompareBaseTypes(this.Vendor, tmp.Vendor)) {
+       if (!CompareBaseTypes(this.vendorField, tmp.vendorField)) {
           return false;
        }
        return true;
