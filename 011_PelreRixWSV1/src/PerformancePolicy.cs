@@ -580,9 +580,8 @@ namespace PelreRix.WS.V1
 
 
         /// <summary>
-        /// Compares through the public getters, not the fields. If any field on either object is
-        /// unpopulated, this throws MissingFieldException instead of returning false. Compare only
-        /// fully populated objects.
+        /// Compares the backing fields, not the public getters, so an unpopulated field on either
+        /// object does not make this throw.
         /// </summary>
         public override bool Equals(object thatobject)
         {
@@ -596,83 +595,82 @@ namespace PelreRix.WS.V1
             // The cast cannot fail because the types were checked as equal just above.
             PerformancePolicy that = (PerformancePolicy)thatobject;
 
-            // The checks run in declaration order and stop at the first mismatch, so later getters
-            // are not reached once a difference is found.
-            if(!this.CompareBaseTypes(this.Id, that.Id))
+            // The checks run in declaration order and stop at the first mismatch.
+            if(!this.CompareBaseTypes(this.idField, that.idField))
             {
                 return false;
             }
-            if(!this.CompareBaseTypes(this.Name, that.Name))
+            if(!this.CompareBaseTypes(this.nameField, that.nameField))
             {
                 return false;
             }
-            if(!this.CompareBaseTypes(this.FullName, that.FullName))
+            if(!this.CompareBaseTypes(this.full_nameField, that.full_nameField))
             {
                 return false;
             }
-            if(!this.CompareBaseTypes(this.SearchName, that.SearchName))
+            if(!this.CompareBaseTypes(this.search_nameField, that.search_nameField))
             {
                 return false;
             }
-            if(!this.CompareBaseTypes(this.Description, that.Description))
+            if(!this.CompareBaseTypes(this.descriptionField, that.descriptionField))
             {
                 return false;
             }
-            if(!this.CompareBaseTypes(this.BlockSize, that.BlockSize))
+            if(!this.CompareBaseTypes(this.block_sizeField, that.block_sizeField))
             {
                 return false;
             }
-            if(!this.CompareBaseTypes(this.Compress, that.Compress))
+            if(!this.CompareBaseTypes(this.compressField, that.compressField))
             {
                 return false;
             }
-            if(!this.CompareBaseTypes(this.Cache, that.Cache))
+            if(!this.CompareBaseTypes(this.cacheField, that.cacheField))
             {
                 return false;
             }
-            if(!this.CompareBaseTypes(this.CachePolicy, that.CachePolicy))
+            if(!this.CompareBaseTypes(this.cache_policyField, that.cache_policyField))
             {
                 return false;
             }
-            if(!this.CompareBaseTypes(this.SpacePolicy, that.SpacePolicy))
+            if(!this.CompareBaseTypes(this.space_policyField, that.space_policyField))
             {
                 return false;
             }
-            if(!this.CompareBaseTypes(this.AppCategory, that.AppCategory))
+            if(!this.CompareBaseTypes(this.app_categoryField, that.app_categoryField))
             {
                 return false;
             }
-            if(!this.CompareBaseTypes(this.DedupeEnabled, that.DedupeEnabled))
+            if(!this.CompareBaseTypes(this.dedupe_enabledField, that.dedupe_enabledField))
             {
                 return false;
             }
-            if(!this.CompareBaseTypes(this.Deprecated, that.Deprecated))
+            if(!this.CompareBaseTypes(this.deprecatedField, that.deprecatedField))
             {
                 return false;
             }
-            if(!this.CompareBaseTypes(this.Predefined, that.Predefined))
+            if(!this.CompareBaseTypes(this.predefinedField, that.predefinedField))
             {
                 return false;
             }
-            if(!this.CompareBaseTypes(this.CreationTime, that.CreationTime))
+            if(!this.CompareBaseTypes(this.creation_timeField, that.creation_timeField))
             {
                 return false;
             }
-            if(!this.CompareBaseTypes(this.LastModified, that.LastModified))
+            if(!this.CompareBaseTypes(this.last_modifiedField, that.last_modifiedField))
             {
                 return false;
             }
-            if(!this.CompareBaseTypes(this.SampleRate, that.SampleRate))
+            if(!this.CompareBaseTypes(this.sample_rateField, that.sample_rateField))
             {
                 return false;
             }
-            if(!this.CompareBaseTypes(this.VolumeCount, that.VolumeCount))
+            if(!this.CompareBaseTypes(this.volume_countField, that.volume_countField))
             {
                 return false;
             }
             // The list is compared through CompareListType rather than CompareBaseTypes, because
             // List equality by itself would compare references only.
-            if(!this.CompareListType<NsPoolSummary>(this.DedupeOverridePools, that.DedupeOverridePools))
+            if(!this.CompareListType<NsPoolSummary>(this.dedupe_override_poolsField, that.dedupe_override_poolsField))
             {
                 return false;
             }
@@ -682,7 +680,7 @@ namespace PelreRix.WS.V1
         
 
         /// <summary>
-        /// Hashes the backing fields directly, so unlike Equals this never throws for unpopulated
+        /// Hashes the backing fields directly, so like Equals this never throws for unpopulated
         /// fields. Objects that are equal under Equals have the same field values and therefore the
         /// same hash. The list contributes only its element count, so two equal objects holding
         /// different list instances still hash the same.
