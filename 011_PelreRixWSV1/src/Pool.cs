@@ -270,206 +270,204 @@ public override bool Equals(object thatobject)
     Pool thatvalue = (Pool)thatobject;
 
 
-    // Equals reads fields through the public getters, not the backing fields. If a field is
-    // unpopulated on either record, the comparison throws MissingFieldException instead of
-    // returning false. Checks stop at the first difference, so fields after a mismatch are never
-    // read and cannot throw.
-    if (!CompareBaseTypes(this.Id, thatvalue.Id))
+    // Equals reads the backing fields, not the public getters, so a field unpopulated on either
+    // record does not throw. Checks stop at the first difference.
+    if (!CompareBaseTypes(this.idField, thatvalue.idField))
     {
         return false;
     }
-    if (!CompareBaseTypes(this.Name, thatvalue.Name))
+    if (!CompareBaseTypes(this.nameField, thatvalue.nameField))
     {
         return false;
     }
-    if (!CompareBaseTypes(this.FullName, thatvalue.FullName))
+    if (!CompareBaseTypes(this.full_nameField, thatvalue.full_nameField))
     {
         return false;
     }
-    if (!CompareBaseTypes(this.SearchName, thatvalue.SearchName))
+    if (!CompareBaseTypes(this.search_nameField, thatvalue.search_nameField))
     {
         return false;
     }
-    if (!CompareBaseTypes(this.Description, thatvalue.Description))
+    if (!CompareBaseTypes(this.descriptionField, thatvalue.descriptionField))
     {
         return false;
     }
-    if (!CompareBaseTypes(this.CreationTime, thatvalue.CreationTime))
+    if (!CompareBaseTypes(this.creation_timeField, thatvalue.creation_timeField))
     {
         return false;
     }
-    if (!CompareBaseTypes(this.LastModified, thatvalue.LastModified))
+    if (!CompareBaseTypes(this.last_modifiedField, thatvalue.last_modifiedField))
     {
         return false;
     }
-    if (!CompareBaseTypes(this.Capacity, thatvalue.Capacity))
+    if (!CompareBaseTypes(this.capacityField, thatvalue.capacityField))
     {
         return false;
     }
-    if (!CompareBaseTypes(this.Usage, thatvalue.Usage))
+    if (!CompareBaseTypes(this.usageField, thatvalue.usageField))
     {
         return false;
     }
-    if (!CompareBaseTypes(this.Savings, thatvalue.Savings))
+    if (!CompareBaseTypes(this.savingsField, thatvalue.savingsField))
     {
         return false;
     }
-    if (!CompareBaseTypes(this.SavingsDataReduction, thatvalue.SavingsDataReduction))
+    if (!CompareBaseTypes(this.savings_data_reductionField, thatvalue.savings_data_reductionField))
     {
         return false;
     }
-    if (!CompareBaseTypes(this.SavingsCompression, thatvalue.SavingsCompression))
+    if (!CompareBaseTypes(this.savings_compressionField, thatvalue.savings_compressionField))
     {
         return false;
     }
-    if (!CompareBaseTypes(this.SavingsDedupe, thatvalue.SavingsDedupe))
+    if (!CompareBaseTypes(this.savings_dedupeField, thatvalue.savings_dedupeField))
     {
         return false;
     }
-    if (!CompareBaseTypes(this.SavingsClone, thatvalue.SavingsClone))
+    if (!CompareBaseTypes(this.savings_cloneField, thatvalue.savings_cloneField))
     {
         return false;
     }
-    if (!CompareBaseTypes(this.SavingsVolThinProvisioning, thatvalue.SavingsVolThinProvisioning))
+    if (!CompareBaseTypes(this.savings_vol_thin_provisioningField, thatvalue.savings_vol_thin_provisioningField))
     {
         return false;
     }
-    if (!CompareBaseTypes(this.Reserve, thatvalue.Reserve))
+    if (!CompareBaseTypes(this.reserveField, thatvalue.reserveField))
     {
         return false;
     }
-    if (!CompareBaseTypes(this.UnusedReserve, thatvalue.UnusedReserve))
+    if (!CompareBaseTypes(this.unused_reserveField, thatvalue.unused_reserveField))
     {
         return false;
     }
-    if (!CompareBaseTypes(this.FreeSpace, thatvalue.FreeSpace))
+    if (!CompareBaseTypes(this.free_spaceField, thatvalue.free_spaceField))
     {
         return false;
     }
-    if (!CompareBaseTypes(this.CacheCapacity, thatvalue.CacheCapacity))
+    if (!CompareBaseTypes(this.cache_capacityField, thatvalue.cache_capacityField))
     {
         return false;
     }
-    if (!CompareBaseTypes(this.PinnableCacheCapacity, thatvalue.PinnableCacheCapacity))
+    if (!CompareBaseTypes(this.pinnable_cache_capacityField, thatvalue.pinnable_cache_capacityField))
     {
         return false;
     }
-    if (!CompareBaseTypes(this.PinnedCacheCapacity, thatvalue.PinnedCacheCapacity))
+    if (!CompareBaseTypes(this.pinned_cache_capacityField, thatvalue.pinned_cache_capacityField))
     {
         return false;
     }
-    if (!CompareBaseTypes(this.DedupeCapacityBytes, thatvalue.DedupeCapacityBytes))
+    if (!CompareBaseTypes(this.dedupe_capacity_bytesField, thatvalue.dedupe_capacity_bytesField))
     {
         return false;
     }
-    if (!CompareBaseTypes(this.DedupeUsageBytes, thatvalue.DedupeUsageBytes))
+    if (!CompareBaseTypes(this.dedupe_usage_bytesField, thatvalue.dedupe_usage_bytesField))
     {
         return false;
     }
     // Ratios are double? values compared through CompareBaseTypes. Two values that differ only by
     // rounding from different calculations count as unequal unless that helper allows a tolerance.
-    if (!CompareBaseTypes(this.SavingsRatio, thatvalue.SavingsRatio))
+    if (!CompareBaseTypes(this.savings_ratioField, thatvalue.savings_ratioField))
     {
         return false;
     }
-    if (!CompareBaseTypes(this.DataReductionRatio, thatvalue.DataReductionRatio))
+    if (!CompareBaseTypes(this.data_reduction_ratioField, thatvalue.data_reduction_ratioField))
     {
         return false;
     }
-    if (!CompareBaseTypes(this.CompressionRatio, thatvalue.CompressionRatio))
+    if (!CompareBaseTypes(this.compression_ratioField, thatvalue.compression_ratioField))
     {
         return false;
     }
-    if (!CompareBaseTypes(this.DedupeRatio, thatvalue.DedupeRatio))
+    if (!CompareBaseTypes(this.dedupe_ratioField, thatvalue.dedupe_ratioField))
     {
         return false;
     }
-    if (!CompareBaseTypes(this.CloneRatio, thatvalue.CloneRatio))
+    if (!CompareBaseTypes(this.clone_ratioField, thatvalue.clone_ratioField))
     {
         return false;
     }
-    if (!CompareBaseTypes(this.VolThinProvisioningRatio, thatvalue.VolThinProvisioningRatio))
+    if (!CompareBaseTypes(this.vol_thin_provisioning_ratioField, thatvalue.vol_thin_provisioning_ratioField))
     {
         return false;
     }
-    if (!CompareBaseTypes(this.SnapcollCount, thatvalue.SnapcollCount))
+    if (!CompareBaseTypes(this.snapcoll_countField, thatvalue.snapcoll_countField))
     {
         return false;
     }
-    if (!CompareBaseTypes(this.SnapCount, thatvalue.SnapCount))
+    if (!CompareBaseTypes(this.snap_countField, thatvalue.snap_countField))
     {
         return false;
     }
-    if (!CompareBaseTypes(this.ArrayCount, thatvalue.ArrayCount))
+    if (!CompareBaseTypes(this.array_countField, thatvalue.array_countField))
     {
         return false;
     }
-    if (!CompareBaseTypes(this.VolCount, thatvalue.VolCount))
+    if (!CompareBaseTypes(this.vol_countField, thatvalue.vol_countField))
     {
         return false;
     }
     // List fields go through CompareListType instead of CompareBaseTypes. The generic argument
     // must match each list's element type.
-    if (!CompareListType<NsArrayDetail>(this.ArrayList, thatvalue.ArrayList))
+    if (!CompareListType<NsArrayDetail>(this.array_listField, thatvalue.array_listField))
     {
         return false;
     }
-    if (!CompareListType<NsArraySummary>(this.UnassignedArrayList, thatvalue.UnassignedArrayList))
+    if (!CompareListType<NsArraySummary>(this.unassigned_array_listField, thatvalue.unassigned_array_listField))
     {
         return false;
     }
-    if (!CompareListType<NsVolumeSummary>(this.VolList, thatvalue.VolList))
+    if (!CompareListType<NsVolumeSummary>(this.vol_listField, thatvalue.vol_listField))
     {
         return false;
     }
-    if (!CompareListType<NsPinnedVolumeInfo>(this.PinnedVolList, thatvalue.PinnedVolList))
+    if (!CompareListType<NsPinnedVolumeInfo>(this.pinned_vol_listField, thatvalue.pinned_vol_listField))
     {
         return false;
     }
-    if (!CompareListType<NsFolderSummary>(this.FolderList, thatvalue.FolderList))
+    if (!CompareListType<NsFolderSummary>(this.folder_listField, thatvalue.folder_listField))
     {
         return false;
     }
     // The remaining boolean and byte-count fields follow the list comparisons, matching the
     // declaration and Order sequence. Keeping that order makes a missing field easy to spot when
     // the class is extended.
-    if (!CompareBaseTypes(this.Force, thatvalue.Force))
+    if (!CompareBaseTypes(this.forceField, thatvalue.forceField))
     {
         return false;
     }
-    if (!CompareBaseTypes(this.UsageValid, thatvalue.UsageValid))
+    if (!CompareBaseTypes(this.usage_validField, thatvalue.usage_validField))
     {
         return false;
     }
-    if (!CompareBaseTypes(this.UncompressedVolUsageBytes, thatvalue.UncompressedVolUsageBytes))
+    if (!CompareBaseTypes(this.uncompressed_vol_usage_bytesField, thatvalue.uncompressed_vol_usage_bytesField))
     {
         return false;
     }
-    if (!CompareBaseTypes(this.UncompressedSnapUsageBytes, thatvalue.UncompressedSnapUsageBytes))
+    if (!CompareBaseTypes(this.uncompressed_snap_usage_bytesField, thatvalue.uncompressed_snap_usage_bytesField))
     {
         return false;
     }
-    if (!CompareBaseTypes(this.AllFlash, thatvalue.AllFlash))
+    if (!CompareBaseTypes(this.all_flashField, thatvalue.all_flashField))
     {
         return false;
     }
-    if (!CompareBaseTypes(this.DedupeCapable, thatvalue.DedupeCapable))
+    if (!CompareBaseTypes(this.dedupe_capableField, thatvalue.dedupe_capableField))
     {
         return false;
     }
-    if (!CompareBaseTypes(this.DedupeAllVolumesCapable, thatvalue.DedupeAllVolumesCapable))
+    if (!CompareBaseTypes(this.dedupe_all_volumes_capableField, thatvalue.dedupe_all_volumes_capableField))
     {
         return false;
     }
-    if (!CompareBaseTypes(this.DedupeAllVolumes, thatvalue.DedupeAllVolumes))
+    if (!CompareBaseTypes(this.dedupe_all_volumesField, thatvalue.dedupe_all_volumesField))
     {
         return false;
     }
-    if (!CompareBaseTypes(this.IsDefault, thatvalue.IsDefault))
+    if (!CompareBaseTypes(this.is_defaultField, thatvalue.is_defaultField))
     {
         return false;
     }
-    // Every one of the 47 fields matched and every one was populated on both records.
+    // Every one of the 47 fields matched.
     return true;
 }
 
@@ -479,8 +477,8 @@ public override bool Equals(object thatobject)
 /// <returns>Hash code</returns>
 public override int GetHashCode()
 {
-    // The hash reads the backing fields directly, so it never checks population and never throws,
-    // unlike Equals. Each list field adds its element count, not its reference.
+    // The hash reads the backing fields directly, so it never checks population and never throws.
+    // Each list field adds its element count, not its reference.
     return new { idField, nameField, full_nameField, search_nameField, descriptionField, creation_timeField, last_modifiedField, capacityField, usageField, savingsField, savings_data_reductionField, savings_compressionField, savings_dedupeField, savings_cloneField, savings_vol_thin_provisioningField, reserveField, unused_reserveField, free_spaceField, cache_capacityField, pinnable_cache_capacityField, pinned_cache_capacityField, dedupe_capacity_bytesField, dedupe_usage_bytesField, savings_ratioField, data_reduction_ratioField, compression_ratioField, dedupe_ratioField, clone_ratioField, vol_thin_provisioning_ratioField, snapcoll_countField, snap_countField, array_countField, vol_countField, array_listField = ListCountHash(array_listField), unassigned_array_listField = ListCountHash(unassigned_array_listField), vol_listField = ListCountHash(vol_listField), pinned_vol_listField = ListCountHash(pinned_vol_listField), folder_listField = ListCountHash(folder_listField), forceField, usage_validField, uncompressed_vol_usage_bytesField, uncompressed_snap_usage_bytesField, all_flashField, dedupe_capableField, dedupe_all_volumes_capableField, dedupe_all_volumesField, is_defaultField }.GetHashCode(); }
 
 #endregion
