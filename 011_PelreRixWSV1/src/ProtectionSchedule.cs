@@ -970,64 +970,62 @@ namespace PelreRix.WS.V1 {
         /// field is then compared in turn, and the method returns false at the first difference.
         /// </summary>
         public override bool Equals(object thatobject) {
-			// A null argument returns false before any property is read, so it never throws
-			// MissingFieldException.
+			// A null argument returns false before any field is read.
 			if (thatobject == null || this.GetType() != thatobject.GetType()) {
 				return false;
 			}
 			ProtectionSchedule that = (ProtectionSchedule)thatobject;
-			// The comparisons read through the public properties, not the backing fields. Any
-			// field that IsPopulated reports as not loaded makes the getter throw
-			// MissingFieldException, so Equals can throw instead of returning false when either
-			// record was only partly loaded.
-			if (!CompareBaseTypes(this.Id, that.Id)) { return false; }
-			if (!CompareBaseTypes(this.Name, that.Name)) { return false; }
-			if (!CompareBaseTypes(this.Description, that.Description)) { return false; }
-			if (!CompareBaseTypes(this.VolcollOrProttmplType, that.VolcollOrProttmplType)) { return false; }
-			if (!CompareBaseTypes(this.VolcollOrProttmplId, that.VolcollOrProttmplId)) { return false; }
-			if (!CompareBaseTypes(this.Period, that.Period)) { return false; }
-			if (!CompareBaseTypes(this.PeriodUnit, that.PeriodUnit)) { return false; }
-			if (!CompareBaseTypes(this.AtTime, that.AtTime)) { return false; }
-			if (!CompareBaseTypes(this.UntilTime, that.UntilTime)) { return false; }
-			if (!CompareBaseTypes(this.Days, that.Days)) { return false; }
-			if (!CompareBaseTypes(this.NumRetain, that.NumRetain)) { return false; }
-			if (!CompareBaseTypes(this.DownstreamPartner, that.DownstreamPartner)) { return false; }
-			if (!CompareBaseTypes(this.DownstreamPartnerName, that.DownstreamPartnerName)) { return false; }
-			if (!CompareBaseTypes(this.DownstreamPartnerId, that.DownstreamPartnerId)) { return false; }
-			if (!CompareBaseTypes(this.UpstreamPartnerName, that.UpstreamPartnerName)) { return false; }
-			if (!CompareBaseTypes(this.UpstreamPartnerId, that.UpstreamPartnerId)) { return false; }
-			if (!CompareBaseTypes(this.ReplicateEvery, that.ReplicateEvery)) { return false; }
-			if (!CompareBaseTypes(this.NumRetainReplica, that.NumRetainReplica)) { return false; }
-			if (!CompareBaseTypes(this.ReplAlertThres, that.ReplAlertThres)) { return false; }
-			if (!CompareBaseTypes(this.SnapVerify, that.SnapVerify)) { return false; }
-			if (!CompareBaseTypes(this.SkipDbConsistencyCheck, that.SkipDbConsistencyCheck)) { return false; }
-			if (!CompareBaseTypes(this.DisableAppsync, that.DisableAppsync)) { return false; }
-			if (!CompareBaseTypes(this.ScheduleType, that.ScheduleType)) { return false; }
-			if (!CompareBaseTypes(this.Active, that.Active)) { return false; }
-			if (!CompareBaseTypes(this.CreationTime, that.CreationTime)) { return false; }
-			if (!CompareBaseTypes(this.LastModified, that.LastModified)) { return false; }
-			if (!CompareBaseTypes(this.LastModSchedTime, that.LastModSchedTime)) { return false; }
-			if (!CompareBaseTypes(this.LastReplicatedSnapcollName, that.LastReplicatedSnapcollName)) { return false; }
-			if (!CompareBaseTypes(this.LastReplicatedSnapcollId, that.LastReplicatedSnapcollId)) { return false; }
-			if (!CompareBaseTypes(this.LastReplicatedAtTime, that.LastReplicatedAtTime)) { return false; }
-			if (!CompareBaseTypes(this.LastSnapTime, that.LastSnapTime)) { return false; }
-			if (!CompareBaseTypes(this.NextSnapTime, that.NextSnapTime)) { return false; }
-			if (!CompareBaseTypes(this.NextReplSnapTime, that.NextReplSnapTime)) { return false; }
-			if (!CompareBaseTypes(this.SnapCounter, that.SnapCounter)) { return false; }
-			if (!CompareBaseTypes(this.SchedOwnerId, that.SchedOwnerId)) { return false; }
-			if (!CompareBaseTypes(this.SchedOwnerName, that.SchedOwnerName)) { return false; }
-			if (!CompareBaseTypes(this.LastConfigChangeTime, that.LastConfigChangeTime)) { return false; }
-			if (!CompareBaseTypes(this.CurrentlyReplicatingSnapcollName, that.CurrentlyReplicatingSnapcollName)) { return false; }
+			// The comparisons read the backing fields, not the public properties, so a field that
+			// IsPopulated reports as not loaded does not make Equals throw when either record was
+			// only partly loaded.
+			if (!CompareBaseTypes(this.idField, that.idField)) { return false; }
+			if (!CompareBaseTypes(this.nameField, that.nameField)) { return false; }
+			if (!CompareBaseTypes(this.descriptionField, that.descriptionField)) { return false; }
+			if (!CompareBaseTypes(this.volcoll_or_prottmpl_typeField, that.volcoll_or_prottmpl_typeField)) { return false; }
+			if (!CompareBaseTypes(this.volcoll_or_prottmpl_idField, that.volcoll_or_prottmpl_idField)) { return false; }
+			if (!CompareBaseTypes(this.periodField, that.periodField)) { return false; }
+			if (!CompareBaseTypes(this.period_unitField, that.period_unitField)) { return false; }
+			if (!CompareBaseTypes(this.at_timeField, that.at_timeField)) { return false; }
+			if (!CompareBaseTypes(this.until_timeField, that.until_timeField)) { return false; }
+			if (!CompareBaseTypes(this.daysField, that.daysField)) { return false; }
+			if (!CompareBaseTypes(this.num_retainField, that.num_retainField)) { return false; }
+			if (!CompareBaseTypes(this.downstream_partnerField, that.downstream_partnerField)) { return false; }
+			if (!CompareBaseTypes(this.downstream_partner_nameField, that.downstream_partner_nameField)) { return false; }
+			if (!CompareBaseTypes(this.downstream_partner_idField, that.downstream_partner_idField)) { return false; }
+			if (!CompareBaseTypes(this.upstream_partner_nameField, that.upstream_partner_nameField)) { return false; }
+			if (!CompareBaseTypes(this.upstream_partner_idField, that.upstream_partner_idField)) { return false; }
+			if (!CompareBaseTypes(this.replicate_everyField, that.replicate_everyField)) { return false; }
+			if (!CompareBaseTypes(this.num_retain_replicaField, that.num_retain_replicaField)) { return false; }
+			if (!CompareBaseTypes(this.repl_alert_thresField, that.repl_alert_thresField)) { return false; }
+			if (!CompareBaseTypes(this.snap_verifyField, that.snap_verifyField)) { return false; }
+			if (!CompareBaseTypes(this.skip_db_consistency_checkField, that.skip_db_consistency_checkField)) { return false; }
+			if (!CompareBaseTypes(this.disable_appsyncField, that.disable_appsyncField)) { return false; }
+			if (!CompareBaseTypes(this.schedule_typeField, that.schedule_typeField)) { return false; }
+			if (!CompareBaseTypes(this.activeField, that.activeField)) { return false; }
+			if (!CompareBaseTypes(this.creation_timeField, that.creation_timeField)) { return false; }
+			if (!CompareBaseTypes(this.last_modifiedField, that.last_modifiedField)) { return false; }
+			if (!CompareBaseTypes(this.last_mod_sched_timeField, that.last_mod_sched_timeField)) { return false; }
+			if (!CompareBaseTypes(this.last_replicated_snapcoll_nameField, that.last_replicated_snapcoll_nameField)) { return false; }
+			if (!CompareBaseTypes(this.last_replicated_snapcoll_idField, that.last_replicated_snapcoll_idField)) { return false; }
+			if (!CompareBaseTypes(this.last_replicated_at_timeField, that.last_replicated_at_timeField)) { return false; }
+			if (!CompareBaseTypes(this.last_snap_timeField, that.last_snap_timeField)) { return false; }
+			if (!CompareBaseTypes(this.next_snap_timeField, that.next_snap_timeField)) { return false; }
+			if (!CompareBaseTypes(this.next_repl_snap_timeField, that.next_repl_snap_timeField)) { return false; }
+			if (!CompareBaseTypes(this.snap_counterField, that.snap_counterField)) { return false; }
+			if (!CompareBaseTypes(this.sched_owner_idField, that.sched_owner_idField)) { return false; }
+			if (!CompareBaseTypes(this.sched_owner_nameField, that.sched_owner_nameField)) { return false; }
+			if (!CompareBaseTypes(this.last_config_change_timeField, that.last_config_change_timeField)) { return false; }
+			if (!CompareBaseTypes(this.currently_replicating_snapcoll_nameField, that.currently_replicating_snapcoll_nameField)) { return false; }
 			// The two list fields go through CompareListType rather than CompareBaseTypes. If a
 			// new list field is added, it needs the list comparison too.
-			if (!CompareListType(this.VolStatusList, that.VolStatusList)) { return false; }
-			if (!CompareListType(this.SyncReplVolStatusList, that.SyncReplVolStatusList)) { return false; }
-			if (!CompareBaseTypes(this.UseDownstreamForDr, that.UseDownstreamForDr)) { return false; }
+			if (!CompareListType(this.vol_status_listField, that.vol_status_listField)) { return false; }
+			if (!CompareListType(this.sync_repl_vol_status_listField, that.sync_repl_vol_status_listField)) { return false; }
+			if (!CompareBaseTypes(this.use_downstream_for_DRField, that.use_downstream_for_DRField)) { return false; }
 			return true;
         }
 
         /// <summary>
-        /// The hash reads the backing fields directly, not the properties. Unlike Equals, it never
+        /// The hash reads the backing fields directly, not the properties. Like Equals, it never
         /// checks IsPopulated and never throws MissingFieldException, so a partly loaded record
         /// still hashes.
         /// </summary>
