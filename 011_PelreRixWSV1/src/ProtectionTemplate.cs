@@ -474,31 +474,30 @@ namespace PelreRix.WS.V1
             return false;
 
          ProtectionTemplate thatobj = (ProtectionTemplate) thatobject;
-         // Each comparison reads through the public getters, so comparing records in which any
-         // field was not loaded raises MissingFieldException rather than returning false. The
-         // first mismatch returns at once.
-         if(!this.CompareBaseTypes(this.Id, thatobj.Id)) return false;
-         if(!this.CompareBaseTypes(this.Name, thatobj.Name)) return false;
-         if(!this.CompareBaseTypes(this.FullName, thatobj.FullName)) return false;
-         if(!this.CompareBaseTypes(this.SearchName, thatobj.SearchName)) return false;
-         if(!this.CompareBaseTypes(this.Description, thatobj.Description)) return false;
-         if(!this.CompareBaseTypes(this.ReplPriority, thatobj.ReplPriority)) return false;
-         if(!this.CompareBaseTypes(this.AppSync, thatobj.AppSync)) return false;
-         if(!this.CompareBaseTypes(this.AppServer, thatobj.AppServer)) return false;
-         if(!this.CompareBaseTypes(this.AppId, thatobj.AppId)) return false;
-         if(!this.CompareBaseTypes(this.AppClusterName, thatobj.AppClusterName)) return false;
-         if(!this.CompareBaseTypes(this.AppServiceName, thatobj.AppServiceName)) return false;
-         if(!this.CompareBaseTypes(this.VcenterHostname, thatobj.VcenterHostname)) return false;
-         if(!this.CompareBaseTypes(this.VcenterUsername, thatobj.VcenterUsername)) return false;
-         if(!this.CompareBaseTypes(this.VcenterPassword, thatobj.VcenterPassword)) return false;
-         if(!this.CompareBaseTypes(this.AgentHostname, thatobj.AgentHostname)) return false;
-         if(!this.CompareBaseTypes(this.AgentUsername, thatobj.AgentUsername)) return false;
-         if(!this.CompareBaseTypes(this.AgentPassword, thatobj.AgentPassword)) return false;
-         if(!this.CompareBaseTypes(this.CreationTime, thatobj.CreationTime)) return false;
-         if(!this.CompareBaseTypes(this.LastModified, thatobj.LastModified)) return false;
+         // Each comparison reads the backing fields, so comparing records in which any field was
+         // not loaded does not raise MissingFieldException. The first mismatch returns at once.
+         if(!this.CompareBaseTypes(this.idField, thatobj.idField)) return false;
+         if(!this.CompareBaseTypes(this.nameField, thatobj.nameField)) return false;
+         if(!this.CompareBaseTypes(this.full_nameField, thatobj.full_nameField)) return false;
+         if(!this.CompareBaseTypes(this.search_nameField, thatobj.search_nameField)) return false;
+         if(!this.CompareBaseTypes(this.descriptionField, thatobj.descriptionField)) return false;
+         if(!this.CompareBaseTypes(this.repl_priorityField, thatobj.repl_priorityField)) return false;
+         if(!this.CompareBaseTypes(this.app_syncField, thatobj.app_syncField)) return false;
+         if(!this.CompareBaseTypes(this.app_serverField, thatobj.app_serverField)) return false;
+         if(!this.CompareBaseTypes(this.app_idField, thatobj.app_idField)) return false;
+         if(!this.CompareBaseTypes(this.app_cluster_nameField, thatobj.app_cluster_nameField)) return false;
+         if(!this.CompareBaseTypes(this.app_service_nameField, thatobj.app_service_nameField)) return false;
+         if(!this.CompareBaseTypes(this.vcenter_hostnameField, thatobj.vcenter_hostnameField)) return false;
+         if(!this.CompareBaseTypes(this.vcenter_usernameField, thatobj.vcenter_usernameField)) return false;
+         if(!this.CompareBaseTypes(this.vcenter_passwordField, thatobj.vcenter_passwordField)) return false;
+         if(!this.CompareBaseTypes(this.agent_hostnameField, thatobj.agent_hostnameField)) return false;
+         if(!this.CompareBaseTypes(this.agent_usernameField, thatobj.agent_usernameField)) return false;
+         if(!this.CompareBaseTypes(this.agent_passwordField, thatobj.agent_passwordField)) return false;
+         if(!this.CompareBaseTypes(this.creation_timeField, thatobj.creation_timeField)) return false;
+         if(!this.CompareBaseTypes(this.last_modifiedField, thatobj.last_modifiedField)) return false;
          // The schedule list is compared with the list-aware helper rather than CompareBaseTypes,
          // because two List instances with the same schedules are different references.
-         if(!this.CompareListType<NsSchedule>(this.ScheduleList, thatobj.ScheduleList)) return false;
+         if(!this.CompareListType<NsSchedule>(this.schedule_listField, thatobj.schedule_listField)) return false;
          return true;
       }
 
