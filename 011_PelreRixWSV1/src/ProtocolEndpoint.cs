@@ -41,9 +41,8 @@ using System.Xml.Serialization;
         this.access_protocolField = access_protocolField;
 }
 /// <summary>
-/// Backing fields are protected so that Equals uses the checked getters while GetHashCode and
-/// appendFields read these fields directly. Renaming or adding a field means updating all three
-/// places.
+/// Equals, GetHashCode and appendFields read these protected backing fields directly, not the
+/// checked getters. Renaming or adding a field means updating all three places.
 /// </summary>
 protected string idField;
 protected string nameField;
@@ -425,8 +424,8 @@ public static readonly string ACCESS_PROTOCOL = "access_protocol";
 
 
         /// <summary>
-        /// Equals reads through the public getters, so it throws MissingFieldException if any field
-        /// is unpopulated on either object. It returns only after checking all eighteen fields.
+        /// Equals reads the backing fields, so it does not throw if any field is unpopulated on
+        /// either object. It returns only after checking all eighteen fields.
         /// </summary>
         public override bool Equals(object thatobject) {
             if (thatobject == null)
@@ -439,35 +438,34 @@ public static readonly string ACCESS_PROTOCOL = "access_protocol";
 
             ProtocolEndpoint thatItem = (ProtocolEndpoint)thatobject;
 
-            // Fields are checked in declaration order, and the first mismatch returns false
-            // without reading the rest. A missing field later in the order therefore only throws
-            // when all earlier fields match.
-            if (!CompareBaseTypes(this.Id, thatItem.Id)) return false;
-            if (!CompareBaseTypes(this.Name, thatItem.Name)) return false;
-            if (!CompareBaseTypes(this.Description, thatItem.Description)) return false;
-            if (!CompareBaseTypes(this.PoolName, thatItem.PoolName)) return false;
-            if (!CompareBaseTypes(this.PoolId, thatItem.PoolId)) return false;
-            if (!CompareBaseTypes(this.State, thatItem.State)) return false;
-            if (!CompareBaseTypes(this.SerialNumber, thatItem.SerialNumber)) return false;
-            if (!CompareBaseTypes(this.TargetName, thatItem.TargetName)) return false;
-            if (!CompareBaseTypes(this.GroupSpecificIds, thatItem.GroupSpecificIds)) return false;
-            if (!CompareBaseTypes(this.CreationTime, thatItem.CreationTime)) return false;
-            if (!CompareBaseTypes(this.LastModified, thatItem.LastModified)) return false;
-            if (!CompareBaseTypes(this.NumConnections, thatItem.NumConnections)) return false;
-            if (!CompareBaseTypes(this.NumIscsiConnections, thatItem.NumIscsiConnections)) return false;
-            if (!CompareBaseTypes(this.NumFcConnections, thatItem.NumFcConnections)) return false;
+            // Fields are checked in declaration order, and the first mismatch returns false without
+            // reading the rest.
+            if (!CompareBaseTypes(this.idField, thatItem.idField)) return false;
+            if (!CompareBaseTypes(this.nameField, thatItem.nameField)) return false;
+            if (!CompareBaseTypes(this.descriptionField, thatItem.descriptionField)) return false;
+            if (!CompareBaseTypes(this.pool_nameField, thatItem.pool_nameField)) return false;
+            if (!CompareBaseTypes(this.pool_idField, thatItem.pool_idField)) return false;
+            if (!CompareBaseTypes(this.stateField, thatItem.stateField)) return false;
+            if (!CompareBaseTypes(this.serial_numberField, thatItem.serial_numberField)) return false;
+            if (!CompareBaseTypes(this.target_nameField, thatItem.target_nameField)) return false;
+            if (!CompareBaseTypes(this.group_specific_idsField, thatItem.group_specific_idsField)) return false;
+            if (!CompareBaseTypes(this.creation_timeField, thatItem.creation_timeField)) return false;
+            if (!CompareBaseTypes(this.last_modifiedField, thatItem.last_modifiedField)) return false;
+            if (!CompareBaseTypes(this.num_connectionsField, thatItem.num_connectionsField)) return false;
+            if (!CompareBaseTypes(this.num_iscsi_connectionsField, thatItem.num_iscsi_connectionsField)) return false;
+            if (!CompareBaseTypes(this.num_fc_connectionsField, thatItem.num_fc_connectionsField)) return false;
             // The three collections go through CompareListType instead of CompareBaseTypes, so
             // their comparison follows that helper's rules rather than plain value equality.
-            if (!CompareListType<NsAccessControlRecord>(this.AccessControlRecords, thatItem.AccessControlRecords)) return false;
-            if (!CompareListType<NsISCSISession>(this.IscsiSessions, thatItem.IscsiSessions)) return false;
-            if (!CompareListType<NsFCSession>(this.FcSessions, thatItem.FcSessions)) return false;
-            if (!CompareBaseTypes(this.AccessProtocol, thatItem.AccessProtocol)) return false;
+            if (!CompareListType<NsAccessControlRecord>(this.access_control_recordsField, thatItem.access_control_recordsField)) return false;
+            if (!CompareListType<NsISCSISession>(this.iscsi_sessionsField, thatItem.iscsi_sessionsField)) return false;
+            if (!CompareListType<NsFCSession>(this.fc_sessionsField, thatItem.fc_sessionsField)) return false;
+            if (!CompareBaseTypes(this.access_protocolField, thatItem.access_protocolField)) return false;
 
             return true;
         }
 
         /// <summary>
-        /// The hash reads the raw fields, so unlike Equals it never throws for an unpopulated
+        /// The hash reads the raw fields, so like Equals it never throws for an unpopulated
         /// field. An unpopulated field contributes whatever its field holds, null included.
         /// </summary>
         public override int GetHashCode() {
