@@ -902,11 +902,9 @@ namespace PelreRix.WS.V1 {
         
         /// <summary>
         /// Equality is field-by-field over all forty-five fields, after an exact runtime type
-        /// match. Each field is read through its public property rather than its backing field.
-        /// That means the populated check runs on both objects, and a MissingFieldException is
-        /// thrown as soon as either object lacks a field that is reached. So both objects need
-        /// every field populated before they can be compared. The checks stop at the first field
-        /// that differs.
+        /// match. Each field is read from its backing field rather than its public property, so the
+        /// populated check does not run and an unpopulated field on either object does not throw.
+        /// The checks stop at the first field that differs.
         /// </summary>
         public override bool Equals(Object thatobject)
         {
@@ -926,232 +924,232 @@ namespace PelreRix.WS.V1 {
             // The cast cannot fail, because the exact type was checked above.
             ReplicationPartner that = (ReplicationPartner)thatobject;
             // The scalar helper is used for strings, nullable numbers, bools and enums alike.
-            if (!CompareBaseTypes(this.Id, that.Id))
+            if (!CompareBaseTypes(this.idField, that.idField))
             {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.Name, that.Name))
+            if (!CompareBaseTypes(this.nameField, that.nameField))
             {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.FullName, that.FullName))
+            if (!CompareBaseTypes(this.full_nameField, that.full_nameField))
             {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.SearchName, that.SearchName))
+            if (!CompareBaseTypes(this.search_nameField, that.search_nameField))
             {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.Description, that.Description))
+            if (!CompareBaseTypes(this.descriptionField, that.descriptionField))
             {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.PartnerType, that.PartnerType))
+            if (!CompareBaseTypes(this.partner_typeField, that.partner_typeField))
             {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.Alias, that.Alias))
+            if (!CompareBaseTypes(this.aliasField, that.aliasField))
             {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.Secret, that.Secret))
+            if (!CompareBaseTypes(this.secretField, that.secretField))
             {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.CreationTime, that.CreationTime))
+            if (!CompareBaseTypes(this.creation_timeField, that.creation_timeField))
             {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.LastModified, that.LastModified))
+            if (!CompareBaseTypes(this.last_modifiedField, that.last_modifiedField))
             {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.ControlPort, that.ControlPort))
+            if (!CompareBaseTypes(this.control_portField, that.control_portField))
             {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.Hostname, that.Hostname))
+            if (!CompareBaseTypes(this.hostnameField, that.hostnameField))
             {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.PortRangeStart, that.PortRangeStart))
+            if (!CompareBaseTypes(this.port_range_startField, that.port_range_startField))
             {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.ProxyHostname, that.ProxyHostname))
+            if (!CompareBaseTypes(this.proxy_hostnameField, that.proxy_hostnameField))
             {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.ProxyUser, that.ProxyUser))
+            if (!CompareBaseTypes(this.proxy_userField, that.proxy_userField))
             {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.ReplHostname, that.ReplHostname))
+            if (!CompareBaseTypes(this.repl_hostnameField, that.repl_hostnameField))
             {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.DataPort, that.DataPort))
+            if (!CompareBaseTypes(this.data_portField, that.data_portField))
             {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.IsAlive, that.IsAlive))
+            if (!CompareBaseTypes(this.is_aliveField, that.is_aliveField))
             {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.PartnerGroupUid, that.PartnerGroupUid))
+            if (!CompareBaseTypes(this.partner_group_uidField, that.partner_group_uidField))
             {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.LastKeepaliveError, that.LastKeepaliveError))
+            if (!CompareBaseTypes(this.last_keepalive_errorField, that.last_keepalive_errorField))
             {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.CfgSyncStatus, that.CfgSyncStatus))
+            if (!CompareBaseTypes(this.cfg_sync_statusField, that.cfg_sync_statusField))
             {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.LastSyncError, that.LastSyncError))
+            if (!CompareBaseTypes(this.last_sync_errorField, that.last_sync_errorField))
             {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.ArraySerial, that.ArraySerial))
+            if (!CompareBaseTypes(this.array_serialField, that.array_serialField))
             {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.Version, that.Version))
+            if (!CompareBaseTypes(this.versionField, that.versionField))
             {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.PoolId, that.PoolId))
+            if (!CompareBaseTypes(this.pool_idField, that.pool_idField))
             {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.PoolName, that.PoolName))
+            if (!CompareBaseTypes(this.pool_nameField, that.pool_nameField))
             {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.FolderId, that.FolderId))
+            if (!CompareBaseTypes(this.folder_idField, that.folder_idField))
             {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.FolderName, that.FolderName))
+            if (!CompareBaseTypes(this.folder_nameField, that.folder_nameField))
             {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.MatchFolder, that.MatchFolder))
+            if (!CompareBaseTypes(this.match_folderField, that.match_folderField))
             {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.Paused, that.Paused))
+            if (!CompareBaseTypes(this.pausedField, that.pausedField))
             {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.UniqueName, that.UniqueName))
+            if (!CompareBaseTypes(this.unique_nameField, that.unique_nameField))
             {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.SubnetLabel, that.SubnetLabel))
+            if (!CompareBaseTypes(this.subnet_labelField, that.subnet_labelField))
             {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.SubnetType, that.SubnetType))
+            if (!CompareBaseTypes(this.subnet_typeField, that.subnet_typeField))
             {
                 return false;
             }
 
             // List fields are compared with the list helper instead of the scalar helper, because
             // List does not override Equals and would otherwise be compared by reference.
-            if (!this.CompareListType<NsThrottle>(this.Throttles, that.Throttles))
+            if (!this.CompareListType<NsThrottle>(this.throttlesField, that.throttlesField))
             {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.ThrottledBandwidth, that.ThrottledBandwidth))
+            if (!CompareBaseTypes(this.throttled_bandwidthField, that.throttled_bandwidthField))
             {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.ThrottledBandwidthCurrent, that.ThrottledBandwidthCurrent))
+            if (!CompareBaseTypes(this.throttled_bandwidth_currentField, that.throttled_bandwidth_currentField))
             {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.ThrottledBandwidthKbps, that.ThrottledBandwidthKbps))
+            if (!CompareBaseTypes(this.throttled_bandwidth_kbpsField, that.throttled_bandwidth_kbpsField))
             {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.ThrottledBandwidthCurrentKbps, that.ThrottledBandwidthCurrentKbps))
+            if (!CompareBaseTypes(this.throttled_bandwidth_current_kbpsField, that.throttled_bandwidth_current_kbpsField))
             {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.SubnetNetwork, that.SubnetNetwork))
+            if (!CompareBaseTypes(this.subnet_networkField, that.subnet_networkField))
             {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.SubnetNetmask, that.SubnetNetmask))
+            if (!CompareBaseTypes(this.subnet_netmaskField, that.subnet_netmaskField))
             {
                 return false;
             }
 
             // The volume collection list is compared with the list helper, for the same reason as
             // the throttle list.
-            if (!this.CompareListType<NsVolumeCollectionSummary>(this.VolumeCollectionList, that.VolumeCollectionList))
+            if (!this.CompareListType<NsVolumeCollectionSummary>(this.volume_collection_listField, that.volume_collection_listField))
             {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.VolumeCollectionListCount, that.VolumeCollectionListCount))
+            if (!CompareBaseTypes(this.volume_collection_list_countField, that.volume_collection_list_countField))
             {
                 return false;
             }
 
             // The volume list is likewise compared with the list helper rather than by reference.
-            if (!this.CompareListType<NsVolumeSummary>(this.VolumeList, that.VolumeList))
+            if (!this.CompareListType<NsVolumeSummary>(this.volume_listField, that.volume_listField))
             {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.VolumeListCount, that.VolumeListCount))
+            if (!CompareBaseTypes(this.volume_list_countField, that.volume_list_countField))
             {
                 return false;
             }
 
-            if (!CompareBaseTypes(this.ReplicationDirection, that.ReplicationDirection))
+            if (!CompareBaseTypes(this.replication_directionField, that.replication_directionField))
             {
                 return false;
             }
@@ -1161,7 +1159,7 @@ namespace PelreRix.WS.V1 {
         }
 
         /// <summary>
-        /// The hash is built from the backing fields directly, so unlike Equals it never runs the
+        /// The hash is built from the backing fields directly, so like Equals it never runs the
         /// populated check and never throws. It relies on the anonymous type combining the hash of
         /// each member. For the three list fields that combination uses a hash of the list
         /// contents, not the reference. Any field added to Equals should also be added here so that objects
