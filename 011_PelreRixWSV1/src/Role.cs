@@ -259,28 +259,27 @@ namespace PelreRix.WS.V1
                 return false;
             }
             Role other = (Role)thatobject;
-            // Each comparison goes through the public getters, so both roles must have every field
-            // populated. A missing field on either side throws MissingFieldException instead of
-            // returning false.
-            if (!CompareBaseTypes(this.Id, other.Id))
+            // Each comparison reads the backing fields, so a field missing on either role does not
+            // throw.
+            if (!CompareBaseTypes(this.idField, other.idField))
                 return false;
-            if (!CompareBaseTypes(this.Name, other.Name))
+            if (!CompareBaseTypes(this.nameField, other.nameField))
                 return false;
-            if (!CompareBaseTypes(this.FullName, other.FullName))
+            if (!CompareBaseTypes(this.full_nameField, other.full_nameField))
                 return false;
-            if (!CompareBaseTypes(this.Description, other.Description))
+            if (!CompareBaseTypes(this.descriptionField, other.descriptionField))
                 return false;
             // List fields are compared with CompareListType rather than CompareBaseTypes, so the
             // lists are judged by their elements and not by reference.
-            if (!this.CompareListType(this.PrivilegeList, other.PrivilegeList))
+            if (!this.CompareListType(this.privilege_listField, other.privilege_listField))
                 return false;
-            if (!this.CompareListType(this.ExtendedPrivilegeList, other.ExtendedPrivilegeList))
+            if (!this.CompareListType(this.extended_privilege_listField, other.extended_privilege_listField))
                 return false;
-            if (!CompareBaseTypes(this.CreationTime, other.CreationTime))
+            if (!CompareBaseTypes(this.creation_timeField, other.creation_timeField))
                 return false;
-            if (!CompareBaseTypes(this.LastModified, other.LastModified))
+            if (!CompareBaseTypes(this.last_modifiedField, other.last_modifiedField))
                 return false;
-            if (!CompareBaseTypes(this.Hidden, other.Hidden))
+            if (!CompareBaseTypes(this.hiddenField, other.hiddenField))
                 return false;
             return true;
         }
