@@ -601,9 +601,8 @@ namespace PelreRix.WS.V1
         #region Comparison routines
         /// <summary>
         /// Two shelves are equal only if they have the same runtime type and all twenty fields
-        /// match in declaration order. The comparison reads through the properties, so every field
-        /// must be populated on both objects or a getter throws MissingFieldException before a
-        /// result is returned.
+        /// match in declaration order. The comparison reads the backing fields, so an unpopulated
+        /// field on either object does not throw.
         /// </summary>
         public override bool Equals(Object thatobject)
         {
@@ -615,66 +614,66 @@ namespace PelreRix.WS.V1
             }
         	Shelf that = (Shelf) thatobject;
 
-            if (!this.CompareBaseTypes(this.Id, that.Id)) {
+            if (!this.CompareBaseTypes(this.idField, that.idField)) {
                 return false;
             }
-            if (!this.CompareBaseTypes(this.ArrayName, that.ArrayName)) {
+            if (!this.CompareBaseTypes(this.array_nameField, that.array_nameField)) {
                 return false;
             }
-            if (!this.CompareBaseTypes(this.ArrayId, that.ArrayId)) {
+            if (!this.CompareBaseTypes(this.array_idField, that.array_idField)) {
                 return false;
             }
-            if (!this.CompareBaseTypes(this.PartialResponseOk, that.PartialResponseOk)) {
+            if (!this.CompareBaseTypes(this.partial_response_okField, that.partial_response_okField)) {
                 return false;
             }
-            if (!this.CompareBaseTypes(this.ChassisType, that.ChassisType)) {
+            if (!this.CompareBaseTypes(this.chassis_typeField, that.chassis_typeField)) {
                 return false;
             }
             // The controller, sensor and disk set lists go through CompareListType, while every
             // scalar field goes through CompareBaseTypes.
-            if (!this.CompareListType<NsShelfCtrlr>(this.Ctrlrs, that.Ctrlrs)) {
+            if (!this.CompareListType<NsShelfCtrlr>(this.ctrlrsField, that.ctrlrsField)) {
                 return false;
             }
-            if (!this.CompareBaseTypes(this.Serial, that.Serial)) {
+            if (!this.CompareBaseTypes(this.serialField, that.serialField)) {
                 return false;
             }
-            if (!this.CompareBaseTypes(this.Model, that.Model)) {
+            if (!this.CompareBaseTypes(this.modelField, that.modelField)) {
                 return false;
             }
-            if (!this.CompareBaseTypes(this.ModelExt, that.ModelExt)) {
+            if (!this.CompareBaseTypes(this.model_extField, that.model_extField)) {
                 return false;
             }
-            if (!this.CompareListType<NsShelfSensor>(this.ChassisSensors, that.ChassisSensors)) {
+            if (!this.CompareListType<NsShelfSensor>(this.chassis_sensorsField, that.chassis_sensorsField)) {
                 return false;
             }
-            if (!this.CompareBaseTypes(this.PsuOverallStatus, that.PsuOverallStatus)) {
+            if (!this.CompareBaseTypes(this.psu_overall_statusField, that.psu_overall_statusField)) {
                 return false;
             }
-            if (!this.CompareBaseTypes(this.FanOverallStatus, that.FanOverallStatus)) {
+            if (!this.CompareBaseTypes(this.fan_overall_statusField, that.fan_overall_statusField)) {
                 return false;
             }
-            if (!this.CompareBaseTypes(this.TempOverallStatus, that.TempOverallStatus)) {
+            if (!this.CompareBaseTypes(this.temp_overall_statusField, that.temp_overall_statusField)) {
                 return false;
             }
-            if (!this.CompareListType<NsDiskSetAttr>(this.DiskSets, that.DiskSets)) {
+            if (!this.CompareListType<NsDiskSetAttr>(this.disk_setsField, that.disk_setsField)) {
                 return false;
             }
-            if (!this.CompareBaseTypes(this.Activated, that.Activated)) {
+            if (!this.CompareBaseTypes(this.activatedField, that.activatedField)) {
                 return false;
             }
-            if (!this.CompareBaseTypes(this.Driveset, that.Driveset)) {
+            if (!this.CompareBaseTypes(this.drivesetField, that.drivesetField)) {
                 return false;
             }
-            if (!this.CompareBaseTypes(this.Force, that.Force)) {
+            if (!this.CompareBaseTypes(this.forceField, that.forceField)) {
                 return false;
             }
-            if (!this.CompareBaseTypes(this.AcceptForeign, that.AcceptForeign)) {
+            if (!this.CompareBaseTypes(this.accept_foreignField, that.accept_foreignField)) {
                 return false;
             }
-            if (!this.CompareBaseTypes(this.AcceptDedupeImpact, that.AcceptDedupeImpact)) {
+            if (!this.CompareBaseTypes(this.accept_dedupe_impactField, that.accept_dedupe_impactField)) {
                 return false;
             }
-            if (!this.CompareBaseTypes(this.LastRequest, that.LastRequest)) {
+            if (!this.CompareBaseTypes(this.last_requestField, that.last_requestField)) {
                 return false;
             }
             return true;
