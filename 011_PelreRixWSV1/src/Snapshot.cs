@@ -770,118 +770,116 @@ namespace PelreRix.WS.V1 {
 				return false;
 			}
 			Snapshot that = (Snapshot)thatobject;
-			// Each comparison goes through the public getters rather than the fields. Both objects
-			// must therefore have every key populated, or a MissingFieldException escapes from
-			// Equals instead of a false result. The order of these checks only decides which
-			// missing field is reported first.
-			if (!CompareBaseTypes(Id, that.Id)) {
+			// Each comparison reads the fields rather than the public getters, so a key unpopulated
+			// on either object does not make Equals throw.
+			if (!CompareBaseTypes(idField, that.idField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(Name, that.Name)) {
+			if (!CompareBaseTypes(nameField, that.nameField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(Description, that.Description)) {
+			if (!CompareBaseTypes(descriptionField, that.descriptionField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(Size, that.Size)) {
+			if (!CompareBaseTypes(sizeField, that.sizeField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(VolName, that.VolName)) {
+			if (!CompareBaseTypes(vol_nameField, that.vol_nameField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(PoolName, that.PoolName)) {
+			if (!CompareBaseTypes(pool_nameField, that.pool_nameField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(VolId, that.VolId)) {
+			if (!CompareBaseTypes(vol_idField, that.vol_idField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(SnapCollectionName, that.SnapCollectionName)) {
+			if (!CompareBaseTypes(snap_collection_nameField, that.snap_collection_nameField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(SnapCollectionId, that.SnapCollectionId)) {
+			if (!CompareBaseTypes(snap_collection_idField, that.snap_collection_idField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(Online, that.Online)) {
+			if (!CompareBaseTypes(onlineField, that.onlineField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(Writable, that.Writable)) {
+			if (!CompareBaseTypes(writableField, that.writableField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(OfflineReason, that.OfflineReason)) {
+			if (!CompareBaseTypes(offline_reasonField, that.offline_reasonField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(ExpiryTime, that.ExpiryTime)) {
+			if (!CompareBaseTypes(expiry_timeField, that.expiry_timeField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(ExpiryAfter, that.ExpiryAfter)) {
+			if (!CompareBaseTypes(expiry_afterField, that.expiry_afterField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(OriginName, that.OriginName)) {
+			if (!CompareBaseTypes(origin_nameField, that.origin_nameField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(IsReplica, that.IsReplica)) {
+			if (!CompareBaseTypes(is_replicaField, that.is_replicaField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(IsUnmanaged, that.IsUnmanaged)) {
+			if (!CompareBaseTypes(is_unmanagedField, that.is_unmanagedField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(IsManuallyManaged, that.IsManuallyManaged)) {
+			if (!CompareBaseTypes(is_manually_managedField, that.is_manually_managedField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(ReplicationStatus, that.ReplicationStatus)) {
+			if (!CompareBaseTypes(replication_statusField, that.replication_statusField)) {
 				return false;
 			}
 			// The two list-valued properties use CompareListType rather than CompareBaseTypes. Any
 			// new list field added to this class must use the list comparison in the same way.
-			if (!CompareListType(AccessControlRecords, that.AccessControlRecords)) {
+			if (!CompareListType(access_control_recordsField, that.access_control_recordsField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(SerialNumber, that.SerialNumber)) {
+			if (!CompareBaseTypes(serial_numberField, that.serial_numberField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(TargetName, that.TargetName)) {
+			if (!CompareBaseTypes(target_nameField, that.target_nameField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(CreationTime, that.CreationTime)) {
+			if (!CompareBaseTypes(creation_timeField, that.creation_timeField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(LastModified, that.LastModified)) {
+			if (!CompareBaseTypes(last_modifiedField, that.last_modifiedField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(ScheduleName, that.ScheduleName)) {
+			if (!CompareBaseTypes(schedule_nameField, that.schedule_nameField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(ScheduleId, that.ScheduleId)) {
+			if (!CompareBaseTypes(schedule_idField, that.schedule_idField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(AppUuid, that.AppUuid)) {
+			if (!CompareBaseTypes(app_uuidField, that.app_uuidField)) {
 				return false;
 			}
-			if (!CompareListType(Metadata, that.Metadata)) {
+			if (!CompareListType(metadataField, that.metadataField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(NewDataValid, that.NewDataValid)) {
+			if (!CompareBaseTypes(new_data_validField, that.new_data_validField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(NewDataCompressedBytes, that.NewDataCompressedBytes)) {
+			if (!CompareBaseTypes(new_data_compressed_bytesField, that.new_data_compressed_bytesField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(NewDataUncompressedBytes, that.NewDataUncompressedBytes)) {
+			if (!CompareBaseTypes(new_data_uncompressed_bytesField, that.new_data_uncompressed_bytesField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(AgentType, that.AgentType)) {
+			if (!CompareBaseTypes(agent_typeField, that.agent_typeField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(VpdT10, that.VpdT10)) {
+			if (!CompareBaseTypes(vpd_t10Field, that.vpd_t10Field)) {
 				return false;
 			}
-			if (!CompareBaseTypes(VpdIeee0, that.VpdIeee0)) {
+			if (!CompareBaseTypes(vpd_ieee0Field, that.vpd_ieee0Field)) {
 				return false;
 			}
-			if (!CompareBaseTypes(VpdIeee1, that.VpdIeee1)) {
+			if (!CompareBaseTypes(vpd_ieee1Field, that.vpd_ieee1Field)) {
 				return false;
 			}
-			if (!CompareBaseTypes(Force, that.Force)) {
+			if (!CompareBaseTypes(forceField, that.forceField)) {
 				return false;
 			}
 			return true;
@@ -897,9 +895,9 @@ namespace PelreRix.WS.V1 {
 		 */
 		public override int GetHashCode() {
 			// The hash is built from the raw fields through an anonymous type, so it never throws
-			// for unpopulated keys, unlike Equals. The anonymous type combines its members in
-			// declaration order. A new field must be added here as well as to Equals, or objects
-			// that compare equal could hash differently.
+			// for unpopulated keys. The anonymous type combines its members in declaration order. A
+			// new field must be added here as well as to Equals, or objects that compare equal
+			// could hash differently.
 			return new { idField, nameField, descriptionField, sizeField, vol_nameField, pool_nameField, vol_idField, snap_collection_nameField, snap_collection_idField, onlineField, writableField, offline_reasonField, expiry_timeField, expiry_afterField, origin_nameField, is_replicaField, is_unmanagedField, is_manually_managedField, replication_statusField, access_control_recordsField = ListCountHash(access_control_recordsField), serial_numberField, target_nameField, creation_timeField, last_modifiedField, schedule_nameField, schedule_idField, app_uuidField, metadataField = ListCountHash(metadataField), new_data_validField, new_data_compressed_bytesField, new_data_uncompressed_bytesField, agent_typeField, vpd_t10Field, vpd_ieee0Field, vpd_ieee1Field, forceField }.GetHashCode();
 		}
 
