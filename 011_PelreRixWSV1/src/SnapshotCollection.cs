@@ -936,9 +936,8 @@ namespace PelreRix.WS.V1
 			this.forceField = forceField;
 		}
 		/// <summary>
-		/// Equals reads every field through its public getter, so comparing an object whose field
-		/// was never populated throws MissingFieldException instead of returning false. Both
-		/// objects must have all 39 fields populated for a full comparison to succeed.
+		/// Equals reads every backing field, so comparing an object whose field was never populated
+		/// does not throw.
 		/// </summary>
 		public override bool Equals(Object thatobject)
 		{
@@ -948,165 +947,163 @@ namespace PelreRix.WS.V1
 			{
 				return false;
 			}
-			// Fields are compared in declaration order and the first mismatch returns false, so
-			// later getters are not reached; a missing field after the first difference does not
-			// throw.
+			// Fields are compared in declaration order and the first mismatch returns false.
 			SnapshotCollection objecttocompare = (SnapshotCollection) thatobject;
-			if (!CompareBaseTypes(Id, objecttocompare.Id))
+			if (!CompareBaseTypes(idField, objecttocompare.idField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(Name, objecttocompare.Name))
+			if (!CompareBaseTypes(nameField, objecttocompare.nameField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(Description, objecttocompare.Description))
+			if (!CompareBaseTypes(descriptionField, objecttocompare.descriptionField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(VolcollName, objecttocompare.VolcollName))
+			if (!CompareBaseTypes(volcoll_nameField, objecttocompare.volcoll_nameField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(VolcollId, objecttocompare.VolcollId))
+			if (!CompareBaseTypes(volcoll_idField, objecttocompare.volcoll_idField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(OriginName, objecttocompare.OriginName))
+			if (!CompareBaseTypes(origin_nameField, objecttocompare.origin_nameField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(IsReplica, objecttocompare.IsReplica))
+			if (!CompareBaseTypes(is_replicaField, objecttocompare.is_replicaField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(SrepOwnerName, objecttocompare.SrepOwnerName))
+			if (!CompareBaseTypes(srep_owner_nameField, objecttocompare.srep_owner_nameField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(SrepOwnerId, objecttocompare.SrepOwnerId))
+			if (!CompareBaseTypes(srep_owner_idField, objecttocompare.srep_owner_idField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(PeerSnapcollId, objecttocompare.PeerSnapcollId))
+			if (!CompareBaseTypes(peer_snapcoll_idField, objecttocompare.peer_snapcoll_idField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(NumSnaps, objecttocompare.NumSnaps))
+			if (!CompareBaseTypes(num_snapsField, objecttocompare.num_snapsField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(IsComplete, objecttocompare.IsComplete))
+			if (!CompareBaseTypes(is_completeField, objecttocompare.is_completeField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(IsManual, objecttocompare.IsManual))
+			if (!CompareBaseTypes(is_manualField, objecttocompare.is_manualField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(IsExternalTrigger, objecttocompare.IsExternalTrigger))
+			if (!CompareBaseTypes(is_external_triggerField, objecttocompare.is_external_triggerField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(IsUnmanaged, objecttocompare.IsUnmanaged))
+			if (!CompareBaseTypes(is_unmanagedField, objecttocompare.is_unmanagedField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(IsManuallyManaged, objecttocompare.IsManuallyManaged))
+			if (!CompareBaseTypes(is_manually_managedField, objecttocompare.is_manually_managedField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(ReplStatus, objecttocompare.ReplStatus))
+			if (!CompareBaseTypes(repl_statusField, objecttocompare.repl_statusField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(ReplStartTime, objecttocompare.ReplStartTime))
+			if (!CompareBaseTypes(repl_start_timeField, objecttocompare.repl_start_timeField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(ReplCompleteTime, objecttocompare.ReplCompleteTime))
+			if (!CompareBaseTypes(repl_complete_timeField, objecttocompare.repl_complete_timeField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(ReplBytesTransferred, objecttocompare.ReplBytesTransferred))
+			if (!CompareBaseTypes(repl_bytes_transferredField, objecttocompare.repl_bytes_transferredField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(CreationTime, objecttocompare.CreationTime))
+			if (!CompareBaseTypes(creation_timeField, objecttocompare.creation_timeField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(LastModified, objecttocompare.LastModified))
+			if (!CompareBaseTypes(last_modifiedField, objecttocompare.last_modifiedField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(OnlineStatus, objecttocompare.OnlineStatus))
+			if (!CompareBaseTypes(online_statusField, objecttocompare.online_statusField))
 			{
 				return false;
 			}
 			// List-typed fields use CompareListType rather than CompareBaseTypes; the three list
 			// properties must keep using it if new list fields are added.
-			if (!CompareListType<NsVolumeSnapshotAttribute>(VolSnapAttrList, objecttocompare.VolSnapAttrList))
+			if (!CompareListType<NsVolumeSnapshotAttribute>(vol_snap_attr_listField, objecttocompare.vol_snap_attr_listField))
 			{
 				return false;
 			}
-			if (!CompareListType<NsSnapshotFromSnapshotCollections>(SnapshotsList, objecttocompare.SnapshotsList))
+			if (!CompareListType<NsSnapshotFromSnapshotCollections>(snapshots_listField, objecttocompare.snapshots_listField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(Replicate, objecttocompare.Replicate))
+			if (!CompareBaseTypes(replicateField, objecttocompare.replicateField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(ReplicateTo, objecttocompare.ReplicateTo))
+			if (!CompareBaseTypes(replicate_toField, objecttocompare.replicate_toField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(StartOnline, objecttocompare.StartOnline))
+			if (!CompareBaseTypes(start_onlineField, objecttocompare.start_onlineField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(AllowWrites, objecttocompare.AllowWrites))
+			if (!CompareBaseTypes(allow_writesField, objecttocompare.allow_writesField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(DisableAppsync, objecttocompare.DisableAppsync))
+			if (!CompareBaseTypes(disable_appsyncField, objecttocompare.disable_appsyncField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(SnapVerify, objecttocompare.SnapVerify))
+			if (!CompareBaseTypes(snap_verifyField, objecttocompare.snap_verifyField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(SkipDbConsistencyCheck, objecttocompare.SkipDbConsistencyCheck))
+			if (!CompareBaseTypes(skip_db_consistency_checkField, objecttocompare.skip_db_consistency_checkField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(SchedId, objecttocompare.SchedId))
+			if (!CompareBaseTypes(sched_idField, objecttocompare.sched_idField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(SchedName, objecttocompare.SchedName))
+			if (!CompareBaseTypes(sched_nameField, objecttocompare.sched_nameField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(InvokeOnUpstreamPartner, objecttocompare.InvokeOnUpstreamPartner))
+			if (!CompareBaseTypes(invoke_on_upstream_partnerField, objecttocompare.invoke_on_upstream_partnerField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(AgentType, objecttocompare.AgentType))
+			if (!CompareBaseTypes(agent_typeField, objecttocompare.agent_typeField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(ExpiryAfter, objecttocompare.ExpiryAfter))
+			if (!CompareBaseTypes(expiry_afterField, objecttocompare.expiry_afterField))
 			{
 				return false;
 			}
-			if (!CompareListType<NsKeyValue>(Metadata, objecttocompare.Metadata))
+			if (!CompareListType<NsKeyValue>(metadataField, objecttocompare.metadataField))
 			{
 				return false;
 			}
-			if (!CompareBaseTypes(Force, objecttocompare.Force))
+			if (!CompareBaseTypes(forceField, objecttocompare.forceField))
 			{
 				return false;
 			}
@@ -1114,9 +1111,8 @@ namespace PelreRix.WS.V1
 		}
 		public override int GetHashCode()
 		{
-			// Hashes the raw backing fields, while Equals reads through the checking getters, so
-			// the two do not share one path: hashing never throws on unpopulated fields, but
-			// Equals can.
+			// Hashes the raw backing fields, as Equals reads them, so hashing never throws on
+			// unpopulated fields.
 			return ( new {idField,nameField,descriptionField,volcoll_nameField,volcoll_idField,origin_nameField,is_replicaField,srep_owner_nameField,srep_owner_idField,peer_snapcoll_idField,num_snapsField,is_completeField,is_manualField,is_external_triggerField,is_unmanagedField,is_manually_managedField,repl_statusField,repl_start_timeField,repl_complete_timeField,repl_bytes_transferredField,creation_timeField,last_modifiedField,online_statusField,vol_snap_attr_listField = ListHash(vol_snap_attr_listField),snapshots_listField = ListHash(snapshots_listField),replicateField,replicate_toField,start_onlineField,allow_writesField,disable_appsyncField,snap_verifyField,skip_db_consistency_checkField,sched_idField,sched_nameField,invoke_on_upstream_partnerField,agent_typeField,expiry_afterField,metadataField = ListHash(metadataField),forceField }).GetHashCode();
 		}
 
