@@ -603,90 +603,89 @@ namespace PelreRix.WS.V1 {
 			  }
 
             SpaceDomain that = (SpaceDomain)thatobject;
-			  // Comparison goes through the property getters, so any field that is not populated
-			  // on this record or on the other one raises MissingFieldException instead of
-			  // returning false.
-			  if(!this.CompareBaseTypes(this.Id, that.Id)) {
+			  // Comparison reads the backing fields, so a field that is not populated on this
+			  // record or on the other one does not raise MissingFieldException.
+			  if(!this.CompareBaseTypes(this.idField, that.idField)) {
 				  return false;
 			  }
-			  if(!this.CompareBaseTypes(this.PoolId, that.PoolId)) {
+			  if(!this.CompareBaseTypes(this.pool_idField, that.pool_idField)) {
 				  return false;
 			  }
-			  if(!this.CompareBaseTypes(this.PoolName, that.PoolName)) {
+			  if(!this.CompareBaseTypes(this.pool_nameField, that.pool_nameField)) {
 				  return false;
 			  }
-			  if(!this.CompareBaseTypes(this.AppCategoryId, that.AppCategoryId)) {
+			  if(!this.CompareBaseTypes(this.app_category_idField, that.app_category_idField)) {
 				  return false;
 			  }
-			  if(!this.CompareBaseTypes(this.AppCategoryName, that.AppCategoryName)) {
+			  if(!this.CompareBaseTypes(this.app_category_nameField, that.app_category_nameField)) {
 				  return false;
 			  }
 			  // The list fields use CompareListType rather than CompareBaseTypes, so two lists are
 			  // compared by the helper's own rule instead of by reference.
-			  if(!this.CompareListType<NsPerfPolicySummary>(this.PerfPolicyNames, that.PerfPolicyNames)) {
+			  if(!this.CompareListType<NsPerfPolicySummary>(this.perf_policy_namesField, that.perf_policy_namesField)) {
 				  return false;
 			  }
-			  if(!this.CompareBaseTypes(this.SampleRate, that.SampleRate)) {
+			  if(!this.CompareBaseTypes(this.sample_rateField, that.sample_rateField)) {
 				  return false;
 			  }
-			  if(!this.CompareBaseTypes(this.VolumeCount, that.VolumeCount)) {
+			  if(!this.CompareBaseTypes(this.volume_countField, that.volume_countField)) {
 				  return false;
 			  }
-			  if(!this.CompareBaseTypes(this.DedupedVolumeCount, that.DedupedVolumeCount)) {
+			  if(!this.CompareBaseTypes(this.deduped_volume_countField, that.deduped_volume_countField)) {
 				  return false;
 			  }
-			  if(!this.CompareListType<NsVolumeSummary>(this.Volumes, that.Volumes)) {
+			  if(!this.CompareListType<NsVolumeSummary>(this.volumesField, that.volumesField)) {
 				  return false;
 			  }
-			  if(!this.CompareBaseTypes(this.BlockSize, that.BlockSize)) {
+			  if(!this.CompareBaseTypes(this.block_sizeField, that.block_sizeField)) {
 				  return false;
 			  }
-			  if(!this.CompareBaseTypes(this.Deduped, that.Deduped)) {
+			  if(!this.CompareBaseTypes(this.dedupedField, that.dedupedField)) {
 				  return false;
 			  }
-			  if(!this.CompareBaseTypes(this.Encrypted, that.Encrypted)) {
+			  if(!this.CompareBaseTypes(this.encryptedField, that.encryptedField)) {
 				  return false;
 			  }
-			  if(!this.CompareBaseTypes(this.Usage, that.Usage)) {
+			  if(!this.CompareBaseTypes(this.usageField, that.usageField)) {
 				  return false;
 			  }
-			  if(!this.CompareBaseTypes(this.VolLogicalUsage, that.VolLogicalUsage)) {
+			  if(!this.CompareBaseTypes(this.vol_logical_usageField, that.vol_logical_usageField)) {
 				  return false;
 			  }
-			  if(!this.CompareBaseTypes(this.SnapLogicalUsage, that.SnapLogicalUsage)) {
+			  if(!this.CompareBaseTypes(this.snap_logical_usageField, that.snap_logical_usageField)) {
 				  return false;
 			  }
-			  if(!this.CompareBaseTypes(this.VolMappedUsage, that.VolMappedUsage)) {
+			  if(!this.CompareBaseTypes(this.vol_mapped_usageField, that.vol_mapped_usageField)) {
 				  return false;
 			  }
-			  if(!this.CompareBaseTypes(this.LogicalDedupeUsage, that.LogicalDedupeUsage)) {
+			  if(!this.CompareBaseTypes(this.logical_dedupe_usageField, that.logical_dedupe_usageField)) {
 				  return false;
 			  }
-			  if(!this.CompareBaseTypes(this.PhysicalDedupeUsage, that.PhysicalDedupeUsage)) {
+			  if(!this.CompareBaseTypes(this.physical_dedupe_usageField, that.physical_dedupe_usageField)) {
 				  return false;
 			  }
-			  if(!this.CompareBaseTypes(this.SavingsCompression, that.SavingsCompression)) {
+			  if(!this.CompareBaseTypes(this.savings_compressionField, that.savings_compressionField)) {
 				  return false;
 			  }
-			  if(!this.CompareBaseTypes(this.SavingsDedupe, that.SavingsDedupe)) {
+			  if(!this.CompareBaseTypes(this.savings_dedupeField, that.savings_dedupeField)) {
 				  return false;
 			  }
-			  if(!this.CompareBaseTypes(this.SavingsClone, that.SavingsClone)) {
+			  if(!this.CompareBaseTypes(this.savings_cloneField, that.savings_cloneField)) {
 				  return false;
 			  }
-			  if(!this.CompareBaseTypes(this.CompressedUsageBytes, that.CompressedUsageBytes)) {
+			  if(!this.CompareBaseTypes(this.compressed_usage_bytesField, that.compressed_usage_bytesField)) {
 				  return false;
 			  }
-			  if(!this.CompareBaseTypes(this.UncompressedUsageBytes, that.UncompressedUsageBytes)) {
+			  if(!this.CompareBaseTypes(this.uncompressed_usage_bytesField, that.uncompressed_usage_bytesField)) {
 				  return false;
 			  }
-			  if(!this.CompareBaseTypes(this.CompressionRatio, that.CompressionRatio)) {
+			  if(!this.CompareBaseTypes(this.compression_ratioField, that.compression_ratioField)) {
 				  return false;
 			  }
-			  if(!this.CompareBaseTypes(this.DedupeRatio, that.DedupeRatio)) {
+			  if(!this.CompareBaseTypes(this.dedupe_ratioField, that.dedupe_ratioField)) {
 				  return false;
 			  }
-			  if(!this.CompareBaseTypes(this.CloneRatio, that.CloneRatio)) {
+			  if(!this.CompareBaseTypes(this.clone_ratioField, that.clone_ratioField)) {
 				  return false;
 			  }
 			return true;
@@ -696,9 +695,8 @@ namespace PelreRix.WS.V1 {
 		/// Hashes all 27 fields in declaration order.
 		/// </summary>
 		public override int GetHashCode() {
-			// The hash reads the backing fields directly, not the properties, so it never throws
-			// for unset fields, while Equals goes through the getters and throws
-			// MissingFieldException when a compared field is unset on either side.
+			// The hash reads the backing fields directly, not the properties, as Equals does, so it
+			// never throws for unset fields.
 			return new { idField, pool_idField, pool_nameField, app_category_idField, app_category_nameField, perf_policy_namesField = ListCountHash(perf_policy_namesField), sample_rateField, volume_countField, deduped_volume_countField, volumesField = ListCountHash(volumesField), block_sizeField, dedupedField, encryptedField, usageField, vol_logical_usageField, snap_logical_usageField, vol_mapped_usageField, logical_dedupe_usageField, physical_dedupe_usageField, savings_compressionField, savings_dedupeField, savings_cloneField, compressed_usage_bytesField, uncompressed_usage_bytesField, compression_ratioField, dedupe_ratioField, clone_ratioField }.GetHashCode();
 		}
 
