@@ -417,9 +417,9 @@ namespace PelreRix.WS.V1
     }
 
     /// <summary>
-    /// Compares through the public getters, so calling Equals on an instance with any unpopulated
-    /// field throws MissingFieldException rather than returning false. The exact-type check stops a
-    /// subclass instance from equalling a base instance.
+    /// Compares the backing fields, so calling Equals on an instance with any unpopulated field
+    /// does not throw. The exact-type check stops a subclass instance from equalling a base
+    /// instance.
     /// </summary>
     public override bool Equals(object thatobject)
     {
@@ -428,62 +428,62 @@ namespace PelreRix.WS.V1
         return false;
       }
       Stat target = (Stat)thatobject;
-      if(!CompareBaseTypes(Scope,target.Scope))
+      if(!CompareBaseTypes(scopeField,target.scopeField))
       {
         return false;
       }
-      if(!CompareBaseTypes(DomainId,target.DomainId))
+      if(!CompareBaseTypes(domain_idField,target.domain_idField))
       {
         return false;
       }
-      if(!CompareBaseTypes(SetId,target.SetId))
+      if(!CompareBaseTypes(set_idField,target.set_idField))
       {
         return false;
       }
-      if(!CompareBaseTypes(VolIds,target.VolIds))
+      if(!CompareBaseTypes(vol_idsField,target.vol_idsField))
       {
         return false;
       }
-      if(!CompareBaseTypes(Sensors,target.Sensors))
+      if(!CompareBaseTypes(sensorsField,target.sensorsField))
       {
         return false;
       }
-      if(!CompareBaseTypes(Starttime,target.Starttime))
+      if(!CompareBaseTypes(startTimeField,target.startTimeField))
       {
         return false;
       }
-      if(!CompareBaseTypes(Endtime,target.Endtime))
+      if(!CompareBaseTypes(endTimeField,target.endTimeField))
       {
         return false;
       }
-      if(!CompareBaseTypes(Interval,target.Interval))
+      if(!CompareBaseTypes(intervalField,target.intervalField))
       {
         return false;
       }
-      if(!CompareBaseTypes(Cumulative,target.Cumulative))
+      if(!CompareBaseTypes(cumulativeField,target.cumulativeField))
       {
         return false;
       }
-      if(!CompareBaseTypes(PoolId,target.PoolId))
+      if(!CompareBaseTypes(pool_idField,target.pool_idField))
       {
         return false;
       }
-      if(!CompareBaseTypes(ArrayName,target.ArrayName))
+      if(!CompareBaseTypes(array_nameField,target.array_nameField))
       {
         return false;
       }
       // The two list fields are compared with CompareListType instead of CompareBaseTypes. A plain
       // reference or Equals check would treat two separately built lists with the same items as
       // different.
-      if(!CompareListType(SensorData,target.SensorData))
+      if(!CompareListType(sensor_dataField,target.sensor_dataField))
       {
         return false;
       }
-      if(!CompareListType(SensorCumulativeData,target.SensorCumulativeData))
+      if(!CompareListType(sensor_cumulative_dataField,target.sensor_cumulative_dataField))
       {
         return false;
       }
-      if(!CompareBaseTypes(VolId,target.VolId))
+      if(!CompareBaseTypes(vol_idField,target.vol_idField))
       {
         return false;
       }
