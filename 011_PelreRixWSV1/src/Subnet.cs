@@ -430,9 +430,9 @@ namespace PelreRix.WS.V1
     }
 
     /// <summary>
-    /// Reads every field through its getter, so comparing objects with unpopulated fields throws
-    /// MissingFieldException. Because both sides must be exactly the same runtime type, a Subnet
-    /// never equals a subclass instance.
+    /// Reads every backing field, so comparing objects with unpopulated fields does not throw.
+    /// Because both sides must be exactly the same runtime type, a Subnet never equals a subclass
+    /// instance.
     /// </summary>
     public override bool Equals(object thatobject)
     {
@@ -441,63 +441,63 @@ namespace PelreRix.WS.V1
         return false;
       }
       Subnet target = (Subnet)thatobject;
-      if(!CompareBaseTypes(Id,target.Id))
+      if(!CompareBaseTypes(idField,target.idField))
       {
         return false;
       }
-      if(!CompareBaseTypes(Name,target.Name))
+      if(!CompareBaseTypes(nameField,target.nameField))
       {
         return false;
       }
-      if(!CompareBaseTypes(Network,target.Network))
+      if(!CompareBaseTypes(networkField,target.networkField))
       {
         return false;
       }
-      if(!CompareBaseTypes(Netmask,target.Netmask))
+      if(!CompareBaseTypes(netmaskField,target.netmaskField))
       {
         return false;
       }
-      if(!CompareBaseTypes(Type,target.Type))
+      if(!CompareBaseTypes(typeField,target.typeField))
       {
         return false;
       }
-      if(!CompareBaseTypes(AllowIscsi,target.AllowIscsi))
+      if(!CompareBaseTypes(allow_iscsiField,target.allow_iscsiField))
       {
         return false;
       }
-      if(!CompareBaseTypes(AllowGroup,target.AllowGroup))
+      if(!CompareBaseTypes(allow_groupField,target.allow_groupField))
       {
         return false;
       }
-      if(!CompareBaseTypes(DiscoveryIp,target.DiscoveryIp))
+      if(!CompareBaseTypes(discovery_ipField,target.discovery_ipField))
       {
         return false;
       }
-      if(!CompareBaseTypes(Mtu,target.Mtu))
+      if(!CompareBaseTypes(mtuField,target.mtuField))
       {
         return false;
       }
-      if(!CompareBaseTypes(NetzoneType,target.NetzoneType))
+      if(!CompareBaseTypes(netzone_typeField,target.netzone_typeField))
       {
         return false;
       }
-      if(!CompareBaseTypes(VlanId,target.VlanId))
+      if(!CompareBaseTypes(vlan_idField,target.vlan_idField))
       {
         return false;
       }
-      if(!CompareBaseTypes(CreationTime,target.CreationTime))
+      if(!CompareBaseTypes(creation_timeField,target.creation_timeField))
       {
         return false;
       }
-      if(!CompareBaseTypes(LastModified,target.LastModified))
+      if(!CompareBaseTypes(last_modifiedField,target.last_modifiedField))
       {
         return false;
       }
-      if(!CompareBaseTypes(Failover,target.Failover))
+      if(!CompareBaseTypes(failoverField,target.failoverField))
       {
         return false;
       }
-      if(!CompareBaseTypes(FailoverEnableTime,target.FailoverEnableTime))
+      if(!CompareBaseTypes(failover_enable_timeField,target.failover_enable_timeField))
       {
         return false;
       }
@@ -506,9 +506,8 @@ namespace PelreRix.WS.V1
     }
 
     /// <summary>
-    /// Uses the fields directly, so this never throws for unpopulated fields, which stay consistent
-    /// with Equals only while every field is populated. It must list the same fields that Equals
-    /// compares.
+    /// Uses the fields directly, as Equals does, so this never throws for unpopulated fields. It
+    /// must list the same fields that Equals compares.
     /// </summary>
     public override int GetHashCode()
     {
