@@ -201,8 +201,8 @@ namespace PelreRix.WS.V1
         }
 
         /// <summary>
-        /// Compares through the public getters, so comparing a record where any field is
-        /// unpopulated throws MissingFieldException instead of returning false.
+        /// Compares the backing fields, so comparing a record where any field is unpopulated does
+        /// not throw.
         /// </summary>
         public override bool Equals(object thatobject)
         {
@@ -213,31 +213,31 @@ namespace PelreRix.WS.V1
                 return false;
             }
             Subscriber that = (Subscriber)thatobject;
-            if (!CompareBaseTypes(Id, that.Id))
+            if (!CompareBaseTypes(idField, that.idField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(Type, that.Type))
+            if (!CompareBaseTypes(typeField, that.typeField))
             {
                 return false;
             }
-            if (!CompareBaseTypes((object)RenewInterval, (object)that.RenewInterval))
+            if (!CompareBaseTypes((object)renew_intervalField, (object)that.renew_intervalField))
             {
                 return false;
             }
-            if (!CompareBaseTypes((object)RenewResponseTimeout, (object)that.RenewResponseTimeout))
+            if (!CompareBaseTypes((object)renew_response_timeoutField, (object)that.renew_response_timeoutField))
             {
                 return false;
             }
-            if (!CompareBaseTypes((object)IsConnected, (object)that.IsConnected))
+            if (!CompareBaseTypes((object)is_connectedField, (object)that.is_connectedField))
             {
                 return false;
             }
-            if (!CompareBaseTypes((object)NotificationCount, (object)that.NotificationCount))
+            if (!CompareBaseTypes((object)notification_countField, (object)that.notification_countField))
             {
                 return false;
             }
-            if (!CompareBaseTypes((object)Force, (object)that.Force))
+            if (!CompareBaseTypes((object)forceField, (object)that.forceField))
             {
                 return false;
             }
@@ -246,8 +246,7 @@ namespace PelreRix.WS.V1
 
         /// <summary>
         /// Hashes the raw fields through an anonymous type, so it never throws on unpopulated
-        /// fields, but two objects that differ only in unpopulated values can hash differently
-        /// while Equals would throw for them.
+        /// fields.
         /// </summary>
         public override int GetHashCode()
         {
