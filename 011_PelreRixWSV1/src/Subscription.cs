@@ -221,8 +221,8 @@ namespace PelreRix.WS.V1
         }
 
         /// <summary>
-        /// All eight fields are read through their getters, so Equals throws MissingFieldException
-        /// if either object lacks any of them.
+        /// All eight fields are read directly, so Equals does not throw if either object lacks any
+        /// of them.
         /// </summary>
         public override bool Equals(object thatobject)
         {
@@ -232,37 +232,37 @@ namespace PelreRix.WS.V1
                 return false;
             }
             Subscription that = (Subscription)thatobject;
-            if (!CompareBaseTypes(Id, that.Id))
+            if (!CompareBaseTypes(idField, that.idField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(SubscriberId, that.SubscriberId))
+            if (!CompareBaseTypes(subscriber_idField, that.subscriber_idField))
             {
                 return false;
             }
             // Nullable enums are boxed before comparison; a null value boxes to null, so two
             // unset-but-populated values go through the base class null handling.
-            if (!CompareBaseTypes((object)NotificationType, (object)that.NotificationType))
+            if (!CompareBaseTypes((object)notification_typeField, (object)that.notification_typeField))
             {
                 return false;
             }
-            if (!CompareBaseTypes((object)ObjectType, (object)that.ObjectType))
+            if (!CompareBaseTypes((object)object_typeField, (object)that.object_typeField))
             {
                 return false;
             }
-            if (!CompareBaseTypes(ObjectId, that.ObjectId))
+            if (!CompareBaseTypes(object_idField, that.object_idField))
             {
                 return false;
             }
-            if (!CompareBaseTypes((object)Operation, (object)that.Operation))
+            if (!CompareBaseTypes((object)operationField, (object)that.operationField))
             {
                 return false;
             }
-            if (!CompareBaseTypes((object)EventTargetType, (object)that.EventTargetType))
+            if (!CompareBaseTypes((object)event_target_typeField, (object)that.event_target_typeField))
             {
                 return false;
             }
-            if (!CompareBaseTypes((object)EventSeverity, (object)that.EventSeverity))
+            if (!CompareBaseTypes((object)event_severityField, (object)that.event_severityField))
             {
                 return false;
             }
@@ -270,8 +270,7 @@ namespace PelreRix.WS.V1
         }
 
         /// <summary>
-        /// Uses the backing fields, so it works on partly populated objects where Equals would
-        /// throw.
+        /// Uses the backing fields, as Equals does, so it works on partly populated objects.
         /// </summary>
         public override int GetHashCode()
         {
