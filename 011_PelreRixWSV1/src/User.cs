@@ -529,92 +529,92 @@ public class User : GroupMgmtObject
         User comparableObject = (User)thatobject;
 
         // compare fields 
-        if (!CompareBaseTypes(this.Id, comparableObject.Id))
+        if (!CompareBaseTypes(this.idField, comparableObject.idField))
         {
             return false;
         }
 
-        if (!CompareBaseTypes(this.Name, comparableObject.Name))
+        if (!CompareBaseTypes(this.nameField, comparableObject.nameField))
         {
             return false;
         }
 
-        if (!CompareBaseTypes(this.SearchName, comparableObject.SearchName))
+        if (!CompareBaseTypes(this.search_nameField, comparableObject.search_nameField))
         {
             return false;
         }
 
-        if (!CompareBaseTypes(this.Description, comparableObject.Description))
+        if (!CompareBaseTypes(this.descriptionField, comparableObject.descriptionField))
         {
             return false;
         }
 
-        if (!CompareBaseTypes(this.RoleId, comparableObject.RoleId))
+        if (!CompareBaseTypes(this.role_idField, comparableObject.role_idField))
         {
             return false;
         }
 
-        if (!CompareBaseTypes(this.Role, comparableObject.Role))
+        if (!CompareBaseTypes(this.roleField, comparableObject.roleField))
         {
             return false;
         }
 
-        if (!CompareBaseTypes(this.Password, comparableObject.Password))
+        if (!CompareBaseTypes(this.passwordField, comparableObject.passwordField))
         {
             return false;
         }
 
-        if (!CompareBaseTypes(this.AuthPassword, comparableObject.AuthPassword))
+        if (!CompareBaseTypes(this.auth_passwordField, comparableObject.auth_passwordField))
         {
             return false;
         }
 
-        if (!CompareBaseTypes(this.InactivityTimeout, comparableObject.InactivityTimeout))
+        if (!CompareBaseTypes(this.inactivity_timeoutField, comparableObject.inactivity_timeoutField))
         {
             return false;
         }
 
-        if (!CompareBaseTypes(this.CreationTime, comparableObject.CreationTime))
+        if (!CompareBaseTypes(this.creation_timeField, comparableObject.creation_timeField))
         {
             return false;
         }
 
-        if (!CompareBaseTypes(this.LastModified, comparableObject.LastModified))
+        if (!CompareBaseTypes(this.last_modifiedField, comparableObject.last_modifiedField))
         {
             return false;
         }
 
-        if (!CompareBaseTypes(this.FullName, comparableObject.FullName))
+        if (!CompareBaseTypes(this.full_nameField, comparableObject.full_nameField))
         {
             return false;
         }
 
-        if (!CompareBaseTypes(this.EmailAddr, comparableObject.EmailAddr))
+        if (!CompareBaseTypes(this.email_addrField, comparableObject.email_addrField))
         {
             return false;
         }
 
-        if (!CompareBaseTypes(this.Disabled, comparableObject.Disabled))
+        if (!CompareBaseTypes(this.disabledField, comparableObject.disabledField))
         {
             return false;
         }
 
-        if (!CompareBaseTypes(this.AuthLock, comparableObject.AuthLock))
+        if (!CompareBaseTypes(this.auth_lockField, comparableObject.auth_lockField))
         {
             return false;
         }
 
-        if (!CompareBaseTypes(this.LastLogin, comparableObject.LastLogin))
+        if (!CompareBaseTypes(this.last_loginField, comparableObject.last_loginField))
         {
             return false;
         }
 
-        if (!CompareBaseTypes(this.LastLogout, comparableObject.LastLogout))
+        if (!CompareBaseTypes(this.last_logoutField, comparableObject.last_logoutField))
         {
             return false;
         }
 
-        if (!CompareBaseTypes(this.LoggedIn, comparableObject.LoggedIn))
+        if (!CompareBaseTypes(this.logged_inField, comparableObject.logged_inField))
         {
             return false;
         }
