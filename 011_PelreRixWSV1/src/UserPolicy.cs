@@ -363,8 +363,8 @@ namespace PelreRix.WS.V1
         }        
 
         /// <summary>
-        /// Compares through the public getters, not the fields. If any field is unpopulated on
-        /// either object, this throws MissingFieldException rather than returning false.
+        /// Compares the backing fields, not the public getters, so an unpopulated field on either
+        /// object does not make this throw.
         /// </summary>
         public override bool Equals(System.Object thatobject)
         {
@@ -379,45 +379,44 @@ namespace PelreRix.WS.V1
             PelreRix.WS.V1.UserPolicy myobj = (PelreRix.WS.V1.UserPolicy)thatobject;
 
                         
-            // The checks short-circuit in declaration order. An earlier mismatch returns false
-            // before a later unpopulated getter gets a chance to throw.
-            if (!CompareBaseTypes( Id, myobj.Id ))
+            // The checks short-circuit in declaration order, and an earlier mismatch returns false.
+            if (!CompareBaseTypes( idField, myobj.idField ))
             {                
                 return false;
             }                       
-            if (!CompareBaseTypes( AllowedAttempts, myobj.AllowedAttempts ))
+            if (!CompareBaseTypes( allowed_attemptsField, myobj.allowed_attemptsField ))
             {                
                 return false;
             }                       
-            if (!CompareBaseTypes( MinLength, myobj.MinLength ))
+            if (!CompareBaseTypes( min_lengthField, myobj.min_lengthField ))
             {                
                 return false;
             }                       
-            if (!CompareBaseTypes( Upper, myobj.Upper ))
+            if (!CompareBaseTypes( upperField, myobj.upperField ))
             {                
                 return false;
             }                       
-            if (!CompareBaseTypes( Lower, myobj.Lower ))
+            if (!CompareBaseTypes( lowerField, myobj.lowerField ))
             {                
                 return false;
             }                       
-            if (!CompareBaseTypes( Digit, myobj.Digit ))
+            if (!CompareBaseTypes( digitField, myobj.digitField ))
             {                
                 return false;
             }                       
-            if (!CompareBaseTypes( Special, myobj.Special ))
+            if (!CompareBaseTypes( specialField, myobj.specialField ))
             {                
                 return false;
             }                       
-            if (!CompareBaseTypes( PreviousDiff, myobj.PreviousDiff ))
+            if (!CompareBaseTypes( previous_diffField, myobj.previous_diffField ))
             {                
                 return false;
             }                       
-            if (!CompareBaseTypes( NoReuse, myobj.NoReuse ))
+            if (!CompareBaseTypes( no_reuseField, myobj.no_reuseField ))
             {                
                 return false;
             }                       
-            if (!CompareBaseTypes( MaxSessions, myobj.MaxSessions ))
+            if (!CompareBaseTypes( max_sessionsField, myobj.max_sessionsField ))
             {                
                 return false;
             }                
