@@ -93,8 +93,8 @@ namespace PelreRix.WS.V1
         }        
 
         /// <summary>
-        /// Uses the getters, so an unpopulated name or software_version makes this throw rather
-        /// than return false.
+        /// Uses the backing fields, so an unpopulated name or software_version does not make this
+        /// throw.
         /// </summary>
         public override bool Equals(System.Object thatobject)
         {
@@ -108,11 +108,11 @@ namespace PelreRix.WS.V1
             PelreRix.WS.V1.Version myobj = (PelreRix.WS.V1.Version)thatobject;
 
                         
-            if (!CompareBaseTypes( Name, myobj.Name ))
+            if (!CompareBaseTypes( nameField, myobj.nameField ))
             {                
                 return false;
             }                       
-            if (!CompareBaseTypes( this.SoftwareVersion, myobj.SoftwareVersion ))
+            if (!CompareBaseTypes( this.software_versionField, myobj.software_versionField ))
             {                
                 return false;
             }                
@@ -121,8 +121,7 @@ namespace PelreRix.WS.V1
         }
  
         /// <summary>
-        /// Built from the raw fields, so it works even when fields are unpopulated, where Equals
-        /// would throw.
+        /// Built from the raw fields, so it works even when fields are unpopulated.
         /// </summary>
         public override int GetHashCode()
         {
