@@ -222,8 +222,8 @@ namespace PelreRix.WS.V1
 		public static readonly string SREP_RESYNC_PERCENT = "srep_resync_percent" ;
 
 		/// <summary>
-		/// Backing fields. Equals reads the public properties, but GetHashCode and appendFields
-		/// read these fields directly. That difference matters for unpopulated fields.
+		/// Backing fields. Equals, GetHashCode and appendFields read these fields directly, not the
+		/// public properties.
 		/// </summary>
 		protected String idField ;
 
@@ -1949,9 +1949,7 @@ namespace PelreRix.WS.V1
 		}
 		
 		/// <summary>
-		/// Equals reads through the public getters. If either object has a field that is not
-		/// populated, the getter throws MissingFieldException instead of returning false. Comparing
-		/// partially filled objects can therefore throw.
+		/// Equals reads the backing fields, so comparing partially filled objects does not throw.
 		/// </summary>
 		public override bool Equals (object thatobject) 
 		{			
@@ -1964,310 +1962,309 @@ namespace PelreRix.WS.V1
 
 			Volume thatVolume = ( Volume )thatobject;
 
-			// Comparisons stop at the first mismatch. Fields later in the list are never read once
-			// one differs, so a missing later field only throws when every earlier field matches.
-			if (!CompareBaseTypes(this.Id, thatVolume.Id)) {
+			// Comparisons stop at the first mismatch.
+			if (!CompareBaseTypes(this.idField, thatVolume.idField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.Name, thatVolume.Name)) {
+			if (!CompareBaseTypes(this.nameField, thatVolume.nameField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.FullName, thatVolume.FullName)) {
+			if (!CompareBaseTypes(this.full_nameField, thatVolume.full_nameField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.SearchName, thatVolume.SearchName)) {
+			if (!CompareBaseTypes(this.search_nameField, thatVolume.search_nameField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.Size, thatVolume.Size)) {
+			if (!CompareBaseTypes(this.sizeField, thatVolume.sizeField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.Description, thatVolume.Description)) {
+			if (!CompareBaseTypes(this.descriptionField, thatVolume.descriptionField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.PerfpolicyName, thatVolume.PerfpolicyName)) {
+			if (!CompareBaseTypes(this.perfpolicy_nameField, thatVolume.perfpolicy_nameField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.PerfpolicyId, thatVolume.PerfpolicyId)) {
+			if (!CompareBaseTypes(this.perfpolicy_idField, thatVolume.perfpolicy_idField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.Reserve, thatVolume.Reserve)) {
+			if (!CompareBaseTypes(this.reserveField, thatVolume.reserveField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.WarnLevel, thatVolume.WarnLevel)) {
+			if (!CompareBaseTypes(this.warn_levelField, thatVolume.warn_levelField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.Limit, thatVolume.Limit)) {
+			if (!CompareBaseTypes(this.limitField, thatVolume.limitField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.SnapReserve, thatVolume.SnapReserve)) {
+			if (!CompareBaseTypes(this.snap_reserveField, thatVolume.snap_reserveField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.SnapWarnLevel, thatVolume.SnapWarnLevel)) {
+			if (!CompareBaseTypes(this.snap_warn_levelField, thatVolume.snap_warn_levelField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.SnapLimit, thatVolume.SnapLimit)) {
+			if (!CompareBaseTypes(this.snap_limitField, thatVolume.snap_limitField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.SnapLimitPercent, thatVolume.SnapLimitPercent)) {
+			if (!CompareBaseTypes(this.snap_limit_percentField, thatVolume.snap_limit_percentField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.NumSnaps, thatVolume.NumSnaps)) {
+			if (!CompareBaseTypes(this.num_snapsField, thatVolume.num_snapsField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.ProjectedNumSnaps, thatVolume.ProjectedNumSnaps)) {
+			if (!CompareBaseTypes(this.projected_num_snapsField, thatVolume.projected_num_snapsField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.Online, thatVolume.Online)) {
+			if (!CompareBaseTypes(this.onlineField, thatVolume.onlineField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.OwnedByGroup, thatVolume.OwnedByGroup)) {
+			if (!CompareBaseTypes(this.owned_by_groupField, thatVolume.owned_by_groupField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.OwnedByGroupId, thatVolume.OwnedByGroupId)) {
+			if (!CompareBaseTypes(this.owned_by_group_idField, thatVolume.owned_by_group_idField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.MultiInitiator, thatVolume.MultiInitiator)) {
+			if (!CompareBaseTypes(this.multi_initiatorField, thatVolume.multi_initiatorField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.IscsiTargetScope, thatVolume.IscsiTargetScope)) {
+			if (!CompareBaseTypes(this.iscsi_target_scopeField, thatVolume.iscsi_target_scopeField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.PoolName, thatVolume.PoolName)) {
+			if (!CompareBaseTypes(this.pool_nameField, thatVolume.pool_nameField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.PoolId, thatVolume.PoolId)) {
+			if (!CompareBaseTypes(this.pool_idField, thatVolume.pool_idField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.ReadOnly, thatVolume.ReadOnly)) {
+			if (!CompareBaseTypes(this.read_onlyField, thatVolume.read_onlyField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.SerialNumber, thatVolume.SerialNumber)) {
+			if (!CompareBaseTypes(this.serial_numberField, thatVolume.serial_numberField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.SecondarySerialNumber, thatVolume.SecondarySerialNumber)) {
+			if (!CompareBaseTypes(this.secondary_serial_numberField, thatVolume.secondary_serial_numberField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.TargetName, thatVolume.TargetName)) {
+			if (!CompareBaseTypes(this.target_nameField, thatVolume.target_nameField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.BlockSize, thatVolume.BlockSize)) {
+			if (!CompareBaseTypes(this.block_sizeField, thatVolume.block_sizeField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.OfflineReason, thatVolume.OfflineReason)) {
+			if (!CompareBaseTypes(this.offline_reasonField, thatVolume.offline_reasonField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.Clone, thatVolume.Clone)) {
+			if (!CompareBaseTypes(this.cloneField, thatVolume.cloneField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.ParentVolName, thatVolume.ParentVolName)) {
+			if (!CompareBaseTypes(this.parent_vol_nameField, thatVolume.parent_vol_nameField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.ParentVolId, thatVolume.ParentVolId)) {
+			if (!CompareBaseTypes(this.parent_vol_idField, thatVolume.parent_vol_idField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.BaseSnapName, thatVolume.BaseSnapName)) {
+			if (!CompareBaseTypes(this.base_snap_nameField, thatVolume.base_snap_nameField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.BaseSnapId, thatVolume.BaseSnapId)) {
+			if (!CompareBaseTypes(this.base_snap_idField, thatVolume.base_snap_idField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.ReplicationRole, thatVolume.ReplicationRole)) {
+			if (!CompareBaseTypes(this.replication_roleField, thatVolume.replication_roleField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.VolcollName, thatVolume.VolcollName)) {
+			if (!CompareBaseTypes(this.volcoll_nameField, thatVolume.volcoll_nameField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.VolcollId, thatVolume.VolcollId)) {
+			if (!CompareBaseTypes(this.volcoll_idField, thatVolume.volcoll_idField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.AgentType, thatVolume.AgentType)) {
+			if (!CompareBaseTypes(this.agent_typeField, thatVolume.agent_typeField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.Force, thatVolume.Force)) {
+			if (!CompareBaseTypes(this.forceField, thatVolume.forceField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.CreationTime, thatVolume.CreationTime)) {
+			if (!CompareBaseTypes(this.creation_timeField, thatVolume.creation_timeField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.LastModified, thatVolume.LastModified)) {
+			if (!CompareBaseTypes(this.last_modifiedField, thatVolume.last_modifiedField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.ProtectionType, thatVolume.ProtectionType)) {
+			if (!CompareBaseTypes(this.protection_typeField, thatVolume.protection_typeField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.LastSnap, thatVolume.LastSnap)) {
+			if (!CompareBaseTypes(this.last_snapField, thatVolume.last_snapField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.LastReplicatedSnap, thatVolume.LastReplicatedSnap)) {
+			if (!CompareBaseTypes(this.last_replicated_snapField, thatVolume.last_replicated_snapField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.DestPoolName, thatVolume.DestPoolName)) {
+			if (!CompareBaseTypes(this.dest_pool_nameField, thatVolume.dest_pool_nameField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.DestPoolId, thatVolume.DestPoolId)) {
+			if (!CompareBaseTypes(this.dest_pool_idField, thatVolume.dest_pool_idField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.MoveStartTime, thatVolume.MoveStartTime)) {
+			if (!CompareBaseTypes(this.move_start_timeField, thatVolume.move_start_timeField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.MoveAborting, thatVolume.MoveAborting)) {
+			if (!CompareBaseTypes(this.move_abortingField, thatVolume.move_abortingField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.MoveBytesMigrated, thatVolume.MoveBytesMigrated)) {
+			if (!CompareBaseTypes(this.move_bytes_migratedField, thatVolume.move_bytes_migratedField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.MoveBytesRemaining, thatVolume.MoveBytesRemaining)) {
+			if (!CompareBaseTypes(this.move_bytes_remainingField, thatVolume.move_bytes_remainingField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.MoveEstComplTime, thatVolume.MoveEstComplTime)) {
+			if (!CompareBaseTypes(this.move_est_compl_timeField, thatVolume.move_est_compl_timeField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.UsageValid, thatVolume.UsageValid)) {
+			if (!CompareBaseTypes(this.usage_validField, thatVolume.usage_validField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.SpaceUsageLevel, thatVolume.SpaceUsageLevel)) {
+			if (!CompareBaseTypes(this.space_usage_levelField, thatVolume.space_usage_levelField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.TotalUsageBytes, thatVolume.TotalUsageBytes)) {
+			if (!CompareBaseTypes(this.total_usage_bytesField, thatVolume.total_usage_bytesField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.VolUsageCompressedBytes, thatVolume.VolUsageCompressedBytes)) {
+			if (!CompareBaseTypes(this.vol_usage_compressed_bytesField, thatVolume.vol_usage_compressed_bytesField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.VolUsageUncompressedBytes, thatVolume.VolUsageUncompressedBytes)) {
+			if (!CompareBaseTypes(this.vol_usage_uncompressed_bytesField, thatVolume.vol_usage_uncompressed_bytesField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.VolUsageMappedBytes, thatVolume.VolUsageMappedBytes)) {
+			if (!CompareBaseTypes(this.vol_usage_mapped_bytesField, thatVolume.vol_usage_mapped_bytesField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.SnapUsageCompressedBytes, thatVolume.SnapUsageCompressedBytes)) {
+			if (!CompareBaseTypes(this.snap_usage_compressed_bytesField, thatVolume.snap_usage_compressed_bytesField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.SnapUsageUncompressedBytes, thatVolume.SnapUsageUncompressedBytes)) {
+			if (!CompareBaseTypes(this.snap_usage_uncompressed_bytesField, thatVolume.snap_usage_uncompressed_bytesField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.SnapUsagePopulatedBytes, thatVolume.SnapUsagePopulatedBytes)) {
+			if (!CompareBaseTypes(this.snap_usage_populated_bytesField, thatVolume.snap_usage_populated_bytesField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.CachePinned, thatVolume.CachePinned)) {
+			if (!CompareBaseTypes(this.cache_pinnedField, thatVolume.cache_pinnedField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.PinnedCacheSize, thatVolume.PinnedCacheSize)) {
+			if (!CompareBaseTypes(this.pinned_cache_sizeField, thatVolume.pinned_cache_sizeField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.CacheNeededForPin, thatVolume.CacheNeededForPin)) {
+			if (!CompareBaseTypes(this.cache_needed_for_pinField, thatVolume.cache_needed_for_pinField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.UpstreamCachePinned, thatVolume.UpstreamCachePinned)) {
+			if (!CompareBaseTypes(this.upstream_cache_pinnedField, thatVolume.upstream_cache_pinnedField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.CachePolicy, thatVolume.CachePolicy)) {
+			if (!CompareBaseTypes(this.cache_policyField, thatVolume.cache_policyField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.ThinlyProvisioned, thatVolume.ThinlyProvisioned)) {
+			if (!CompareBaseTypes(this.thinly_provisionedField, thatVolume.thinly_provisionedField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.VolState, thatVolume.VolState)) {
+			if (!CompareBaseTypes(this.vol_stateField, thatVolume.vol_stateField)) {
 				return false;
 			}
 			// The list-valued fields use CompareListType instead of CompareBaseTypes, so their
 			// elements are compared rather than the list references.
-			if (!CompareListType(this.OnlineSnaps, thatVolume.OnlineSnaps)) {
+			if (!CompareListType(this.online_snapsField, thatVolume.online_snapsField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.NumConnections, thatVolume.NumConnections)) {
+			if (!CompareBaseTypes(this.num_connectionsField, thatVolume.num_connectionsField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.NumIscsiConnections, thatVolume.NumIscsiConnections)) {
+			if (!CompareBaseTypes(this.num_iscsi_connectionsField, thatVolume.num_iscsi_connectionsField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.NumFcConnections, thatVolume.NumFcConnections)) {
+			if (!CompareBaseTypes(this.num_fc_connectionsField, thatVolume.num_fc_connectionsField)) {
 				return false;
 			}
-			if (!CompareListType(this.AccessControlRecords, thatVolume.AccessControlRecords)) {
+			if (!CompareListType(this.access_control_recordsField, thatVolume.access_control_recordsField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.InheritAcl, thatVolume.InheritAcl)) {
+			if (!CompareBaseTypes(this.inherit_aclField, thatVolume.inherit_aclField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.EncryptionCipher, thatVolume.EncryptionCipher)) {
+			if (!CompareBaseTypes(this.encryption_cipherField, thatVolume.encryption_cipherField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.AppUuid, thatVolume.AppUuid)) {
+			if (!CompareBaseTypes(this.app_uuidField, thatVolume.app_uuidField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.FolderId, thatVolume.FolderId)) {
+			if (!CompareBaseTypes(this.folder_idField, thatVolume.folder_idField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.FolderName, thatVolume.FolderName)) {
+			if (!CompareBaseTypes(this.folder_nameField, thatVolume.folder_nameField)) {
 				return false;
 			}
-			if (!CompareListType(this.Metadata, thatVolume.Metadata)) {
+			if (!CompareListType(this.metadataField, thatVolume.metadataField)) {
 				return false;
 			}
-			if (!CompareListType(this.IscsiSessions, thatVolume.IscsiSessions)) {
+			if (!CompareListType(this.iscsi_sessionsField, thatVolume.iscsi_sessionsField)) {
 				return false;
 			}
-			if (!CompareListType(this.FcSessions, thatVolume.FcSessions)) {
+			if (!CompareListType(this.fc_sessionsField, thatVolume.fc_sessionsField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.CachingEnabled, thatVolume.CachingEnabled)) {
+			if (!CompareBaseTypes(this.caching_enabledField, thatVolume.caching_enabledField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.PreviouslyDeduped, thatVolume.PreviouslyDeduped)) {
+			if (!CompareBaseTypes(this.previously_dedupedField, thatVolume.previously_dedupedField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.DedupeEnabled, thatVolume.DedupeEnabled)) {
+			if (!CompareBaseTypes(this.dedupe_enabledField, thatVolume.dedupe_enabledField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.VpdT10, thatVolume.VpdT10)) {
+			if (!CompareBaseTypes(this.vpd_t10Field, thatVolume.vpd_t10Field)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.VpdIeee0, thatVolume.VpdIeee0)) {
+			if (!CompareBaseTypes(this.vpd_ieee0Field, thatVolume.vpd_ieee0Field)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.VpdIeee1, thatVolume.VpdIeee1)) {
+			if (!CompareBaseTypes(this.vpd_ieee1Field, thatVolume.vpd_ieee1Field)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.AppCategory, thatVolume.AppCategory)) {
+			if (!CompareBaseTypes(this.app_categoryField, thatVolume.app_categoryField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.LimitIops, thatVolume.LimitIops)) {
+			if (!CompareBaseTypes(this.limit_iopsField, thatVolume.limit_iopsField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.LimitMbps, thatVolume.LimitMbps)) {
+			if (!CompareBaseTypes(this.limit_mbpsField, thatVolume.limit_mbpsField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.NeedsContentRepl, thatVolume.NeedsContentRepl)) {
+			if (!CompareBaseTypes(this.needs_content_replField, thatVolume.needs_content_replField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.ContentReplErrorsFound, thatVolume.ContentReplErrorsFound)) {
+			if (!CompareBaseTypes(this.content_repl_errors_foundField, thatVolume.content_repl_errors_foundField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.LastContentSnapBrCgUid, thatVolume.LastContentSnapBrCgUid)) {
+			if (!CompareBaseTypes(this.last_content_snap_br_cg_uidField, thatVolume.last_content_snap_br_cg_uidField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.LastContentSnapBrGid, thatVolume.LastContentSnapBrGid)) {
+			if (!CompareBaseTypes(this.last_content_snap_br_gidField, thatVolume.last_content_snap_br_gidField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.LastContentSnapId, thatVolume.LastContentSnapId)) {
+			if (!CompareBaseTypes(this.last_content_snap_idField, thatVolume.last_content_snap_idField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.CksumLastVerified, thatVolume.CksumLastVerified)) {
+			if (!CompareBaseTypes(this.cksum_last_verifiedField, thatVolume.cksum_last_verifiedField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.PreFilter, thatVolume.PreFilter)) {
+			if (!CompareBaseTypes(this.pre_filterField, thatVolume.pre_filterField)) {
 				return false;
 			}
 			// AvgStatsLast5mins, LastSnap and LastReplicatedSnap are object types but go through
 			// CompareBaseTypes, so they depend on those types' own Equals.
-			if (!CompareBaseTypes(this.AvgStatsLast5mins, thatVolume.AvgStatsLast5mins)) {
+			if (!CompareBaseTypes(this.avg_stats_last_5minsField, thatVolume.avg_stats_last_5minsField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.SrepLastSync, thatVolume.SrepLastSync)) {
+			if (!CompareBaseTypes(this.srep_last_syncField, thatVolume.srep_last_syncField)) {
 				return false;
 			}
-			if (!CompareBaseTypes(this.SrepResyncPercent, thatVolume.SrepResyncPercent)) {
+			if (!CompareBaseTypes(this.srep_resync_percentField, thatVolume.srep_resync_percentField)) {
 				return false;
 			}
 
@@ -2277,8 +2274,8 @@ namespace PelreRix.WS.V1
 		public override int GetHashCode ()
 		{			
 			// Hashes the raw fields through an anonymous type, so it never throws for unpopulated
-			// fields, unlike Equals. The list fields contribute their element counts, so two
-			// Volumes that Equals judges equal through CompareListType hash alike.
+			// fields. The list fields contribute their element counts, so two Volumes that Equals
+			// judges equal through CompareListType hash alike.
 			return new {idField, nameField, full_nameField, search_nameField, sizeField, descriptionField, perfpolicy_nameField, perfpolicy_idField, reserveField, warn_levelField, limitField, snap_reserveField, snap_warn_levelField, snap_limitField, snap_limit_percentField, num_snapsField, projected_num_snapsField, onlineField, owned_by_groupField, owned_by_group_idField, multi_initiatorField, iscsi_target_scopeField, pool_nameField, pool_idField, read_onlyField, serial_numberField, secondary_serial_numberField, target_nameField, block_sizeField, offline_reasonField, cloneField, parent_vol_nameField, parent_vol_idField, base_snap_nameField, base_snap_idField, replication_roleField, volcoll_nameField, volcoll_idField, agent_typeField, forceField, creation_timeField, last_modifiedField, protection_typeField, last_snapField, last_replicated_snapField, dest_pool_nameField, dest_pool_idField, move_start_timeField, move_abortingField, move_bytes_migratedField, move_bytes_remainingField, move_est_compl_timeField, usage_validField, space_usage_levelField, total_usage_bytesField, vol_usage_compressed_bytesField, vol_usage_uncompressed_bytesField, vol_usage_mapped_bytesField, snap_usage_compressed_bytesField, snap_usage_uncompressed_bytesField, snap_usage_populated_bytesField, cache_pinnedField, pinned_cache_sizeField, cache_needed_for_pinField, upstream_cache_pinnedField, cache_policyField, thinly_provisionedField, vol_stateField, online_snapsField = ListCountHash(online_snapsField), num_connectionsField, num_iscsi_connectionsField, num_fc_connectionsField, access_control_recordsField = ListCountHash(access_control_recordsField), inherit_aclField, encryption_cipherField, app_uuidField, folder_idField, folder_nameField, metadataField = ListCountHash(metadataField), iscsi_sessionsField = ListCountHash(iscsi_sessionsField), fc_sessionsField = ListCountHash(fc_sessionsField), caching_enabledField, previously_dedupedField, dedupe_enabledField, vpd_t10Field, vpd_ieee0Field, vpd_ieee1Field, app_categoryField, limit_iopsField, limit_mbpsField, needs_content_replField, content_repl_errors_foundField, last_content_snap_br_cg_uidField, last_content_snap_br_gidField, last_content_snap_idField, cksum_last_verifiedField, pre_filterField, avg_stats_last_5minsField, srep_last_syncField, srep_resync_percentField}.GetHashCode();		
 		}
 		
