@@ -1018,8 +1018,6 @@ namespace PelreRix.WS.V1
 
 		/// <summary>
 		/// Field-by-field equality in declaration order, stopping at the first pair that differs.
-		/// The order decides which field is read first, and so which missing field raises
-		/// MissingFieldException first.
 		/// </summary>
 		public override bool  Equals(object thatobject) 
 		{
@@ -1029,146 +1027,145 @@ namespace PelreRix.WS.V1
 				return  false;
 			}
 			VolumeCollection that = (VolumeCollection)  thatobject;
-			// Each comparison goes through the public getter, and each getter throws
-			// MissingFieldException when its key is not populated. So every one of the 45 fields
-			// must be populated on both objects before Equals can return anything but false.
-			if (!this.CompareBaseTypes(this.Id, that.Id)) {
+			// Each comparison reads the backing field, so a key not populated on either object does
+			// not throw.
+			if (!this.CompareBaseTypes(this.idField, that.idField)) {
 				return  false;
 			}
-			if (!this.CompareBaseTypes(this.ProttmplId, that.ProttmplId)) {
+			if (!this.CompareBaseTypes(this.prottmpl_idField, that.prottmpl_idField)) {
 				return  false;
 			}
-			if (!this.CompareBaseTypes(this.Name, that.Name)) {
+			if (!this.CompareBaseTypes(this.nameField, that.nameField)) {
 				return  false;
 			}
-			if (!this.CompareBaseTypes(this.FullName, that.FullName)) {
+			if (!this.CompareBaseTypes(this.full_nameField, that.full_nameField)) {
 				return  false;
 			}
-			if (!this.CompareBaseTypes(this.SearchName, that.SearchName)) {
+			if (!this.CompareBaseTypes(this.search_nameField, that.search_nameField)) {
 				return  false;
 			}
-			if (!this.CompareBaseTypes(this.Description, that.Description)) {
+			if (!this.CompareBaseTypes(this.descriptionField, that.descriptionField)) {
 				return  false;
 			}
-			if (!this.CompareBaseTypes(this.ReplPriority, that.ReplPriority)) {
+			if (!this.CompareBaseTypes(this.repl_priorityField, that.repl_priorityField)) {
 				return  false;
 			}
-			if (!this.CompareBaseTypes(this.PolOwnerName, that.PolOwnerName)) {
+			if (!this.CompareBaseTypes(this.pol_owner_nameField, that.pol_owner_nameField)) {
 				return  false;
 			}
-			if (!this.CompareBaseTypes(this.ReplicationType, that.ReplicationType)) {
+			if (!this.CompareBaseTypes(this.replication_typeField, that.replication_typeField)) {
 				return  false;
 			}
-			if (!this.CompareBaseTypes(this.SynchronousReplicationType, that.SynchronousReplicationType)) {
+			if (!this.CompareBaseTypes(this.synchronous_replication_typeField, that.synchronous_replication_typeField)) {
 				return  false;
 			}
-			if (!this.CompareBaseTypes(this.SynchronousReplicationState, that.SynchronousReplicationState)) {
+			if (!this.CompareBaseTypes(this.synchronous_replication_stateField, that.synchronous_replication_stateField)) {
 				return  false;
 			}
-			if (!this.CompareBaseTypes(this.AppSync, that.AppSync)) {
+			if (!this.CompareBaseTypes(this.app_syncField, that.app_syncField)) {
 				return  false;
 			}
-			if (!this.CompareBaseTypes(this.AppServer, that.AppServer)) {
+			if (!this.CompareBaseTypes(this.app_serverField, that.app_serverField)) {
 				return  false;
 			}
-			if (!this.CompareBaseTypes(this.AppId, that.AppId)) {
+			if (!this.CompareBaseTypes(this.app_idField, that.app_idField)) {
 				return  false;
 			}
-			if (!this.CompareBaseTypes(this.AppClusterName, that.AppClusterName)) {
+			if (!this.CompareBaseTypes(this.app_cluster_nameField, that.app_cluster_nameField)) {
 				return  false;
 			}
-			if (!this.CompareBaseTypes(this.AppServiceName, that.AppServiceName)) {
+			if (!this.CompareBaseTypes(this.app_service_nameField, that.app_service_nameField)) {
 				return  false;
 			}
-			if (!this.CompareBaseTypes(this.VcenterHostname, that.VcenterHostname)) {
+			if (!this.CompareBaseTypes(this.vcenter_hostnameField, that.vcenter_hostnameField)) {
 				return  false;
 			}
-			if (!this.CompareBaseTypes(this.VcenterUsername, that.VcenterUsername)) {
+			if (!this.CompareBaseTypes(this.vcenter_usernameField, that.vcenter_usernameField)) {
 				return  false;
 			}
-			if (!this.CompareBaseTypes(this.VcenterPassword, that.VcenterPassword)) {
+			if (!this.CompareBaseTypes(this.vcenter_passwordField, that.vcenter_passwordField)) {
 				return  false;
 			}
-			if (!this.CompareBaseTypes(this.AgentHostname, that.AgentHostname)) {
+			if (!this.CompareBaseTypes(this.agent_hostnameField, that.agent_hostnameField)) {
 				return  false;
 			}
-			if (!this.CompareBaseTypes(this.AgentUsername, that.AgentUsername)) {
+			if (!this.CompareBaseTypes(this.agent_usernameField, that.agent_usernameField)) {
 				return  false;
 			}
-			if (!this.CompareBaseTypes(this.AgentPassword, that.AgentPassword)) {
+			if (!this.CompareBaseTypes(this.agent_passwordField, that.agent_passwordField)) {
 				return  false;
 			}
-			if (!this.CompareBaseTypes(this.CreationTime, that.CreationTime)) {
+			if (!this.CompareBaseTypes(this.creation_timeField, that.creation_timeField)) {
 				return  false;
 			}
-			if (!this.CompareBaseTypes(this.LastModifiedTime, that.LastModifiedTime)) {
+			if (!this.CompareBaseTypes(this.last_modified_timeField, that.last_modified_timeField)) {
 				return  false;
 			}
 			// Lists go through CompareListType rather than CompareBaseTypes; the element type
 			// argument must match the list's declared element type.
-			if (!this.CompareListType<NsVolumeSummary>(this.VolumeList, that.VolumeList)) {
+			if (!this.CompareListType<NsVolumeSummary>(this.volume_listField, that.volume_listField)) {
 				return  false;
 			}
-			if (!this.CompareListType<NsVolumePoolInfo>(this.DownstreamVolumeList, that.DownstreamVolumeList)) {
+			if (!this.CompareListType<NsVolumePoolInfo>(this.downstream_volume_listField, that.downstream_volume_listField)) {
 				return  false;
 			}
-			if (!this.CompareListType<NsVolumePoolInfo>(this.UpstreamVolumeList, that.UpstreamVolumeList)) {
+			if (!this.CompareListType<NsVolumePoolInfo>(this.upstream_volume_listField, that.upstream_volume_listField)) {
 				return  false;
 			}
-			if (!this.CompareBaseTypes(this.VolumeCount, that.VolumeCount)) {
+			if (!this.CompareBaseTypes(this.volume_countField, that.volume_countField)) {
 				return  false;
 			}
-			if (!this.CompareListType<NsVolumeSummary>(this.CachePinnedVolumeList, that.CachePinnedVolumeList)) {
+			if (!this.CompareListType<NsVolumeSummary>(this.cache_pinned_volume_listField, that.cache_pinned_volume_listField)) {
 				return  false;
 			}
 			// NsSnapcollSummary is a single object rather than a list, so it goes through
 			// CompareBaseTypes like the scalar fields.
-			if (!this.CompareBaseTypes(this.LastSnapcoll, that.LastSnapcoll)) {
+			if (!this.CompareBaseTypes(this.last_snapcollField, that.last_snapcollField)) {
 				return  false;
 			}
-			if (!this.CompareBaseTypes(this.SnapcollCount, that.SnapcollCount)) {
+			if (!this.CompareBaseTypes(this.snapcoll_countField, that.snapcoll_countField)) {
 				return  false;
 			}
-			if (!this.CompareListType<NsSchedule>(this.ScheduleList, that.ScheduleList)) {
+			if (!this.CompareListType<NsSchedule>(this.schedule_listField, that.schedule_listField)) {
 				return  false;
 			}
-			if (!this.CompareBaseTypes(this.ReplicationPartner, that.ReplicationPartner)) {
+			if (!this.CompareBaseTypes(this.replication_partnerField, that.replication_partnerField)) {
 				return  false;
 			}
-			if (!this.CompareBaseTypes(this.LastReplicatedSnapcoll, that.LastReplicatedSnapcoll)) {
+			if (!this.CompareBaseTypes(this.last_replicated_snapcollField, that.last_replicated_snapcollField)) {
 				return  false;
 			}
-			if (!this.CompareListType<NsReplicatedSnapcollSummary>(this.LastReplicatedSnapcollList, that.LastReplicatedSnapcollList)) {
+			if (!this.CompareListType<NsReplicatedSnapcollSummary>(this.last_replicated_snapcoll_listField, that.last_replicated_snapcoll_listField)) {
 				return  false;
 			}
-			if (!this.CompareBaseTypes(this.ProtectionType, that.ProtectionType)) {
+			if (!this.CompareBaseTypes(this.protection_typeField, that.protection_typeField)) {
 				return  false;
 			}
-			if (!this.CompareBaseTypes(this.LagTime, that.LagTime)) {
+			if (!this.CompareBaseTypes(this.lag_timeField, that.lag_timeField)) {
 				return  false;
 			}
-			if (!this.CompareBaseTypes(this.IsStandaloneVolcoll, that.IsStandaloneVolcoll)) {
+			if (!this.CompareBaseTypes(this.is_standalone_volcollField, that.is_standalone_volcollField)) {
 				return  false;
 			}
-			if (!this.CompareBaseTypes(this.TotalReplBytes, that.TotalReplBytes)) {
+			if (!this.CompareBaseTypes(this.total_repl_bytesField, that.total_repl_bytesField)) {
 				return  false;
 			}
-			if (!this.CompareBaseTypes(this.ReplBytesTransferred, that.ReplBytesTransferred)) {
+			if (!this.CompareBaseTypes(this.repl_bytes_transferredField, that.repl_bytes_transferredField)) {
 				return  false;
 			}
-			if (!this.CompareBaseTypes(this.IsHandingOver, that.IsHandingOver)) {
+			if (!this.CompareBaseTypes(this.is_handing_overField, that.is_handing_overField)) {
 				return  false;
 			}
-			if (!this.CompareBaseTypes(this.HandoverReplicationPartner, that.HandoverReplicationPartner)) {
+			if (!this.CompareBaseTypes(this.handover_replication_partnerField, that.handover_replication_partnerField)) {
 				return  false;
 			}
-			if (!this.CompareListType<NsKeyValue>(this.Metadata, that.Metadata)) {
+			if (!this.CompareListType<NsKeyValue>(this.metadataField, that.metadataField)) {
 				return  false;
 			}
-			if (!this.CompareBaseTypes(this.SrepLastSync, that.SrepLastSync)) {
+			if (!this.CompareBaseTypes(this.srep_last_syncField, that.srep_last_syncField)) {
 				return  false;
 			}
-			if (!this.CompareBaseTypes(this.SrepResyncPercent, that.SrepResyncPercent)) {
+			if (!this.CompareBaseTypes(this.srep_resync_percentField, that.srep_resync_percentField)) {
 				return  false;
 			}
 			// Returns true only after all 45 field pairs have compared equal.
