@@ -211,9 +211,8 @@ namespace PelreRix.WS.V1
         }
 
         /// <summary>
-        /// Compares through the getters, so comparing objects with an unpopulated field throws
-        /// MissingFieldException instead of returning false. The exact type check makes a subclass
-        /// never equal to its base.
+        /// Compares the backing fields, so comparing objects with an unpopulated field does not
+        /// throw. The exact type check makes a subclass never equal to its base.
         /// </summary>
         public override bool Equals(object thatobject)
         {
@@ -222,15 +221,15 @@ namespace PelreRix.WS.V1
 
             VolumeFamily that = (VolumeFamily) thatobject;
 
-            if(!CompareBaseTypes(Id, that.Id)) return false;
-            if(!CompareBaseTypes(PoolId, that.PoolId)) return false;
-            if(!CompareBaseTypes(PoolName, that.PoolName)) return false;
-            if(!CompareBaseTypes(Blocksize, that.Blocksize)) return false;
-            if(!CompareBaseTypes(RootVolName, that.RootVolName)) return false;
+            if(!CompareBaseTypes(idField, that.idField)) return false;
+            if(!CompareBaseTypes(pool_idField, that.pool_idField)) return false;
+            if(!CompareBaseTypes(pool_nameField, that.pool_nameField)) return false;
+            if(!CompareBaseTypes(blocksizeField, that.blocksizeField)) return false;
+            if(!CompareBaseTypes(root_vol_nameField, that.root_vol_nameField)) return false;
             // The volumes lists are compared with CompareListType instead of by reference.
-            if(!CompareListType<NsVolumeSummary>(Volumes, that.Volumes)) return false;
-            if(!CompareBaseTypes(VolUsageCompressedBytes, that.VolUsageCompressedBytes)) return false;
-            if(!CompareBaseTypes(SnapUsageCompressedBytes, that.SnapUsageCompressedBytes)) return false;
+            if(!CompareListType<NsVolumeSummary>(volumesField, that.volumesField)) return false;
+            if(!CompareBaseTypes(vol_usage_compressed_bytesField, that.vol_usage_compressed_bytesField)) return false;
+            if(!CompareBaseTypes(snap_usage_compressed_bytesField, that.snap_usage_compressed_bytesField)) return false;
 
             return true;
         }
