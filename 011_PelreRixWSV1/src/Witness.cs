@@ -191,8 +191,8 @@ namespace PelreRix.WS.V1
         }
 
         /// <summary>
-        /// Uses the getters, so an unpopulated field on either side throws MissingFieldException
-        /// instead of returning false. Password takes part in equality.
+        /// Uses the backing fields, so an unpopulated field on either side does not throw. Password
+        /// takes part in equality.
         /// </summary>
         public override bool Equals(object thatobject)
         {
@@ -201,13 +201,13 @@ namespace PelreRix.WS.V1
 
             Witness that = (Witness) thatobject;
 
-            if(!CompareBaseTypes(Id, that.Id)) return false;
-            if(!CompareBaseTypes(Username, that.Username)) return false;
-            if(!CompareBaseTypes(Password, that.Password)) return false;
-            if(!CompareBaseTypes(Host, that.Host)) return false;
-            if(!CompareBaseTypes(Port, that.Port)) return false;
-            if(!CompareBaseTypes(SecureMode, that.SecureMode)) return false;
-            if(!CompareListType<NsErrorWithArguments>(AutoSwitchoverMessages, that.AutoSwitchoverMessages)) return false;
+            if(!CompareBaseTypes(idField, that.idField)) return false;
+            if(!CompareBaseTypes(usernameField, that.usernameField)) return false;
+            if(!CompareBaseTypes(passwordField, that.passwordField)) return false;
+            if(!CompareBaseTypes(hostField, that.hostField)) return false;
+            if(!CompareBaseTypes(portField, that.portField)) return false;
+            if(!CompareBaseTypes(secure_modeField, that.secure_modeField)) return false;
+            if(!CompareListType<NsErrorWithArguments>(auto_switchover_messagesField, that.auto_switchover_messagesField)) return false;
 
             return true;
         }
