@@ -751,7 +751,7 @@ namespace Alvivia.ConnectionManager
 
         #endregion
 
-        #region Wnd Menu Horserace
+        #region Wnd Menu Handlers
         private void AboutMenuItem_Click(object sender, RoutedEventArgs e)
         {
             try
