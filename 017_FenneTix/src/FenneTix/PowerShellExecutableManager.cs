@@ -75,8 +75,8 @@ namespace FenneTix
 
             const int METHOD_EXECUTION_TIMEOUT = 0; // Not used -- set to 0 to disable use
             // The value is in milliseconds, the same as the other managers.
-            int iActualExecutionTimeoutInSeconds = diagnosticConfiguration.MaxExecutableWaitTimeMinutes * Consts.CustomMaxExecutableWaitTimeMinutes.SecondsInMinute * Consts.CustomMaxExecutableWaitTimeMinutes.MillisecondsInSecond;
-            ePowerShell.Execute(diagnosticConfiguration, Parameter, false, METHOD_EXECUTION_TIMEOUT, iActualExecutionTimeoutInSeconds);
+            int iActualExecutionTimeoutInMilliseconds = diagnosticConfiguration.MaxExecutableWaitTimeMinutes * Consts.CustomMaxExecutableWaitTimeMinutes.SecondsInMinute * Consts.CustomMaxExecutableWaitTimeMinutes.MillisecondsInSecond;
+            ePowerShell.Execute(diagnosticConfiguration, Parameter, false, METHOD_EXECUTION_TIMEOUT, iActualExecutionTimeoutInMilliseconds);
         }
 
     } //end of class PowerShellExecutableManager

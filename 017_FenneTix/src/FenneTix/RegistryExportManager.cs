@@ -236,9 +236,9 @@ namespace FenneTix
             // HARDCODED timeout for now
             RegistryExportManager eRegistryExport = new RegistryExportManager();
             const int METHOD_EXECUTION_TIMEOUT = 100;
-            // Despite the name, this is milliseconds: minutes times 60 times 1000.
-            int iActualExecutionTimeoutInSeconds = diagnosticConfiguration.MaxExecutableWaitTimeMinutes * Consts.CustomMaxExecutableWaitTimeMinutes.SecondsInMinute * Consts.CustomMaxExecutableWaitTimeMinutes.MillisecondsInSecond;
-            eRegistryExport.Execute(diagnosticConfiguration, Parameter, false, METHOD_EXECUTION_TIMEOUT, iActualExecutionTimeoutInSeconds);
+            // Minutes times 60 times 1000.
+            int iActualExecutionTimeoutInMilliseconds = diagnosticConfiguration.MaxExecutableWaitTimeMinutes * Consts.CustomMaxExecutableWaitTimeMinutes.SecondsInMinute * Consts.CustomMaxExecutableWaitTimeMinutes.MillisecondsInSecond;
+            eRegistryExport.Execute(diagnosticConfiguration, Parameter, false, METHOD_EXECUTION_TIMEOUT, iActualExecutionTimeoutInMilliseconds);
         }
     } //end of class RegistryExportManager
 }
