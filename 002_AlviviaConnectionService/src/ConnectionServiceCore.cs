@@ -999,7 +999,7 @@ namespace Alvivia.ConnectionService
                                 AddValidPaths(optimalPathCount, tgt, itrPortsHavingAccessToTargetPortals, newReconnectingSessions, optPathMgr, out newSessionIds, enableGstFastAdd);
                             }
 
-                            // Is there a need to trim beyond optimalPathCount connections? Guard against lowering the number of connections too low (Jira NIM-4316):
+                            // Is there a need to trim beyond optimalPathCount connections? Guard against lowering the number of connections too low:
                             if (newSessionIds != null && newSessionIds.Count == 0 && sessionsWithDiskDevices != null && sessionsWithDiskDevices.Count >= tgt.ValidPaths.Count)
                             {
                                 int totalPathsBeforeTrim = totalTargetPaths;
@@ -1445,7 +1445,7 @@ namespace Alvivia.ConnectionService
                         }
                     }
                 }
-                // NIM-10419: Watch for session that was reset due to digest policy change. Add a valid path.
+                // Watch for session that was reset due to digest policy change. Add a valid path.
                 if (addedPathCount == 0 && tgt.ValidPaths.Count <= _applicationData.MinConnectionCount && iscsiErr == IscsiError.SUCCESS)
                 {
                     TargetSession nonConformingSession = tgt.FindNonConformingDigestPolicySession(enableHeaderDigests, enableDataDigests);
@@ -1544,7 +1544,7 @@ namespace Alvivia.ConnectionService
                 {
                     ComputeDefaultDigestSettings(tgt, out enableHeaderDigests, out enableDataDigests);
                 }
-                // NIM-10419: Watch for session that was reset due to digest policy change.
+                // Watch for session that was reset due to digest policy change.
                 TargetSession nonConformingSession = tgt.FindNonConformingDigestPolicySession(enableHeaderDigests, enableDataDigests);
                 if (nonConformingSession != null)
                 {
@@ -1872,7 +1872,7 @@ namespace Alvivia.ConnectionService
             {
                 if (float.TryParse(val, out _minD))
                 {
-                    if (_minD < _min && _minD > 60)               // NIM-33097
+                    if (_minD < _min && _minD > 60)
                     {
                         _minD = _min;
                     }

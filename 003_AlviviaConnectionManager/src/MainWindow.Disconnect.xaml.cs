@@ -470,7 +470,7 @@ namespace Alvivia.ConnectionManager
                 actionStatus.ErrCode = exceptionThrown ? actionStatus.ErrCode : (uint)sessionLogoutStatus;
                 actionStatus.StopWatch.Stop();
 
-                // We do item last because updating UI can issue timeout e.g. bug DE21480
+                // We do item last because updating UI can issue timeout
                 Dispatcher.Invoke(new UpdateActionStatusDelegate(UpdateActionStatusListView), actionStatus);
 
                 Dispatcher.Invoke(new UpdateTargetUIDelegate(UpdateTargetUI), tgt);
