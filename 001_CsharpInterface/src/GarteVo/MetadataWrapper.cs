@@ -192,9 +192,9 @@ namespace GarteVo
                 return null;
             }
         
-            IPAddress groopmgtip = GetVolCollAndGroupMgmtIPInput(NimbleVolumes, ref volCollName, volumeSerialnumToSearch);
+            IPAddress groupMgmtIP = GetVolCollAndGroupMgmtIPInput(NimbleVolumes, ref volCollName, volumeSerialnumToSearch);
 
-            Log.Information("FindVolCollNameFromVolSerialNum() : returning volcollname as '{0}' and mgmt IP as '{1}' for vol serial no '{2}'", volCollName, groopmgtip, volumeSerialnumToSearch);
+            Log.Information("FindVolCollNameFromVolSerialNum() : returning volcollname as '{0}' and mgmt IP as '{1}' for vol serial no '{2}'", volCollName, groupMgmtIP, volumeSerialnumToSearch);
             
             VolCollName = volCollName;
 
@@ -202,13 +202,13 @@ namespace GarteVo
             // cached.
             NimbleVolumes.Clear();
    
-            return groopmgtip;     
+            return groupMgmtIP;     
         }
 
         private void FireEvent(string msg)
         {
             string SvcEventProviderName = "Nimble VSS Requestor";
-            int SvEvetnIdformodApp = 6010;
+            int SvcEventId = 6010;
             short SvcEventCategory = 10;
 
             // Writing with this source needs it to be registered, or enough rights to register it;
@@ -218,7 +218,7 @@ namespace GarteVo
                 requestorConfigLog.Source = SvcEventProviderName;
                 requestorConfigLog.WriteEntry(msg,
                                               System.Diagnostics.EventLogEntryType.Error,
-                                              SvEvetnIdformodApp,
+                                              SvcEventId,
                                               SvcEventCategory);
             }
         }
