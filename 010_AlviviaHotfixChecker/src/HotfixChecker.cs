@@ -132,14 +132,12 @@ namespace Alvivia.HotfixChecker
                 if (this._exception.GetType() == typeof(XmlException))
                 {
                     // for now we just try to handle XmlException here
-                    string ex = string.Format("{0} caught reading the {1} file. Replace file with an uncorrupted copy or Contact Tarsio Support to resolve: {2}",
+                    text = string.Format("{0} caught reading the {1} file. Replace file with an uncorrupted copy or Contact Tarsio Support to resolve: {2}",
                         this._exception.GetType().ToString(), HotfixChecker._hotfixFile, this._exception.Message);
-                    text = ex;
                 }
                 else
                 {
-                    string ex = string.Format("{0} caught: {1}", this._exception.GetType().ToString(), this._exception.Message);
-                    text = ex;
+                    text = string.Format("{0} caught: {1}", this._exception.GetType().ToString(), this._exception.Message);
                 }
             }
 

@@ -468,7 +468,7 @@ namespace Alvivia.RestHelper
             }
             // Snapshot size is converted from bytes to MiB; e.g. 10737418240 bytes / 1048576 =
             // 10240.
-            volObjectSet.AdjustSizeParams(vol, baseVol, (long)snapObject.Size / (long)(1024 * 1024));
+            volObjectSet.AdjustSizeParams(vol, baseVol, (long)snapObject.Size / (1024 * 1024));
             cloneVolume = volObjectSet.CreateObject(vol);
 
             FireInfoLog(NimbleResourceManager.getFormattedString(MsgID.E_215.ToString(), cloneVolumeBaseName, cloneVolume.SerialNumber));

@@ -136,7 +136,7 @@ namespace Alvivia.Common.iSCSI
 			{
 				this._scsiTargetId = (ushort)item;
 			}
-			this._size = (long)0;
+			this._size = 0;
 			item = queryObj["Size"];
 			if (item != null && item.GetType() == typeof(ulong))
 			{
@@ -177,7 +177,7 @@ namespace Alvivia.Common.iSCSI
 			float single = (float)_size;
 			// 1.0737418E+09 is 1024^3 bytes per GB, stored as a float.
 			single = single / 1.0737418E+09f;
-			if (_size > (long)0)
+			if (_size > 0)
 			{
 				if (single < 1)
 				{

@@ -358,7 +358,7 @@ namespace FenneTix
             
             // The limit is set in minutes and converted to milliseconds: 2 minutes gives 120000
             // ms.
-            execManager.Execute(diagnosticConfiguration, Parameter, false, 0, diagnosticConfiguration.MaxExecutableWaitTimeMinutes * 60 * 1000);            
+            execManager.Execute(diagnosticConfiguration, Parameter, false, 0, diagnosticConfiguration.MaxExecutableWaitTimeMinutes * Consts.CustomMaxExecutableWaitTimeMinutes.SecondsInMinute * Consts.CustomMaxExecutableWaitTimeMinutes.MillisecondsInSecond);            
         }        
         public static void Create(DiagnosticConfiguration diagnosticConfiguration, List<KeyValuePair<String, string>> TypePerfCfgLines)
         {
