@@ -139,5 +139,22 @@ namespace AlviviaRestHelper.Tests
                 Assert.Equal(new[] { "exact" }, posted);
             }
         }
+
+        [Fact]
+        public void ReplacingKeepsTheOldAccessWhenTheNewRecordIsRefusedAsNotReplicaSafe()
+        {
+            using (var array = new ScriptedArray(r =>
+                r.Path == "/v1/tokens" ? Token()
+                : r.Path.StartsWith("/v1/initiator_groups") ? Answer(200, "{\"startRow\":0,\"endRow\":1,\"totalRows\":1,\"data\":[{\"id\":\"ig1\",\"name\":\"newig\"}]}")
+                : r.Path.StartsWith("/v1/volumes") ? Answer(200, "{\"startRow\":0,\"endRow\":1,\"totalRows\":1,\"data\":[{\"id\":\"vol1\",\"name\":\"vol1\",\"access_control_records\":"
+                    + "[{\"id\":\"acr0\",\"initiator_group_id\":\"ig0\",\"initiator_group_name\":\"oldig\",\"apply_to\":\"both\",\"chap_user_name\":\"*\"}]}]}")
+                : r.Method == "POST" ? Answer(409, "{\"messages\":[{\"code\":\"AccessControlRecordNotReplicaSafe\",\"text\":\"not replica safe\"}]}")
+                : Answer(200, "{}")))
+            {
+                var helper = new RESTInitiatorHelper(LoggedIn(array));
+                Assert.Throws<GroupMgmtServerException>(() => helper.AddInitiatorGroupToVolumes(new List<Volume> { new Volume { Id = "vol1", Name = "vol1" } }, "newig", true));
+                Assert.DoesNotContain(array.Requests, r => r.Method == "DELETE" && r.Path.StartsWith("/v1/access_control_records"));
+            }
+        }
     }
 }

@@ -64,7 +64,8 @@ namespace PelreRixWSV1.Tests
                         ssl.Write(body, 0, body.Length);
                         ssl.Flush();
                     }
-                    catch (IOException) { }
+                    // A failed exchange ends only that connection; the test sees the failure.
+                    catch (Exception) { }
                 }
             }
         }
