@@ -7,11 +7,11 @@ using Xunit;
 namespace AlviviaPowershell.Tests
 {
     [Collection("stand-ins")]
-    public class DatabaseMendTests
+    public class DatabaseAndProfileTests
     {
         private readonly StandIns s;
 
-        public DatabaseMendTests(StandIns standIns)
+        public DatabaseAndProfileTests(StandIns standIns)
         {
             s = standIns;
         }
