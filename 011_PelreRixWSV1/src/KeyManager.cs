@@ -405,7 +405,7 @@ public class KeyManager : GroupMgmtObject {
         if (this.IsPopulated(PASSWORD)) {
             buffer.Append(PASSWORD);
             buffer.Append(StringConstants.STR_equal);
-            buffer.Append((this.passwordField == null) ? StringConstants.STR_null : "********");
+            buffer.Append((this.passwordField == null) ? StringConstants.STR_null : "****");
             buffer.Append(FieldSeparator);
         }
         if (this.IsPopulated(ACTIVE)) {

@@ -614,7 +614,7 @@ namespace PelreRix.WS.V1
          if (IsPopulated(VCENTER_PASSWORD)) {
             buffer.Append(VCENTER_PASSWORD);
             buffer.Append(StringConstants.STR_equal);
-            buffer.Append(this.vcenter_passwordField == null ? StringConstants.STR_null : "********");
+            buffer.Append(this.vcenter_passwordField == null ? StringConstants.STR_null : "****");
             buffer.Append(FieldSeparator);
          }
          if (IsPopulated(AGENT_HOSTNAME)) {
@@ -632,7 +632,7 @@ namespace PelreRix.WS.V1
          if (IsPopulated(AGENT_PASSWORD)) {
             buffer.Append(AGENT_PASSWORD);
             buffer.Append(StringConstants.STR_equal);
-            buffer.Append(this.agent_passwordField == null ? StringConstants.STR_null : "********");
+            buffer.Append(this.agent_passwordField == null ? StringConstants.STR_null : "****");
             buffer.Append(FieldSeparator);
          }
          if (IsPopulated(CREATION_TIME)) {

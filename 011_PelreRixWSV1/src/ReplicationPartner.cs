@@ -1305,7 +1305,7 @@ namespace PelreRix.WS.V1 {
                 if (IsPopulated(SECRET)){
                     buffer.Append(SECRET);
                     buffer.Append(StringConstants.STR_equal);
-                    buffer.Append(((this.secretField != null) ? "********" : StringConstants.STR_null));
+                    buffer.Append(((this.secretField != null) ? "****" : StringConstants.STR_null));
                     buffer.Append(FieldSeparator);
                 }    
                 if (IsPopulated(CREATION_TIME)){

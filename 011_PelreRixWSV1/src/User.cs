@@ -701,7 +701,7 @@ public class User : GroupMgmtObject
         {
             buffer.Append(PASSWORD);
             buffer.Append(StringConstants.STR_equal);
-            buffer.Append((this.passwordField != null) ? "********" : StringConstants.STR_null);
+            buffer.Append((this.passwordField != null) ? "****" : StringConstants.STR_null);
             buffer.Append(FieldSeparator);
         }
 
@@ -709,7 +709,7 @@ public class User : GroupMgmtObject
         {
             buffer.Append(AUTH_PASSWORD);
             buffer.Append(StringConstants.STR_equal);
-            buffer.Append((this.auth_passwordField != null) ? "********" : StringConstants.STR_null);
+            buffer.Append((this.auth_passwordField != null) ? "****" : StringConstants.STR_null);
             buffer.Append(FieldSeparator);
         }
 

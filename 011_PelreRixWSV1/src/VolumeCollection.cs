@@ -1318,7 +1318,7 @@ namespace PelreRix.WS.V1
 			if (IsPopulated(VolumeCollection.VCENTER_PASSWORD)) {
 				buffer.Append(VolumeCollection.VCENTER_PASSWORD);
 				buffer.Append(StringConstants.STR_equal);
-				buffer.Append((this.vcenter_passwordField != null) ? "********" : StringConstants.STR_null);
+				buffer.Append((this.vcenter_passwordField != null) ? "****" : StringConstants.STR_null);
 				buffer.Append(FieldSeparator);
 			}
 			if (IsPopulated(VolumeCollection.AGENT_HOSTNAME)) {
@@ -1336,7 +1336,7 @@ namespace PelreRix.WS.V1
 			if (IsPopulated(VolumeCollection.AGENT_PASSWORD)) {
 				buffer.Append(VolumeCollection.AGENT_PASSWORD);
 				buffer.Append(StringConstants.STR_equal);
-				buffer.Append((this.agent_passwordField != null) ? "********" : StringConstants.STR_null);
+				buffer.Append((this.agent_passwordField != null) ? "****" : StringConstants.STR_null);
 				buffer.Append(FieldSeparator);
 			}
 			if (IsPopulated(VolumeCollection.CREATION_TIME)) {

@@ -254,7 +254,7 @@ namespace PelreRix.WS.V1
             {
                 buffer.Append(PASSWORD);
                 buffer.Append(StringConstants.STR_equal);
-                buffer.Append(null != passwordField ? "********" : StringConstants.STR_null);
+                buffer.Append(null != passwordField ? "****" : StringConstants.STR_null);
                 buffer.Append(FieldSeparator);
             }
 
