@@ -2059,9 +2059,9 @@ namespace Alvivia.ConnectionService
         {
             StringBuilder sb = new StringBuilder(string.Format("Initiator ports with access to target portals, Count={0}", itorPortsWithAccessToTargetPortals.Count));
             sb.AppendLine();
-            foreach (KeyValuePair<string, InitiatorPort> itoritor in itorPortsWithAccessToTargetPortals)
+            foreach (KeyValuePair<string, InitiatorPort> itorPort in itorPortsWithAccessToTargetPortals)
             {
-                sb.AppendLine(string.Format("  Port={0}, HostAddress={1}", itoritor.Value.Port, itoritor.Key));
+                sb.AppendLine(string.Format("  Port={0}, HostAddress={1}", itorPort.Value.Port, itorPort.Key));
             }
             Log.Information(sb.ToString());
         }

@@ -663,20 +663,20 @@ namespace Alvivia.Common.Configuration
         {
             // Opened writable, so both reading and creating under HKLM require administrative
             // rights.
-            RegistryKey imbrg = Registry.LocalMachine.OpenSubKey(NimbleRegistryKeyName, true);
-            if (imbrg == null)
+            RegistryKey rootKey = Registry.LocalMachine.OpenSubKey(NimbleRegistryKeyName, true);
+            if (rootKey == null)
             {
                 switch (dataIssues)
                 {
                     case DataIssues.FixDataIfMissing:
-                        imbrg = Registry.LocalMachine.CreateSubKey(NimbleRegistryKeyName);
+                        rootKey = Registry.LocalMachine.CreateSubKey(NimbleRegistryKeyName);
                         break;
                     default:
                         throw new NWTConfigurationIssueException(ErrorMessageRegistryPathNotFound(NimbleRegistryKeyName));
                 }
             }
 
-            return imbrg;
+            return rootKey;
         }
 
         #endregion
@@ -686,15 +686,15 @@ namespace Alvivia.Common.Configuration
         public static string GetLogPath()
         {
             string logPath = string.Empty;
-            using (RegistryKey imbrg = Registry.LocalMachine.OpenSubKey(NimbleRegistryKeyName))
+            using (RegistryKey rootKey = Registry.LocalMachine.OpenSubKey(NimbleRegistryKeyName))
             {
-                if (imbrg == null)
+                if (rootKey == null)
                 {
                     throw new NWTConfigurationIssueException(ErrorMessageRegistryPathNotFound(NimbleRegistryKeyName));
                 }
                 else
                 {
-                    using (RegistryKey configuration = imbrg.OpenSubKey(ConfigurationRegistryKeyName))
+                    using (RegistryKey configuration = rootKey.OpenSubKey(ConfigurationRegistryKeyName))
                     {
                         if (configuration == null)
                         {
@@ -1289,17 +1289,17 @@ namespace Alvivia.Common.Configuration
 
         private static RegistryKey GetNcmNcsRegistryKey(DataIssues dataIssues)
         {
-            using (RegistryKey imbrg = GetNimbleRootRegistryKey(dataIssues))
+            using (RegistryKey rootKey = GetNimbleRootRegistryKey(dataIssues))
             {
-                return GetChildKey(imbrg, NcmNcsRegistryKeyName, dataIssues);
+                return GetChildKey(rootKey, NcmNcsRegistryKeyName, dataIssues);
             }
         }
 
         private static RegistryKey GetConfigurationRegistryKey(DataIssues dataIssues)
         {
-            using (RegistryKey imbrg = GetNimbleRootRegistryKey(dataIssues))
+            using (RegistryKey rootKey = GetNimbleRootRegistryKey(dataIssues))
             {
-                return GetChildKey(imbrg, ConfigurationRegistryKeyName, dataIssues);
+                return GetChildKey(rootKey, ConfigurationRegistryKeyName, dataIssues);
             }
         }
 
@@ -2264,10 +2264,10 @@ namespace Alvivia.Common.Configuration
         protected internal static string TestingPurposesOnlyDestroyNimbleRoot_ConfigurationKey(DataIssues dataIssues)
         {
             string configurationRegistryKeyName = "Configuration";
-            using (RegistryKey imbrg = GetNimbleRootRegistryKey(dataIssues))
+            using (RegistryKey rootKey = GetNimbleRootRegistryKey(dataIssues))
             {
-                imbrg.DeleteSubKeyTree(configurationRegistryKeyName, false);
-                return Path.Combine(imbrg.Name, configurationRegistryKeyName);
+                rootKey.DeleteSubKeyTree(configurationRegistryKeyName, false);
+                return Path.Combine(rootKey.Name, configurationRegistryKeyName);
             }
         }
 
@@ -2309,10 +2309,10 @@ namespace Alvivia.Common.Configuration
         protected internal static string TestingPurposesOnlyDestroyNimbleRoot_ConnectionsKey(DataIssues dataIssues)
         {
             string connectionsRegistryKeyName = NcmNcsRegistryKeyName;
-            using (RegistryKey imbrg = GetNimbleRootRegistryKey(dataIssues))
+            using (RegistryKey rootKey = GetNimbleRootRegistryKey(dataIssues))
             {
-                imbrg.DeleteSubKeyTree(connectionsRegistryKeyName, false);
-                return Path.Combine(imbrg.Name, connectionsRegistryKeyName);
+                rootKey.DeleteSubKeyTree(connectionsRegistryKeyName, false);
+                return Path.Combine(rootKey.Name, connectionsRegistryKeyName);
             }
         }
 

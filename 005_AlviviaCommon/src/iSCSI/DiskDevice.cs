@@ -208,7 +208,7 @@ namespace Alvivia.Common.iSCSI
 		public static WindowsBridge.IscsiError GetDiskDevices(out Dictionary<string, DiskDevice> diskDevices)
 		{
 			DateTime now = DateTime.Now;
-			WindowsBridge.IscsiError erroSUCCESS = WindowsBridge.IscsiError.ERROR_SUCCESS;
+			WindowsBridge.IscsiError error = WindowsBridge.IscsiError.ERROR_SUCCESS;
 			diskDevices = new Dictionary<string, DiskDevice>();
 			try
 			{
@@ -246,11 +246,11 @@ namespace Alvivia.Common.iSCSI
 			catch (Exception exception)
 			{
 				Log.Error(exception);
-				erroSUCCESS = WindowsBridge.IscsiError.ERROR_FAIL;
+				error = WindowsBridge.IscsiError.ERROR_FAIL;
 			}
 			object[] totalMilliseconds = new object[] { (DateTime.Now - now).TotalMilliseconds };
 			Log.Information("Exiting GetDiskDevices(), ElapsedTime={0} ms", totalMilliseconds);
-			return erroSUCCESS;
+			return error;
 		}
 
 		public void GetDetails()

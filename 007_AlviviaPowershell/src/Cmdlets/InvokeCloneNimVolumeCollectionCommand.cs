@@ -270,21 +270,20 @@ namespace Alvivia.Powershell.Cmdlets
 
             sb.Clear();
 
-            // The snapshot expires after one hour (3600 s), because it only needs to live long
-            // enough to back the clones.
-            int SnapshotExpiryInSeconds = 3600;
+            // The snapshots are waited for up to one hour (3600 s) to come online.
+            int MaxWaitSeconds = 3600;
 
-            bool Retention = false;
+            bool VerifyBackup = false;
 
-            // The writable flag follows CreateAppConsistentSnapshot rather than the
-            // WritableSnapshot switch. WritableSnapshot is passed separately.
-            bool Writable = CreateAppConsistentSnapshot.IsPresent;
+            // App synchronisation follows CreateAppConsistentSnapshot; the writable flag is the
+            // WritableSnapshot switch.
+            bool AppSync = CreateAppConsistentSnapshot.IsPresent;
 
             // to create a snapshot collection of volume collection        
             SnapshotCollection sc = null;
             try
             {
-                sc = VolumeHelper.CreateVolumeCollectionSnapshot(VolCollectionToClone, SnapCollectionName, Description, Online, WritableSnapshot, Writable, Retention, SnapshotExpiryInSeconds, ReplicateSnapshot, CreateRegKeyForPSInvokedVss, null, true, false);
+                sc = VolumeHelper.CreateVolumeCollectionSnapshot(VolCollectionToClone, SnapCollectionName, Description, Online, WritableSnapshot, AppSync, VerifyBackup, MaxWaitSeconds, ReplicateSnapshot, CreateRegKeyForPSInvokedVss, null, true, false);
             }
             catch (GroupMgmtServerException ex)
             {

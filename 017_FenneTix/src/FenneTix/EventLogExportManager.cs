@@ -34,7 +34,7 @@ public class EventLogExportManager
            // CollectDays is cast to ulong before multiplying so large day counts cannot overflow
            // int; 7 days gives 7*86400000 = 604800000 ms. The value is a look-back window for
            // timediff, not a time since the epoch.
-           ulong milisecondsSinceEpoch = ((ulong)_diagnosticConfiguration.CollectDays) * 24 * 60 * 60 * 1000;
+           ulong lookBackMilliseconds = ((ulong)_diagnosticConfiguration.CollectDays) * 24 * 60 * 60 * 1000;
            // The category is spliced into XML attributes, so quotes, ampersands and angle brackets
            // must be escaped or the query XML becomes malformed.
            string escapedCategory = SecurityElement.Escape(_EventCategory);
@@ -44,7 +44,7 @@ public class EventLogExportManager
                      "  <Query Id=\"0\" Path=\"" + escapedCategory + @"""" + ">" + 
                      "    <Select Path=\"" + escapedCategory + "\">" + 
                      "        *[System[(Level &lt;=4) and" +
-                     @"        TimeCreated[timediff(@SystemTime) &lt;= " + milisecondsSinceEpoch + "]]]" + 
+                     @"        TimeCreated[timediff(@SystemTime) &lt;= " + lookBackMilliseconds + "]]]" + 
                      @"    </Select>" + 
                      @"  </Query>" + 
                      @"</QueryList>";
@@ -63,7 +63,7 @@ public class EventLogExportManager
        */
       private void QueryCustomEventLog()
       {
-           ulong milisecondsSinceEpoch = ((ulong)_diagnosticConfiguration.CollectDays) * 24 * 60 * 60 * 1000;
+           ulong lookBackMilliseconds = ((ulong)_diagnosticConfiguration.CollectDays) * 24 * 60 * 60 * 1000;
            for(int iSource = 0; iSource < _diagnosticConfiguration.AppSettings.Count; iSource ++)
            {
                 // Only appSettings keys that start with "CustomEventLog" are treated as custom log
@@ -86,7 +86,7 @@ public class EventLogExportManager
                     logMatchStr.Append("  <Query Id=\"0\" Path=\"" + _CustomEventLogCategory + @"""" + ">");
                     logMatchStr.Append("    <Select Path=\"" + SecurityElement.Escape(logCategory) + "\">");
                     logMatchStr.Append("        *[System[(Level &lt;=4) and");
-                    logMatchStr.Append(@"        TimeCreated[timediff(@SystemTime) &lt;= " + milisecondsSinceEpoch + "]]]");
+                    logMatchStr.Append(@"        TimeCreated[timediff(@SystemTime) &lt;= " + lookBackMilliseconds + "]]]");
                     logMatchStr.Append(@"    </Select>");
                     logMatchStr.Append(@"  </Query>");
                     logMatchStr.Append(@"</QueryList>");
