@@ -312,7 +312,7 @@ namespace Alvivia.ConnectionService
             // Ensure OS fix is installed and update the registry accordingly
             KB2908783FixPresent.SetRegistryKey(KB2908783FixPresent.IsFixpresent());
 
-            int tcNowInMs = (int)Environment.TickCount;
+            int tcNowInMs = Environment.TickCount;
             // TickCount is a signed 32-bit value that turns negative after about 24.9 days of
             // uptime. Casting it to uint keeps the count of seconds positive up to about 49.7
             // days. For example, a TickCount of -1 becomes 4294967295 ms, which is 4294967 s.

@@ -77,7 +77,7 @@ namespace Alvivia.ConnectionManager
 			// Post-increment, so the first action gets ID 0.
 			_id = _seq++;
 			_action = action;
-			_errCode = (uint)0;
+			_errCode = 0;
 			_status = ActionStatus.ActionStatusEnum.Pending;
 			_startTime = DateTime.Now;
 			// Timing starts at construction, and ActionStatus shows no elapsed time until this is

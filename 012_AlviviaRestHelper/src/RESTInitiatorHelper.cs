@@ -50,8 +50,7 @@ namespace Alvivia.RestHelper
 
             // If several groups match, the first one returned is used. If none match, null is
             // returned rather than an exception.
-            InitiatorGroup igroup = igroups.Count > 0 ? igroups[0] : null;
-            return igroup;
+            return igroups.Count > 0 ? igroups[0] : null;
         }
         /// <summary>
         ///  On a given list of volumes add the same InitiatorGroup

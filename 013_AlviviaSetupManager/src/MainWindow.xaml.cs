@@ -266,7 +266,7 @@ namespace Alvivia.SetupManager
                             // and version depend on it.
                             ResolveData data = new ResolveData(ifIndex, fullName, hostName, port, txtRecord);
                             svc.SetResolveData(data);
-                            key = (string)sKey;
+                            key = sKey;
                             break;
                         }
                     }

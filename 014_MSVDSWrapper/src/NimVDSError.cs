@@ -30,8 +30,7 @@ namespace MSVDSWrapper
         static public NimVDSException ProcessVDSError(String msg)
         {
             // The exception is returned, not thrown, so the caller has to throw it.
-            NimVDSException ex = new NimVDSException(msg);
-            return ex;
+            return new NimVDSException(msg);
         }
         /// <summary>
         /// Construct a Alvivia VDS exception string based on the specific HRESULT
@@ -43,8 +42,7 @@ namespace MSVDSWrapper
         {
             // The message is joined to the HRESULT text with no separator, so callers must end it
             // with their own space or punctuation.
-            NimVDSException ex = new NimVDSException(message + GetErrorMessageString(hr));
-            return ex;
+            return new NimVDSException(message + GetErrorMessageString(hr));
         }
         /// <summary>
         /// Generates an nimVDS Exception from VDS HR specific to VDSAlviviaProvider (for driver code)
@@ -52,8 +50,7 @@ namespace MSVDSWrapper
         /// <param name="hr">VDS error code</param>
         static public NimVDSException ProcessVDSError(int hr)
         {
-            NimVDSException ex = new NimVDSException(GetErrorMessageString(hr));
-            return ex;
+            return new NimVDSException(GetErrorMessageString(hr));
         }
 
         /// <summary>

@@ -435,8 +435,7 @@ namespace Bonjour
             // Milliseconds since the Unix epoch in UTC. The browse loop uses this only for
             // differences and treats 0 as "never created".
             TimeSpan timeSpan = DateTime.UtcNow - new DateTime(1970, 1, 1);
-            double milliSec = timeSpan.TotalMilliseconds;
-            return milliSec;
+            return timeSpan.TotalMilliseconds;
         }
 
         #region Browse Services, Resolve Services and Resolve HostName

@@ -68,8 +68,7 @@ namespace Alvivia.Common.CHAP
                 DirectoryEntry obj = machine.Children.Cast<DirectoryEntry>().First();
                 byte[] sidBytes = (byte[])obj.InvokeGet("objectSID");
                 SecurityIdentifier sid = new SecurityIdentifier(sidBytes, 0);
-                var encryptionKey = m_encryptionKey + sid.AccountDomainSid;
-                return encryptionKey;
+                return m_encryptionKey + sid.AccountDomainSid;
             }
         }
 

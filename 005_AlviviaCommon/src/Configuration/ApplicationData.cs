@@ -427,7 +427,7 @@ namespace Alvivia.Common.Configuration
         /// The wait interval after an IP change.
         /// </summary>
 
-        private int _WaitIntervalIPChange = 1000 * 10; // Default is 10 secs.
+        private int _WaitIntervalIPChange = DefaultWaitIntervalIPChange; // Default is 10 secs.
 
         public int WaitIntervalIPChange
         {

@@ -131,8 +131,7 @@ namespace Alvivia.Common.Logging
             {
                 logDir = ApplicationData.GetDefaultLogPath();
             }
-            string logFilename = System.IO.Path.Combine(logDir, filename);
-            return logFilename;
+            return System.IO.Path.Combine(logDir, filename);
         }
     }
 }

@@ -8,8 +8,7 @@ namespace Alvivia.Powershell.Application
         {
             if (String.Equals("sql", type, StringComparison.OrdinalIgnoreCase))
             {
-                ApplicationFactory objSqlHandler = new SqlHandler();
-                return objSqlHandler;
+                return new SqlHandler();
             }
 
             // Any type other than "sql" (matched without regard to case) yields null, so every

@@ -360,8 +360,7 @@ namespace FenneTix
 				if (path.Contains(" "))
 					if (path[0] != '"')
 					{
-						string quotedPath = "\"" + path + "\"";
-						return quotedPath;
+						return "\"" + path + "\"";
 					}
 			return path;
 		}

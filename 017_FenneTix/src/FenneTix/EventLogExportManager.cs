@@ -525,8 +525,7 @@ public class EventLogExportManager
           // The custom category name is passed so that these files are grouped under it. Only the
           // first returned path is used.
           string[] outFilePaths = _diagnosticConfiguration.assembleOutFilePaths(backupfileName, true, _CustomEventLogCategory);
-          string OutputFilePath =  outFilePaths[0];
-          return OutputFilePath;
+          return outFilePaths[0];
       }
 
       public void Execute(DiagnosticConfiguration diagnosticConfiguration, string Parameter)
