@@ -48,7 +48,7 @@ namespace Alvivia.Powershell.Cmdlets
         /// <summary>
         /// PoolName must be 1 to 64 characters long.
         /// </summary>
-        [ValidateLength(1, 64)]
+        [ValidateLength(NimPSConstants.NIMBLEPOOLNAME_MIN_LENGTH, NimPSConstants.NIMBLEPOOLNAME_MAX_LENGTH)]
         [ValidateNotNullOrEmpty]
         [Parameter(ParameterSetName = "ByAlviviaVolumeName", Mandatory = false, ValueFromPipelineByPropertyName = true)]
         public string PoolName;

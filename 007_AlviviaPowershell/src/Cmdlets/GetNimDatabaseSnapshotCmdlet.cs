@@ -69,7 +69,7 @@ namespace Alvivia.Powershell.Cmdlets
         [ValidateNotNullOrEmpty]
         public string[] SQLInstance;
 
-        [ValidateRange(1u, uint.MaxValue)]
+        [ValidateRange(Constants.MAXOBJECTS_MIN_VALUE, Constants.MAXOBJECTS_MAX_VALUE)]
         [Parameter(Mandatory = false, ValueFromPipeline = false, ValueFromPipelineByPropertyName = false,
             ParameterSetName = "ByNimbleDatabaseSnapshotName")]
         public uint MaxObjects;

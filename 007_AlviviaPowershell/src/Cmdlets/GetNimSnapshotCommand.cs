@@ -97,7 +97,7 @@ namespace Alvivia.Powershell.Cmdlets
         [Parameter(ParameterSetName = NimPSParameterSets.BYNIMBLEVOLUMENAME_PARAMETER_SET)]
         [Parameter(ParameterSetName = NimPSParameterSets.BYNIMBLEVOLUMEACCESSPATH_PARAMETER_SET)]
         [Parameter(ParameterSetName = NimPSParameterSets.BYNIMBLEVOLUME_PARAMETER_SET)]
-        [ValidateRange(1u, 0xFFFFFFFF)]
+        [ValidateRange(Constants.MAXOBJECTS_MIN_VALUE, Constants.MAXOBJECTS_MAX_VALUE)]
         public uint MaxObjects;
 
         /// <summary>

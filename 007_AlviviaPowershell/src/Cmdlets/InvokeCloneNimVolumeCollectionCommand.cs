@@ -54,7 +54,7 @@ namespace Alvivia.Powershell.Cmdlets
 
         [ValidateNotNullOrEmpty]
         [Parameter(Mandatory = false, ValueFromPipeline = false, ValueFromPipelineByPropertyName = false)]
-        [ValidateLength(1, 16)]
+        [ValidateLength(Constants.CLONESUFFIX_MIN_LENGTH, Constants.CLONESUFFIX_MAX_LENGTH)]
         public string Suffix;
 
         /// <summary>

@@ -35,7 +35,7 @@ namespace Alvivia.Powershell.Cmdlets
         public NimbleVolume[] AlviviaVolume;
 
         [ValidateNotNullOrEmpty]
-        [ValidateLength(2, 128)]
+        [ValidateLength(NimPSConstants.NIMBLEACCESSPATH_MIN_LENGTH, NimPSConstants.NIMBLEACCESSPATH_MAX_LENGTH)]
         [Parameter(ParameterSetName = "ByAlviviaVolumeAccessPath", Mandatory = true, ValueFromPipeline = false, ValueFromPipelineByPropertyName = true)]
         public string[] AlviviaVolumeAccessPath;
 
@@ -55,13 +55,13 @@ namespace Alvivia.Powershell.Cmdlets
         [ValidateNotNullOrEmpty]
         [Parameter(Mandatory = false, ValueFromPipeline = false, ValueFromPipelineByPropertyName = false)]
         [ValidatePattern("^[a-zA-Z0-9\\.\\-\\:]*$")]
-        [ValidateLength(1, 16)]
+        [ValidateLength(Constants.CLONESUFFIX_MIN_LENGTH, Constants.CLONESUFFIX_MAX_LENGTH)]
         public string Suffix;
 
         [ValidateNotNullOrEmpty]
         [Parameter(ValueFromPipelineByPropertyName = true, Mandatory = false, ParameterSetName = "ByAlviviaVolumeName")]
         [Parameter(Mandatory = false, ValueFromPipelineByPropertyName = true, ParameterSetName = "BySnapshotName")]
-        [ValidateLength(1, 64)]
+        [ValidateLength(NimPSConstants.NIMBLEPOOLNAME_MIN_LENGTH, NimPSConstants.NIMBLEPOOLNAME_MAX_LENGTH)]
         public string PoolName;
 
         /// <summary>

@@ -192,7 +192,7 @@ namespace Alvivia.Powershell.Cmdlets
             ValueFromPipeline = false,
             ValueFromPipelineByPropertyName = true
         )]
-        [ValidateLength(1, 16)]
+        [ValidateLength(Constants.CLONESUFFIX_MIN_LENGTH, Constants.CLONESUFFIX_MAX_LENGTH)]
         [ValidateNotNullOrEmpty()]
         public string Suffix;
 

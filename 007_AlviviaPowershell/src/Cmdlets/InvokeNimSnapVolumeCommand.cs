@@ -53,7 +53,7 @@ namespace Alvivia.Powershell.Cmdlets
         /// </summary>
         [Parameter(Mandatory = true, ValueFromPipeline = false, ValueFromPipelineByPropertyName = true,
            ParameterSetName = "ByNimbleVolumeAccessPath")]
-        [ValidateLength(2, 128)]
+        [ValidateLength(NimPSConstants.NIMBLEACCESSPATH_MIN_LENGTH, NimPSConstants.NIMBLEACCESSPATH_MAX_LENGTH)]
         [ValidateNotNullOrEmpty]
         public string[] NimbleVolumeAccessPath;
         /// <summary>
@@ -127,7 +127,7 @@ namespace Alvivia.Powershell.Cmdlets
         /// </summary>
         [Parameter(ParameterSetName = "ByNimbleVolumeName",
             Mandatory = false, ValueFromPipeline = false, ValueFromPipelineByPropertyName = true)]
-        [ValidateLength(1, 64)]
+        [ValidateLength(NimPSConstants.NIMBLEPOOLNAME_MIN_LENGTH, NimPSConstants.NIMBLEPOOLNAME_MAX_LENGTH)]
         [ValidateNotNullOrEmpty]
         public string PoolName;
         #endregion

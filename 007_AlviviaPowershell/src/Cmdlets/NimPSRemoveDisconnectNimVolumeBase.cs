@@ -54,7 +54,7 @@ namespace Alvivia.Powershell.Cmdlets
 
         [Parameter(ParameterSetName = "ByNimbleVolumeAccessPath", Mandatory = true, ValueFromPipelineByPropertyName = true), ValidateNotNullOrEmpty]
         [Alias("WindowsVolume")]
-        [ValidateLength(2, 256)]
+        [ValidateLength(Constants.NIMBLEVOLUMEACCESSPATH_MIN_LENGTH, Constants.NIMBLEVOLUMEACCESSPATH_MAX_LENGTH)]
         public string[] NimbleVolumeAccessPath;
 
         [Parameter(ParameterSetName = "ByNimbleVolumeName")]
@@ -70,7 +70,7 @@ namespace Alvivia.Powershell.Cmdlets
         public IPAddress GroupMgmtIP;
 
         [Parameter(ParameterSetName = "ByNimbleVolumeName", Mandatory = false, ValueFromPipelineByPropertyName = true), ValidateNotNullOrEmpty]
-        [ValidateLength(1, 64)]
+        [ValidateLength(NimPSConstants.NIMBLEPOOLNAME_MIN_LENGTH, NimPSConstants.NIMBLEPOOLNAME_MAX_LENGTH)]
         public string PoolName;
 
         protected override IPAddress GetGroupMgmtIPInput()

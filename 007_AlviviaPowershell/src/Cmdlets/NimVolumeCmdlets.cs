@@ -50,10 +50,10 @@ namespace Alvivia.Powershell.Cmdlets
         [Parameter(ParameterSetName = ByVolumeCollectionName), Parameter(ParameterSetName = ByGlobalQuery), ValidateNotNullOrEmpty]
         public DateTime To;
         
-        [Parameter(ParameterSetName = ByVolumeCollectionName), Parameter(ParameterSetName = ByGlobalQuery, Mandatory = true), ValidateRange(1u, UInt32.MaxValue)]
+        [Parameter(ParameterSetName = ByVolumeCollectionName), Parameter(ParameterSetName = ByGlobalQuery, Mandatory = true), ValidateRange(Constants.MAXOBJECTS_MIN_VALUE, Constants.MAXOBJECTS_MAX_VALUE)]
         public UInt32 MaxObjects;
 
-        [Parameter(ParameterSetName = ByGlobalQuery), Parameter(ParameterSetName = ByVolumeCollectionName), ValidateNotNullOrEmpty, ValidateLength(1, 256)]
+        [Parameter(ParameterSetName = ByGlobalQuery), Parameter(ParameterSetName = ByVolumeCollectionName), ValidateNotNullOrEmpty, ValidateLength(NimPSConstants.SNAPSHOT_AGT_OBJECT_NAME_MIN_LENGTH, NimPSConstants.SNAPSHOT_AGT_OBJECT_NAME_MAX_LENGTH)]
         public String AppObject;
 
         [Parameter(ParameterSetName = ByVolumeCollectionName), Parameter(ParameterSetName = ByGlobalQuery), ValidateSet("contains", "equals")]

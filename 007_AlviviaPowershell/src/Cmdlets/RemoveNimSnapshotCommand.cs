@@ -42,7 +42,7 @@ namespace Alvivia.Powershell.Cmdlets
         [Parameter(Mandatory = true, ValueFromPipelineByPropertyName = true, ParameterSetName = "ByAlviviaVolumeName")]
         public string[] AlviviaVolumeName;
 
-        [ValidateLength(2, 128)]
+        [ValidateLength(NimPSConstants.NIMBLEACCESSPATH_MIN_LENGTH, NimPSConstants.NIMBLEACCESSPATH_MAX_LENGTH)]
         [ValidateNotNullOrEmpty]
         [Parameter(Mandatory = true, ValueFromPipelineByPropertyName = true, ParameterSetName = "ByAlviviaVolumeAccessPath")]
         public string[] AlviviaVolumeAccessPath;
@@ -75,7 +75,7 @@ namespace Alvivia.Powershell.Cmdlets
 
         [Parameter(ParameterSetName = "ByAlviviaVolumeName", ValueFromPipelineByPropertyName = true)]
         [ValidateNotNullOrEmpty]
-        [ValidateLength(1, 64)]
+        [ValidateLength(NimPSConstants.NIMBLEPOOLNAME_MIN_LENGTH, NimPSConstants.NIMBLEPOOLNAME_MAX_LENGTH)]
         public string PoolName;
 
         [Parameter(Mandatory = true, ParameterSetName = "BySnapshot", ValueFromPipeline = true)]
