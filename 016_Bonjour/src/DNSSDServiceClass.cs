@@ -910,7 +910,7 @@ namespace Bonjour
                     {
                         // The resolved record itself is passed to the caller, not a copy, so it is
                         // the same object the browse thread keeps updating.
-                        item.eventManager._IDNSSDEvents_ServiceResolvedEventHandlerMethod(param.DnsSerice,
+                        item.eventManager._IDNSSDEvents_ServiceResolvedEventHandlerMethod(item.DnsSerice,
                             DNSSDFlags.kDNSSDFlagsDefault, txtRecordRef.Index, txtRecordRef.Name,
                             txtRecordRef.HostName, txtRecordRef.Port, txtRecordRef);
                     }

@@ -1,7 +1,13 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Net;
+using System.Reflection;
+using System.Threading;
 using Bonjour;
+using Network.Dns;
+using Network.ZeroConf;
 using Xunit;
 
 namespace Bonjour.Tests
@@ -44,6 +50,49 @@ namespace Bonjour.Tests
             Assert.Contains("address  grp1 169.254.77.1", output);
             Assert.Contains("lost     'Alvivia Array - grp1'", output);
             Assert.DoesNotContain("Other Printer", output.Replace("advertised 'Other Printer - p1'", ""));
+        }
+    
+        /// <summary>
+        /// An array as a resolver hands it to the browser: grp1.local. at 169.254.77.1, port 5392.
+        /// </summary>
+        private class ArrayService : IService
+        {
+            public string Name { get { return "Alvivia Array - grp1"; } }
+            public string Protocol { get { return "_ws._tcp"; } }
+            public DomainName HostName { get { return new DomainName("grp1.local."); } }
+            public IEnumerable<Network.Dns.EndPoint> Addresses { get { return new[] { new Network.Dns.EndPoint(IPAddress.Parse("169.254.77.1"), 5392) }; } }
+            public IEnumerable<IPAddress> FromAddresses { get { return new[] { IPAddress.Parse("169.254.77.1") }; } }
+            public IEnumerable<KeyValuePair<string, string>> Properties { get { return new[] { new KeyValuePair<string, string>("Role", "Leader") }; } }
+            public bool IsOutDated { get { return false; } }
+            public void Stop() { }
+        }
+
+        /// <summary>
+        /// Browses and hands the browser the array the way its resolvers do; true once it is found.
+        /// </summary>
+        private static bool _browseAndFind(DNSSDServiceClass browser, DNSSDEventManagerClass events)
+        {
+            var found = new ManualResetEvent(false);
+            events.ServiceFound += (b, flags, ifIndex, serviceName, regtype, domain) => found.Set();
+            browser.Browse(0, 0, "_ws._tcp", null, events);
+            typeof(DNSSDServiceClass).GetMethod("bsr_ServiceFound", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(browser, new object[] { new ArrayService() });
+            return found.WaitOne(5000);
+        }
+
+        [Fact]
+        public void ResolvedEventCarriesTheServiceResolveReturned()
+        {
+            var browser = new DNSSDServiceClass();
+            var events = new DNSSDEventManagerClass();
+            var resolved = new ManualResetEvent(false);
+            DNSSDService reported = null;
+            events.ServiceResolved += (svc, flags, ifIndex, fullname, hostname, port, record) => { reported = svc; resolved.Set(); };
+            Assert.True(_browseAndFind(browser, events));
+            DNSSDService resolver = browser.Resolve(0, 0, "Alvivia Array - grp1", "_ws._tcp", null, events);
+            Assert.True(resolved.WaitOne(5000));
+            browser.Stop();
+            Assert.Same(resolver, reported);
         }
     }
 }
