@@ -993,7 +993,7 @@ namespace Bonjour
                         // An array with no source addresses produces no event at all.
                         foreach(var endPoint in txtRecordRef.FromAddresses)
                         { 
-                            item.eventManager._IDNSSDEvents_AddressFoundEventHandlerMethod(param.DnsSerice,
+                            item.eventManager._IDNSSDEvents_AddressFoundEventHandlerMethod(item.DnsSerice,
                                 DNSSDFlags.kDNSSDFlagsDefault, txtRecordRef.Index, txtRecordRef.HostName,
                                 txtRecordRef.AddressFamily, endPoint.ToString (), counter);
                         }

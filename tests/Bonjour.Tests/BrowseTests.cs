@@ -94,5 +94,20 @@ namespace Bonjour.Tests
             browser.Stop();
             Assert.Same(resolver, reported);
         }
+
+        [Fact]
+        public void AddressEventCarriesTheServiceGetAddrInfoReturned()
+        {
+            var browser = new DNSSDServiceClass();
+            var events = new DNSSDEventManagerClass();
+            var addressed = new ManualResetEvent(false);
+            DNSSDService reported = null;
+            events.AddressFound += (svc, flags, ifIndex, hostname, family, address, ttl) => { reported = svc; addressed.Set(); };
+            Assert.True(_browseAndFind(browser, events));
+            DNSSDService query = browser.GetAddrInfo(0, 0, DNSSDAddressFamily.kDNSSDAddressFamily_IPv4, "grp1", events);
+            Assert.True(addressed.WaitOne(5000));
+            browser.Stop();
+            Assert.Same(query, reported);
+        }
     }
 }
