@@ -200,9 +200,9 @@ namespace Bonjour
                     // and drops the item.
                     _browseSyncEntryQ = null;
                     _browseIndex = 0;
-                    // After this, bsr_ServiceRemoved and the resolve and address workers lock on a
-                    // null field. That throws inside their try blocks, and the exception is logged
-                    // and ignored.
+                    // After this, and until the next Browse creates a new cache, bsr_ServiceRemoved
+                    // and the resolve and address workers lock on a null field. That throws inside
+                    // their try blocks, and the exception is logged and ignored.
                     _discoveredArrays = null;
                 }
             }
@@ -274,6 +274,7 @@ namespace Bonjour
             if (_browseServiceThread == null)
             {
                 _browseSyncEntryQ = new ConcurrentQueue<ServiceBean>();
+                _discoveredArrays = new ArrayContainerClass();
                 BrowseWorkerThreadParam param = new BrowseWorkerThreadParam();
                 param.ItemQueue = _browseSyncEntryQ;
                 // The cast requires the caller to pass a DNSSDEventManagerClass. Any other

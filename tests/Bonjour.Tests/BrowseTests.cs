@@ -109,5 +109,17 @@ namespace Bonjour.Tests
             browser.Stop();
             Assert.Same(query, reported);
         }
+
+        [Fact]
+        public void BrowseAfterStopFindsArraysAgain()
+        {
+            var browser = new DNSSDServiceClass();
+            var events = new DNSSDEventManagerClass();
+            Assert.True(_browseAndFind(browser, events));
+            browser.Stop();
+            bool foundAgain = _browseAndFind(browser, events);
+            browser.Stop();
+            Assert.True(foundAgain);
+        }
     }
 }
