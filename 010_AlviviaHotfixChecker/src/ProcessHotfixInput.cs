@@ -152,11 +152,16 @@ namespace Alvivia.HotfixChecker
         }
 
         /// <summary>
-        /// After a failed constructor, _docNav is null and so is the data's MissingHotfixes, so the
-        /// catch sets LastException on the data and rebuilds the error report.
+        /// After a failed constructor the data's MissingHotfixes is null, and the data is returned
+        /// as it is, with the constructor's failure and its error report.
         /// </summary>
         public MissingHotfixData ReportMissingHotfixes()
         {
+            if (this._missingHotfixData.MissingHotfixes == null)
+            {
+                return this._missingHotfixData;
+            }
+
             try
             {
                 // loop over each supported type of hotfix

@@ -60,5 +60,14 @@ namespace AlviviaHotfixChecker.Tests
                 Directory.Delete(hostDir, true);
             }
         }
+
+        [Fact]
+        public void ReportAfterFailedInputKeepsTheFailure()
+        {
+            ProcessHotfixInput input = new ProcessHotfixInput(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), "hotfix.xml"));
+            Exception failure = input.LastException;
+            Assert.IsType<ProcessingHotfixException>(failure);
+            Assert.Same(failure, input.ReportMissingHotfixes().LastException);
+        }
     }
 }
