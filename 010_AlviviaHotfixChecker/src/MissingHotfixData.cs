@@ -138,8 +138,7 @@ namespace Alvivia.HotfixChecker
         }
 
         /// <summary>
-        /// Only this constructor creates the collections; the other two leave them, and the
-        /// metadata, null.
+        /// Only this constructor creates the collections; the other two leave them null.
         /// </summary>
         public MissingHotfixData(string hotfixXmlFilePath, Dictionary<string, string> metaData)
         {
@@ -154,12 +153,13 @@ namespace Alvivia.HotfixChecker
         }
 
         /// <summary>
-        /// Used when processing failed; every collection and the metadata stay null, so their
-        /// getters return null.
+        /// Used when processing failed; every collection stays null, so their getters return
+        /// null, and the metadata is empty, so its values read as absent.
         /// </summary>
         public MissingHotfixData(Exception exception)
         {
             this._lastException = exception;
+            this._xmlFileMetaData = new Dictionary<string, string>();
         }
 
         public MissingHotfixData()

@@ -35,8 +35,6 @@ namespace Alvivia.HotfixChecker
             {
                 Version version = new Version(0, 0, 0);
                 string strVersion;
-                // Throws NullReferenceException when construction failed, because then the data
-                // holds no metadata.
                 if (this._missingHotfixData.FileMetaData.TryGetValue("minosversion", out strVersion))
                 {
                     System.Version.TryParse(strVersion, out version);

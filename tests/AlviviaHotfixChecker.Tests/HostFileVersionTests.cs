@@ -69,5 +69,14 @@ namespace AlviviaHotfixChecker.Tests
             Assert.IsType<ProcessingHotfixException>(failure);
             Assert.Same(failure, input.ReportMissingHotfixes().LastException);
         }
+
+        [Fact]
+        public void FailedInputReadsAsHavingNoMetadata()
+        {
+            ProcessHotfixInput input = new ProcessHotfixInput(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), "hotfix.xml"));
+            Assert.Equal(-1, input.Version);
+            Assert.Equal(DateTime.MinValue, input.Timestamp);
+            Assert.Equal(new Version(0, 0, 0), input.MinOsVersion);
+        }
     }
 }
