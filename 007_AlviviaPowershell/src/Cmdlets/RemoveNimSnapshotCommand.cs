@@ -358,7 +358,7 @@ namespace Alvivia.Powershell.Cmdlets
                 {
                     // Database snapshot collections are handled completely in their own routine,
                     // and the method returns without printing the snapshot summary.
-                    if (databaseSnapshotCollectionsToDelete.Count > 0)
+                    if (DatabaseSnapshot != null)
                     {
                         ProcessDatabaseSnapshotCollections();
                         return;
