@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Management;
@@ -163,6 +164,30 @@ namespace FenneTix.Tests
 
                 Assert.Equal(0, RunFenneTix("/Advanced", "/VerboseLogging=NCS"));
                 Assert.Contains(@"switchValue=""Verbose"" autoFlush=""True"" name=""General""", File.ReadAllText(Path.Combine(bin, "Alvivia.Connectionservice.exe.config")));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", previous);
+                Directory.Delete(install, true);
+            }
+        }
+
+        [Fact]
+        public void CollectionWithoutSystemInformationFailsWhenThePackageCannotBeMade()
+        {
+            string install = NewFolder();
+            string previous = Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH");
+            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(install, "registry"));
+            try
+            {
+                AppDomain domain = AppDomain.CreateDomain("Install", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory });
+                domain.SetData("install", install);
+                domain.DoCallBack(WriteConfiguration);
+                AppDomain.Unload(domain);
+                // A log whose target is gone cannot be zipped.
+                Process.Start("ln", "-s " + Path.Combine(install, "gone.log") + " " + Path.Combine(install, "dangling.log")).WaitForExit();
+
+                Assert.Equal(1, RunFenneTix("/CaseNo=13579", "/SystemInfo=False", "/PerformanceInfo=False", "/Upload=False"));
             }
             finally
             {

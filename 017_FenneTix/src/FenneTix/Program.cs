@@ -330,8 +330,6 @@ Error: FenneTix was launched with a hidden console window.  This typically
                     }
 
                     TrapError(FinalizeDestination, null);
-
-                    return rc;
                 }
                 else // Use system diagnostics information
                 {
