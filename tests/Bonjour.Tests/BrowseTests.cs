@@ -81,33 +81,23 @@ namespace Bonjour.Tests
         }
 
         [Fact]
-        public void ResolvedEventCarriesTheServiceResolveReturned()
+        public void ResolvedAndAddressEventsCarryTheServiceTheirRequestReturned()
         {
             var browser = new DNSSDServiceClass();
             var events = new DNSSDEventManagerClass();
             var resolved = new ManualResetEvent(false);
-            DNSSDService reported = null;
-            events.ServiceResolved += (svc, flags, ifIndex, fullname, hostname, port, record) => { reported = svc; resolved.Set(); };
+            var addressed = new ManualResetEvent(false);
+            DNSSDService resolvedBy = null, addressedBy = null;
+            events.ServiceResolved += (svc, flags, ifIndex, fullname, hostname, port, record) => { resolvedBy = svc; resolved.Set(); };
+            events.AddressFound += (svc, flags, ifIndex, hostname, family, address, ttl) => { addressedBy = svc; addressed.Set(); };
             Assert.True(_browseAndFind(browser, events));
             DNSSDService resolver = browser.Resolve(0, 0, "Alvivia Array - grp1", "_ws._tcp", null, events);
             Assert.True(resolved.WaitOne(5000));
-            browser.Stop();
-            Assert.Same(resolver, reported);
-        }
-
-        [Fact]
-        public void AddressEventCarriesTheServiceGetAddrInfoReturned()
-        {
-            var browser = new DNSSDServiceClass();
-            var events = new DNSSDEventManagerClass();
-            var addressed = new ManualResetEvent(false);
-            DNSSDService reported = null;
-            events.AddressFound += (svc, flags, ifIndex, hostname, family, address, ttl) => { reported = svc; addressed.Set(); };
-            Assert.True(_browseAndFind(browser, events));
             DNSSDService query = browser.GetAddrInfo(0, 0, DNSSDAddressFamily.kDNSSDAddressFamily_IPv4, "grp1", events);
             Assert.True(addressed.WaitOne(5000));
             browser.Stop();
-            Assert.Same(query, reported);
+            Assert.Same(resolver, resolvedBy);
+            Assert.Same(query, addressedBy);
         }
 
         [Fact]
